@@ -1,0 +1,13 @@
+using EventHandleModel;
+using GarreTro;
+
+namespace CellInteraction
+{
+	public class CITools
+	{
+		public CITools()
+		{
+		}
+		
+	}
+}

@@ -1,0 +1,25 @@
+using EventHandleModel;
+using HNUnityFramework;
+using Tools;
+using UserInterface;
+
+
+
+public class GameDetail
+{
+    long i64Money;
+
+    /// <summary>
+    /// Write-only; assigning to it leaves i64Money unchanged.
+    /// </summary>
+    public long userMoney
+
+    {
+        set
+        {
+
+        }
+    }
+
+ 
+}

@@ -1,0 +1,55 @@
+using EventHandleModel;
+using HNMJ;
+using System;
+using GoldenDragon;
+
+namespace GoldenDragon
+{
+    /// <summary>
+    /// 游戏当前库存概率
+    /// </summary>
+    public class GameStockResult : Common.IDestroy, IEvent
+    {
+        /// <summary>
+        /// Server payload, passed unchanged to listeners of Game_StockResult.
+        /// </summary>
+        public CMD_S_STOREMSG data;
+        public GameStockResult(CMD_S_STOREMSG _data)
+        {
+            data = _data;
+        }
+
+        #region properties
+
+        /// <summary>
+        /// 消息类型
+        /// </summary>
+        public Enum EventType
+        {
+            get { return GameEventID.Game_StockResult; }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 自描述
+        /// </summary>
+        /// <returns></returns>
+        public virtual string ToSring()
+        {
+            // Only the event id is printed. None of the payload is included.
+            string str = string.Format("EventType:{0}",
+                GameEventID.Game_StockResult.ToString());
+
+            return str;
+        }
+        /// <summary>
+        /// Holds no resources, so there is nothing to release.
+        /// </summary>
+        public void DestroySelf()
+        {
+
+
+        }
+    }
+}
