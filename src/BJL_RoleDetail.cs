@@ -383,7 +383,7 @@ public class BJL_RoleDetail : BJL_UIBehaviour {
 
     // 清空牌面
     public void	ClearPai(){
-		Transform []child=BJL_GamePlay.Instance.pokerList;
+		Transform child=BJL_GamePlay.Instance.pokerList;
         foreach (Transform tf in child) {
             // Only children named with "Poker" are removed, leaving any other nodes under the
             // poker list in place.

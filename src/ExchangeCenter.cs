@@ -2,14 +2,13 @@ using UnityEngine;
 using GarreTro;
 using UnityEngine.UI;
 using Tools;
-using NSModuleData;
 using EventHandleModel;
 using HallEvent;
 using DG.Tweening;
 using MiniJSON;
 using System.Collections.Generic;
 
-using NSBLMUnityProtocol;
+using HallInterface;
 
 
 
@@ -56,9 +55,9 @@ public class ExchangeCenter: MonoBehaviour
 
     void OnExchangeComplate(IEvent i)
     {
-        NSBLMUnityEvent.BLMHallExchangeMoneyComplateEvent e = (NSBLMUnityEvent.BLMHallExchangeMoneyComplateEvent)i;
+        ExchangeMoneyCompleteEvent e = (ExchangeMoneyCompleteEvent)i;
         string content = string.Format("当前钻石:{0},当前金币:{1},兑换成功的金币:{2}", e.result.iUserDiamond, e.result.iUserMoney, e.result.iExchangedMoney);
-        NSBLMUnityEvent.BLMGlobalShowMessageEvent ev = new NSBLMUnityEvent.BLMGlobalShowMessageEvent();
+        TELLENORGlobalShowMessageEvent ev = new TELLENORGlobalShowMessageEvent();
         ev.Msg = content;
         ev.color = Color.green;
         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(ev);
@@ -68,10 +67,10 @@ public class ExchangeCenter: MonoBehaviour
     {
         TextTipView.Instance.Hide();
 
-        NSBLMUnityEvent.BLMHallExchangeMoneyItemsReceivedEvent ev = e as NSBLMUnityEvent.BLMHallExchangeMoneyItemsReceivedEvent;
+        ExchangeMoneyListEvent ev = e as ExchangeMoneyListEvent;
 
         int i = 0;
-        foreach (NSBLMUnityProtocol.MSG_GP_MoneyExchage_List m in ev._exchangeList)
+        foreach (MSG_GP_MoneyExchage_List m in ev._exchangeList)
         {
             setItem(i, m);
             ++i;
@@ -95,7 +94,7 @@ public class ExchangeCenter: MonoBehaviour
       
     }
 
-    void setItem(int i, NSBLMUnityProtocol.MSG_GP_MoneyExchage_List l)
+    void setItem(int i, MSG_GP_MoneyExchage_List l)
     {
         if(ExchangeItemList.Count > i + 1)
         {
@@ -127,7 +126,7 @@ public class ExchangeCenter: MonoBehaviour
     public void requestExchangeList()
     {
         TextTipView.Instance.ShowTip("正在获取兑换列表...", 10.0f);
-        HNSingleton<BLMFunctionalInterface>.Instance.requestDiamondExchangeList();
+        GameController.Instance.GetContent<ShopContent>().RequestGoldList();
     }
   
 
@@ -234,7 +233,7 @@ public class ExchangeItem : MonoBehaviour
     {
         if (item_data != null)
         {
-            HNSingleton<BLMFunctionalInterface>.Instance.requestDiamondExchangeItem(item_data.Value.id);
+            GameController.Instance.GetContent<ShopContent>().RequestExchangeGoldItem(item_data.Value.id);
         }
 
     }

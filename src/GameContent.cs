@@ -5,8 +5,6 @@ using Common;
 using ClientPlat;
 using CellInteraction;
 using UserInterface;
-using CommonFileUtils;
-using RedPoint;
 
 /// <summary>
 /// Base for network-backed modules. Every helper checks that its singleton exists first, so a call

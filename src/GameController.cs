@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 
 using Tools;
 using Common;
-using ComControl;
 using CellInteraction;
 
 using ClientPlat;
@@ -848,7 +847,7 @@ public class GameController : RichBehaver
 	/// <param name="state">If set to <c>true</c> state.</param>
 	void  OnRoomConnectState(bool state)
 	{
-		Status.RoomState = state ? BLMRoomState.kRoomConnected : BLMRoomState.kConnected;
+		Status.RoomState = state ? BLMRoomState.kConnected : BLMRoomState.kConnected;
 		if (state == false && UserContent.Detail.Kick == false) {
 			if (RoomSocket.Instance.CloseSelf == true) {
 				TextTipView.Instance.Hide ();
@@ -909,7 +908,7 @@ public class GameController : RichBehaver
 	{
 		UserInterface.NotifyLoginResultEvent result = evt as UserInterface.NotifyLoginResultEvent;
 		if (result != null) {
-			if (result.NeedRelogin && Status.RunningState != BLMGameRunState.Init) {
+			if (result.NeedRelogin && Status.RunningState != BLMGameRunState.InLogin) {
 				//需要重新登陆
 				MessageBox.Show (result.tips, () => {
 					SwitchAccount();//切换账号
@@ -930,7 +929,7 @@ public class GameController : RichBehaver
 		Status.Reset ();
 		RemovePage<HallInterface.HallView> ();
 		DisableAllFixedView ();
-        UserContent.RequestEnter();       
+        UserContent.RequestEnter(null);       
 	}
 
     #endregion
@@ -939,7 +938,7 @@ public class GameController : RichBehaver
 		this.StartCoroutine (LoadScene ("Main", () => {
 			if (Status.RunningState == BLMGameRunState.Initialize) {
 				UserInterface.UserContent userContent = this.GetContent<UserInterface.UserContent> (GameContentID.kUserContent);
-				UIPageBase page = userContent.RequestEnter ();
+				UIPageBase page = userContent.RequestEnter (null);
                 page.gameObject.SetActive(true);
 				Status.RunningState = BLMGameRunState.InLogin;
 
@@ -960,7 +959,7 @@ public class GameController : RichBehaver
         UnloadGameId = nameId;
         this.StartCoroutine(LoadScene("Main", () => {
 			ChangeState(nextState);
-			if (PlatFormSocket.Instance.ConnectState == false && nextState != BLMGameRunState.Init) {
+			if (PlatFormSocket.Instance.ConnectState == false && nextState != BLMGameRunState.InLogin) {
 				Status.ClosePlatformSocketSelf = false;
 				if (ReConnectPlatform ()) {
 					PrintMsg ("正在连接大厅..");
@@ -1138,7 +1137,7 @@ public class GameController : RichBehaver
 	{
         HNLogger.Log("程序正在退出.....",null, null);
 		if (IsQuitGame == false) {
-			if (Status.RunningState == BLMGameRunState.Init) {
+			if (Status.RunningState == BLMGameRunState.InLogin) {
 				return;
 			}
 			Application.CancelQuit();
@@ -1193,9 +1192,9 @@ public class GameController : RichBehaver
 			}
 			break;
 		case BLMGameRunState.InHall:
-			if (Status.RunningState == BLMGameRunState.Init) {
+			if (Status.RunningState == BLMGameRunState.InLogin) {
 				HallInterface.HallContent hall = this.GetContent<HallInterface.HallContent> (GameContentID.kHallContent);
-				hall.RequestEnter ();
+				hall.RequestEnter (null);
 				this.RemovePage<UserInterface.LoginView> ();
 			} else if (Status.RunningState == BLMGameRunState.InGame) {
 				this.GetPage<HallInterface.HallView> ().Show ();

@@ -1,5 +1,4 @@
 using EventHandleModel;
-using HNUnityFramework;
 using Tools;
 using UserInterface;
 

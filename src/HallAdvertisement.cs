@@ -1,6 +1,5 @@
 using ClientPlat;
 using AssetsManager;
-using HNPlat;
 using RewardsInterface;
 using System;
 using System.Collections;

@@ -5,6 +5,7 @@ using DG.Tweening;
 using EventHandleModel;
 using System.Collections.Generic;
 using System;
+using Tools;
 
 /// <summary>
 /// 转盘抽奖

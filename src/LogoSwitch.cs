@@ -1,4 +1,3 @@
-using HNLoginUI;
 using UnityEngine;
 using UnityEngine.UI;
 

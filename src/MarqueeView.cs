@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using EventHandleModel;
 using ClientPlat;
 using Common;
-using MessageDefine;
 using CellInteraction;
 using Tools;
 

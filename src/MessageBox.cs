@@ -4,7 +4,6 @@ using CellInteraction;
 using System;
 using UnityEngine.UI;
 using EventHandleModel;
-using MessageDefine;
 using UnityEngine.Events;
 using Common;
 
@@ -220,7 +219,7 @@ public class MessageBox : UIPageBase
         return temp;
     }
 
-    static public MessageBox Show(string content, CallBack cl, CallBack cr, bool bOneBtn)
+    static public MessageBox Show(string content, CallBack cl, CallBack cr, bool bOneBtn = false)
     {
         MessageBox temp = CreateBox();
         if (temp != null)
@@ -228,7 +227,7 @@ public class MessageBox : UIPageBase
         return temp;
     }
 
-    static public MessageBox Show(string _content, CallBack cl, CallBack cr, string tl, string tr, bool bOneBtn)
+    static public MessageBox Show(string _content, CallBack cl, CallBack cr, string tl, string tr, bool bOneBtn = false)
     {
         MessageBox temp = CreateBox();
         if (temp != null)

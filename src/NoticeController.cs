@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ClientPlat;
 using Common;
-using MessageDefine;
 using CellInteraction;
 using HallEvent;
 using EventHandleModel;

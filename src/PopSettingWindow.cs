@@ -1,9 +1,7 @@
 using DG.Tweening;
-using HNUnityFramework.Adpater;
 using System.Collections;
 using System.Collections.Generic;
 using Tools;
-using UMOAPI;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class SDKBase
 {
-	public static PlatformType currentPlatorm = PlatformType.MI;
+	public static PlatformType currentPlatorm = PlatformType.DalmeDor;
 	public static string path
 	{
 		get

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using ClientPlat;
+using Tools;
 
 public class UGUITools
 {

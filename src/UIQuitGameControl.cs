@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Threading;
+using Tools;
 using DG.Tweening;
 
 public class UIQuitGameControl : UnityEngine.MonoBehaviour

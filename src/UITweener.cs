@@ -2,21 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 
 
-/// <summary>
-/// 播放Tween的方式
-/// </summary>
-public enum TweenPlayType
-{
-    /// <summary>
-    /// 什么都不做
-    /// </summary>
-    Null,
-    /// <summary>
-    /// 在OnEnable中播放
-    /// </summary>
-    OnEnablePlay,
-}
-
 
 /// <summary>
 /// UITween的基类

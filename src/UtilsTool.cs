@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using HNPlat;
 using System.Text;
 using DalnoRa;
 

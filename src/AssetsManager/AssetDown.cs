@@ -8,7 +8,6 @@ using DG.Tweening.Plugins.Core.PathCore;
 using DG.Tweening.Plugins.Options;
 using System.Collections.Generic;
 using EventHandleModel;
-using HNPlat;
 using Tools;
 using UnityEngine;
 namespace AssetsManager

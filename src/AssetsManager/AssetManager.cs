@@ -14,7 +14,6 @@ using System;
 using System.IO;
 using System.Threading;
 using UnityEngine;
-using HNPlat;
 using ClientPlat;
 using System.Text;
 using Tools;
@@ -1026,14 +1025,14 @@ namespace AssetsManager
 
             for (int i = 0; i < files.Length; i++)
             {
-                File.Copy(files[i].FullName, target.FullName + @"\" + files[i].Name, true);
+                File.Copy(files[i].FullName, Path.Combine(target.FullName, files[i].Name), true);
             }
 
             DirectoryInfo[] dirs = source.GetDirectories();
 
             for (int j = 0; j < dirs.Length; j++)
             {
-                CopyDirectory(dirs[j].FullName, target.FullName + @"\" + dirs[j].Name);
+                CopyDirectory(dirs[j].FullName, Path.Combine(target.FullName, dirs[j].Name));
             }
         }
 

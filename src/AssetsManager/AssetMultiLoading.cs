@@ -56,12 +56,12 @@ namespace AssetsManager
         public void LoadAsset(string BundleName, CallBack onFinish = null)
         {
             OnStartLoad(BundleName);
-            AssetManager.Instance.Request(BundleName, onFinish:onFinish,issync:true);
+            AssetManager.Instance.Request(BundleName, onFinish:onFinish,Sync:true);
         }
         private void DoLoadAssetAsync(string BundleName, CallBack onFinish = null)
         {
             OnStartLoad(BundleName);
-            AssetManager.Instance.Request(BundleName, onFinish:onFinish,issync:false);
+            AssetManager.Instance.Request(BundleName, onFinish:onFinish,Sync:false);
         }
         private bool IsLoading = false;
 

@@ -77,25 +77,4 @@ namespace AssetsManager
         NormalUpdateApp,
         ErrorSeverConfigUpdate
     }
-
-    public enum DownloadErrorCode
-    {
-        /// <summary>
-        /// NONE is -1, so Unknown takes 0. A code left at its default therefore reads as Unknown,
-        /// not NONE.
-        /// </summary>
-        NONE = -1,
-        Unknown,                                //未知错误（就是啥都没写的DoError）
-        CannotConnect,				            //下载服务器出问题
-        NOTMATCH,					            //MD5校验不通过
-        OverTime,                               //下载超时
-        IOException,                            //文件copy错误
-        DiskFull,                               //磁盘满
-        WebException,                           //IIS返回的错误
-        SystemException,                        //更新程序执行错误
-        SizeLEqual,                             //下载错误，服务器返回的下载连接不正确，或则该连接内容为空
-        NotFind,                                //文件没有找到
-        Abort,
-        DecompressFailed,
-    }
 }

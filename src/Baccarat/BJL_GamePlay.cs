@@ -45,7 +45,7 @@ namespace Baccarat{
             //背景音乐
             AudioClip clip = ResourcesLoader.instance.LoadAudio("music/BG3");
             HNAudioManager.Instance.PlayBackground(clip);
-
+            GameLogicTable.Instance.SendGameInfo();
         }
 
         // Update is called once per frame

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MobileSDK;
 
 namespace Baccarat
 {
@@ -13,7 +12,7 @@ namespace Baccarat
         /// </summary>
         public static Coin GetInstance(int type, Vector3 pos)
         {
-            Transform target    = ResourcesLoader.instance.Load("coin" + type, GameScene.Instance.CoinList).transform;
+            Transform target    = ResourcesLoader.instance.Load("coin" + type, BJL_GamePlay.Instance.ChipParent).transform;
             if (null == target)
             {
                 return null;

@@ -65,27 +65,27 @@ namespace Baccarat
             // need six matching entries.
             if (data.byUserCard[0] > 0)
             {
-                Poker.GetInstance(data.byUserCard[0], GameScene.Instance.placePos[0], GameScene.Instance.PaiList, 0);
+                Poker.GetInstance(data.byUserCard[0], BJL_GamePlay.Instance.pokerPlacePos[0], BJL_GamePlay.Instance.pokerList, 0);
             }
             if (data.byUserCard[3] > 0)
             {
-                Poker.GetInstance(data.byUserCard[3], GameScene.Instance.placePos[3], GameScene.Instance.PaiList, 0.5f);
+                Poker.GetInstance(data.byUserCard[3], BJL_GamePlay.Instance.pokerPlacePos[3], BJL_GamePlay.Instance.pokerList, 0.5f);
             }
             if (data.byUserCard[1] > 0)
             {
-                Poker.GetInstance(data.byUserCard[1], GameScene.Instance.placePos[1], GameScene.Instance.PaiList, 1);
+                Poker.GetInstance(data.byUserCard[1], BJL_GamePlay.Instance.pokerPlacePos[1], BJL_GamePlay.Instance.pokerList, 1);
             }
             if (data.byUserCard[4] > 0)
             {
-                Poker.GetInstance(data.byUserCard[4], GameScene.Instance.placePos[4], GameScene.Instance.PaiList, 1.5f);
+                Poker.GetInstance(data.byUserCard[4], BJL_GamePlay.Instance.pokerPlacePos[4], BJL_GamePlay.Instance.pokerList, 1.5f);
             }
             if (data.byUserCard[2] > 0)
             {
-                Poker.GetInstance(data.byUserCard[2], GameScene.Instance.placePos[2], GameScene.Instance.PaiList, 2f);
+                Poker.GetInstance(data.byUserCard[2], BJL_GamePlay.Instance.pokerPlacePos[2], BJL_GamePlay.Instance.pokerList, 2f);
             }
             if (data.byUserCard[5] > 0)
             {
-                Poker.GetInstance(data.byUserCard[5], GameScene.Instance.placePos[5], GameScene.Instance.PaiList, 2.5f);
+                Poker.GetInstance(data.byUserCard[5], BJL_GamePlay.Instance.pokerPlacePos[5], BJL_GamePlay.Instance.pokerList, 2.5f);
             }
         }
         

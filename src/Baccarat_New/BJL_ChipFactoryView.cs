@@ -1,6 +1,5 @@
 using Tools;
 using DG.Tweening;
-using HNMgr;
 using UnityEngine;
 using System.Collections.Generic;
 using EventHandleModel;
@@ -38,7 +37,7 @@ namespace Baccarat_New
 
         #region 外部调用函数
         //展示一个筹码
-        public void ShowChips(UserBetResult data, float delay)
+        public void ShowChips(UserBetResult data, float delay = 0)
         {
             // An amount that matches no configured denomination falls back to index 0, so the
             // smallest chip is drawn with the real amount on its label.

@@ -2,7 +2,6 @@ using Tools;
 using UnityEngine;
 using System.Collections.Generic;
 using RoomInterface;
-using HNMgr;
 namespace Baccarat_New
 {
     /// <summary>

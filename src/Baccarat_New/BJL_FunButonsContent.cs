@@ -1,5 +1,4 @@
 using Tools;
-using HNMgr;
 using System.Collections.Generic;
 namespace Baccarat_New
 {

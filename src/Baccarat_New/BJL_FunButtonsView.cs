@@ -2,8 +2,6 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using EventHandleModel;
-using Http.Simple;
-using newProtocol;
 using RoomInterface;
 using System;
 using System.Collections.Generic;
@@ -11,7 +9,6 @@ using System.Xml.Serialization;
 using Tools;
 using UnityEngine;
 using UnityEngine.UI;
-using View_RoomName;
 
 namespace Baccarat_New
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debug = Tools.Debug;
 using System.Collections.Generic;
 using Tools;
 

@@ -168,7 +168,10 @@ namespace BelveNia
         FISH_KIND_30,
         FISH_KIND_31,
         FISH_KIND_32,
-        FISH_KIND_COUNT
+        FISH_KIND_COUNT,
+
+        StarFish = FISH_KIND_1,        //阵列小鱼
+        DianQuan = FISH_KIND_30,       //电圈(阵列中标红)
     }
 
     [Serializable, StructLayout(LayoutKind.Sequential, Pack=1)]
@@ -186,16 +189,6 @@ namespace BelveNia
         public int[] fish_kind_ex;
         public int fish_id;
         public int trace_type;
-    }
-
-    /// <summary>
-    /// This enum shares its name with GarmeNia.GameState, which is imported above. Inside this
-    /// namespace the byte-sized local one wins, so other code must qualify the name.
-    /// </summary>
-    public enum GameState : byte
-    {
-        GS_WAIT_SETGAME,
-        GS_WAIT_AGREE
     }
 
     public enum TraceType

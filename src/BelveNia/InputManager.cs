@@ -1,8 +1,8 @@
 using UnityEngine;
 using BelveNia;
+using Tools;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using Debug = Tools.Debug;
 
 
 

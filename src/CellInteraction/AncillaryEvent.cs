@@ -1,6 +1,5 @@
 using System;
 using Common;
-using CoreFrame;
 using EventHandleModel;
 
 namespace CellInteraction

@@ -5,9 +5,7 @@ using System.Xml.Schema;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Common;
-using CoreFrame;
 using Tools;
-using HNPlat;
 
 namespace CellInteraction
 {

@@ -4,14 +4,12 @@ using UnityEngine.UI;
 using EventHandleModel;
 using Tools;
 using HallEvent;
-using UI;
 using ClientPlat;
 using Common;
 using System.Collections.Generic;
-using SocketProto;
-using INFO.GameInfo;
 using System.Security.Cryptography;
 using GarreTro;
+using GarmeNia;
 
 namespace CellInteraction
 {
@@ -189,7 +187,7 @@ namespace CellInteraction
 					type = ClientPlat.RegisterType.WEIXIN;
 				}
 				TextTipView.Instance.Hide();
-				PlatFormSocket.Instance.AccountRegister(null,null, (byte)type, nickname, byte.Parse(sex), imageurl, uid);
+				PlatFormSocket.Instance.AccountRegister(null,null, (byte)type, nickname, byte.Parse(sex), imageurl, uid, null);
 			}
 			else
 			{
@@ -207,7 +205,7 @@ namespace CellInteraction
 		{
             TextTipView.Instance.ShowTip("正在注册中...请稍候!", 10f);
 
-            PlatFormSocket.Instance.AccountRegister(account, HNEnctryptTools.MD5Encrypt(password), (byte)ClientPlat.RegisterType.PHONE, null, 0, null, null, VerifyCode);
+            PlatFormSocket.Instance.AccountRegister(account, HNEnctryptTools.MD5Encrypt(password), (byte)ClientPlat.RegisterType.NORMAL, null, 0, null, null, VerifyCode);
 		}
 
         /// <summary>
@@ -262,7 +260,7 @@ namespace CellInteraction
 		{
             HNDataSave.Instance.SetString("LogType", "Fast");
 
-			PlatFormSocket.Instance.AccountRegister(null,null, (byte)ClientPlat.RegisterType.FAST, null, 0, null, null);
+			PlatFormSocket.Instance.AccountRegister(null,null, (byte)ClientPlat.RegisterType.FAST, null, 0, null, null, null);
 		}
 		//登录
 		public void Logining()

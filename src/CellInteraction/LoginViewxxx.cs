@@ -1,14 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UI;
 using Tools;
 using EventHandleModel;
 using HallEvent;
-using INFO.GameInfo;
 using ClientPlat;
-using SocketProto;
 using Common;
-using INFO;
 using GameAdapter;
 
 namespace CellInteraction

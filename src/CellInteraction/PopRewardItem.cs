@@ -64,7 +64,7 @@ namespace CellInteraction
             if (_Title != null)
 			{
                 // Count is shown as "x" followed by its money-string form.
-                _Title.text = string.Format("x{0}", _Item.Count.GetMoneyStringByLong());
+                _Title.text = string.Format("x{0}", UtilsTool.GetMoneyStringByLong(_Item.Count));
 			}
         }
 

@@ -5,8 +5,6 @@ using EventHandleModel;
 using HallEvent;
 using Tools;
 using UnityEngine;
-using EndClientType = Common.AttributeData.EndClientAttribute;
-using HotUpdateProj;
 
 namespace ClientPlat {
     /// <summary>

@@ -2,7 +2,7 @@ using Common;
 using EventHandleModel;
 using HallEvent;
 using Tools;
-using EndClientType = Common.AttributeData.EndClientAttribute;
+using HallInterface;
 
 namespace ClientPlat {
     /// <summary>

@@ -1,6 +1,5 @@
 namespace ClientPlat
 {
-    using HNPlat;
     using System;
     using System.Collections.Generic;
     using System.Runtime.InteropServices;

@@ -173,6 +173,24 @@ namespace ClientPlat
             }
         }
 
+        public void RequestFeatureConfig()
+        {
+            HNHttpDwon FeatureConfigHttp = HNHttpDwon.DoPost(HNSingleton<WebConfig>.Instance.GetServiceInfoUrl(), this.FeatureConfigCallback);
+            FeatureConfigHttp.Tag = "GetFeatureConfig";
+            FeatureConfigHttp.AddPostParam("action", "GetFeatureConfig");
+            FeatureConfigHttp.AddPostParam("key", string.Empty);
+            FeatureConfigHttp.StartDown();
+        }
+
+        public void RequestServiceInfo()
+        {
+            HNHttpDwon ServiceInfoHttp = HNHttpDwon.DoPost(HNSingleton<WebConfig>.Instance.GetServiceInfoUrl(), this.ServiceInfoCallback);
+            ServiceInfoHttp.Tag = "GetServiceInfo";
+            ServiceInfoHttp.AddPostParam("action", "GetServiceInfo");
+            ServiceInfoHttp.AddPostParam("key", string.Empty);
+            ServiceInfoHttp.StartDown();
+        }
+
         public void RequestShareInfo()
         {
             HNHttpDwon GetShareInfoHttp = HNHttpDwon.DoPost(HNSingleton<WebConfig>.Instance.GetServiceInfoUrl(), delegate(HNHttpDwon down)

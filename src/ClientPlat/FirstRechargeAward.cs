@@ -1,7 +1,6 @@
 using Common;
 using Tools;
 using UnityEngine;
-using HotUpdateProj;
 
 namespace ClientPlat {
     /// <summary>

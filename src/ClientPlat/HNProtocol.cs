@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 using System.Runtime.InteropServices;
-using HNProtocol;
 using EventHandleModel;
 
 namespace ClientPlat
@@ -153,7 +152,7 @@ namespace ClientPlat
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
 		public sbyte[] szDestNickName = new sbyte[50];
 
-		public byte bUseDestID;
+		public sbyte bUseDestID;
 
 		public uint uHandleCode;
 	}

@@ -1,4 +1,3 @@
-using Assets.Scripts.Model.NetHanderProcess;
 using Common;
 using HallEvent;
 using Tools;

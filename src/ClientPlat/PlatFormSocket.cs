@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Text;
 using Common;
 using Tools;
-using HNClass;
 using ShareData;
+using HallInterface;
 
 namespace ClientPlat
 {

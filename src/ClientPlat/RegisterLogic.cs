@@ -4,10 +4,8 @@ using Common;
 using EventHandleModel;
 using UnityEngine.UI;
 using Tools;
-using Message;
 using System;
 using HallEvent;
-using Message.ReportBugMsg;
 
 
 namespace ClientPlat

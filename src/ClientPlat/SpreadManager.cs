@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Common;
 using Tools;
-using Message;
 using MiniJSON;
 
 namespace ClientPlat

@@ -204,7 +204,7 @@ namespace ColorFul
 		/// <summary>
 		/// 因点击确认 退出游戏
 		/// </summary>
-		private void QuitGame(HNPlat.BLMGameRunState state)
+		private void QuitGame(BLMGameRunState state)
 		{ 
 			// The room content leaves the game and then calls DestroyThisGame as its callback.
 			GameController.Instance.RoomContent.QuitPlayGame(DestroyThisGame, state);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using EventHandleModel;
-using Poukoute;
+using Tools;
 
 namespace ColorFul{
 	/// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Poukoute;
 using UnityEngine.UI;
 
 namespace ColorFul

@@ -1,7 +1,6 @@
 using UnityEngine;
 using EventHandleModel;
 using ClientPlat;
-using Poukoute;
 using HallEvent;
 using System.Collections.Generic;
 using Tools;

@@ -1,5 +1,3 @@
-using HNPlat;
-using Pomelo.DotNetClient;
 using System.Collections.Generic;
 using Tools;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using HNPlat;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ namespace Fisherman3D {
   using System;
   using System.Runtime.InteropServices;
   using UnityEngine;
-  using HNMarketExternalPlat;
 
   /// <summary>
   /// Pack = 1 means fields follow with no padding, so field order and types must match the server

@@ -8,7 +8,6 @@ namespace Fisherman3D {
   using System;
   using System.Runtime.InteropServices;
   using UnityEngine;
-  using HNMarketExternalPlat;
 
 
   /// <summary>

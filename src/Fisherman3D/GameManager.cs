@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Tools;
 using EventHandleModel;
 using ClientPlat;
-using DLL.HNBLM;
 using Type = System.Type;
 
 namespace Fisherman3D

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Tools;
-using HNUnityFrameWork;
 using UnityEngine.UI;
 using DG.Tweening;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HNUnityFrameWork;
 using Tools;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;

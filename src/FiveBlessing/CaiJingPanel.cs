@@ -1,6 +1,4 @@
 using UnityEngine;
-using HNXGame;
-using AssemblyCSharp;
 using UnityEngine.UI;
 
 namespace FiveBlessing

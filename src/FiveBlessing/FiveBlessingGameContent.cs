@@ -1,11 +1,8 @@
 using UnityEngine;
-using HNXGame;
-using AssemblyCSharp;
 using Tools;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
-using GameInterface;
 namespace FiveBlessing
 {
     /// <summary>

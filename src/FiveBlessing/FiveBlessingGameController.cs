@@ -1,8 +1,6 @@
 using UnityEngine;
-using HNXGame;
 using System.Collections.Generic;
 using Tools;
-using GameInterface;
 
 namespace FiveBlessing
 {

@@ -7,10 +7,8 @@ using UnityEngine.EventSystems;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
-using AssemblyCSharp;
 using Tools;
 using CellInteraction;
-using HNXGame;
 using RoomInterface;
 namespace FiveBlessing
 {

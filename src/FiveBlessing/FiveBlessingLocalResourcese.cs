@@ -1,4 +1,3 @@
-using HNPlat;
 using Tools;
 using UnityEngine;
 namespace FiveBlessing

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using HNPlat;
 using Spine;
 using Spine.Unity;
 using Tools;

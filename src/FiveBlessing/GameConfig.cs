@@ -134,7 +134,7 @@ namespace FiveBlessing
     /// </summary>
     public class GameRollResultBack : IDestroy, IEvent
     {
-        public CMD_S_TypeScroll data = null;
+        public CMD_S_TypeScroll data;
 
         public GameRollResultBack(CMD_S_TypeScroll _data)
         {

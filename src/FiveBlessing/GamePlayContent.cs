@@ -1,5 +1,4 @@
 using DG.Tweening;
-using HNPlat;
 using System;
 using Tools;
 using UnityEngine;

@@ -110,7 +110,7 @@ namespace FiveBlessing
                 usedSpineList[i].SetActive(false);
             }
             usedSpineList.Clear();
-            Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameState.GameSpin;
+            Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.FiveBlessingState.PLAYING;
             Tools.HNSingleton<GameConfig>.Instance.changeState = false;
             for (int i = 0; i < resultLine.Length; i++)
             {
@@ -221,7 +221,7 @@ namespace FiveBlessing
         /// </summary>
         private void ShowResult()
         {
-            Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameState.GameResult;
+            Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.FiveBlessingState.RESULT;
             Tools.HNSingleton<GameConfig>.Instance.changeState = false;
             _Mianview.SetButton(true);
             if (Tools.HNSingleton<GameConfig>.Instance.iScrollMode == 1)
@@ -242,7 +242,7 @@ namespace FiveBlessing
             }
             else
             {
-                Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameState.GameStart;
+                Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.FiveBlessingState.FINISHED;
                 Tools.HNSingleton<GameConfig>.Instance.changeState = false;
                 if (Tools.HNSingleton<GameConfig>.Instance.IsAuto)
                 {

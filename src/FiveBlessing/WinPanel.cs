@@ -361,7 +361,7 @@ namespace FiveBlessing
                 TextExtraAward.transform.localScale = Vector3.zero;
                 ParticalGo.SetActive(false);
             }
-            Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.GoldenDragonState.Finish;
+            Tools.HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.FiveBlessingState.FINISHED;
             Tools.HNSingleton<GameConfig>.Instance.changeState = false;
             // The win and the jackpot are added to the balance here, once per hide; calling
             // HidePanel twice credits them twice.

@@ -271,7 +271,7 @@ namespace Forest {
             return result;
         }
 
-        public Tools.Animal GetAnimalType()
+        public Animal GetAnimalType()
         {
             Animal result =(Animal)animalType;
             return result;

@@ -3,7 +3,6 @@ using Tools;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
-using HNBClient_CS;
 using System;
 namespace Forest
 {

@@ -25,7 +25,7 @@ namespace Forest
             return result;
         }
 
-        public Tools.ColorType GetColorType() {
+        public ColorType GetColorType() {
             ColorType result = (ColorType)colortype;
             return result;
         }

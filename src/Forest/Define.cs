@@ -1,4 +1,3 @@
-using HNMarketExternalPlat;
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;

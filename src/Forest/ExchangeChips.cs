@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Forest;
 using Tools;
-using HNLogic;
 
 namespace Forest
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Tools;
-using BL.Protocol;
 
 namespace Forest
 {

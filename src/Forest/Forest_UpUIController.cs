@@ -1,4 +1,3 @@
-using Logic.CellInteraction;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -80,7 +79,7 @@ namespace Forest
 
         private void OnExitClick(GameObject go)
         {
-            GameController.Instance.RoomContent.QuitPlayGame(null, BLMGameRunState.InRoom);
+            Forest_GameUIController.Instance.ReturnToHall();
             OnBtnOptionClick(go);
         }
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Text;
 using Tools;
-using PlatformDefine;
-using HNMJPublic;
 namespace Forest
 {
     /// <summary>

@@ -1,14 +1,10 @@
 using Common;
-using Module;
 using Tools;
 using EventHandleModel;
 using UnityEngine.SceneManagement;
 using UnityEngine;
 using UnityEngine.UI;
-using DesignPatterns;
-using HNUnityExtension;
 using DG.Tweening;
-using HNScenesManager;
 using GameAdapter;
 
 namespace FourBeef

@@ -238,6 +238,9 @@ namespace FourBeef
         /// </summary>
         void OnShowCardClick()
         {
+            S_C_UserTanPai userTanPai = new S_C_UserTanPai();
+            userTanPai.byStation = FBTools_SingletonMono<FB_UserDataProxy>.GetInstance.GetServerNo(0);
+            FBNetWorkMessageHandler.Instance.PlayerTanPai(userTanPai);
             FBTools_SingletonMono<FB_GameFacade>.GetInstance.ShowCard();
             FBTools_SingletonMono<FB_GameFacade>.GetInstance.ShowCompleteImage((byte)0, true);
             IsShowCardAndTipBtn(false);

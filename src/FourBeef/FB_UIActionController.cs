@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using EventHandleModel;
-using GameMessageModle.Requests;
-using GameMessageModle.Response;
 using Tools;
 
 namespace FourBeef

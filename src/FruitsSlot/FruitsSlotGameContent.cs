@@ -1,11 +1,9 @@
 using UnityEngine;
 using Tools;
-using Tools.Extensions;
 using RoomInterface;
 using GameAdapter;
 using Common;
 using EventHandleModel;
-using Game.UI;
 
 namespace FruitsSlot
 {

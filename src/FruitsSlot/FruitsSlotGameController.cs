@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Tools;
-using UI.Chat;
 
 namespace FruitsSlot
 {

@@ -365,7 +365,7 @@ namespace FruitsSlot
                 QuitGame(eve.NextState);
             }
         }
-        private void QuitGame(ClientPlat.TranObject.TransDataDefine.BLMGameRunState state)
+        private void QuitGame(BLMGameRunState state)
         {
             // DestroyThisGame is passed as the callback and runs after the room has processed the
             // quit.

@@ -25,6 +25,17 @@ namespace FruitsSlot
             MARY,
         };
 
+        /// <summary>
+        /// Phases the game view and the reels set, on the same numbers as FruitsSlotState.
+        /// </summary>
+        public enum GameStates
+        {
+            Normal = FruitsSlotState.BET,
+            GameStrol = FruitsSlotState.PLAYING,
+            GameWinAnimation = FruitsSlotState.RESULT,
+            GameBeginWin = FruitsSlotState.MARY,
+        };
+
         //游戏状态
         public int GameState = 0;
         //给予注数单个数据

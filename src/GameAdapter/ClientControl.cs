@@ -80,7 +80,7 @@ namespace GameAdapter
         {
             HNHallConnectEvent connectEvent = evt as HNHallConnectEvent;
             // Events from other socket types are ignored.
-            if (connectEvent.Type == HNSocketType.PlatformCenter)
+            if (connectEvent.Type == HNSocketType.HNPlatSocket)
             {
                 ConnectStateCallBack(connectEvent.ConnectState);
                 return;
@@ -90,7 +90,7 @@ namespace GameAdapter
         void HandlerPlatLoginSeverEvent(IEvent evt)
         {
             HNHallLoginSeverEvent loginEvent = evt as HNHallLoginSeverEvent;
-            if (loginEvent.Type == HNSocketType.PlatformCenter)
+            if (loginEvent.Type == HNSocketType.HNPlatSocket)
             {
                 LoginStateCallBack(loginEvent.LoginState);
                 return;

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Common;
-using Game.Common;
 using UserInterface;
-using GameCommonInfo;
-using ComModule;
 using RoomInterface;
 using Tools;
-using HNMahjong2;
 using EventHandleModel;
 using ClientPlat;
 

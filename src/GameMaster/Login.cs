@@ -5,6 +5,7 @@ using System.Collections;
 using UnityEngine.UI;
 using Common;
 using ClientPlat;
+using Tools;
 namespace GameMaster{
 /// <summary>
 /// Login panel. It connects to the lobby server on start and sends a name-and-password sign-in. On

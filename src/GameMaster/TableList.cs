@@ -22,7 +22,7 @@ namespace GameMaster
         void OnEnable()
         {
             RoomSocket.Instance.AddProcess(190u, 3u, RecvConfigInfo);
-            RoomSocket.Instance.AddProcess(190u, 5u, RecvConfigInfo);
+            RoomSocket.Instance.AddProcess(190u, 5u, RecvDetailPlayerInfo);
         }
 
         /// <summary>

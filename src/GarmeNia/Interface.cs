@@ -22,6 +22,10 @@ namespace GarmeNia
         ancillaryPanelCEvent = 0x2710
     }
 
+}
+
+namespace CellInteraction
+{
     public enum UICollider
     {
         None,

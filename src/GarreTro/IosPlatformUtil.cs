@@ -1,5 +1,6 @@
 using UnityEngine;
 using ClientPlat;
+using Tools;
 
 namespace GarreTro
 {

@@ -1,5 +1,4 @@
 using EventHandleModel;
-using HNMJ;
 using System;
 using GoldenDragon;
 

@@ -1,20 +1,11 @@
 using RoomInterface;
 using ClientPlat;
-using ClientPlat.SocketV1.CenterSocketMsg;
 using EventHandleModel;
-using EventType;
 using HallEvent;
-using HNClient;
-using HNPlat;
-using HNPlat.GameRule;
-using HNPlat.SocketV1.RoomSocketMsg;
 using Tools;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Tools.Runnables;
-using Tools.Common;
-using HNPlat.SocketV1.CenterSocketMsg;
 
 namespace GoldenDragon
 {

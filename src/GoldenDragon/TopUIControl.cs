@@ -1,3 +1,4 @@
+using EventHandleModel;
 using Tools;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,5 @@
 using System.Linq;
+using EventHandleModel;
 using Tools;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
-using Common.Entity;
 using EventHandleModel;
-using HNPlat;
 using HallEvent;
 using System;
 using System.Collections.Generic;
@@ -145,7 +143,7 @@ namespace HallInterface
         protected override void EventBind()
         {
             base.EventBind();
-            this.Return.onClick.AddListener(this.TouchMask);
+            this.Return.onClick.AddListener(this.ActiveBindEvent);
 
             this.InputDeposit.onValueChanged.AddListener(this.SetDepositMoneyChanged);
             this.ButtonDepositAll.onClick.AddListener(this.ButtonDepositAllMoney);

@@ -1,14 +1,10 @@
 using AssetsManager;
 using CellInteraction;
 using Common;
-using ConectionInterface;
 using Content;
 using DG.Tweening;
-using FlyVoucherInterface;
-using GloableInfo;
 using HallEvent;
-using HNPlat;
-using ResourceCache;
+using EventHandleModel;
 using RoomInterface;
 using System;
 using System.Collections;
@@ -18,7 +14,6 @@ using System.Text;
 using Tools;
 using UnityEngine;
 using UnityEngine.UI;
-using UsuallyDialogInterface;
 
 namespace HallInterface
 {
@@ -208,11 +203,11 @@ namespace HallInterface
             RunStateChangeEvent e = evt as RunStateChangeEvent;
             // Entering room state without a selected game has nothing to show, so the state is
             // pushed back to the hall.
-            if (e.currentState == TELLENORGameRunState.InRoom)
+            if (e.currentState == BLMGameRunState.InRoom)
             {
                 if (selectGameInfo == null)
                 {
-                    GameController.Instance.ChangeState(TELLENORGameRunState.InHall);
+                    GameController.Instance.ChangeState(BLMGameRunState.InHall);
                 }
             }
         }
@@ -302,7 +297,7 @@ namespace HallInterface
 
             // The slide animation runs before the state change is announced to the controller.
             TweenAnimeShowRoomList();
-            GameController.Instance.ChangeState(TELLENORGameRunState.InRoom);
+            GameController.Instance.ChangeState(BLMGameRunState.InRoom);
         }
 
         public void RoomOnClick(int value)

@@ -1,6 +1,4 @@
 using CellInteraction;
-using ConectionInterface;
-using Loading;
 
 namespace HallInterface
 {

@@ -2,7 +2,6 @@ using CellInteraction;
 using UnityEngine;
 using UnityEngine.UI;
 using RoomInterface;
-using ResourceCache;
 using Content;
 using System.IO;
 using AssetsManager;

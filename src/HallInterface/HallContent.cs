@@ -1,35 +1,13 @@
 using AssetsManager;
+using CellInteraction;
 using ClientPlat;
-using CoinLotteryInterface;
-using CoinLotteryInterface.Head;
-using CoinLotteryInterface.Mes;
-using CoinLotteryInterface.MsgHandle;
-using CommandInterface;
 using Common;
-using ConectionInterface;
 using Content;
-using EmailInterface;
-using EmailInterface.Head;
-using EmailInterface.Mes;
-using EnumDefines;
-using FindPasswordInterface;
-using GameOptionInterface;
 using HallEvent;
-using HNPlat;
-using LndDialInterface;
-using LndDialInterface.Head;
-using LndDialInterface.Mes;
-using MallInterface;
-using RankInterface;
-using RankInterface.Head;
-using RankInterface.Mes;
-using RealIdentificationInterface;
-using RealIdentificationInterface.Mes;
 using RewardsInterface;
 using RoomInterface;
 using System;
 using Tools;
-using UpdateLogView;
 
 namespace HallInterface
 {

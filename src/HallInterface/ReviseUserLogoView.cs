@@ -5,9 +5,6 @@ using Tools;
 using EventHandleModel;
 using UserInterface;
 using CellInteraction;
-using HNProtocol;
-using DataModel;
-using HNPlat;
 using HallEvent;
 namespace HallInterface
 {
@@ -85,7 +82,7 @@ namespace HallInterface
             // Extra logos come first, then built-in ids counted up from 0 until the first id with
             // no sprite or an existing item.
             int i = 0;
-            int logo = GameController.Instance.GetContent<UserInfoContent>().userInfo.LogoID;
+            int logo = (int)GameController.Instance.GetContent<UserInfoContent>().userInfo.LogoID;
             int[] extLogo = GameController.Instance.UserContent.Detail.ExtLogos;
             if (extLogo != null)
             {
@@ -141,7 +138,7 @@ namespace HallInterface
         {
             // Pushes the icon for the stored logo id so other views refresh before the panel
             // hides.
-            RichBehaver.PushEvent(new UpdateUserHeadIconResult { HeadIcon = UserInfo.UserLogoIconByLogoId(userView._Content.userInfo.LogoID) });
+            RichBehaver.PushEvent(new UpdateUserHeadIconResult { HeadIcon = UserInfo.UserLogoIconByLogoId((int)userView._Content.userInfo.LogoID) });
             userView.HidePanel(gameObject);
         }
         #endregion
@@ -171,7 +168,7 @@ namespace HallInterface
         void ReviseUserLogoNumberResult(IEvent evt)
         {           
 			UserInfoReviseLogoResult infoResult = evt as UserInfoReviseLogoResult;
-            int logo = userView._Content.userInfo.LogoID;
+            int logo = (int)userView._Content.userInfo.LogoID;
             // The old current item is refreshed against the new id first so its mark can change
             // before the new one is found.
             if (_CurrentItem != null)

@@ -259,7 +259,7 @@ namespace HallInterface
         void  switchAccount()
         {
             ActiveBindEvent();
-            _Content.gameController.ChangeState(TELLENORGameRunState.InLogin);
+            _Content.gameController.ChangeState(BLMGameRunState.InLogin);
         }
     }
 }

@@ -2,7 +2,6 @@ using CellInteraction;
 using Common;
 using EventHandleModel;
 using HallEvent;
-using ModulesPlat;
 using System.Collections.Generic;
 using Tools;
 using UnityEngine;
@@ -11,7 +10,6 @@ using MiniJSON;
 using System;
 using UserInterface;
 using System.IO;
-using Utility;
 
 namespace HallInterface
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Common;
+using ClientPlat;
 using EventHandleModel;
 using Tools;
 using CellInteraction;

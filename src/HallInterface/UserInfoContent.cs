@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using UnityEngine;
-using CellDesign;
 using EventHandleModel;
 using CellInteraction;
 
 using Tools;
-using NetWorkModule;
 using MiniJSON;
 using NSDataCollection;
-using MenuGame;
 using ClientPlat;
 using Common;
 
@@ -182,7 +179,7 @@ namespace HallInterface
                 userInfo.CanEditNickName = true;
 
                 UserInfoReviseNameResult result = new UserInfoReviseNameResult(modifyNameData);
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
                 // This runs after the event is pushed, so listeners see the new NickName before it
                 // is reported to the data collector.
                 DataCollector.Instance.OnUpdateNickName(userInfo.NickName);
@@ -191,20 +188,20 @@ namespace HallInterface
             {
                 // 修改昵称错误回包
                 UserInfoReviseNameErrorResult result = new UserInfoReviseNameErrorResult();
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
             else if (handleCode == UserInfoProtocalID.ERR_GP_bad_char)
             {
                 //坏字符
                 UserInfoBadCharResult result = new UserInfoBadCharResult();
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
             else if (handleCode == UserInfoProtocalID.ERR_GP_User_Name_Repeat)
             {
                 //昵称重复 error_name_repeat 
                 UserInfoReviseNameRepeatResult result = new UserInfoReviseNameRepeatResult();
 
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
         }
 
@@ -228,7 +225,7 @@ namespace HallInterface
                 // both writes hold the same value.
                 userInfo.Sign = Tools.HNNetToolKit.Instance.SbyteArrayToString(modifySignData.signTxt);
                 UserInfoReviseSignResult result = new UserInfoReviseSignResult(modifySignData);
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
         }
 
@@ -252,7 +249,7 @@ namespace HallInterface
                 // large value.
                 userInfo.LogoID =(uint) modifyUserLogoData.iLogoID;
                 UserInfoReviseLogoResult result = new UserInfoReviseLogoResult(modifyUserLogoData);
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
         }
 
@@ -276,19 +273,19 @@ namespace HallInterface
                 userInfo.IsPhoneBind = true;
                 userInfo.PhoneNum = Tools.HNNetToolKit.Instance.SbyteArrayToString(bindPhone.szMobileNo);
                 UserInfoBindPhoneResult result = new UserInfoBindPhoneResult(bindPhone);
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
             else if (handleCode == UserInfoProtocalID.ERROR_PHONE_USE)
             {
                 //USER INFO ERROR--> 电话号码已绑定  ERROR_PHONE_USE
                 UserInfoBindPhoneErrorResult result = new UserInfoBindPhoneErrorResult();
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
             else if (handleCode == UserInfoProtocalID.ERROR_PHONE_TEST_CODE_ERROR)
             {
                 //错误的验证码  ERROR_PHONE_TEST_CODE_ERROR
                 UserInfoErrorTestCodeResult result = new UserInfoErrorTestCodeResult();
-                this.ModuleContent.PushEvent(result);
+                ModuleContent.PushEvent(result);
             }
         }
       

@@ -1,10 +1,6 @@
 using AssetsManager;
 using ClientPlat;
 using EventHandleModel;
-using HNPlat;
-using HNPlat.GameData;
-using HNPlat.ProtocolRes.PlatformSocket;
-using HNPlat.UserCenter;
 using System;
 using System.Collections.Generic;
 using Tools;
@@ -98,7 +94,7 @@ namespace HallUI
 
             if (IsQueueSit)
             {
-                HallUI.TextTipView.Instance.Hide();
+                TextTipView.Instance.Hide();
             }
             IsQueueSit = false;
             IsEnable = true;
@@ -472,7 +468,7 @@ namespace HallUI
             else if (temp.IsSuccess == false)
             {
                 MessageBox.Show(temp.CodeTip);
-                HallUI.TextTipView.Instance.Hide();
+                TextTipView.Instance.Hide();
             }
         }
 
@@ -482,7 +478,7 @@ namespace HallUI
         /// <param name="evt"></param>
         private void HandlerRoomDeskInfoComeEvent(IEvent evt)
         {
-            HallUI.TextTipView.Instance.Hide();
+            TextTipView.Instance.Hide();
 
             //非定时赛
             if (HNRoomRuleUtis.IsMatchRoom(info.RoomRule) == false)
@@ -492,7 +488,7 @@ namespace HallUI
                 {
                     //发送排队坐下请求
                     ClientPlat.RoomSocket.Instance.RequestQueueSit();
-                    HallUI.TextTipView.Instance.ShowTip("正在排队坐下,请稍后...", 10);
+                    TextTipView.Instance.ShowTip("正在排队坐下,请稍后...", 10);
                     // IsQueueSit tells OnDisable to hide the queue tip; IsEnable stops browsing
                     // until the panel is shown again.
                     IsQueueSit = true;

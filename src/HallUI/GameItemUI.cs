@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MyPoolManager;
 using UnityEngine.UI;
 using ShareData;
 using DG.Tweening;

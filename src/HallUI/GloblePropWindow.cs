@@ -117,7 +117,7 @@ namespace HallUI
 			rect.localScale = Vector3.zero;
 			rect.localEulerAngles = Vector3.zero;
 			rect.localPosition = Vector3.zero;
-			obj.AddComponent<UISoundSetting>().enabled = true;
+			obj.AddComponent<SystemSettingUI>().enabled = true;
 		}
 
 

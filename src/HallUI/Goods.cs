@@ -1,5 +1,5 @@
 using UnityEngine;
-using NSBLMUnityProtocol;
+using HallInterface;
 
 namespace HallUI
 {
@@ -21,7 +21,7 @@ namespace HallUI
         public Goods(MSG_SC_DiamondInfo info)
         {
             ID = info.ID;
-            PayChip = info.PayChip;
+            PayChip = info.DiamendNum;
             PayRMB = info.PayRMB;
             ActivityCount = info.ActivityCount;
             ActivityType = info.ActivityType;

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Tools;
-using HNGameCommon;
 using UnityEngine.UI;
 using System.Text;
 using MiniJSON;
 using ShareData;
+using ClientPlat;
 
 namespace HallUI
 {

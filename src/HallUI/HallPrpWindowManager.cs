@@ -1,12 +1,5 @@
 using ClientPlat;
 using EventHandleModel;
-using HNPlat;
-using HNPlat.ErrorPrompt.View;
-using HNUIBankWindow;
-using HNUIFamily;
-using HNUIGiftBag;
-using HNUIMatch;
-using HNUIPlayerInfo;
 using Roulette;
 using Store;
 using Tools;
@@ -31,7 +24,7 @@ namespace HallUI
         private BindPhoneWindow BindPhonePanel;
         private CustomerWindow CustomerPanel;
         private HallGoldRouletteControl HallGoldRouletteControl;
-        private ExchangControl ExchangeWindow;
+        private ExchangeCenter ExchangeWindow;
         private HallFamilyWindow FamilyWindow;
         private GameManagerUI GameManagerWindow;
         private ModifyPassWindow ModifyPassPanel;
@@ -221,7 +214,7 @@ namespace HallUI
                 // three.
                 clone.AddComponent<UIOnEnableTween>();
                 clone.AddComponent<UIOnDisableTween>();
-                this.ExchangeWindow = clone.AddComponent<ExchangControl>();
+                this.ExchangeWindow = clone.AddComponent<ExchangeCenter>();
             }
             else
                 this.ExchangeWindow.gameObject.SetActive(true);

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using HallEvent;
 using Tools;
 using UnityEngine.EventSystems;
-using Tools.Push;
 
 namespace HallUI
 {

@@ -3,6 +3,7 @@ using System.IO;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using Tools;
 
 namespace HallUI
 {

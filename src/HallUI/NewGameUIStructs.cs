@@ -11,7 +11,6 @@ namespace HallUI
 	using UnityEngine.EventSystems;
 	using UnityEngine.Events;
 	using UnityEngine.UI;
-	using HNPlat;
 	using ShareData;
 	using Tools;
 	using ClientPlat;

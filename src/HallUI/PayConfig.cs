@@ -1,4 +1,3 @@
-using HNPlat;
 using System.Collections.Generic;
 using System.Linq;
 using Tools;

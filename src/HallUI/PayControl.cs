@@ -398,7 +398,7 @@ namespace HallUI
                     Loom.DispatchToMainThread(() =>
                     {
                         GameController.Instance.UserContent.Detail.Diamond = long.Parse(jsonObjects["RMB"].ToString());
-                        NSBLMUnityEvent.BLMUserUpdateDiamondEvent ev = new NSBLMUnityEvent.BLMUserUpdateDiamondEvent();
+                        HallInterface.TELLENORUserUpdateDiamondEvent ev = new HallInterface.TELLENORUserUpdateDiamondEvent();
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(ev);
                         string content = string.Format("充值成功，当前钻石剩余钻石:{0}", GameController.Instance.UserContent.Detail.Diamond);
                         MessageBox.Show(content);

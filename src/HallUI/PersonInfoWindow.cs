@@ -1,12 +1,9 @@
 using UnityEngine;
 using Tools;
 using UnityEngine.UI;
-using HN.Kernel;
 using System;
-using HallUI.Shared_;
 using EventHandleModel;
 using HallEvent;
-using HallProtoAll;
 
 namespace HallUI
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ClientPlat;
 using DG.Tweening;
 using EventHandleModel;
-using HNPlat;
 using MiniJSON;
 using Tools;
 using UnityEngine;

@@ -162,7 +162,7 @@ namespace HallUI
             ResetView();
             // Fired after the money changes so the gold shown elsewhere refreshes.
             EventCenter.Instance.TriggerEvent(new HallEvent.HNBankOpenEvent());
-            PopRewardWindow001.Instance.SetRewardDetail(recieveEvt.reward);
+            PopRewardWindow001.Instance.SetRewardDetail(recieveEvt.reward, 0);
 
             string message = "你收到了金币x" + recieveEvt.reward;
             PopMessageView.Instance.ShowPopMessage(message, 1f);

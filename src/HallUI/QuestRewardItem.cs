@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using ClientPlat;
+using HallEvent;
 
 namespace HallUI
 {
@@ -211,7 +212,7 @@ namespace HallUI
             // handled twice cannot count the gold twice.
             GameController.Instance.UserContent.Detail.Money = reward.totalGold;
             EventCenter.Instance.TriggerEvent(new HallEvent.HNBankOpenEvent());
-            PopRewardWindow001.Instance.SetRewardDetail(reward.rewardGold);
+            PopRewardWindow001.Instance.SetRewardDetail(reward.rewardGold, 0);
             string message = "你收到了金币x" + reward.rewardGold;
             PopMessageView.Instance.ShowPopMessage(message, 1f);
             // After a successful claim this slot stops listening until it is next enabled.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Shared;
-using HN.Kernel;
 
 namespace HallUI
 {

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using MiniJSON;
 using HallUI;
+using Tools;
 
 namespace HallUI
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Effect;
+using Tools;
 
 namespace HallUI
 {

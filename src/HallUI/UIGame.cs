@@ -1,10 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Effect;
 using System;
 using UnityEngine.Events;
-using Assets.Scripts.Actor;
+using Tools;
 
 namespace HallUI
 {

@@ -22,13 +22,10 @@ using GameAdapter;
 
 using UnityEngine.UI;
 
-using HallProtocol.Login;
 
-using HallProtocol.AccountInfo;
 using GarreTro;
 
 using MiniJSON;
-using FrostedGlass;
 using UnityEngine.SceneManagement;
 
 namespace HallUI
@@ -165,7 +162,7 @@ namespace HallUI
         #endregion
         private void Awake()
         {
-            if (UIQuitGameControl.RunState == GameRunState.InNone)
+            if (UIQuitGameControl.RunState == GameRunState.None)
             {
                 UIQuitGameControl.RunState = GameRunState.InLogin;
             }
@@ -1585,7 +1582,7 @@ namespace HallUI
             seq.Append(scaleReset);
             seq.OnComplete(() =>
             {
-                interaction.ResetRectTransform();
+                UGUITools.ResetRectTransform(interaction);
             });
         }
 

@@ -28,7 +28,7 @@ namespace HundredBeef
         /// </summary>
         private void SetBankerListUIDataEx()
         {
-            SingletonMono<BankerListUI>.GetInstance.DeleteBankerListUI();
+            SingletonMono<HBBankerListUI>.GetInstance.DeleteBankerListUI();
 
             bool isSetBankerList = false;
 
@@ -44,7 +44,7 @@ namespace HundredBeef
                 if (roomPlayer == null)
                     continue;
 
-                SingletonMono<BankerListUI>.GetInstance.SetBankerListUI(roomPlayer.NickName,roomPlayer.Money.ToString());
+                SingletonMono<HBBankerListUI>.GetInstance.SetBankerListUI(roomPlayer.NickName,roomPlayer.Money.ToString());
 
                 isSetBankerList = true;
             }

@@ -11,7 +11,7 @@ namespace HundredBeef
         {
             // Fired by an animation event, so the method name must match the event on the dice
             // clip.
-            DicMode.GetInstance.ShowPNumber();
+            HBDiceMode.GetInstance.ShowPNumber();
         }
     }
 }

@@ -3,7 +3,6 @@ using UnityEngine;
 using GameAdapter;
 using RoomInterface;
 using Tools;
-using ClientInterface;
 using EventHandleModel;
 
 namespace HundredBeef

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using HNPlat;
 using Tools;
 using EventHandleModel;
 using HundredBeef;
@@ -87,7 +86,7 @@ namespace HundredBeef
             Singleton<GameConfig>.GetInstance.bCardShapeBase = eve.data.bCardShapeBase;
             // Keep this after the bCardShapeBase assignment; called earlier, GameConfig would
             // still hold the old value.
-            SingletonMono<GameUI>.GetInstance.SetCardShapeBase();
+            SingletonMono<HBBeishuUI>.GetInstance.SetCardShapeBase();
             Singleton<GameConfig>.GetInstance.iFreeTime = eve.data.iFreeTime;
             Singleton<GameConfig>.GetInstance.iKaiPaiTime = eve.data.iKaiPaiTime;
             Singleton<GameConfig>.GetInstance.iXiaZhuTime = eve.data.iXiaZhuTime;
@@ -111,7 +110,7 @@ namespace HundredBeef
             SingletonMono<CameraMove_3D>.GetInstance.CameraMoveByPath(1);
             // Called after ZhuangList and iNowZhuang are stored. Every handler that touches the
             // banker list keeps this order.
-            Singleton<ApplyXiaZhuangMgr>.GetInstance.SetApplayXiaZhuangUIData();
+            Singleton<HBBankerActionUIMgr>.GetInstance.SetApplayXiaZhuangUIData();
         }
 
         void GameStationBetFun(IEvent e)
@@ -120,7 +119,7 @@ namespace HundredBeef
 
             Singleton<GameConfig>.GetInstance.bMaxBase = eve.data.bMaxBase;
             Singleton<GameConfig>.GetInstance.bCardShapeBase = eve.data.bCardShapeBase;
-            SingletonMono<GameUI>.GetInstance.SetCardShapeBase();
+            SingletonMono<HBBeishuUI>.GetInstance.SetCardShapeBase();
             Singleton<GameConfig>.GetInstance.iFreeTime = eve.data.iFreeTime;
             Singleton<GameConfig>.GetInstance.iKaiPaiTime = eve.data.iKaiPaiTime;
             Singleton<GameConfig>.GetInstance.iXiaZhuTime = eve.data.iXiaZhuTime;
@@ -140,7 +139,7 @@ namespace HundredBeef
             Singleton<LuziInfoUIMgr>.GetInstance.SetLuziInfoUIData(eve.data.iResultInfo);
             Singleton<BankerListUIMgr>.GetInstance.SetBankerListUIData(eve.data.idzhuangstation);
             SingletonMono<CameraMove_3D>.GetInstance.CameraMoveByPath(0);
-            Singleton<ApplyXiaZhuangMgr>.GetInstance.SetApplayXiaZhuangUIData();
+            Singleton<HBBankerActionUIMgr>.GetInstance.SetApplayXiaZhuangUIData();
         }
 
         void GameStationOpenCardFun(IEvent e)
@@ -149,7 +148,7 @@ namespace HundredBeef
 
             Singleton<GameConfig>.GetInstance.bMaxBase = eve.data.bMaxBase;
             Singleton<GameConfig>.GetInstance.bCardShapeBase = eve.data.bCardShapeBase;
-            SingletonMono<GameUI>.GetInstance.SetCardShapeBase();
+            SingletonMono<HBBeishuUI>.GetInstance.SetCardShapeBase();
             Singleton<GameConfig>.GetInstance.iFreeTime = eve.data.iFreeTime;
             Singleton<GameConfig>.GetInstance.iKaiPaiTime = eve.data.iKaiPaiTime;
             Singleton<GameConfig>.GetInstance.iXiaZhuTime = eve.data.iXiaZhuTime;
@@ -169,7 +168,7 @@ namespace HundredBeef
             Singleton<LuziInfoUIMgr>.GetInstance.SetLuziInfoUIData(eve.data.iResultInfo);
             Singleton<BankerListUIMgr>.GetInstance.SetBankerListUIData(eve.data.idzhuangstation);
             SingletonMono<CameraMove_3D>.GetInstance.CameraMoveByPath(0);
-            Singleton<ApplyXiaZhuangMgr>.GetInstance.SetApplayXiaZhuangUIData();
+            Singleton<HBBankerActionUIMgr>.GetInstance.SetApplayXiaZhuangUIData();
         }
 
         void GameStationShowResultFun(IEvent e)
@@ -178,7 +177,7 @@ namespace HundredBeef
 
             Singleton<GameConfig>.GetInstance.bMaxBase = eve.data.bMaxBase;
             Singleton<GameConfig>.GetInstance.bCardShapeBase = eve.data.bCardShapeBase;
-            SingletonMono<GameUI>.GetInstance.SetCardShapeBase();
+            SingletonMono<HBBeishuUI>.GetInstance.SetCardShapeBase();
             Singleton<GameConfig>.GetInstance.iFreeTime = eve.data.iFreeTime;
             Singleton<GameConfig>.GetInstance.iKaiPaiTime = eve.data.iKaiPaiTime;
             Singleton<GameConfig>.GetInstance.iXiaZhuTime = eve.data.iXiaZhuTime;
@@ -201,7 +200,7 @@ namespace HundredBeef
             // argument are passed as 0.
             Singleton<SettleMentUIMgr>.GetInstance.SetSettleMentUIData(eve.data.iUserFen, 0, eve.data.iZhuangFen, 0);
             SingletonMono<CameraMove_3D>.GetInstance.CameraMoveByPath(0);
-            Singleton<ApplyXiaZhuangMgr>.GetInstance.SetApplayXiaZhuangUIData();
+            Singleton<HBBankerActionUIMgr>.GetInstance.SetApplayXiaZhuangUIData();
         }
 
         void CardPointFun(IEvent e)
@@ -211,7 +210,7 @@ namespace HundredBeef
             // example, data 7 gives 2 and PlayDic(3). Negative data yields a negative remainder in
             // C#.
             Singleton<GameConfig>.GetInstance.iSendCardPosition = eve.data % 5;
-            SingletonMono<DicMode>.GetInstance.PlayDic(Singleton<GameConfig>.GetInstance.iSendCardPosition + 1);
+            SingletonMono<HBDiceMode>.GetInstance.PlayDic(Singleton<GameConfig>.GetInstance.iSendCardPosition + 1);
         }
 
         void ChangeNtFun(IEvent e)
@@ -238,7 +237,7 @@ namespace HundredBeef
             SHANG_ZHUANG_Event eve = e as SHANG_ZHUANG_Event;
             Singleton<BankerListUIMgr>.GetInstance.SetBankerListUIData(eve.data.dzhuangstation);
             Singleton<GameConfig>.GetInstance.ZhuangList = eve.data.dzhuangstation;
-            Singleton<ApplyXiaZhuangMgr>.GetInstance.SetApplayXiaZhuangUIData();
+            Singleton<HBBankerActionUIMgr>.GetInstance.SetApplayXiaZhuangUIData();
         }
 
         //下注（改变注码值）
@@ -267,10 +266,10 @@ namespace HundredBeef
                 Singleton<StateUIMgr>.GetInstance.SetStateUIData(20);
             // Counts from the full configured free time, as this event carries no remaining time.
             Singleton<CountDownUIMgr>.GetInstance.SetCountDownUIData(Singleton<GameConfig>.GetInstance.iFreeTime);
-            SingletonMono<SettleMentUI>.GetInstance.HideSettleMentUI();
+            SingletonMono<HBSettleUI>.GetInstance.HideSettleMentUI();
             SingletonMono<BetMode>.GetInstance.DeletCoinList();
             Singleton<BankerInfoUIMgr>.GetInstance.SetBankerInfoUIData(eve.data.iZhuang, 0, eve.data.iNtWin, eve.data.iZhuangBaShu);
-            Singleton<ApplyXiaZhuangMgr>.GetInstance.SetApplayXiaZhuangUIData();
+            Singleton<HBBankerActionUIMgr>.GetInstance.SetApplayXiaZhuangUIData();
             Singleton<BankerListUIMgr>.GetInstance.SetBankerListUIData(eve.data.dzhuangstation);
             // Passes false here; BeginDataFun passes true when betting opens.
             SingletonMono<DownUIController>.GetInstance.DownUILeftUIOn_OffClicked(false);
@@ -287,9 +286,9 @@ namespace HundredBeef
 
             SingletonMono<BetMoneyUI>.GetInstance.BetMoneyQingKongInfo();
 
-            SingletonMono<PaiMode>.GetInstance.GameResult();
+            SingletonMono<HBPaiMode>.GetInstance.GameResult();
 
-            SingletonMono<NiuNumberUI>.GetInstance.HideNiuNumberUI();
+            SingletonMono<HBNiuNumberUI>.GetInstance.HideNiuNumberUI();
 
             SingletonMono<CameraMove_3D>.GetInstance.CameraMoveByPath(1);
 
@@ -321,7 +320,7 @@ namespace HundredBeef
 
             // Cards are removed only after the settlement is shown, so they stay visible during
             // the wait.
-            SingletonMono<PaiMode>.GetInstance.DeletPaiList();
+            SingletonMono<HBPaiMode>.GetInstance.DeletPaiList();
 
             AudioClip Audio = Singleton<ResoucesLoader>.GetInstance.LoadAudio("music/GameOver");
 
@@ -338,7 +337,7 @@ namespace HundredBeef
             // The dice stop after the cards are handed to PaiModeMgr.
             Singleton<PaiModeMgr>.GetInstance.SetPaiModeData(eve.data);
 
-            SingletonMono<DicMode>.GetInstance.StopDic();
+            SingletonMono<HBDiceMode>.GetInstance.StopDic();
 
         }
 
@@ -364,7 +363,7 @@ namespace HundredBeef
             Singleton<BankerInfoUIMgr>.GetInstance.SetBankerInfoUIData((int)eve.data.iNTdata[0], eve.data.iNTdata[1], eve.data.iNTdata[2], (int)eve.data.iNTdata[3]);
             Singleton<BankerListUIMgr>.GetInstance.SetBankerListUIData(eve.data.iNTlist);
             Singleton<GamesNumUIMgr>.GetInstance.SetGamesNumUIData(eve.data.iGameCount, eve.data.iGameBeen);
-            Singleton<ApplyXiaZhuangMgr>.GetInstance.SetApplayXiaZhuangUIData();
+            Singleton<HBBankerActionUIMgr>.GetInstance.SetApplayXiaZhuangUIData();
 
             SingletonMono<DownUIController>.GetInstance.DownUILeftUIOn_OffClicked(true);
 

@@ -48,7 +48,8 @@ namespace HundredBeef {
 		// Use this for initialization
 		void Start()
 		{
-
+			SingletonMono<HBGameStartInit>.GetInstance.init();
+			GameLogicTable.Instance.SendGameInfo();
 		}
 		
 		// Update is called once per frame

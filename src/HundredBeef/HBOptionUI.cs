@@ -47,7 +47,7 @@ namespace HundredBeef
 			HBBetUI.ChosenChouMaType = -1;
 
 			ShowOpitionUI (gameObject);
-			GameController.Instance.RoomContent.QuitPlayGame(null, BLMGameRunState.InRoom);
+			GameController.Instance.RoomContent.QuitPlayGame(GameLogicTable.Instance.DestroySelf, BLMGameRunState.InRoom);
 		}
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using HNPlat;
 using HundredBeef;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HNUIBase;
 using System;
 using RoomInterface;
 using HundredBeef;

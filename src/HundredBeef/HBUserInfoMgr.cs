@@ -1,7 +1,6 @@
 using UnityEngine;
 using Tools;
 using EventHandleModel;
-using HNUIBase;
 using RoomInterface;
 
 namespace HundredBeef

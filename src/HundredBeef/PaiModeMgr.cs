@@ -319,7 +319,7 @@ namespace HundredBeef
             {
                 for (int i = 1; i < 6; i++)
                 {
-                    SingletonMono<PaiMode>.GetInstance.InstancePai(j, iTempSendPosition, Pais[iTempSendPosition * 5 + j],pai_index);
+                    SingletonMono<HBPaiMode>.GetInstance.InstancePai(j, iTempSendPosition, Pais[iTempSendPosition * 5 + j],pai_index);
 
                     iTempSendPosition += 1;
 
@@ -340,7 +340,7 @@ namespace HundredBeef
         /// </summary>
         private void SetNiuNumberUIDataEx()
         {
-            SingletonMono<NiuNumberUI>.GetInstance.ShowNumberUI(paiShape);
+            SingletonMono<HBNiuNumberUI>.GetInstance.ShowNumberUI(paiShape);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace HundredBeef
         /// </summary>
         public void ShowNiu()
         {
-            SingletonMono<PaiMode>.GetInstance.DeletPaiList();
+            SingletonMono<HBPaiMode>.GetInstance.DeletPaiList();
 
             for (int areaId = 0; areaId < 5; areaId++)
             {
@@ -357,7 +357,7 @@ namespace HundredBeef
                 // 此前牌没有绘制出来, 补上
                 for (int i = 0; i < area.mCards.Length; i++)
                 {
-                    SingletonMono<PaiMode>.GetInstance.ShowPaiDirect(i,areaId, area.mCards[i]);
+                    SingletonMono<HBPaiMode>.GetInstance.ShowPaiDirect(i,areaId, area.mCards[i]);
                 }
             }
         }

@@ -45,7 +45,7 @@ namespace HundredBeef
         /// </summary>
         private void SetSettleMenuUIDataEx()
         {
-            SingletonMono<SettleMentUI>.GetInstance.SetSettleMentUI(
+            SingletonMono<HBSettleUI>.GetInstance.SetSettleMentUI(
 					self_win.ToString(),
                     self_back.ToString(),
                     banker_win.ToString(),

@@ -1,4 +1,3 @@
-using HNPlat;
 using Spine.Unity;
 using Tools;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using HNPlat;
 using JMGame;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using Tools;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Tools.Pool;
 using UnityEngine;
 
 namespace JewelStormy

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using HNPlat;
 using JMGame;
 using MoreWealthMoreLuck;
 using UnityEngine;

@@ -1,6 +1,4 @@
-using HNPlat.NetHandler;
 using System.Collections.Generic;
-using cn;
 using UnityEngine;
 using UnityEngine.UI;
 

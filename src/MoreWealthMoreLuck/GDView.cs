@@ -3,7 +3,6 @@ using ClientPlat;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
-using HNPlat;
 using RoomInterface;
 using System;
 using System.Collections;
@@ -58,7 +57,7 @@ namespace MoreWealthMoreLuck
         {
             // The shared config is reset before the game info request so that Update applies the
             // idle bet layout on the first frame.
-            HNSingleton<GameConfig>.Instance.GameState = (int)BLMGameRunState.en_Free;
+            HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.GoldenDragonState.Bet;
             HNSingleton<GameConfig>.Instance.changeState = false;
             // The game info is requested before the page binds and reads its widgets.
             GameLogicTable.Instance.SendGameInfo();
@@ -237,7 +236,7 @@ namespace MoreWealthMoreLuck
                 // A round is started only when none is running. The money check comes after
                 // BeginGame, so with low funds the warning is shown after the start request has
                 // already been made.
-                if (HNSingleton<GameConfig>.Instance.GameState != (int)BLMGameRunState.en_Marquee && HNSingleton<GameConfig>.Instance.GameState != (int)BLMGameRunState.en_Result)
+                if (HNSingleton<GameConfig>.Instance.GameState != (int)GameConfig.GoldenDragonState.Marquee && HNSingleton<GameConfig>.Instance.GameState != (int)GameConfig.GoldenDragonState.Result)
                 {
                     _Content.BeginGame();
                 }
@@ -642,24 +641,24 @@ namespace MoreWealthMoreLuck
             // Each state applies its button layout once per change: the handler sets changeState,
             // and the flag must be cleared elsewhere before the next state's layout is applied.
             // Awake clears it so the first frame applies the en_Free layout.
-            if (HNSingleton<GameConfig>.Instance.GameState == (int)BLMGameRunState.en_Free && !HNSingleton<GameConfig>.Instance.changeState)
+            if (HNSingleton<GameConfig>.Instance.GameState == (int)GameConfig.GoldenDragonState.Bet && !HNSingleton<GameConfig>.Instance.changeState)
             {
                 ChangeToBet();
             }
-            if (HNSingleton<GameConfig>.Instance.GameState == (int)BLMGameRunState.en_Marquee && !HNSingleton<GameConfig>.Instance.changeState)
+            if (HNSingleton<GameConfig>.Instance.GameState == (int)GameConfig.GoldenDragonState.Marquee && !HNSingleton<GameConfig>.Instance.changeState)
             {
                 ChangeToMarquee();
             }
-            if (HNSingleton<GameConfig>.Instance.GameState == (int)BLMGameRunState.en_Result && !HNSingleton<GameConfig>.Instance.changeState)
+            if (HNSingleton<GameConfig>.Instance.GameState == (int)GameConfig.GoldenDragonState.Result && !HNSingleton<GameConfig>.Instance.changeState)
             {
                 ChangeToResult();
             }
-            if (HNSingleton<GameConfig>.Instance.GameState == (int)BLMGameRunState.en_BigOrSmall && !HNSingleton<GameConfig>.Instance.changeState)
+            if (HNSingleton<GameConfig>.Instance.GameState == (int)GameConfig.GoldenDragonState.BigOrSmall && !HNSingleton<GameConfig>.Instance.changeState)
             {
                 ChangeToBigOrSmall();
             }
             // en_TwoMiniGame uses the finish layout, which re-enables start and the bet buttons.
-            if (HNSingleton<GameConfig>.Instance.GameState == (int)BLMGameRunState.en_TwoMiniGame && !HNSingleton<GameConfig>.Instance.changeState)
+            if (HNSingleton<GameConfig>.Instance.GameState == (int)GameConfig.GoldenDragonState.Finish && !HNSingleton<GameConfig>.Instance.changeState)
             {
                 ChangeToFinish();
             }

@@ -1,7 +1,5 @@
-using bit;
 using Common;
 using GameAdapter;
-using HNPlat;
 using System;
 using Tools;
 

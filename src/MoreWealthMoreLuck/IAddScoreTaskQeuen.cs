@@ -1,5 +1,4 @@
 using System;
-using JMGame.Window;
 using UnityEngine;
 
 namespace MoreWealthMoreLuck

@@ -1,5 +1,3 @@
-using Cocos2d;
-using HNPlat;
 using Localization;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using GameControllInfo;
 using System.Collections;
 using System.Collections.Generic;
 using Tools;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Tools;
-using PlatformSDK;
 
 namespace NSDataCollection
 {

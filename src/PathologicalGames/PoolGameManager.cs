@@ -1,5 +1,4 @@
 using UnityEngine;
-using HNMahjong2;
 
 
 namespace PathologicalGames

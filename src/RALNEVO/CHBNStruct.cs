@@ -197,6 +197,4 @@ namespace RALNEVO
         userPage = 0,   // 玩家列表
         zhuangPage = 1 // 庄家列表
     }
-
-    public delegate void RALNEVOCallBack(object o);
 }

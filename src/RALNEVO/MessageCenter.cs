@@ -2,12 +2,10 @@ using UnityEngine;
 using System.Collections;
 using Tools;
 using ClientPlat;
-using HNPlat.Data;
 using System.Collections.Generic;
 using System;
 using RoomInterface;
 using EventHandleModel;
-using HNPlat;
 
 
 namespace RALNEVO
@@ -945,6 +943,11 @@ namespace RALNEVO
         }
         #endregion
 
+
+        void Start()
+        {
+            RALNEVO_GameLogicTable.Instance.SendGameInfo();
+        }
 
         void Update()
         {

@@ -1,4 +1,3 @@
-using HNPlat;
 using System;
 using System.Collections.Generic;
 using GameAdapter;

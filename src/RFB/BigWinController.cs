@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using HNPlat;
 using Tools;
 using EventHandleModel;
 using System.Collections.Generic;

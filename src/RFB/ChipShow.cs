@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameBase;
 using UnityEngine;
 using UnityEngine.UI;
 

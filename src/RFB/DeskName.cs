@@ -1,6 +1,5 @@
 using DG.Tweening;
 using EventHandleModel;
-using Proto;
 using Tools;
 using UnityEngine;
 using UnityEngine.UI;

@@ -5,7 +5,6 @@ using Tools;
 using UnityEngine;
 using UnityEngine.UI;
 using ClientPlat;
-using NetCore;
 
 /// jackpot页面管理脚本
 namespace RFB

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Content;
-using Proto;
 using Tools;
 
 namespace RFB
@@ -21,7 +20,7 @@ namespace RFB
          
         bool refresh = false;
         protected LotteryData data = new LotteryData();
-        public void SetLottery(Proto.LotteryData resource)
+        public void SetLottery(LotteryData resource)
         {
             data = resource;
             refresh = true;

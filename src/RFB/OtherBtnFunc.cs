@@ -3,7 +3,6 @@ using RoomInterface;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using NetCore;
 using ClientPlat;
 
 namespace RFB

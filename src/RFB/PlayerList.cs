@@ -1,5 +1,4 @@
 using EventHandleModel;
-using Proto;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Tools;
 using UnityEngine;
 using UnityEngine.UI;
-using NetCore;
 using System;
 using RoomInterface;
 

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Proto;
 using Tools;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Cocos2d;
-using HNPlat;
 using Localization;
 using UnityEngine;
 

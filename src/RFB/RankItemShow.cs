@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Proto;
 using Content;
 using Tools;
 

@@ -1,6 +1,5 @@
 using Common;
 using System;
-using HNPlat;
 
 /// <summary>
 /// 活动Content

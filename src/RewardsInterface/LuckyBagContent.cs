@@ -1,6 +1,5 @@
 using Tools;
 using Common;
-using HNPlat;
 using RewardsInterface.LuckyBagProtocol;
 
 /// <summary>

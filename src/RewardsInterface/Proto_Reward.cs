@@ -1,6 +1,5 @@
 using Common;
 using HallUI;
-using HNHotUpdate;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

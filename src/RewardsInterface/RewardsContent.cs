@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using NSUtils;
 
 namespace RewardsInterface{
 	// 活动内容板块

@@ -4,7 +4,6 @@ using UnityEngine;
 using Tools;
 using Common;
 using ClientPlat;
-using HNMessage;
 using DG.Tweening;
 using System.Runtime.InteropServices;
 

@@ -1,5 +1,4 @@
 using EventHandleModel;
-using HNUnityFramework;
 using System;
 using Tools;
 using UnityEngine;

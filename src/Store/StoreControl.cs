@@ -5,12 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using HallEvent;
 using EventHandleModel;
-using NSBLMUnityEvent;
-using GameAbout;
-using NSBLMUnityProtocol;
-using NSModuleData;
 using MiniJSON;
-using Assets.Scripts.Common;
+using HallInterface;
 using ClientPlat;
 using HallUI;
 using Tools;
@@ -213,7 +209,7 @@ namespace Store
         public void RequestExchangeList()
         {
             TextTipView.Instance.ShowTip("正在获取兑换列表...", 10);
-            HNSingleton<BLMFunctionalInterface>.Instance.requestDiamondExchangeList();
+            GameController.Instance.GetContent<ShopContent>().RequestGoldList();
         }
 
         /// <summary>
@@ -222,7 +218,7 @@ namespace Store
         /// </summary>
         public void GetGoldList(IEvent evt)
         {
-            BLMHallExchangeMoneyItemsReceivedEvent _evt = evt as BLMHallExchangeMoneyItemsReceivedEvent;
+            ExchangeMoneyListEvent _evt = evt as ExchangeMoneyListEvent;
             GoldList.Clear();
             foreach (MSG_GP_MoneyExchage_List list in _evt._exchangeList)
             {
@@ -491,7 +487,7 @@ namespace Store
                         });
                     return;
                 }
-                HNSingleton<BLMFunctionalInterface>.Instance.requestDiamondExchangeItem(itemId);
+                GameController.Instance.GetContent<ShopContent>().RequestExchangeGoldItem(itemId);
                 TextTipView.Instance.ShowTip("正在购买商品", true);
                 // If no completion event arrives within 5 seconds, the busy tip is replaced with a
                 // timeout notice. OnExchangeComplate hides the tip first, which makes the
@@ -526,7 +522,7 @@ namespace Store
             {
                 TextTipView.Instance.Hide();
             }
-            BLMHallExchangeMoneyComplateEvent _evt = evt as BLMHallExchangeMoneyComplateEvent;
+            ExchangeMoneyCompleteEvent _evt = evt as ExchangeMoneyCompleteEvent;
             String success = string.Format("当前钻石:{0},当前金币:{1},兑换成功的金币:{2}", _evt.result.iUserDiamond, _evt.result.iUserMoney, _evt.result.iExchangedMoney);
             PopMessageView.Instance.ShowPopMessage(success,1);
             // The server's totals overwrite the local balances instead of adding the exchanged
@@ -732,7 +728,7 @@ namespace Store
                         // the local value. Other listeners hear of it through
                         // BLMUserUpdateDiamondEvent.
                         GameController.Instance.UserContent.Detail.Diamond = long.Parse(jsonObjects["RMB"].ToString());
-                        BLMUserUpdateDiamondEvent _loginSeverEvent = new BLMUserUpdateDiamondEvent();
+                        TELLENORUserUpdateDiamondEvent _loginSeverEvent = new TELLENORUserUpdateDiamondEvent();
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(_loginSeverEvent);
                         string orderSuccess = string.Format("充值成功，当前钻石剩余钻石:{0}", GameController.Instance.UserContent.Detail.Diamond);
 

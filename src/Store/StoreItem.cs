@@ -1,7 +1,7 @@
 namespace Store {
     using UnityEngine;
     using UnityEngine.UI;
-    using NSBLMUnityProtocol;
+    using HallInterface;
     using HallUI;
     
     /// <summary>

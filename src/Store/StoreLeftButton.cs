@@ -3,11 +3,6 @@ namespace Store
     using UnityEngine;
     using UnityEngine.UI;
 
-    public interface IItemEnable{
-        void OnItemDeselect();
-        void OnItemSelect();
-        void SetParent(Transform parent);
-    }
     /// <summary>
     /// Side tab button for a store page; nameId is the page id passed to StoreControl.ShowPage.
     /// </summary>

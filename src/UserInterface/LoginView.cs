@@ -1,9 +1,8 @@
-using ClientBase;
 using ClientPlat;
 using CellInteraction;
 using GameAdapter;
 using HallEvent;
-using HNPlat;
+using EventHandleModel;
 using System;
 using System.Collections.Generic;
 using Tools;

@@ -1,9 +1,9 @@
 using UnityEngine;
+using Tools;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using HallEvent;
 using EventHandleModel;
-using ClientCore;
 using GameAdapter;
 
 namespace UserInterface

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientCore;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Tools;

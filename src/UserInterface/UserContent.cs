@@ -472,7 +472,7 @@ namespace UserInterface
             vipinfo = (MSG_GP_S_UserMemberData)HNNetToolKit.Instance.BytesToStruct(bytes, vipinfo.GetType());
             VipPremission = vipinfo.iMemberValue;
 
-            HallView hall = gameController.GetPage<HallView>();
+            HallInterface.HallView hall = gameController.GetPage<HallInterface.HallView>();
             // The crown is refreshed right away so the hall shows the new VIP value. This expects
             // HallView to be open when the packet arrives.
             hall.ShowCrown(null);

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GameAdapter;
-using HNPlat;
 using Tools;
-using Tools.Structs;
 using UnityEngine;
 using VelveVia;
 using ProtoType;
@@ -291,42 +289,42 @@ namespace VelveVia
         {
             switch ((GameState)this.GameStatus)
             {
-                case ProtoType.GameState.GS_WAIT_SETGAME:
+                case GameState.GS_WAIT_SETGAME:
                     GameStation_Waite wait = new GameStation_Waite();
                     wait = (GameStation_Waite)Tools.HNNetToolKit.Instance.BytesToStruct(data, wait.GetType());
 
                     GameStationWait wtEvt = new GameStationWait(wait);
                     HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(wtEvt);
                     break;
-                case ProtoType.GameState.GS_XIAZHU:
+                case GameState.GS_XIAZHU:
                     GameStation_Waite xiazhu = new GameStation_Waite();
                     xiazhu = (GameStation_Waite)Tools.HNNetToolKit.Instance.BytesToStruct(data, xiazhu.GetType());
                     GameStationWait xiaZhuEvt = new GameStationWait(xiazhu);
                     HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(xiaZhuEvt);
 
                     break;
-                case ProtoType.GameState.GS_XIAZHU_FINISH:
+                case GameState.GS_XIAZHU_FINISH:
                     GameStation_KaiJiang finsh = new GameStation_KaiJiang();
                     finsh = (GameStation_KaiJiang)Tools.HNNetToolKit.Instance.BytesToStruct(data, finsh.GetType());
 
                     GameKaijiangIngState kjEvt = new GameKaijiangIngState(finsh);
                     HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(kjEvt);
                     break;
-                case ProtoType.GameState.GS_KAIJIANG:
+                case GameState.GS_KAIJIANG:
                     GameStation_KaiJiang kaijiangIn = new GameStation_KaiJiang();
                     kaijiangIn = (GameStation_KaiJiang)Tools.HNNetToolKit.Instance.BytesToStruct(data, kaijiangIn.GetType());
 
                     GameKaijiangIngState kjinEvt = new GameKaijiangIngState(kaijiangIn);
                     HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(kjinEvt);
                     break;
-                case ProtoType.GameState.GS_GAME_FINISH:
+                case GameState.GS_GAME_FINISH:
                     GameStation_GameFinish gameState = new GameStation_GameFinish();
                     gameState = (GameStation_GameFinish)Tools.HNNetToolKit.Instance.BytesToStruct(data, gameState.GetType());
 
                     GameFinishState finshEvt = new GameFinishState(gameState);
                     HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(finshEvt);
                     break;
-                case ProtoType.GameState.GS_PAUSE:
+                case GameState.GS_PAUSE:
                     break;
                 default:
                     break;

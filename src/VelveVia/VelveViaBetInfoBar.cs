@@ -84,7 +84,7 @@ namespace VelveVia
             {
                 for (int j = 0; j < betTypeCont[i]; j++)
                 {
-                    if (person == BetPerson.SELF)
+                    if (person == BetPerson.self)
                     {
                         // Each step targets SelfNum plus one chip. This only gives a running total
                         // if the queue has not already applied the earlier steps. If it has,

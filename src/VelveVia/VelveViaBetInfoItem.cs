@@ -56,7 +56,7 @@ namespace VelveVia
         public void ShowPart(BetPerson person, long num)
         {
 
-            if (person == BetPerson.SELF)
+            if (person == BetPerson.self)
             {
                 if (num < 0)
                 {
@@ -118,7 +118,7 @@ namespace VelveVia
         {
             // If the stored value is now 0, its panel is hidden even though the delta text still
             // animates.
-            if (person == BetPerson.SELF)
+            if (person == BetPerson.self)
             {
                 if (SelfNum == 0)
                 {
@@ -133,7 +133,7 @@ namespace VelveVia
                 }
             }
 
-            if (person == BetPerson.SELF)
+            if (person == BetPerson.self)
             {
                 temp.transform.localPosition = posSelf;
             }

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using EventHandleModel;
-using HNPlat;
 using Tools;
-using ForAnd;
 
 namespace VelveVia{
     /// <summary>

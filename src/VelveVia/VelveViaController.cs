@@ -1,9 +1,6 @@
 using UnityEngine;
-using HNPlat;
-using ForAnd;
 using EventHandleModel;
 using Tools;
-using InterfaceNet;
 using VelveVia;
 namespace VelveVia{
     public class VelveViaController :MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ForAnd;
 using UnityEngine.UI;
 using EventHandleModel;
 

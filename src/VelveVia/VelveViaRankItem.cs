@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ForAnd;
 
 namespace VelveVia{
     public class VelveViaRankItem : MonoBehaviour

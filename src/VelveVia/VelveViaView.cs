@@ -4,7 +4,6 @@ namespace VelveVia
     using System.Collections;
     using System.Collections.Generic;
     using Tools;
-    using HNLobby.Core;
     using UnityEngine.UI;
     using UnityEngine.EventSystems;
     using CellInteraction;

@@ -10,7 +10,7 @@ namespace WaterMargin
         {
             // The UI prefab comes from the resource cache and is instantiated once per GameStart
             // Awake.
-            GameObject obj = Instantiate(HNSingleton<ResourceCacheManager>.Instance.GetGameObject("GameUI", ResourceCacheManager.ResourceType.UI));
+            GameObject obj = Instantiate(HNSingleton<ResourceCacheManager>.Instance.GetGameObject("GameUI"));
         }
     }
 }

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using Tools;
-using CMD_FishServer;
-using WuKongWithSea;
-using HNPlat;
 
 namespace WuKongWithSeaEx
 {

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using ManagerSpace;
-using UIManage;
-using UIManageSpace;
 using Tools;
-using MSGPacketStruct;
 
 namespace WuKongWithSeaEx
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Tools;
-using CMD_FishServer;
 
 namespace WuKongWithSeaEx
 {

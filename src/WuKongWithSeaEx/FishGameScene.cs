@@ -90,7 +90,7 @@ namespace WuKongWithSeaEx
             currentScenebg = temScenebg;
             HNBehaviourSingleton<HNAudioManager>.Instance.PlayBackground(sbg[sceneKind]);
             FishManager.instance.ClearFish();
-            FishArray.instance.FinishArray();
+            FishArray.instance.FinishArray(null);
             if (callBack != null)
             {
                 callBack();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MsgPacket;
 using Common;
 using EventHandleModel;
 using Tools;

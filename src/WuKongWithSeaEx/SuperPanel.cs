@@ -5,7 +5,6 @@ using UnityEngine;
 using Tools;
 using UnityEngine.UI;
 using EventHandleModel;
-using Msg;
 using DG.Tweening;
 
 

@@ -19,7 +19,7 @@ namespace XSHZ
 
 		public void ButtonAdd()
 		{
-			if (GameManager.GameState != GameManager.State.Waiting)
+			if (GameManager.GameState != GameState.Wait)
 			{
 				Debug.Log("当前不在等待状态 不能改变押注值");
 				return;
@@ -36,7 +36,7 @@ namespace XSHZ
 
 		public void ButtonMinus()
 		{
-			if (GameManager.GameState != GameManager.State.Waiting)
+			if (GameManager.GameState != GameState.Wait)
 			{
 				Debug.Log("当前不在等待状态 不能改变押注值");
 				return;

@@ -1,7 +1,6 @@
 using System;
 using Common;
 using Tools;
-using HNPlat;
 
 namespace RewardsInterface.HandselRank
 {

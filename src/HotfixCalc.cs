@@ -1,0 +1,6 @@
+/// <summary>
+/// The calculator handed to Lua through TestOutDelegate.
+/// </summary>
+public class HotfixCalc
+{
+}

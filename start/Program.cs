@@ -1,0 +1,117 @@
+// The start: does the engine's part and no more. It makes the boot scene's objects, runs frames,
+// puts in what each loaded scene holds (scenes.txt: scene name to its entry component) and takes the
+// user's hands as typed commands on standard input:
+//   click PATH | type PATH TEXT | key NAME | wait SECONDS | tree [PATH] | quit
+// Usage: Start [SCENE]   (SCENE: the scene to boot, default Transitional)
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    static readonly Dictionary<string, string[]> scenes = new Dictionary<string, string[]>();
+
+    public static int Main(string[] args)
+    {
+        LoadSceneTable(Path.Combine(AppContext.BaseDirectory, "scenes.txt"));
+        SceneManager.sceneLoaded += (scene, mode) => FillScene(scene.name);
+        FillScene(args.Length > 0 ? args[0] : "Transitional");
+
+        var input = new BlockingCollection<string>();
+        var reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null) input.Add(line);
+            input.CompleteAdding();
+        }) { IsBackground = true };
+        reader.Start();
+
+        while (!Engine.QuitRequested)
+        {
+            if (input.TryTake(out var line))
+            {
+                if (!Run(line)) break;
+                continue;
+            }
+            if (input.IsCompleted) break;
+            Tick();
+        }
+        return 0;
+    }
+
+    /// <summary>Reads the one-line-a-scene table: scene, object, entry component, children.</summary>
+    public static void LoadSceneTable(string file)
+    {
+        foreach (var raw in File.ReadAllLines(file))
+        {
+            var line = raw.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            var parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            scenes[parts[0]] = parts.Skip(1).ToArray();
+        }
+    }
+
+    /// <summary>Puts in what the scene holds: one object with its entry component and its children.</summary>
+    public static GameObject FillScene(string scene)
+    {
+        if (!scenes.TryGetValue(scene, out var entry) || entry.Length < 2 || entry[0] == "-") return null;
+        var type = System.Reflection.Assembly.Load("Games").GetType(entry[1], true);
+        var root = Engine.Placeholder(entry[0]);
+        foreach (var child in entry.Skip(2)) Engine.Placeholder(child).transform.SetParent(root.transform, false);
+        root.AddComponent(type);
+        return root;
+    }
+
+    /// <summary>One frame, paced to stand-in time so the network keeps up.</summary>
+    public static void Tick()
+    {
+        Engine.Frame();
+        Thread.Sleep((int)(Engine.Step * 1000));
+    }
+
+    /// <summary>Runs one typed command; false ends the program.</summary>
+    public static bool Run(string line)
+    {
+        var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0) return true;
+        var arg = parts.Length > 1 ? parts[1] : null;
+        switch (parts[0])
+        {
+            case "quit":
+                return false;
+            case "wait":
+                for (var t = 0f; t < float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture); t += Engine.Step) Tick();
+                break;
+            case "key":
+                Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                break;
+            case "click":
+            case "type":
+                var go = Engine.FindExisting(arg);
+                if (go == null) { Console.WriteLine("no object " + arg); break; }
+                if (parts[0] == "click") Engine.Click(go);
+                else Engine.Type(go, parts.Length > 2 ? parts[2] : "");
+                break;
+            case "tree":
+                var from = arg == null ? Engine.Roots : new[] { Engine.FindExisting(arg) }.Where(g => g != null);
+                foreach (var g in from) PrintTree(g.transform, "");
+                break;
+            default:
+                Console.WriteLine("commands: click PATH | type PATH TEXT | key NAME | wait SECONDS | tree [PATH] | quit");
+                break;
+        }
+        return true;
+    }
+
+    static void PrintTree(Transform t, string indent)
+    {
+        var text = Engine.ShownText(t.gameObject);
+        Console.WriteLine(indent + t.name + (t.gameObject.activeInHierarchy ? "" : " (inactive)") + (text != null ? " \"" + text + "\"" : ""));
+        for (var i = 0; i < t.childCount; i++) PrintTree(t.GetChild(i), indent + "  ");
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the DOTween plugin (DG.Tweening): Fast takes the shortest way to the end angles,
+// FastBeyond360 turns through the whole difference.
+namespace DG.Tweening
+{
+    public enum RotateMode
+    {
+        Fast,
+        FastBeyond360
+    }
+}

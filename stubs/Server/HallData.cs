@@ -1,0 +1,21 @@
+// Stand-in for the game's servers: what the hall sells and gives (the shop's goods, the VIP cards,
+// the sign-in wheel). The platform server answers from these tables.
+namespace ServerStandIn
+{
+    public static class HallData
+    {
+        /// <summary>Diamond goods (161,1): id, price in RMB, diamonds. Pay is not served: they cannot be bought.</summary>
+        public static readonly int[,] DiamondGoods = { { 1, 6, 60 }, { 2, 30, 300 }, { 3, 98, 1000 } };
+
+        /// <summary>Gold for diamonds (161,2 and 161,3): id, diamonds paid, gold got.</summary>
+        public static readonly int[,] GoldExchange = { { 1, 10, 10000 }, { 2, 50, 55000 }, { 3, 100, 120000 } };
+
+        /// <summary>VIP cards (161,4 and 161,5): id, days, diamonds, VIP value granted.</summary>
+        public static readonly int[,] MemberCards = { { 1, 7, 60, 1 }, { 2, 30, 200, 2 } };
+
+        public static readonly string[] MemberCardTitles = { "周卡", "月卡" };
+
+        /// <summary>The sign-in wheel's eight prizes (gold).</summary>
+        public static readonly int[] SignPrizes = { 100, 200, 300, 500, 800, 1000, 2000, 5000 };
+    }
+}

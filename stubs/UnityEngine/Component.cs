@@ -1,0 +1,58 @@
+// Stand-in for the Unity engine: Component, a part held by a GameObject.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        [NonSerialized] internal GameObject owner;
+
+        public GameObject gameObject { get { return owner; } }
+        public Transform transform { get { return owner != null ? owner.transform : null; } }
+
+        public override string name
+        {
+            get { return owner != null ? owner.name : base.name; }
+            set { if (owner != null) owner.name = value; else base.name = value; }
+        }
+
+        public string tag
+        {
+            get { return owner.tag; }
+            set { owner.tag = value; }
+        }
+
+        public bool CompareTag(string tag) { return owner.CompareTag(tag); }
+
+        public T GetComponent<T>() { return owner.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return owner.GetComponent(type); }
+        public Component GetComponent(string type) { return owner.GetComponent(type); }
+        public bool TryGetComponent<T>(out T component) { return owner.TryGetComponent(out component); }
+        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
+        public Component GetComponentInChildren(Type t) { return owner.GetComponentInChildren(t); }
+        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
+        public Component GetComponentInParent(Type t) { return owner.GetComponentInParent(t); }
+        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
+        public void GetComponents<T>(List<T> results) { owner.GetComponents(results); }
+        public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
+        public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { owner.GetComponentsInChildren(includeInactive, result); }
+        public void GetComponentsInChildren<T>(List<T> results) { owner.GetComponentsInChildren(false, results); }
+        public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }
+        public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return owner.GetComponentsInChildren(t, includeInactive); }
+        public T[] GetComponentsInParent<T>() { return owner.GetComponentsInParent<T>(); }
+        public T[] GetComponentsInParent<T>(bool includeInactive) { return owner.GetComponentsInParent<T>(includeInactive); }
+
+        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
+        public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
+        public void BroadcastMessage(string methodName, object parameter) { owner.BroadcastMessage(methodName, parameter); }
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { owner.BroadcastMessage(methodName, parameter, options); }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { owner.BroadcastMessage(methodName, options); }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine: UnityEvent<T0, T1, T2>, an event with 3 argument(s).
+using System;
+
+namespace UnityEngine.Events
+{
+    [Serializable]
+    public class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
+
+        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
+
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
+        {
+            foreach (Delegate d in Calls())
+                ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+        }
+    }
+}

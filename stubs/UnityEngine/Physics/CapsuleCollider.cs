@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: CapsuleCollider, holding its capsule.
+namespace UnityEngine
+{
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+    }
+}
