@@ -2,7 +2,8 @@
 // puts in what each loaded scene holds (scenes.txt: scene name to its entry component) and takes the
 // user's hands as typed commands on standard input:
 //   click PATH | type PATH TEXT | key NAME | wait SECONDS | tree [PATH] | quit
-// Usage: Start [SCENE]   (SCENE: the scene to boot, default Transitional)
+// Usage: Start [SCENE] [--set Type.field=value ...]   (SCENE: the scene to boot, default Transitional;
+// --set changes one of settings.txt's settings). Each command's output ends with a line "[start] done".
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -19,8 +20,15 @@ public static class Program
     public static int Main(string[] args)
     {
         LoadSceneTable(Path.Combine(AppContext.BaseDirectory, "scenes.txt"));
+        ApplySettings(Path.Combine(AppContext.BaseDirectory, "settings.txt"));
+        var boot = "Transitional";
+        for (var i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--set" && i + 1 < args.Length) { var kv = args[++i].Split('=', 2); Set(kv[0], kv[1]); }
+            else boot = args[i];
+        }
         SceneManager.sceneLoaded += (scene, mode) => FillScene(scene.name);
-        FillScene(args.Length > 0 ? args[0] : "Transitional");
+        FillScene(boot);
 
         var input = new BlockingCollection<string>();
         var reader = new Thread(() =>
@@ -36,6 +44,7 @@ public static class Program
             if (input.TryTake(out var line))
             {
                 if (!Run(line)) break;
+                Console.WriteLine("[start] done");
                 continue;
             }
             if (input.IsCompleted) break;
@@ -54,6 +63,34 @@ public static class Program
             var parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             scenes[parts[0]] = parts.Skip(1).ToArray();
         }
+    }
+
+    /// <summary>Puts in the client's settings (settings.txt): "Type.field value" a line.</summary>
+    public static void ApplySettings(string file)
+    {
+        foreach (var raw in File.ReadAllLines(file))
+        {
+            var line = raw.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            var parts = line.Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+            Set(parts[0], parts[1].Trim());
+        }
+    }
+
+    /// <summary>Sets one setting, e.g. Set("ClientPlat.PlatFormConfig.HttpServerAddress", url).</summary>
+    public static void Set(string name, string value)
+    {
+        var dot = name.LastIndexOf('.');
+        var games = System.Reflection.Assembly.Load("Games");
+        var type = games.GetType(name.Substring(0, dot), true);
+        var field = type.GetField(name.Substring(dot + 1));
+        object target = null;
+        if (!field.IsStatic)
+        {
+            var singleton = games.GetType("Tools.HNSingleton`1").MakeGenericType(type);
+            target = singleton.GetProperty("Instance").GetValue(null);
+        }
+        field.SetValue(target, Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
     }
 
     /// <summary>Puts in what the scene holds: one object with its entry component and its children.</summary>

@@ -36,6 +36,12 @@ namespace ServerStandIn
         /// <summary>Money won in games (the profit rank).</summary>
         public long Won;
         public List<Mail> Mails = new List<Mail>();
+        /// <summary>The tasks whose reward was taken, and on which day (tasks are daily).</summary>
+        public HashSet<int> TasksTaken = new HashSet<int>();
+        public DateTime TasksDay = DateTime.Today;
+        /// <summary>The 7-day login rewards taken so far, and the day of the last one.</summary>
+        public int SevenDaysTaken;
+        public DateTime SevenDaysLast = DateTime.MinValue;
         /// <summary>Bank transfers from and to this user, newest last.</summary>
         public List<Transfer> Transfers = new List<Transfer>();
         /// <summary>The platform connection the user is logged in on.</summary>

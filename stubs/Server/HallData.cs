@@ -17,5 +17,15 @@ namespace ServerStandIn
 
         /// <summary>The sign-in wheel's eight prizes (gold).</summary>
         public static readonly int[] SignPrizes = { 100, 200, 300, 500, 800, 1000, 2000, 5000 };
+
+        /// <summary>Daily tasks (156,1): id, target, reward gold; what counts toward each is PlatformServer.TaskProgress.</summary>
+        public static readonly int[,] Tasks = { { 1, 1, 500 }, { 2, 1, 500 }, { 3, 10000, 2000 } };
+
+        public static readonly string[] TaskNames = { "每日签到", "存入银行", "赢取金币" };
+
+        public static readonly string[] TaskDocs = { "转动签到转盘一次", "在银行存入任意金币", "在游戏中赢取10000金币" };
+
+        /// <summary>The 7-day login rewards (gold), day 1 to 7.</summary>
+        public static readonly int[] SevenDays = { 1000, 2000, 3000, 5000, 8000, 10000, 20000 };
     }
 }

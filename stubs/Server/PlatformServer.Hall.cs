@@ -22,9 +22,12 @@ namespace ServerStandIn
             On(BANK, BankContentProtocalID.ASS_GP_BANK_SET_PASSWORD, BankPassword);
             On(GET_USER, BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID, UserName);
             BindHallMore();
+            BindRewards();
         }
 
         partial void BindHallMore();
+
+        partial void BindRewards();
 
         #region bank
         /// <summary>(151,1) the wallet and the bank.</summary>

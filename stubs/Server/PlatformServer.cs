@@ -261,6 +261,12 @@ namespace ServerStandIn
             connection.Send(USER_SERVICE, (uint)UserServiceCode.MDM_GP_DATA_SYNC, 0, SyncData(connection.User));
         }
 
+        /// <summary>Tells the client the user's money now (171,1), after the stand-in changed it.</summary>
+        private void PushSync(Connection connection)
+        {
+            SyncUserData(connection, null);
+        }
+
         public static MSG_GP_S_UserSyncData SyncData(Account account)
         {
             MSG_GP_S_UserSyncData data = new MSG_GP_S_UserSyncData();

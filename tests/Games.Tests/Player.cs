@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using ServerStandIn;
+
+namespace Games.Tests
+{
+    /// <summary>
+    /// The program as the start joins it: the servers stand-in runs in the test process on loopback
+    /// ports of its own; each Player is the start in a child process with a fresh data folder, fed the
+    /// start's typed commands.
+    /// </summary>
+    public sealed class Player : IDisposable
+    {
+        static readonly Lazy<Servers.Ports> ports = new Lazy<Servers.Ports>(() =>
+        {
+            var settings = Settings.Load(Path.Combine(AppContext.BaseDirectory, "settings.json"));
+            settings.Apply(new[] { "--httpPort", FreePort(), "--centerPort", FreePort(), "--platformPort", FreePort(), "--roomPort", FreePort() });
+            return Servers.Start(settings);
+        });
+
+        readonly Process process;
+        readonly BlockingCollection<string> lines = new BlockingCollection<string>();
+        public readonly StringBuilder Log = new StringBuilder();
+        readonly string data = Path.Combine(Path.GetTempPath(), "games-test-" + Guid.NewGuid().ToString("N"));
+
+        static string FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port.ToString();
+        }
+
+        public static World World { get { return ports.Value != null ? Servers.World : null; } }
+
+        public Player(string scene = null)
+        {
+            var p = ports.Value;
+            Directory.CreateDirectory(data);
+            var info = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+                UseShellExecute = false, WorkingDirectory = data,
+            };
+            info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
+            if (scene != null) info.ArgumentList.Add(scene);
+            info.ArgumentList.Add("--set");
+            info.ArgumentList.Add("ClientPlat.PlatFormConfig.HttpServerAddress=http://127.0.0.1:" + p.Http + "/config/SConfig.cfg");
+            info.Environment["GAMES_DATA"] = data;
+            process = Process.Start(info);
+            process.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
+            process.ErrorDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+        }
+
+        /// <summary>Runs one command and answers what it printed.</summary>
+        public List<string> Do(string command)
+        {
+            process.StandardInput.WriteLine(command);
+            var said = new List<string>();
+            var until = DateTime.UtcNow.AddSeconds(120);
+            while (DateTime.UtcNow < until)
+            {
+                if (!lines.TryTake(out var line, 1000))
+                {
+                    if (process.HasExited) break;
+                    continue;
+                }
+                Log.AppendLine(line);
+                if (line == "[start] done") return said;
+                said.Add(line);
+            }
+            throw new TimeoutException(command + "\n" + Log);
+        }
+
+        /// <summary>The first line of `tree PATH`: the object, "(inactive)" and the text it shows; null when missing.</summary>
+        public string Look(string path)
+        {
+            var tree = Do("tree " + path).Where(l => !l.StartsWith("[") && !l.StartsWith(" ")).ToList();
+            var name = path.Substring(path.LastIndexOf('/') + 1);
+            return tree.FirstOrDefault(l => l == name || l.StartsWith(name + " "));
+        }
+
+        /// <summary>Runs frames until the object at PATH is active (and shows text holding TEXT); false after SECONDS.</summary>
+        public bool Until(string path, string text = null, double seconds = 30)
+        {
+            for (var t = 0.0; t < seconds; t += 0.25)
+            {
+                var seen = Look(path);
+                if (seen != null && !seen.Contains("(inactive)") && (text == null || seen.Contains(text))) return true;
+                Do("wait 0.25");
+            }
+            return false;
+        }
+
+        public void Click(string path) { Do("click " + path); }
+
+        public void Type(string path, string text) { Do("type " + path + " " + text); }
+
+        public void Dispose()
+        {
+            try { process.StandardInput.WriteLine("quit"); if (!process.WaitForExit(5000)) process.Kill(true); } catch (Exception) { }
+            try { Directory.Delete(data, true); } catch (Exception) { }
+        }
+    }
+}
