@@ -14,7 +14,10 @@ namespace Baccarat_New
         {
             // The UI prefab is created before the game info is requested, so its views can receive
             // the reply.
-            ResourcesLoader.instance.Load("NEW_BJLGAMEUI"); 
+            GameObject ui = ResourcesLoader.instance.Load("NEW_BJLGAMEUI"); 
+            // The prefab's own scripts (a blank placeholder adds them when asked).
+            ui.GetComponent<BJL_ScriptAdder>();
+            ui.GetComponent<BJL_MessageCenter>();
 
             BJL_GameLogicTable.Instance.SendGameInfo();
 

@@ -36,6 +36,7 @@ namespace ServerStandIn
         /// <summary>Money won in games (the profit rank).</summary>
         public long Won;
         public List<Mail> Mails = new List<Mail>();
+        public bool NoviceCardUsed;
         /// <summary>The tasks whose reward was taken, and on which day (tasks are daily).</summary>
         public HashSet<int> TasksTaken = new HashSet<int>();
         public DateTime TasksDay = DateTime.Today;

@@ -25,6 +25,13 @@ namespace ServerStandIn
 
         public static readonly string[] TaskDocs = { "转动签到转盘一次", "在银行存入任意金币", "在游戏中赢取10000金币" };
 
+        /// <summary>Novice cards (163,2): code, gold put in the bank. One a user, each once.</summary>
+        public static readonly string[] NoviceCards = { "NEW00001", "NEW00002", "NEW00003", "NEW00004", "NEW00005" };
+        public const int NoviceCardGold = 5000;
+
+        /// <summary>Point cards (163,4): code, password, gold put in the bank. Each once.</summary>
+        public static readonly string[,] PointCards = { { "PC00001", "1111", "10000" }, { "PC00002", "2222", "50000" } };
+
         /// <summary>The 7-day login rewards (gold), day 1 to 7.</summary>
         public static readonly int[] SevenDays = { 1000, 2000, 3000, 5000, 8000, 10000, 20000 };
     }

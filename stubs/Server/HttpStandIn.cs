@@ -46,7 +46,7 @@ namespace ServerStandIn
             listener.Start();
             Port = port;
             listener.BeginGetContext(OnContext, null);
-            Console.WriteLine("[http] listening on {0}", world.Settings.HttpRoot.Replace(":" + world.Settings.HttpPort + "/", ":" + port + "/"));
+            Console.WriteLine("[http] listening on http://{0}:{1}/", world.Settings.Host, port);
             return port;
         }
 
@@ -188,7 +188,8 @@ namespace ServerStandIn
             Settings s = world.Settings;
             StringBuilder xml = new StringBuilder();
             xml.Append("<url>");
-            xml.Append("<root><android name=\"android\" status=\"0\" showNotice=\"false\" noticeUrl=\"\">");
+            xml.AppendFormat("<root><android name=\"{0}\" status=\"0\" showNotice=\"false\" noticeUrl=\"\" isAppleApproval=\"{1}\" ApprovalVersion=\"{2}\">",
+                Escape(s.Platform), XmlConvert.ToString(s.AppleApproval), XmlConvert.ToString(s.ApprovalVersion));
             xml.AppendFormat("<url><updateurl>{0}</updateurl><aserver>{1}</aserver><aserverport>{2}</aserverport><contact>{3}</contact></url>",
                 UpdateRoot(s.Host, Port), s.Host, world.Ports.Center, Escape(Root() + "contact"));
             xml.Append("<keys ignore=\"false\">1001,1002,1003,1004,1005</keys>");
@@ -201,7 +202,7 @@ namespace ServerStandIn
 
         private string Root()
         {
-            return string.Format("http://{0}:{1}/", world.Settings.Host, Port);
+            return world.HttpRoot;
         }
 
         /// <summary>

@@ -11,6 +11,9 @@ namespace ServerStandIn
     public partial class PlatformServer
     {
         private const uint TASK = 156;
+        private const uint EXCHANGE = 163;
+        /// <summary>The cards already used (by code).</summary>
+        private readonly HashSet<string> usedCards = new HashSet<string>();
         private const byte TASK_TAKEN = 0;
         private const byte TASK_CAN_TAKE = 1;
         private const byte TASK_RUNNING = 2;
@@ -21,6 +24,8 @@ namespace ServerStandIn
             On(TASK, 2, TaskReward);
             On(SIGN, 3, SevenDayList);
             On(SIGN, 4, SevenDayTake);
+            On(EXCHANGE, 2, NoviceCard);
+            On(EXCHANGE, 4, PointCard);
         }
 
         #region tasks
@@ -173,6 +178,86 @@ namespace ServerStandIn
             List<byte> body = new List<byte>(Tools.HNNetToolKit.Instance.StructToBytes(answer));
             body.AddRange(Tools.HNNetToolKit.Instance.StructToBytes(SyncData(account)));
             connection.Send(SIGN, 4, 0, body.ToArray());
+        }
+        #endregion
+    
+        #region exchange cards
+        /// <summary>
+        /// (163,2) a novice card: its gold into the bank. HandleCode 134 unknown card, 133 used,
+        /// 135 this user already used one.
+        /// </summary>
+        private void NoviceCard(Connection connection, NetPackage package)
+        {
+            HallInterface.MSG_GP_NEW_CODE_DO request = Read<HallInterface.MSG_GP_NEW_CODE_DO>(package);
+            string card = Text(request.card);
+            Account account = connection.User;
+            HallInterface.MSG_GP_S_NEW_CODE_DO answer = new HallInterface.MSG_GP_S_NEW_CODE_DO();
+            answer.card = Field(card, 12);
+            uint code = 0;
+            lock (usedCards)
+            {
+                lock (account.Lock)
+                {
+                    if (Array.IndexOf(HallData.NoviceCards, card) < 0)
+                    {
+                        code = 134;
+                    }
+                    else if (usedCards.Contains(card))
+                    {
+                        code = 133;
+                    }
+                    else if (account.NoviceCardUsed)
+                    {
+                        code = 135;
+                    }
+                    else
+                    {
+                        usedCards.Add(card);
+                        account.NoviceCardUsed = true;
+                        account.Bank += HallData.NoviceCardGold;
+                        answer.money = HallData.NoviceCardGold;
+                    }
+                }
+            }
+            answer.error = (int)code;
+            connection.Send(EXCHANGE, 2, code, answer);
+        }
+
+        /// <summary>(163,4) a point card with its password: its gold into the bank. HandleCode 133 unknown card or wrong password, 134 used.</summary>
+        private void PointCard(Connection connection, NetPackage package)
+        {
+            HallInterface.MSG_GP_GET_MONEY_CODE_DO request = Read<HallInterface.MSG_GP_GET_MONEY_CODE_DO>(package);
+            string card = Text(request.code);
+            string password = Text(request.password);
+            Account account = connection.User;
+            HallInterface.MSG_GP_S_GET_MONEY_CODE_DO answer = new HallInterface.MSG_GP_S_GET_MONEY_CODE_DO();
+            answer.card = Field(card, 12);
+            uint code = 133;
+            lock (usedCards)
+            {
+                for (int i = 0; i < HallData.PointCards.GetLength(0); i++)
+                {
+                    if (HallData.PointCards[i, 0] != card || HallData.PointCards[i, 1] != password)
+                    {
+                        continue;
+                    }
+                    if (usedCards.Contains(card))
+                    {
+                        code = 134;
+                        break;
+                    }
+                    usedCards.Add(card);
+                    long gold = long.Parse(HallData.PointCards[i, 2]);
+                    lock (account.Lock)
+                    {
+                        account.Bank += gold;
+                    }
+                    answer.money = gold;
+                    code = 0;
+                }
+            }
+            answer.error = (int)code;
+            connection.Send(EXCHANGE, 4, code, answer);
         }
         #endregion
     }

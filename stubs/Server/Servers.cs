@@ -18,6 +18,12 @@ namespace ServerStandIn
         public Servers.Ports Ports = new Servers.Ports();
         /// <summary>The room each user last asked to enter (152,1), looked up at room login.</summary>
         public Dictionary<int, RoomEntry> EnteringRoom = new Dictionary<int, RoomEntry>();
+
+        /// <summary>The HTTP root (the web root the centre server names), e.g. http://127.0.0.1:18080/</summary>
+        public string HttpRoot
+        {
+            get { return string.Format("http://{0}:{1}/", Settings.Host, Ports.Http); }
+        }
     }
 
     public static class Servers

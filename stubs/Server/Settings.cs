@@ -25,15 +25,17 @@ namespace ServerStandIn
         public string GamesFile = "games.txt";
         public int RoomsPerGame = 2;
         public string CustomTel = "400-000-0000";
-        /// <summary>A login notice shown before connecting (empty: none).</summary>
+        /// <summary>The hall's scrolling notice and the one notice of the notice lists (empty: none).</summary>
         public string Notice = "";
+        /// <summary>
+        /// The server list's platform node name (ServerConfig reads the review flag only for "ios"), the
+        /// Apple review flag (ServerConfig.ShowFastLogin: the guest login button) and the version under review.
+        /// </summary>
+        public string Platform = "android";
+        public bool AppleApproval;
+        public double ApprovalVersion;
 
         public string BaseFolder = AppContext.BaseDirectory;
-
-        public string HttpRoot
-        {
-            get { return string.Format("http://{0}:{1}/", Host, HttpPort); }
-        }
 
         public string GamesPath
         {
@@ -80,6 +82,10 @@ namespace ServerStandIn
         public void Set(string name, string value)
         {
             CultureInfo c = CultureInfo.InvariantCulture;
+            if (name.StartsWith("_"))
+            {
+                return;
+            }
             switch (name.ToLowerInvariant())
             {
                 case "host": Host = value; break;
@@ -96,6 +102,9 @@ namespace ServerStandIn
                 case "roomspergame": RoomsPerGame = int.Parse(value, c); break;
                 case "customtel": CustomTel = value; break;
                 case "notice": Notice = value; break;
+                case "platform": Platform = value; break;
+                case "appleapproval": AppleApproval = bool.Parse(value); break;
+                case "approvalversion": ApprovalVersion = double.Parse(value, c); break;
                 case "settings": break;
                 default: throw new ArgumentException("unknown setting: " + name);
             }

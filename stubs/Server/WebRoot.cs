@@ -81,9 +81,8 @@ namespace ServerStandIn
             }
             else if (action == "GetServiceInfo" || action == "GetShareInfo")
             {
-                string root = world.Settings.HttpRoot.Replace(":" + world.Settings.HttpPort + "/", ":" + world.Ports.Http + "/");
                 content.Add(Para("CustomTel", world.Settings.CustomTel));
-                content.Add(Para("ShareUrl", root + "share"));
+                content.Add(Para("ShareUrl", world.HttpRoot + "share"));
                 content.Add(Para("ShareContent", "share"));
             }
             else

@@ -47,6 +47,7 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject(name, false, true);
                 go.placeholder = true;
+                Shape(go, path);
                 if (type == typeof(GameObject)) return go;
                 return go.GetComponent(type);
             }

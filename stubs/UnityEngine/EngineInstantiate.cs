@@ -102,9 +102,17 @@ namespace UnityEngine
                 {
                     if (!IsSerialized(f)) continue;
                     object value;
-                    if (CopyValue(f.GetValue(source), map, depth, out value)) f.SetValue(target, value);
+                    if (CopyValue(f.GetValue(source), map, depth, out value)) f.SetValue(target, value ?? EmptyList(f.FieldType));
                 }
             }
+        }
+
+        // Unity's serializer leaves no serialized list or array null: a copy gets an empty one.
+        static object EmptyList(Type type)
+        {
+            if (type.IsArray && type.GetArrayRank() == 1) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            return null;
         }
 
         // Gives the copy of a field value; false where Unity would not copy it (the target keeps its own).

@@ -91,7 +91,7 @@ namespace UnityEngine
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == parentTransform || p == this) return;
+            if (ReferenceEquals(p, parentTransform) || ReferenceEquals(p, this)) return;
             Vector3 worldPos = position;
             Quaternion worldRot = rotation;
             Vector3 worldScale = lossyScale;
