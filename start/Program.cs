@@ -16,6 +16,7 @@ using UnityEngine.SceneManagement;
 public static class Program
 {
     static readonly Dictionary<string, string[]> scenes = new Dictionary<string, string[]>();
+    static readonly Dictionary<string, List<string[]>> contents = new Dictionary<string, List<string[]>>();
 
     public static int Main(string[] args)
     {
@@ -53,7 +54,8 @@ public static class Program
         return 0;
     }
 
-    /// <summary>Reads the one-line-a-scene table: scene, object, entry component, children.</summary>
+    /// <summary>Reads the one-line-a-scene table: scene, object, entry component, children; and lines
+    /// "scene/path token..." for what an object under the scene's object holds (see PutIn).</summary>
     public static void LoadSceneTable(string file)
     {
         foreach (var raw in File.ReadAllLines(file))
@@ -61,7 +63,11 @@ public static class Program
             var line = raw.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
             var parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            scenes[parts[0]] = parts.Skip(1).ToArray();
+            var slash = parts[0].IndexOf('/');
+            if (slash < 0) { scenes[parts[0]] = parts.Skip(1).ToArray(); continue; }
+            var scene = parts[0].Substring(0, slash);
+            if (!contents.ContainsKey(scene)) contents[scene] = new List<string[]>();
+            contents[scene].Add(new[] { parts[0].Substring(slash + 1) }.Concat(parts.Skip(1)).ToArray());
         }
     }
 
@@ -101,7 +107,76 @@ public static class Program
         var root = Engine.Placeholder(entry[0]);
         foreach (var child in entry.Skip(2)) Engine.Placeholder(child).transform.SetParent(root.transform, false);
         root.AddComponent(type);
+        if (contents.TryGetValue(scene, out var lines)) foreach (var line in lines) PutIn(root, line);
         return root;
+    }
+
+    /// <summary>What one object under the scene's object holds (the scene file's part the table keeps):
+    /// path, then "inactive", components (full type names), member=path (a field or property set to the
+    /// object at path under the scene's object, or to its component of the member's type) and
+    /// member=path:Method (a listener set in the inspector, kept with the event).</summary>
+    static void PutIn(GameObject root, string[] line)
+    {
+        var go = Find(root, line[0]);
+        foreach (var token in line.Skip(1))
+        {
+            var eq = token.IndexOf('=');
+            if (token == "inactive") go.SetActive(false);
+            else if (eq < 0) { var type = FindType(token); if (go.GetComponent(type) == null) go.AddComponent(type); }
+            else
+            {
+                var name = token.Substring(0, eq);
+                var value = token.Substring(eq + 1).Split(':');
+                var target = Find(root, value[0]);
+                foreach (var c in go.GetComponents<Component>())
+                {
+                    var member = Member(c.GetType(), name);
+                    if (member == null) continue;
+                    var memberType = member is System.Reflection.FieldInfo f ? f.FieldType : ((System.Reflection.PropertyInfo)member).PropertyType;
+                    if (value.Length > 1)
+                    {
+                        var listener = target.GetComponents<Component>().First(t => t.GetType().GetMethod(value[1]) != null);
+                        Engine.AddPersistentListener((UnityEngine.Events.UnityEventBase)Get(member, c), listener, value[1]);
+                    }
+                    else if (memberType == typeof(GameObject)) SetMember(member, c, target);
+                    else if (memberType == typeof(Transform) || memberType == typeof(RectTransform)) SetMember(member, c, target.transform);
+                    else SetMember(member, c, target.GetComponent(memberType));
+                    break;
+                }
+            }
+        }
+    }
+
+    static GameObject Find(GameObject root, string path)
+    {
+        return path.Length == 0 || path == "." ? root : root.transform.Find(path).gameObject;
+    }
+
+    static Type FindType(string name)
+    {
+        return System.Reflection.Assembly.Load("Games").GetType(name) ?? typeof(GameObject).Assembly.GetType(name, true);
+    }
+
+    static System.Reflection.MemberInfo Member(Type type, string name)
+    {
+        const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
+        for (var t = type; t != null; t = t.BaseType)
+        {
+            var member = (System.Reflection.MemberInfo)t.GetField(name, all) ?? t.GetProperty(name, all);
+            if (member != null) return member;
+        }
+        return null;
+    }
+
+    static object Get(System.Reflection.MemberInfo member, object target)
+    {
+        return member is System.Reflection.FieldInfo f ? f.GetValue(target) : ((System.Reflection.PropertyInfo)member).GetValue(target);
+    }
+
+    static void SetMember(System.Reflection.MemberInfo member, object target, object value)
+    {
+        if (member is System.Reflection.FieldInfo f) f.SetValue(target, value);
+        else ((System.Reflection.PropertyInfo)member).SetValue(target, value);
     }
 
     /// <summary>One frame, paced to stand-in time so the network keeps up.</summary>

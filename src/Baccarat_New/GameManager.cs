@@ -14,10 +14,7 @@ namespace Baccarat_New
         {
             // The UI prefab is created before the game info is requested, so its views can receive
             // the reply.
-            GameObject ui = ResourcesLoader.instance.Load("NEW_BJLGAMEUI"); 
-            // The prefab's own scripts (a blank placeholder adds them when asked).
-            ui.GetComponent<BJL_ScriptAdder>();
-            ui.GetComponent<BJL_MessageCenter>();
+            ResourcesLoader.instance.Load("NEW_BJLGAMEUI"); 
 
             BJL_GameLogicTable.Instance.SendGameInfo();
 

@@ -282,6 +282,8 @@ namespace FourBeef
             FB_GameFacade.GetInstance.IsShowZhuangsBtn(false);
             bool[] PrepareArray = FB_UserDataProxy.GetInstance.GetUserPrepare();
             FB_GameFacade.GetInstance.SendCard(PrepareArray);
+            // The show and hint buttons are for a player who was dealt cards (client seat 0 is this player).
+            FB_GameFacade.GetInstance.IsShowCardAndTipsBtn(PrepareArray[0]);
             // iZhuang is a server seat and must be mapped to a client seat before the banker icon
             // is placed.
             int ClientNo = FB_UserDataProxy.GetInstance.GetClientNo(EvtData.data.iZhuang);

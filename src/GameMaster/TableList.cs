@@ -82,8 +82,8 @@ namespace GameMaster
             info.ControlValue = playerInfo.ControlValue;
             info.isControl = playerInfo.isControl != 0;
             info.onLineTime = playerInfo.iOnlineTime;
-            info.posIndex = playerInfo.bDeskNO;
-            info.tableIndex = playerInfo.bDeskStation;
+            info.posIndex = playerInfo.bDeskStation;
+            info.tableIndex = playerInfo.bDeskNO;
 
             InitDetailPlayerUIEvent evt = new InitDetailPlayerUIEvent();
             evt.info = info;

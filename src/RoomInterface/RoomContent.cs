@@ -680,6 +680,13 @@ namespace RoomInterface {
 			    }else{
 				    string tip = string.Format("玩家{3}经坐下:座位号 {0} 逻辑座位好 {1} 玩家状态 {2}",msg.bDeskIndex,msg.bDeskStation,msg.bUserState,id);
 			    }
+                RoomPlayer player = PlayerModule.FindUserByID(msg.dwUserID);
+                if (player != null) {
+                    player.DeskNo = msg.bDeskIndex;
+                    player.LogicSeat = msg.bDeskStation;
+                    player.UserState = (UserState)msg.bUserState;
+                    PlayerModule.OnPlayerEvent(PlayerCommand.Add, player);
+                }
                 RoomSocket.Instance.UserSitMessageIfAssetConsumer(msg.dwUserID,msg.bDeskIndex,msg.bDeskStation,msg.bUserState);
 
                 HNRoomUserSitEvent userSitEvent = new HNRoomUserSitEvent(msg.dwUserID, msg.bDeskIndex, msg.bDeskStation, msg.bUserState, (uint) handleCode);

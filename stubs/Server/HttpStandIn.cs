@@ -192,7 +192,7 @@ namespace ServerStandIn
                 Escape(s.Platform), XmlConvert.ToString(s.AppleApproval), XmlConvert.ToString(s.ApprovalVersion));
             xml.AppendFormat("<url><updateurl>{0}</updateurl><aserver>{1}</aserver><aserverport>{2}</aserverport><contact>{3}</contact></url>",
                 UpdateRoot(s.Host, Port), s.Host, world.Ports.Center, Escape(Root() + "contact"));
-            xml.Append("<keys ignore=\"false\">1001,1002,1003,1004,1005</keys>");
+            xml.Append("<keys ignore=\"false\">1001,1002,1003,1004,1005,2001,2002</keys>");
             xml.Append("</android></root>");
             xml.Append("<Notice><Android login=\"true\" show=\"false\"><title></title><content></content><name></name><date></date></Android></Notice>");
             xml.AppendFormat("<Advertise root=\"{0}\"><Android enable=\"false\"></Android><Windows enable=\"false\"></Windows><iOS enable=\"false\"></iOS></Advertise>", Escape(Root() + "ads/"));
@@ -213,6 +213,7 @@ namespace ServerStandIn
         {
             "hall/halluiprefab", "hall/hnhall", "hall/hnroom",
             "hall/spritepack1", "hall/spritepack2", "hall/spritepack3", "hall/spritepack4",
+            "activity/7dayslogin", "activity/handsel", "activity/rechargebox",
         };
 
         public HashSet<string> BundleNames()

@@ -339,7 +339,8 @@ namespace ServerStandIn
                     info.GameNameID = game.NameID;
                     info.KindID = game.KindID;
                     info.szHost = Field(Settings.Host, 16);
-                    info.hostPort = world.Ports.Room;
+                    info.hostPort = GameMasterRoom.Open(world, room);
+                    info.ScreenType = game.Rooms.IndexOf(room) + 1;
                     info.OnlineCount = RoomServer.Online(room);
                     info.iBasePoint = room.BasePoint;
                     info.uLessPoint = (int)room.LessPoint;

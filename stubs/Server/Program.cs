@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the console start.
 // Usage: Server [--settings FILE] [--httpPort N] [--centerPort N] [--platformPort N] [--roomPort N] [name=value ...]
-// (names as in settings.json). Runs until a line "quit" is read or the process is ended.
+// (names as in settings.json). Runs until a line "quit" is read or the process is ended; a line
+// "drop NAME" drops that user's hall connection.
 using System;
 using System.IO;
 
@@ -29,6 +30,15 @@ namespace ServerStandIn
                 {
                     Servers.Stop();
                     return 0;
+                }
+                if (line.StartsWith("drop "))
+                {
+                    // drops the hall connection of a logged-in user (the client connects and logs in again)
+                    Account user = Servers.World.Accounts.Find(line.Substring(5).Trim());
+                    if (user != null && user.Hall != null)
+                    {
+                        user.Hall.Close();
+                    }
                 }
             }
             // no console (started in the background): run until the process is ended

@@ -64,6 +64,10 @@ namespace ServerStandIn
             {
                 world.Notices.Add(settings.Notice);
             }
+            if (!string.IsNullOrEmpty(settings.GameMasterName))
+            {
+                world.Accounts.Create(settings.GameMasterName, Tools.HNEnctryptTools.MD5Encrypt(settings.GameMasterPassword), "GM");
+            }
             World = world;
             try
             {

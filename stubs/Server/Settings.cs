@@ -34,6 +34,9 @@ namespace ServerStandIn
         public string Platform = "android";
         public bool AppleApproval;
         public double ApprovalVersion;
+        /// <summary>The GM tool's account (src/GameMaster), made at the start: name and password (empty: none).</summary>
+        public string GameMasterName = "gm";
+        public string GameMasterPassword = "gm123";
 
         public string BaseFolder = AppContext.BaseDirectory;
 
@@ -105,6 +108,8 @@ namespace ServerStandIn
                 case "platform": Platform = value; break;
                 case "appleapproval": AppleApproval = bool.Parse(value); break;
                 case "approvalversion": ApprovalVersion = double.Parse(value, c); break;
+                case "gamemastername": GameMasterName = value; break;
+                case "gamemasterpassword": GameMasterPassword = value; break;
                 case "settings": break;
                 default: throw new ArgumentException("unknown setting: " + name);
             }

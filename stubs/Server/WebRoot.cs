@@ -51,6 +51,10 @@ namespace ServerStandIn
                     world.Accounts.Find(account).Password = Arg(args, "Pwd");
                     return Result(0, "密码修改成功");
                 case "addorder":
+                    // the order is made; the pay stand-in then answers unpaid, so it is never paid
+                    Dictionary<string, object> order = Result(1, "创建订单成功");
+                    order["OrderID"] = DateTime.Now.ToString("yyyyMMddHHmmss") + Accounts.NewSecret(6);
+                    return order;
                 case "getorder":
                 case "paysucceedbyios":
                     // pay is not served: every order stays unpaid

@@ -26,7 +26,7 @@ namespace UnityEngine
 
         public static void Quit() { Engine.QuitRequested = true; }
         public static void CancelQuit() { Engine.QuitRequested = false; }
-        public static void OpenURL(string url) { }
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static AsyncOperation LoadLevelAsync(string levelName) { return SceneManagement.SceneManager.LoadSceneAsync(levelName); }

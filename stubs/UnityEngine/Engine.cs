@@ -60,6 +60,8 @@ namespace UnityEngine
             Input.BeginFrame();
             RunStarts();
             SendToStarted("FixedUpdate");
+            Triggers2D();
+            Triggers3D();
             ResumeCoroutines(2);
             SendToStarted("Update");
             TickOperations();
@@ -102,6 +104,8 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
+            colliders2D.Clear();
+            touching2D.Clear();
             QuitRequested = false;
             Time.Reset();
             Input.Reset();

@@ -35,6 +35,7 @@ namespace UnityEngine
         internal static Object MakeAsset(string path, Type type)
         {
             string name = Path.GetFileNameWithoutExtension(path ?? "");
+            if (Absent(path)) return null;
             if (type == null || type == typeof(Object))
                 type = FindTextFile(path) != null ? typeof(TextAsset) : typeof(GameObject);
             if (type == typeof(TextAsset))

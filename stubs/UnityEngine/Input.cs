@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Input. Keys pressed with Engine.PressKey are down during the next frame
-// (GetKeyDown and GetKey true), released (GetKeyUp) the frame after. No mouse or touches.
+// (GetKeyDown and GetKey true), released (GetKeyUp) the frame after. A mouse button is its key, as in
+// Unity (GetMouseButton(0) is GetKey(KeyCode.Mouse0)), at mousePosition. No touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -38,9 +39,9 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static float GetAxis(string axisName) { return 0f; }
         public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
     }

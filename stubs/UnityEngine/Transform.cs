@@ -168,11 +168,23 @@ namespace UnityEngine
             foreach (string part in path.Split('/'))
             {
                 if (part.Length == 0) continue;
-                Transform next = t.ChildNamed(part);
+                Transform next = t.ChildNamed(part) ?? t.NthChildNamed(part);
                 if (next == null) return null;
                 t = next;
             }
             return t;
+        }
+
+        // "Name#N" (for the start's and tests' paths): the N-th child (from 0) of that name, where several share it.
+        Transform NthChildNamed(string part)
+        {
+            int hash = part.LastIndexOf('#');
+            int index;
+            if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out index)) return null;
+            string name = part.Substring(0, hash);
+            foreach (Transform child in children)
+                if (!child.destroyed && child.name == name && index-- == 0) return child;
+            return null;
         }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }

@@ -52,6 +52,8 @@ namespace Games.Tests
             if (scene != null) info.ArgumentList.Add(scene);
             info.ArgumentList.Add("--set");
             info.ArgumentList.Add("ClientPlat.PlatFormConfig.HttpServerAddress=http://127.0.0.1:" + p.Http + "/config/SConfig.cfg");
+            info.ArgumentList.Add("--set");
+            info.ArgumentList.Add("ClientPlat.PlatFormConfig.CenterServerPort=" + p.Center);
             info.Environment["GAMES_DATA"] = data;
             process = Process.Start(info);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
@@ -98,6 +100,47 @@ namespace Games.Tests
                 Do("wait 0.25");
             }
             return false;
+        }
+
+        /// <summary>
+        /// As a user: logs in as a guest, downloads the game in the hall, opens it, enters its first room
+        /// (quick sit) and answers its seat in the stand-in; the room then loads the game's scene.
+        /// </summary>
+        public RoomUser EnterGame(int nameId)
+        {
+            const string guest = "UIRoot/NormalRoot/UserInterface.LoginView/LoginMainUI/Root/Button_Fast";
+            const string sure = "UIRoot/PopupRoot/MessageBox/Panel/ButtonSure";
+            var download = nameId + "/DownItem/ButtonDown/ButtonStart";
+            Check(Until(guest, null, 60));
+            Click(guest);
+            Check(Until(download, null, 60));
+            Click(download);
+            Check(Until(sure));
+            Click(sure);
+            for (var t = 0; t < 240; t++)
+            {
+                var item = Look(nameId + "/DownItem");
+                if (item == null || item.Contains("(inactive)")) break;
+                Do("wait 0.25");
+            }
+            Click(nameId.ToString());
+            Check(Until("RoomItem/Text", nameId + "01"));
+            var rooms = World.Catalog.FindGame(nameId).Rooms;
+            List<RoomUser> Seated() { lock (rooms[0].Users) return rooms.SelectMany(r => r.Users).Where(u => u.Seated).ToList(); }
+            var before = Seated();
+            Click("RoomItem/Image");
+            for (var t = 0; t < 240; t++)
+            {
+                var mine = Seated().Except(before).FirstOrDefault();
+                if (mine != null) return mine;
+                Do("wait 0.25");
+            }
+            throw new Xunit.Sdk.XunitException("not seated in " + nameId + "\n" + Log);
+        }
+
+        void Check(bool seen)
+        {
+            if (!seen) throw new Xunit.Sdk.XunitException("not seen\n" + Log);
         }
 
         public void Click(string path) { Do("click " + path); }

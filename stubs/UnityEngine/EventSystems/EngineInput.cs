@@ -64,13 +64,20 @@ namespace UnityEngine
         }
 
         // Types text into the InputField on the object (or the nearest one above it): the field is
-        // focused, its text set (raising onValueChanged) and the edit ended (raising onEndEdit). True
-        // when there was a field to type into.
+        // focused, its text set (raising onValueChanged) and the edit ended (raising onEndEdit); on a
+        // Slider the number typed is its new value. True when there was a field to type into.
         public static bool Type(GameObject target, string text)
         {
             InputField field = null;
             for (Transform t = target == null ? null : target.transform; t != null && field == null; t = t.parent)
                 t.TryGetComponent(out field);
+            Slider slider;
+            if (field == null && target != null && target.TryGetComponent(out slider) && slider.IsActive() && slider.IsInteractable())
+            {
+                // A slider takes the typed number as the value its handle is dragged to.
+                slider.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                return true;
+            }
             if (field == null || !field.IsActive() || !field.IsInteractable() || field.readOnly)
                 return false;
 

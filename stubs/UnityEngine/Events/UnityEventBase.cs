@@ -8,6 +8,24 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         readonly List<Delegate> m_Listeners = new List<Delegate>();
+        List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
+        internal void AddPersistentCall(Object target, string methodName)
+        {
+            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
+        }
+
+        // The UnityAction type matching this event's arguments.
+        Type CallType()
+        {
+            Type t = GetType();
+            while (t.BaseType != typeof(UnityEventBase))
+                t = t.BaseType;
+            if (!t.IsGenericType)
+                return typeof(UnityAction);
+            Type[] args = t.GetGenericArguments();
+            return typeof(UnityAction).Assembly.GetType("UnityEngine.Events.UnityAction`" + args.Length).MakeGenericType(args);
+        }
 
         protected void AddCall(Delegate call)
         {
@@ -20,10 +38,19 @@ namespace UnityEngine.Events
             m_Listeners.RemoveAll(d => d.Equals(call));
         }
 
-        // A copy, so listeners added or removed while invoking take effect on the next Invoke.
+        // A copy, so listeners added or removed while invoking take effect on the next Invoke; the
+        // persistent (inspector) calls first, as in Unity.
         protected Delegate[] Calls()
         {
-            return m_Listeners.ToArray();
+            List<Delegate> calls = new List<Delegate>();
+            foreach (PersistentCall call in m_PersistentCalls)
+            {
+                Delegate d = call.Bind(CallType());
+                if (d != null)
+                    calls.Add(d);
+            }
+            calls.AddRange(m_Listeners);
+            return calls.ToArray();
         }
 
         public void RemoveAllListeners()
@@ -33,7 +60,7 @@ namespace UnityEngine.Events
 
         public int GetPersistentEventCount()
         {
-            return 0;
+            return m_PersistentCalls.Count;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Collider, the base of the 3D collision shapes. It holds its settings;
-// nothing collides.
+// triggers meet by their bounds (EngineTriggers3D.cs) and rays hit boxes (Physics.cs); nothing else
+// collides.
 namespace UnityEngine
 {
     public class Collider : Component

@@ -1,0 +1,323 @@
+// Stand-in for the game's servers: Baccarat's 3D table (Baccarat.GameLogicTable), one a room, no banker
+// seat taken (the house banks), rounds on a timer: bet (101; bets 92 answered 93 to everyone seated or
+// 94 to the bettor), cards (102), win areas (104), end (105), wait (100). Areas 0 xian, 1 xian
+// natural, 2 xian pair, 3 zhuang, 4 zhuang natural, 5 zhuang pair, 6 he, 7 he on the same cards'
+// points; cards 0..2 xian, 3..5 zhuang, a card byte suit * 16 + rank. A banker request (90) is
+// answered (91) with the queue. The snapshot of states 21/22 cannot be marshalled (a byte[][] and an
+// int marked as an array in the first commit), so a player joining then is told the wait state (23).
+using System;
+using System.Collections.Generic;
+using Baccarat;
+using Sockets;
+using Tools;
+
+namespace ServerStandIn
+{
+    public class BaccaratHook : GameHook
+    {
+        public override string GameName
+        {
+            get { return "Baccarat"; }
+        }
+
+        private const int Areas = GameConst.BetAreas;
+        private static readonly long[] Chips = { 100, 1000, 5000, 10000, 50000, 100000 };
+        private static readonly int[] Rates = { 1, 2, 11, 1, 2, 11, 8, 32 };
+        private static readonly long[] AreaMax = { 10000000, 1000000, 1000000, 10000000, 1000000, 1000000, 1000000, 100000 };
+        private const int BetTime = 12, CardTime = 8, WinTime = 3, FreeTime = 5;
+
+        private readonly Random random = new Random();
+        private GameState state = GameState.GS_WAIT_NEXT;
+        private int left = FreeTime;
+        private readonly List<LuziData> road = new List<LuziData>();
+        private readonly long[] totals = new long[Areas];
+        private readonly Dictionary<int, long[]> bets = new Dictionary<int, long[]>();
+        private readonly List<int> zhuangQueue = new List<int>();
+        private S_C_SendCard cards;
+
+        protected override void Init()
+        {
+            Every(1, Tick);
+        }
+
+        public override byte Station(RoomUser user)
+        {
+            return (byte)(state == GameState.GS_SEND_CARD || state == GameState.GS_SHOW_WIN ? GameState.GS_WAIT_NEXT : state);
+        }
+
+        public override int WaitTime(RoomUser user)
+        {
+            return left;
+        }
+
+        public override byte[] StationData(RoomUser user)
+        {
+            if (state == GameState.GS_NOTE_STATE)
+            {
+                return HNNetToolKit.Instance.StructToBytes(new GameStation_Bet
+                {
+                    byZhuangList = Queue(), TLuziData = Road(), iXiaZhuTime = BetTime, iKaiPaiTime = CardTime, iFreeTime = FreeTime,
+                    iShowWinTime = WinTime, iNtStation = -1, i64MyMoney = Money(user), i64UserMaxNote = Money(user), i64ShangZhuangLimit = 1000000,
+                    i64ZhongZhu = Sum(totals), i64QuYuZhu = (long[])totals.Clone(), i64QuYuZhuTrue = (long[])totals.Clone(),
+                    i64UserXiaZhuData = (long[])Mine(user).Clone(), i64AreaMaxZhu = (long[])AreaMax.Clone()
+                });
+            }
+            return HNNetToolKit.Instance.StructToBytes(new GameStationBase
+            {
+                byZhuangList = Queue(), TLuziData = Road(), iXiaZhuTime = BetTime, iKaiPaiTime = CardTime, iFreeTime = FreeTime,
+                iShowWinTime = WinTime, iNtStation = -1, i64MyMoney = Money(user), i64UserMaxNote = Money(user), i64ShangZhuangLimit = 1000000
+            });
+        }
+
+        public override void OnGameMessage(RoomUser user, NetPackage package)
+        {
+            if (!user.Seated)
+            {
+                return;
+            }
+            switch (package.AssID)
+            {
+                case ProtocolID.C_S_XIA_ZHU:
+                    Bet(user, (C_S_UserNote)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(C_S_UserNote)));
+                    break;
+                case ProtocolID.C_S_APPLY_ZHUANG:
+                    C_S_ApplyShangZhuang apply = (C_S_ApplyShangZhuang)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(C_S_ApplyShangZhuang));
+                    zhuangQueue.Remove(user.Seat);
+                    if (apply.bShangZhuang == 1)
+                    {
+                        zhuangQueue.Add(user.Seat);
+                    }
+                    foreach (RoomUser one in Seated())
+                    {
+                        Send(one, ProtocolID.S_C_APPLY_ZHUANG_RESULT, new S_C_ApplyZhuangResult
+                        {
+                            bXiaZhuang = (byte)(apply.bShangZhuang == 1 ? 0 : 1), byDeskStation = (byte)user.Seat, byZhuangList = Queue(), iNowNtStation = -1
+                        });
+                    }
+                    break;
+                default:
+                    base.OnGameMessage(user, package);
+                    break;
+            }
+        }
+
+        /// <summary>Errors (S_C_XIA_ZHU_RESULT_ERROR.error): 2 over the area's limit, 4 not enough gold.</summary>
+        private void Bet(RoomUser user, C_S_UserNote note)
+        {
+            if (state != GameState.GS_NOTE_STATE || note.iNoteArea < 0 || note.iNoteArea >= Areas || note.iChouMaType < 0 || note.iChouMaType >= Chips.Length)
+            {
+                return;
+            }
+            long money = Chips[note.iChouMaType];
+            int error = totals[note.iNoteArea] + money > AreaMax[note.iNoteArea] ? 2 : !Pay(user, -money) ? 4 : 0;
+            if (error != 0)
+            {
+                Send(user, ProtocolID.S_C_XIA_ZHU_RESULT_NEW, new S_C_XIA_ZHU_RESULT_ERROR { ChouMaType = note.iChouMaType, NoteArea = note.iNoteArea, error = error });
+                return;
+            }
+            long[] mine = Mine(user);
+            mine[note.iNoteArea] += money;
+            totals[note.iNoteArea] += money;
+            foreach (RoomUser one in Seated())
+            {
+                Send(one, ProtocolID.S_C_XIA_ZHU_RESULT, new C_S_UserNoteResult
+                {
+                    byDeskStation = (byte)user.Seat, iArea = note.iNoteArea, i64Money = money, i64ZhongZhu = totals[note.iNoteArea],
+                    i64QuYuZhuTrue = (long[])totals.Clone(), i64QuYuZhu = (long[])totals.Clone(), i64UserXiaZhuData = (long[])Mine(one).Clone(),
+                    i64AreaMaxZhu = (long[])AreaMax.Clone(), iChouMaType = note.iChouMaType
+                });
+            }
+        }
+
+        private void Tick()
+        {
+            if (--left > 0)
+            {
+                return;
+            }
+            switch (state)
+            {
+                case GameState.GS_NOTE_STATE:
+                    state = GameState.GS_SEND_CARD;
+                    left = CardTime;
+                    Deal();
+                    ToSeated(ProtocolID.S_C_SEND_CARD, u => cards);
+                    break;
+                case GameState.GS_SEND_CARD:
+                    state = GameState.GS_SHOW_WIN;
+                    left = WinTime;
+                    ToSeated(ProtocolID.S_C_SHOW_WINAREA, u => new S_C_ShowWinAreas { iWinQuYu = cards.iWinQuYu });
+                    break;
+                case GameState.GS_SHOW_WIN:
+                    state = GameState.GS_WAIT_NEXT;
+                    left = FreeTime;
+                    Settle();
+                    ToSeated(ProtocolID.S_C_NO_NT_WAITE, u => new S_C_NoNtStation { iNowNtStation = -1 });
+                    break;
+                default:
+                    state = GameState.GS_NOTE_STATE;
+                    left = BetTime;
+                    Array.Clear(totals, 0, Areas);
+                    bets.Clear();
+                    ToSeated(ProtocolID.S_C_NOTICE_XIA_ZHU, u => new S_C_GameBegin
+                    {
+                        byZhuangList = Queue(), iGameCount = 1, iNowNtStation = -1, i64UserMoney = Money(u), i64MaxXiaZhu = Money(u),
+                        i64AreaMaxZhu = (long[])AreaMax.Clone()
+                    });
+                    break;
+            }
+        }
+
+        private static int Point(byte card)
+        {
+            int rank = card & 15;
+            return rank >= 10 ? 0 : rank;
+        }
+
+        /// <summary>The drawing rules as in Baccarat_New's table; the win areas go with the cards.</summary>
+        private void Deal()
+        {
+            byte[] c = new byte[6];
+            Func<byte> draw = () => (byte)(random.Next(4) * 16 + random.Next(1, 14));
+            c[0] = draw();
+            c[3] = draw();
+            c[1] = draw();
+            c[4] = draw();
+            int xian = (Point(c[0]) + Point(c[1])) % 10, zhuang = (Point(c[3]) + Point(c[4])) % 10;
+            bool natural = xian >= 8 || zhuang >= 8;
+            if (!natural)
+            {
+                int third = -1;
+                if (xian <= 5)
+                {
+                    c[2] = draw();
+                    third = Point(c[2]);
+                    xian = (xian + third) % 10;
+                }
+                bool more = third < 0 ? zhuang <= 5
+                    : zhuang <= 2 || (zhuang == 3 && third != 8) || (zhuang == 4 && third >= 2 && third <= 7)
+                    || (zhuang == 5 && third >= 4 && third <= 7) || (zhuang == 6 && (third == 6 || third == 7));
+                if (more)
+                {
+                    c[5] = draw();
+                    zhuang = (zhuang + Point(c[5])) % 10;
+                }
+            }
+            int[] win = new int[Areas];
+            win[0] = xian > zhuang ? 1 : 0;
+            win[1] = xian > zhuang && xian >= 8 && c[2] == 0 ? 1 : 0;
+            win[2] = (c[0] & 15) == (c[1] & 15) ? 1 : 0;
+            win[3] = zhuang > xian ? 1 : 0;
+            win[4] = zhuang > xian && zhuang >= 8 && c[5] == 0 ? 1 : 0;
+            win[5] = (c[3] & 15) == (c[4] & 15) ? 1 : 0;
+            win[6] = xian == zhuang ? 1 : 0;
+            win[7] = xian == zhuang && (c[0] & 15) + (c[1] & 15) == (c[3] & 15) + (c[4] & 15) ? 1 : 0;
+            cards = new S_C_SendCard
+            {
+                byUserCard = c, iXPaiXing = new[] { 0, xian, 0, 0, 0 }, iZPaiXing = new[] { 0, zhuang, 0, 0, 0 }, iWinQuYu = win
+            };
+            road.Add(new LuziData { byZPoint = (byte)zhuang, byXpoint = (byte)xian, byWinResult = (byte)(win[6] == 1 ? 2 : win[0] == 1 ? 1 : 0) });
+            if (road.Count > GameConst.GameMaxCount)
+            {
+                road.RemoveAt(0);
+            }
+        }
+
+        /// <summary>Pays the winning areas (stake back plus rate); xian and zhuang stakes come back on he.</summary>
+        private void Settle()
+        {
+            foreach (RoomUser one in Seated())
+            {
+                long[] mine = Mine(one);
+                long[] score = new long[Areas];
+                long back = 0;
+                for (int i = 0; i < Areas; i++)
+                {
+                    if (mine[i] == 0)
+                    {
+                        continue;
+                    }
+                    if (cards.iWinQuYu[i] == 1)
+                    {
+                        score[i] = mine[i] * Rates[i];
+                        back += mine[i] + score[i];
+                    }
+                    else if (cards.iWinQuYu[6] == 1 && (i == 0 || i == 3))
+                    {
+                        back += mine[i];
+                    }
+                    else
+                    {
+                        score[i] = -mine[i];
+                    }
+                }
+                Pay(one, back);
+                long net = Sum(score);
+                lock (one.Account.Lock)
+                {
+                    one.Account.Won += net;
+                }
+                Send(one, ProtocolID.S_C_GAME_END, new S_C_GameResult
+                {
+                    byZhuangList = Queue(), i64UserAreaScore = score, i64UserScoreSum = net, i64UserWin = net, i64UserMoney = Money(one), TLuziData = Road()
+                });
+            }
+        }
+
+        private void ToSeated(int id, Func<RoomUser, object> body)
+        {
+            foreach (RoomUser one in Seated())
+            {
+                Send(one, (uint)id, body(one));
+            }
+        }
+
+        private List<RoomUser> Seated()
+        {
+            return Room.Users.FindAll(u => u.Seated);
+        }
+
+        private long[] Mine(RoomUser user)
+        {
+            long[] mine;
+            if (!bets.TryGetValue(user.Account.UserID, out mine))
+            {
+                mine = new long[Areas];
+                bets[user.Account.UserID] = mine;
+            }
+            return mine;
+        }
+
+        private static long Sum(long[] values)
+        {
+            long sum = 0;
+            foreach (long v in values)
+            {
+                sum += v;
+            }
+            return sum;
+        }
+
+        /// <summary>The banker queue: seats in order, 255 after the last.</summary>
+        private byte[] Queue()
+        {
+            byte[] list = new byte[GameConst.PlayerCount];
+            for (int i = 0; i < list.Length; i++)
+            {
+                list[i] = (byte)(i < zhuangQueue.Count ? zhuangQueue[i] : 255);
+            }
+            return list;
+        }
+
+        /// <summary>The road, oldest first; rounds not played have xian point 255.</summary>
+        private LuziData[] Road()
+        {
+            LuziData[] data = new LuziData[GameConst.GameMaxCount];
+            for (int i = 0; i < data.Length; i++)
+            {
+                data[i] = i < road.Count ? road[i] : new LuziData { byXpoint = 255, byWinResult = 255 };
+            }
+            return data;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine: Engine.AddPersistentListener, how the start puts in a listener that a
+// scene sets in the inspector (kept with the event and copied by Instantiate, unlike AddListener's).
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    public static partial class Engine
+    {
+        public static void AddPersistentListener(UnityEventBase unityEvent, Object target, string methodName)
+        {
+            unityEvent.AddPersistentCall(target, methodName);
+        }
+    }
+}
