@@ -7,7 +7,7 @@ namespace Baccarat
         private int areaID;
 
         /// <summary>
-        /// Places a chip loaded as "coin" plus type under CoinList at pos and activates it. Returns
+        /// Places a chip loaded as "coin" plus type under ChipParent at pos and activates it. Returns
         /// null if nothing loads.
         /// </summary>
         public static Coin GetInstance(int type, Vector3 pos)

@@ -61,7 +61,7 @@ namespace Baccarat
             // inside Poker, so those delays set the deal order.
             yield return new WaitForSeconds(2f);
             // Slots are dealt in the order 0,3,1,4,2,5 at 0.5 s steps. A 0 means no card, and
-            // skipping it leaves a gap instead of shifting later cards. byUserCard and placePos
+            // skipping it leaves a gap instead of shifting later cards. byUserCard and pokerPlacePos
             // need six matching entries.
             if (data.byUserCard[0] > 0)
             {

@@ -160,7 +160,7 @@ namespace ColorFul
             else
             {
                 this.Root.gameObject.SetActive(false);
-                HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.ColorfulFruitState.WAIT;
+                HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.ColorfulFruitState.FINISHED;
                 HNSingleton<GameConfig>.Instance.changeState = false;
                 // The next spin is requested when iNextScrollMode is 1 or 2, or when auto-play is
                 // on. The iScrollMode == 1 clause adds nothing beyond the iNextScrollMode == 1
@@ -406,7 +406,7 @@ namespace ColorFul
                     if (IsHide)
                     {
                         this.Root.gameObject.SetActive(false);
-                        HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.ColorfulFruitState.WAIT;
+                        HNSingleton<GameConfig>.Instance.GameState = (int)GameConfig.ColorfulFruitState.FINISHED;
                         HNSingleton<GameConfig>.Instance.changeState = false;
                         if ((HNSingleton<GameConfig>.Instance.iNextScrollMode == 2) || (((HNSingleton<GameConfig>.Instance.iScrollMode == 1) && (HNSingleton<GameConfig>.Instance.iNextScrollMode == 1)) || ((HNSingleton<GameConfig>.Instance.iNextScrollMode == 1) || HNSingleton<GameConfig>.Instance.IsAuto)))
                         {

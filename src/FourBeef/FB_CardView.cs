@@ -35,9 +35,8 @@ namespace FourBeef
             {
                 string CardPositionName = "Card" + i.ToString() + "_";
 
-                // Each pass overwrites the array, so only the last prefix's PLAYERNUM targets
-                // remain.
-                CardTargetPos = BaseFind.FindManyObjects(CardPositionName, FBTools_Config.PLAYERNUM);
+                // Each seat's PLAYERCARD targets fill its slice of the array (seat * 5 + card).
+                System.Array.Copy(BaseFind.FindManyObjects(CardPositionName, FBTools_Config.PLAYERCARD), 0, CardTargetPos, i * FBTools_Config.PLAYERCARD, FBTools_Config.PLAYERCARD);
 
             }
         }
@@ -231,7 +230,9 @@ namespace FourBeef
                             // Later entries hold an index within a hand, with two entries per
                             // seat. For example, j=4 with value 3 gives slot 4/2*5+3 = 13.
                             int index = j / 2 * 5 + NiuCardIndex[j];
-                            CardCloneArray[index].transform.DOLocalMoveY(MoveUpDistance* 0.8f, 0.3f);
+                            // A seat dealt no cards (nobody there) has no clones to raise.
+                            if (CardCloneArray[index] != null)
+                                CardCloneArray[index].transform.DOLocalMoveY(MoveUpDistance* 0.8f, 0.3f);
                         }
                     }
                 }

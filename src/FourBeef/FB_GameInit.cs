@@ -11,9 +11,7 @@ namespace FourBeef
         void Awake()
         {
             // 加载游戏界面（加载牛牛游戏界面）
-            GameObject ui = Singleton<ResoucesLoader>.GetInstance.Load("FBGameUI_New", null);
-            // The prefab's own script (a blank placeholder adds it when asked).
-            ui.GetComponent<FB_ScriptAdder>();
+            Singleton<ResoucesLoader>.GetInstance.Load("FBGameUI_New", null);
 
             // 设置图片精细度 （设置游戏界面的画质）
             FBTools_SingletonMono<FB_GameBGMandPicSetting>.GetInstance.SetPictureQualityLevel("Fast", true);

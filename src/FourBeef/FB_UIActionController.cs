@@ -585,6 +585,8 @@ namespace FourBeef
             if (MySeat >= 0 && MySeat <= 3)
             {
                 FB_UserDataProxy.GetInstance.InitUserArray(MySeat);
+                // The rebuilt seats get their names, icons and gold again, as after a snapshot.
+                FB_UserDataProxy.GetInstance.CopyUserInfo();
             }
             else
             {
@@ -663,6 +665,8 @@ namespace FourBeef
             FB_UserDataProxy.GetInstance.InitUserArray(MySeat);
             // The odds table from the server replaces the local value on every state snapshot.
             FB_GameDataProxy.GetInstance.NiuNum = NiuRate;
+            // The rules panel shows these odds.
+            FB_GameFacade.GetInstance.SetRulesData(NiuRate);
         }
     }
 }

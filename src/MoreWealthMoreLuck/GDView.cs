@@ -640,7 +640,7 @@ namespace MoreWealthMoreLuck
         {
             // Each state applies its button layout once per change: the handler sets changeState,
             // and the flag must be cleared elsewhere before the next state's layout is applied.
-            // Awake clears it so the first frame applies the en_Free layout.
+            // Awake clears it so the first frame applies the Bet layout.
             if (HNSingleton<GameConfig>.Instance.GameState == (int)GameConfig.GoldenDragonState.Bet && !HNSingleton<GameConfig>.Instance.changeState)
             {
                 ChangeToBet();
@@ -657,7 +657,7 @@ namespace MoreWealthMoreLuck
             {
                 ChangeToBigOrSmall();
             }
-            // en_TwoMiniGame uses the finish layout, which re-enables start and the bet buttons.
+            // Finish uses the finish layout, which re-enables start and the bet buttons.
             if (HNSingleton<GameConfig>.Instance.GameState == (int)GameConfig.GoldenDragonState.Finish && !HNSingleton<GameConfig>.Instance.changeState)
             {
                 ChangeToFinish();

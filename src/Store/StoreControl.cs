@@ -726,7 +726,7 @@ namespace Store
                     {
                         // The server's "RMB" field is taken as the new diamond total and replaces
                         // the local value. Other listeners hear of it through
-                        // BLMUserUpdateDiamondEvent.
+                        // TELLENORUserUpdateDiamondEvent.
                         GameController.Instance.UserContent.Detail.Diamond = long.Parse(jsonObjects["RMB"].ToString());
                         TELLENORUserUpdateDiamondEvent _loginSeverEvent = new TELLENORUserUpdateDiamondEvent();
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(_loginSeverEvent);

@@ -63,40 +63,31 @@ namespace ServerStandIn
 
         public override byte[] StationData(RoomUser user)
         {
-            object config = Make("CMD_S_GameConfig");
-            Set(config, "exchange_ratio_userscore", 1);
-            Set(config, "exchange_ratio_fishscore", 1);
-            Set(config, "exchange_count", 1);
-            Set(config, "min_bullet_multiple", MinMultiple);
-            Set(config, "max_bullet_multiple", MaxMultiple);
-            Set(config, "oneAdd_bullet_multiple", MultipleStep);
-            foreach (string name in new[] { "fish_multiple", "fish_multiple_min", "fish_multiple_max" })
+            byte[] config = Make("CMD_S_GameConfig");
+            Put(config, "CMD_S_GameConfig", "exchange_ratio_userscore", 1);
+            Put(config, "CMD_S_GameConfig", "exchange_ratio_fishscore", 1);
+            Put(config, "CMD_S_GameConfig", "exchange_count", 1);
+            Put(config, "CMD_S_GameConfig", "min_bullet_multiple", MinMultiple);
+            Put(config, "CMD_S_GameConfig", "max_bullet_multiple", MaxMultiple);
+            Put(config, "CMD_S_GameConfig", "oneAdd_bullet_multiple", MultipleStep);
+            for (int i = 0; i < FishMultiple.Length; i++)
             {
-                Array multiples = Field(config, name);
-                for (int i = 0; multiples != null && i < multiples.Length && i < FishMultiple.Length; i++)
+                foreach (string name in new[] { "fish_multiple", "fish_multiple_min", "fish_multiple_max" })
                 {
-                    multiples.SetValue(FishMultiple[i], i);
+                    Put(config, "CMD_S_GameConfig", name, FishMultiple[i], i);
                 }
+                Put(config, "CMD_S_GameConfig", "fish_speed", Speed(i), i);
             }
-            Array speeds = Field(config, "fish_speed");
-            for (int i = 0; i < speeds.Length; i++)
-            {
-                speeds.SetValue(Speed(i), i);
-            }
-            object status = Make("CMD_S_GameStatus");
-            Set(status, "game_version", 1);
-            Array scores = Field(status, "fish_score");
+            byte[] status = Make("CMD_S_GameStatus");
+            Put(status, "CMD_S_GameStatus", "game_version", 1);
             foreach (RoomUser one in AtDesk(user.Desk))
             {
-                if (one.Seat < scores.Length)
-                {
-                    scores.SetValue(Money(one), one.Seat);
-                }
+                Put(status, "CMD_S_GameStatus", "fish_score", Money(one), one.Seat);
             }
-            object station = Make("GameStation");
-            Set(station, "gameConfig", config);
-            Set(station, "GameStatus", status);
-            return HNNetToolKit.Instance.StructToBytes(station);
+            byte[] station = Make("GameStation");
+            Array.Copy(config, 0, station, Offset("GameStation", "gameConfig"), config.Length);
+            Array.Copy(status, 0, station, Offset("GameStation", "GameStatus"), status.Length);
+            return station;
         }
 
         public override void OnUp(RoomUser user)
@@ -124,9 +115,9 @@ namespace ServerStandIn
             }
         }
 
-        private void Fire(RoomUser user, object fire)
+        private void Fire(RoomUser user, byte[] fire)
         {
-            int multiple = (int)Get(fire, "bullet_mulriple");
+            int multiple = Get(fire, "CMD_C_UserFire", "bullet_mulriple");
             if (multiple < MinMultiple || multiple > MaxMultiple || !Pay(user, -multiple))
             {
                 return;
@@ -137,22 +128,24 @@ namespace ServerStandIn
                 mine = new Dictionary<int, int>();
                 shots[user.Account.UserID] = mine;
             }
-            mine[(int)Get(fire, "bullet_id")] = multiple;
-            object echo = Make("CMD_S_UserFire");
-            foreach (FieldInfo f in fire.GetType().GetFields())
+            mine[Get(fire, "CMD_C_UserFire", "bullet_id")] = multiple;
+            // The echo holds the shot's fields as sent, with the shooter's chair and money.
+            byte[] echo = Make("CMD_S_UserFire");
+            foreach (FieldInfo f in Packet("CMD_C_UserFire").GetFields())
             {
-                Set(echo, f.Name, f.GetValue(fire));
+                int from = Offset("CMD_C_UserFire", f.Name);
+                Array.Copy(fire, from, echo, Offset("CMD_S_UserFire", f.Name), Marshal.SizeOf(f.FieldType));
             }
-            Set(echo, "chair_id", (short)user.Seat);
-            Set(echo, "bIsRobot", (byte)0);
-            Set(echo, "fish_score", Money(user));
+            Put(echo, "CMD_S_UserFire", "chair_id", (short)user.Seat);
+            Put(echo, "CMD_S_UserFire", "bIsRobot", (byte)0);
+            Put(echo, "CMD_S_UserFire", "fish_score", Money(user));
             SendToDesk(user.Desk, S_USER_FIRE, echo);
         }
 
-        private void Catch(RoomUser user, object hit)
+        private void Catch(RoomUser user, byte[] hit)
         {
-            int bullet = (int)Get(hit, "bullet_id");
-            int fishId = (int)Get(hit, "fish_id");
+            int bullet = Get(hit, "CMD_C_CatchFish", "bullet_id");
+            int fishId = Get(hit, "CMD_C_CatchFish", "fish_id");
             Dictionary<int, int> mine;
             int multiple;
             Dictionary<int, LiveFish> live;
@@ -170,12 +163,12 @@ namespace ServerStandIn
             live.Remove(fishId);
             long win = (long)multiple * FishMultiple[target.Kind];
             Pay(user, win);
-            object caught = Make("CMD_S_CatchFish");
-            Set(caught, "chair_id", (short)user.Seat);
-            Set(caught, "fish_id", fishId);
-            Set(caught, "fish_kind", target.Kind);
-            Set(caught, "fish_score", win);
-            Set(caught, "i64UserFishScore_", Money(user));
+            byte[] caught = Make("CMD_S_CatchFish");
+            Put(caught, "CMD_S_CatchFish", "chair_id", (short)user.Seat);
+            Put(caught, "CMD_S_CatchFish", "fish_id", fishId);
+            Put(caught, "CMD_S_CatchFish", "fish_kind", target.Kind);
+            Put(caught, "CMD_S_CatchFish", "fish_score", win);
+            Put(caught, "CMD_S_CatchFish", "i64UserFishScore_", Money(user));
             SendToDesk(user.Desk, S_CATCH_FISH, caught);
         }
 
@@ -210,77 +203,73 @@ namespace ServerStandIn
                 {
                     // Small fish come far more often than big ones.
                     int kind = Math.Min(FishMultiple.Length - 1, (int)(FishMultiple.Length * Math.Pow(random.NextDouble(), 3)));
-                    object trace = Make("FishTrace");
-                    Set(trace, "init_count", 2);
-                    Set(trace, "fish_kind", kind);
-                    Set(trace, "fish_id", nextFish);
-                    Set(trace, "trace_type", 0);
-                    Set(trace, "TraceID", (byte)random.Next(10));
-                    Array points = Field(trace, "init_pos");
+                    byte[] trace = Make("FishTrace");
+                    Put(trace, "FishTrace", "init_count", 2);
+                    Put(trace, "FishTrace", "fish_kind", kind);
+                    Put(trace, "FishTrace", "fish_id", nextFish);
+                    Put(trace, "FishTrace", "trace_type", 0);
+                    Put(trace, "FishTrace", "TraceID", (byte)random.Next(10));
+                    int points = Offset("FishTrace", "init_pos");
                     for (int p = 0; p < 2; p++)
                     {
-                        object point = Make("FPoint");
-                        Set(point, "x", p == 0 ? -100f : 100f);
-                        Set(point, "y", (float)random.Next(-30, 30));
-                        points.SetValue(point, p);
+                        Array.Copy(BitConverter.GetBytes(p == 0 ? -100f : 100f), 0, trace, points + 8 * p, 4);
+                        Array.Copy(BitConverter.GetBytes((float)random.Next(-30, 30)), 0, trace, points + 8 * p + 4, 4);
                     }
                     live[nextFish++] = new LiveFish { Kind = kind, Until = DateTime.UtcNow.AddSeconds(FishLife) };
-                    wave.AddRange(HNNetToolKit.Instance.StructToBytes(trace));
+                    wave.AddRange(trace);
                 }
                 SendToDesk(desk, S_FISH_TRACE, wave.ToArray());
             }
         }
 
         #region the game's packets by name
+        // Packets are built and read as bytes at the offsets of the game's own (Pack = 1) structs:
+        // a field of a packed struct may lie unaligned, where setting it through reflection is unsafe.
         private Type Packet(string name)
         {
             return typeof(HNNetToolKit).Assembly.GetType(Namespace + "." + name, true);
         }
 
-        /// <summary>A packet of the game with its fixed arrays made (as the marshaller needs them).</summary>
-        private object Make(string name)
+        private byte[] Make(string name)
         {
-            object packet = Activator.CreateInstance(Packet(name));
-            foreach (FieldInfo f in packet.GetType().GetFields())
-            {
-                MarshalAsAttribute size = f.GetCustomAttribute<MarshalAsAttribute>();
-                if (f.FieldType.IsArray && size != null)
-                {
-                    Array array = Array.CreateInstance(f.FieldType.GetElementType(), size.SizeConst);
-                    for (int i = 0; i < array.Length && f.FieldType.GetElementType().IsValueType && !f.FieldType.GetElementType().IsPrimitive; i++)
-                    {
-                        array.SetValue(Make(f.FieldType.GetElementType().Name), i);
-                    }
-                    f.SetValue(packet, array);
-                }
-            }
+            return new byte[Marshal.SizeOf(Packet(name))];
+        }
+
+        private int Offset(string name, string field)
+        {
+            return (int)Marshal.OffsetOf(Packet(name), field);
+        }
+
+        private byte[] Read(string name, NetPackage package)
+        {
+            byte[] packet = Make(name);
+            byte[] data = package.GetData();
+            Array.Copy(data, packet, Math.Min(data.Length, packet.Length));
             return packet;
         }
 
-        private object Read(string name, NetPackage package)
+        private int Get(byte[] packet, string name, string field)
         {
-            return HNNetToolKit.Instance.BytesToStruct(package.GetData(), Packet(name));
+            return BitConverter.ToInt32(packet, Offset(name, field));
         }
 
-        private static object Get(object packet, string field)
+        /// <summary>Writes a number as the field's type (element index of an array field); a field the packet lacks is skipped.</summary>
+        private void Put(byte[] packet, string name, string field, object value, int index = 0)
         {
-            return packet.GetType().GetField(field).GetValue(packet);
-        }
-
-        private static Array Field(object packet, string field)
-        {
-            FieldInfo f = packet.GetType().GetField(field);
-            return f == null ? null : (Array)f.GetValue(packet);
-        }
-
-        /// <summary>Sets a field the packet has (a boxed struct is changed in place); one it lacks is skipped.</summary>
-        private static void Set(object packet, string field, object value)
-        {
-            FieldInfo f = packet.GetType().GetField(field);
-            if (f != null)
+            FieldInfo f = Packet(name).GetField(field);
+            if (f == null)
             {
-                f.SetValue(packet, f.FieldType.IsPrimitive ? Convert.ChangeType(value, f.FieldType) : value);
+                return;
             }
+            Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            MarshalAsAttribute size = f.GetCustomAttribute<MarshalAsAttribute>();
+            if (f.FieldType.IsArray && (size == null || index >= size.SizeConst))
+            {
+                return;
+            }
+            object number = Convert.ChangeType(value, type);
+            byte[] bytes = number is byte ? new[] { (byte)number } : (byte[])typeof(BitConverter).GetMethod("GetBytes", new[] { type }).Invoke(null, new[] { number });
+            Array.Copy(bytes, 0, packet, Offset(name, field) + index * bytes.Length, bytes.Length);
         }
         #endregion
     }
