@@ -47,7 +47,7 @@ namespace Games.Tests
         }
 
         /// <summary>A player seated in the room as the stand-in holds it (on a loopback connection of its own);
-        /// a room of a game no other test class plays (JMGame), taken out again by Leave.</summary>
+        /// the second room of a six-seat game (EastSeaCatching), which no other test enters, taken out again by Leave.</summary>
         static RoomUser Seat(int roomID, int desk, int seat)
         {
             Assert.NotNull(Player.World);
@@ -91,17 +91,17 @@ namespace Games.Tests
         [Fact]
         public void ShowsTheRoomsAndTheDesksWithWhoSitsWhere()
         {
-            var user = Seat(12202, 0, 1);
+            var user = Seat(11902, 0, 1);
             try
             {
                 using var player = new Player("GameMaster");
-                EnterRoom(player, 122, 12202, "中级场");
-                Assert.True(player.Until("Canvas/TableList/RoomName", "JMGame 中级场"), player.Log.ToString());
+                EnterRoom(player, 119, 11902, "中级场");
+                Assert.True(player.Until("Canvas/TableList/RoomName", "EastSeaCatching 中级场"), player.Log.ToString());
                 var rows = string.Join("\n", player.Do("tree " + Seats));
                 Assert.Contains("Table(Clone) \"0号桌\"", rows);
                 Assert.Contains("Name \"" + user.Account.NickName + "\"", rows);
                 Assert.Contains("Id \"" + user.Account.UserID + "\"", rows);
-                Assert.Equal(3, rows.Split("Name \"空位\"").Length - 1);
+                Assert.Equal(5, rows.Split("Name \"空位\"").Length - 1);
             }
             finally
             {
@@ -112,11 +112,11 @@ namespace Games.Tests
         [Fact]
         public void ShowsAPlayersDetails()
         {
-            var user = Seat(12202, 0, 0);
+            var user = Seat(11902, 0, 0);
             try
             {
                 using var player = new Player("GameMaster");
-                EnterRoom(player, 122, 12202, "中级场");
+                EnterRoom(player, 119, 11902, "中级场");
                 Assert.True(player.Until(Seats + "Player(Clone)/Button"), player.Log.ToString());
                 player.Click(Seats + "Player(Clone)/Button");
                 Assert.True(player.Until(Labels + "UserId", "\"" + user.Account.UserID + "\""), player.Log.ToString());
