@@ -105,9 +105,11 @@ public static class Program
         if (!scenes.TryGetValue(scene, out var entry) || entry.Length < 2 || entry[0] == "-") return null;
         var type = System.Reflection.Assembly.Load("Games").GetType(entry[1], true);
         var root = Engine.Placeholder(entry[0]);
+        root.SetActive(false); // as a scene loads: every object and component is in before the first Awake
         foreach (var child in entry.Skip(2)) Engine.Placeholder(child).transform.SetParent(root.transform, false);
         root.AddComponent(type);
         if (contents.TryGetValue(scene, out var lines)) foreach (var line in lines) PutIn(root, line);
+        root.SetActive(true);
         return root;
     }
 

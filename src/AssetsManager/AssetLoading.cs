@@ -164,15 +164,15 @@ namespace AssetsManager
 
         private void ReadyFinished()
         {
-            if (_OnCallBack != null)
-            {
-                _OnCallBack(this);
-            }
             if (!HaveError)
             {
                 float dis = Time.realtimeSinceStartup - nowTime;
                 string msg = string.Format("加载：{0},用时:{1}秒", request.info.AssetBundleName, dis);
                 HNLogger.Log(msg, "AssetLoading", "ReadyFinished");
+            }
+            if (_OnCallBack != null)
+            {
+                _OnCallBack(this);
             }
         }
 

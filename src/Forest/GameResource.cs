@@ -42,35 +42,6 @@ namespace Forest
             GameObject gamecontrol = GameObject.Instantiate(control) as GameObject;
             gamecontrol.name = "GameControl";
             gamecontrol.transform.ResetTransform();
-
-            // The prefabs' own scripts (a blank placeholder adds them when asked), and the wheel's
-            // 24 animals (six of each) and 24 colour lamps (the first colour order) they hold.
-            Transform wheel = launchscene.transform;
-            AnimalItemControl animals = wheel.Find("Animals").GetComponent<AnimalItemControl>();
-            ColorItemControl colors = wheel.Find("Colors").GetComponent<ColorItemControl>();
-            for (int i = 0; i < Datacinfig.ItemCount; i++)
-            {
-                AnimalItem animal = animals.transform.Find("Animal" + i).GetComponent<AnimalItem>();
-                animal.animalType = (byte)(i % 4 + 1);
-                animal.BetAni = new string[] { "Bet0", "Bet1" };
-                animal.WatchAni = "Watch";
-                animal.AwardAni = "Award";
-                animals.Items.Add(animal);
-                ColorItem color = colors.transform.Find("Color" + i).GetComponent<ColorItem>();
-                color.colortype = HNSingleton<ReceiveData>.Instance.ColorOrder[i];
-                colors.Items.Add(color);
-            }
-            wheel.Find("TurnTable").GetComponent<TurnTableControl>();
-            wheel.Find("Camera").GetComponent<MainCaremaControl>();
-            wheel.Find("Fire").GetComponent<SenceFireControl>();
-            wheel.Find("BigFour").GetComponent<BigFourControl>();
-            wheel.Find("BigThree").GetComponent<BigThreeAnimalManager>();
-            wheel.Find("Particals").GetComponent<ChangeParticalColor>();
-            ui.transform.Find("GameType").GetComponent<ShowGameTypeManager>();
-            ui.transform.Find("PlayAgain").GetComponent<PlayAgain>();
-            ui.transform.Find("FrontUI/SettleUI").gameObject.SetActive(false);
-            ui.GetComponent<Forest_GamePlay>();
-            gamecontrol.GetComponent<SystemControl>();
         }
         #endregion
 

@@ -29,7 +29,8 @@ namespace JewelStormy
         {
             gameObject.SetActive(false);
             // The panel hides first, then leaves the game back to the room state.
-            GameController.Instance.RoomContent.QuitPlayGame(null, BLMGameRunState.InRoom);
+            // The game's own teardown runs in GameUIControl.OnDestroy; without a callback the quit stops in the game scene.
+            GameController.Instance.RoomContent.QuitPlayGame(delegate { }, BLMGameRunState.InRoom);
         }
     }
 }

@@ -35,6 +35,8 @@ namespace ServerStandIn
         public int SignDays;
         /// <summary>Money won in games (the profit rank).</summary>
         public long Won;
+        /// <summary>Diamonds recharged this week (the recharge boxes): pay answers unpaid, so nothing raises it.</summary>
+        public long Recharged;
         public List<Mail> Mails = new List<Mail>();
         public bool NoviceCardUsed;
         /// <summary>The tasks whose reward was taken, and on which day (tasks are daily).</summary>

@@ -23,9 +23,12 @@ namespace ServerStandIn
             On(GET_USER, BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID, UserName);
             BindHallMore();
             BindRewards();
+            BindActivities();
         }
 
         partial void BindHallMore();
+
+        partial void BindActivities();
 
         partial void BindRewards();
 

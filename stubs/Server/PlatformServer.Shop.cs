@@ -108,16 +108,16 @@ namespace ServerStandIn
                 item.id = HallData.MemberCards[i, 0];
                 item.szTitle = Field(HallData.MemberCardTitles[i], 16);
                 item.szContent = Field(HallData.MemberCards[i, 1] + "天", 256);
-                item.effectiveTime = HallData.MemberCards[i, 1] * 86400L;
+                item.effectiveTime = 0;
                 item.srcValue = HallData.MemberCards[i, 2];
                 item.curValue = HallData.MemberCards[i, 2];
-                item.buyValue = HallData.MemberCards[i, 3];
+                item.buyValue = HallData.MemberCards[i, 2];
+                item.diffTime = HallData.MemberCards[i, 1];
                 lock (account.Lock)
                 {
                     bool have = (account.MemberValue & HallData.MemberCards[i, 3]) != 0 && account.MemberEndTime > Now();
                     item.isHave = (sbyte)(have ? 1 : 0);
                     item.endTime = have ? account.MemberEndTime : 0;
-                    item.diffTime = have ? (int)(account.MemberEndTime - Now()) : 0;
                 }
                 connection.Send(SHOP, 4, LIST_PART, item);
             }

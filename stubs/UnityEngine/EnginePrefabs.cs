@@ -71,7 +71,7 @@ namespace UnityEngine
 
         // "path@member=value": the serialized value a prefab's inspector holds on the object at path
         // (its first component with that member): a number, bool or enum name, "x,y,z" for a
-        // Vector3, items separated by ';' for a List, "#N" for an array of N blank assets, else paths (comma-separated for an array)
+        // Vector3, items separated by ';' for a List, "#N" for an array (or a List) of N blank assets, else paths (comma-separated for an array)
         // to the objects, transforms or components it references; "path@active=false" saves the object inactive;
         // "path@onClick=target:Method" keeps a listener with the event (the first component at target with Method).
         static void SetShapeValue(GameObject go, string token)
@@ -127,6 +127,12 @@ namespace UnityEngine
             {
                 // A list's items are separated by ';' (a Vector3 is "x,y,z").
                 System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                if (value.StartsWith("#"))
+                {
+                    // "#N": N blank assets, as for an array
+                    foreach (object item in (Array)ShapeValue(go, type.GetGenericArguments()[0].MakeArrayType(), value)) list.Add(item);
+                    return list;
+                }
                 foreach (string item in value.Split(';'))
                     list.Add(ShapeValue(go, type.GetGenericArguments()[0], item));
                 return list;

@@ -227,7 +227,7 @@ namespace Games.Tests
             player.Click(Shop + "SelectBtn/Mask/Content/VipBtn");
             Assert.True(player.Until(Shop + "VipPage/Grid/VipItem/Name", "周卡"), player.Log.ToString());
             player.Click(Shop + "VipPage/Grid/VipItem/Button");
-            Confirm(player, "购买周卡特权吗?");
+            Confirm(player, "确认要花费60钻石购买周卡特权吗?");
             Confirm(player, "您成功获得了周卡特权");
             Assert.Equal(440, user.RMB);
             Assert.NotEqual(0, user.MemberValue);
@@ -391,6 +391,79 @@ namespace Games.Tests
             Assert.Contains("分享成功", player.Log.ToString());
             player.Click(panel + "ButtonGameManager");
             Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.GameManagerView/ButtonBack"), player.Log.ToString());
+        }
+
+        /// <summary>Closes the 7-day login window, which the hall's activity queue shows first.</summary>
+        static void CloseSevenDays(Player player)
+        {
+            Assert.True(player.Until(Hall + "/Activity/Root/7DaysLogin(Clone)/BtnClose"), player.Log.ToString());
+            player.Click(Hall + "/Activity/Root/7DaysLogin(Clone)/BtnClose");
+        }
+
+        [Fact]
+        public void WeeklyJackpotRankListsTheTopWinnersAndLastWeekIsClosed()
+        {
+            using var player = new Player();
+            var user = EnterHall(player);
+            user.Won = 900000000;
+            CloseSevenDays(player);
+            Assert.True(player.Until(Hall + "/Main/Top/TopBanner/ButtonShouchong"), player.Log.ToString());
+            player.Click(Hall + "/Main/Top/TopBanner/ButtonShouchong");
+            var window = Hall + "/Activity/Root/HandSel(Clone)/";
+            Assert.True(player.Until(window + "MyRank", "您的排名为<color=#FDE88AFF>1</color>名"), player.Log.ToString());
+            Assert.True(player.Until(window + "RankList/Item(Clone)/Name", user.NickName), player.Log.ToString());
+            player.Click(window + "Switcher/BtnPreWeek");
+            Confirm(player, "上周榜暂未开启");
+        }
+
+        [Fact]
+        public void LuckyBagSellsGoldForDiamondsUpToItsLimit()
+        {
+            using var player = new Player();
+            var user = EnterHall(player);
+            player.Click(Hall + "/Main/Bottom/BottomBannerRoot/BottomBanner/ButtonStore");
+            Assert.True(player.Until(Shop + "GoodsList/Mask/Content/1/Button/Diamend/Text", "¥6"), player.Log.ToString());
+            player.Click(Shop + "SelectBtn/Mask/Content/LuckyBuyBtn");
+            var bag = Shop + "LuckyBuyPage/Items/Item(Clone)#1/";
+            Assert.True(player.Until(bag + "Name", "大福袋"), player.Log.ToString());
+            player.Click(bag + "Buy");
+            Confirm(player, "钻石不足");
+
+            user.RMB = 100;
+            var gold = user.Money;
+            player.Click(bag + "Buy");
+            Assert.True(player.Until(Reward, "x6.6万"), player.Log.ToString());
+            Assert.Equal(50, user.RMB);
+            Assert.Equal(gold + 66000, user.Money);
+            player.Click("UIRoot/PopupRoot/CellInteraction.PopReward/Button");
+            Assert.True(player.Until(bag + "Left", "1/1"), player.Log.ToString());
+            player.Click(bag + "Buy");
+            Confirm(player, "物品已使用");
+            Assert.Equal(50, user.RMB);
+        }
+
+        [Fact]
+        public void RechargeBoxStaysHiddenUntilSomethingWasRechargedThenDrawsItsGold()
+        {
+            using var player = new Player();
+            var user = EnterHall(player);
+            var button = Hall + "/Main/Top/TopBanner/ButtonRechargeBox";
+            CloseSevenDays(player);
+            Assert.Contains("(inactive)", player.Look(button));
+
+            // Pay answers unpaid: what a paid recharge would leave in the stand-in, and its state push.
+            user.Recharged = 60;
+            user.Hall.Send(170, 1, 0, new[] { PlatformServer.RechargeDrawState(user) });
+            Assert.True(player.Until(button + "/Image"), player.Log.ToString());
+            player.Click(button);
+            var window = Hall + "/Activity/Root/RechargeBox(Clone)/";
+            Assert.True(player.Until(window + "Progress", "当前进度:60/1000"), player.Log.ToString());
+            var gold = user.Money;
+            player.Click(window + "Boxes/Box0(Clone)/Closed");
+            Assert.True(player.Until(Reward, "x888"), player.Log.ToString());
+            Assert.Equal(gold + 888, user.Money);
+            Assert.True(player.Until(window + "Boxes/Box0(Clone)/Opened"), player.Log.ToString());
+            Gone(player, button + "/Image");
         }
     }
 }

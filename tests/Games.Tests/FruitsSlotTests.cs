@@ -1,0 +1,132 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using ServerStandIn;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>FruitsSlot (fruit slot on 9 lines, NameID 112): each job from the hall through the room to the game and back.</summary>
+    public class FruitsSlotTests
+    {
+        const int NameID = 112;
+        // The game UI is the prefab FruitGameUI, loaded from the game's bundle games/112/res0.
+        const string Ui = "res0(Clone)/";
+        const string Bottom = Ui + "Root/FrontUI/ButtomUI/";
+        const string Top = Ui + "Root/FrontUI/TopUI/";
+        const string Bet = Bottom + "Bet/BetInfo/";
+        const string Start = Ui + "Root/FrontUI/MiddleUI/ButtonStart";
+
+        /// <summary>Goes from the hall through the first room into the game (Player.EnterGame) and waits for the
+        /// station; the stand-in then holds 5000 for the user (money under 10000 shows to the unit).</summary>
+        static Account Enter(Player player)
+        {
+            var user = player.EnterGame(NameID).Account;
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"9\"", 60), player.Log.ToString());
+            lock (user.Lock) user.Money = 5000;
+            return user;
+        }
+
+        static int Spins(Player player)
+        {
+            return Regex.Matches(player.Log.ToString(), "Send！").Count;
+        }
+
+        /// <summary>Steps frames until the stake is taken and the money shown is the stand-in's.</summary>
+        static void RoundOver(Player player, Account user, long before)
+        {
+            for (var t = 0; t < 80 && user.Money == before; t++) player.Do("wait 0.25");
+            Assert.NotEqual(before, user.Money);
+            for (var t = 0; t < 80 && !(player.Look(Bottom + "UserInfo/TextMoney") ?? "").Contains("\"" + user.Money + "\""); t++) player.Do("wait 0.25");
+            Assert.Contains("\"" + user.Money + "\"", player.Look(Bottom + "UserInfo/TextMoney"));
+        }
+
+        [Fact]
+        public void SpinTakesTheStakeAndShowsTheMoneyAfterTheWinIsCollected()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            player.Click(Start);
+            RoundOver(player, user, 5000);
+            Assert.True(user.Money >= 4991, player.Log.ToString());
+        }
+
+        [Fact]
+        public void BetUpAndDownAreAnsweredByTheTableAndWrap()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            player.Click(Bet + "Single/ButtonPlus");
+            Assert.True(player.Until(Bet + "Single/TextSingleBet", "\"2\""), player.Log.ToString());
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"18\""), player.Log.ToString());
+            player.Click(Bet + "Single/ButtonMinus");
+            Assert.True(player.Until(Bet + "Single/TextSingleBet", "\"1\""), player.Log.ToString());
+            player.Click(Bet + "Single/ButtonMinus");
+            Assert.True(player.Until(Bet + "Single/TextSingleBet", "\"10\""), player.Log.ToString());
+            player.Click(Start);
+            RoundOver(player, user, 5000);
+            Assert.True(user.Money >= 4910, player.Log.ToString());
+        }
+
+        [Fact]
+        public void BetUpIsRefusedWhenTheStakeIsMoreThanTheMoney()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            lock (user.Lock) user.Money = 10;
+            player.Click(Bet + "Single/ButtonPlus");
+            player.Do("wait 2");
+            Assert.Contains("\"1\"", player.Look(Bet + "Single/TextSingleBet"));
+        }
+
+        [Fact]
+        public void MaxBetTakesTheHighestMultiple()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Bottom + "ButtonMostBet");
+            Assert.True(player.Until(Bet + "Single/TextSingleBet", "\"10\""), player.Log.ToString());
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"90\""), player.Log.ToString());
+        }
+
+        [Fact]
+        public void AutoSpinsUntilStopped()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Bottom + "ButtonStartAuto");
+            Assert.True(player.Until(Bottom + "ButtonStopAuto"), player.Log.ToString());
+            for (var t = 0; t < 160 && Spins(player) < 2; t++) player.Do("wait 0.25");
+            Assert.True(Spins(player) >= 2, player.Log.ToString());
+            player.Click(Bottom + "ButtonStopAuto");
+            Assert.True(player.Until(Bottom + "ButtonStartAuto"), player.Log.ToString());
+            player.Do("wait 8");
+            var spins = Spins(player);
+            player.Do("wait 5");
+            Assert.Equal(spins, Spins(player));
+        }
+
+        [Fact]
+        public void HelpOpensAndCloses()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Top + "ButtonHelp");
+            Assert.True(player.Until(Ui + "HelpPanel/Root"), player.Log.ToString());
+            player.Click(Ui + "HelpPanel/Root/ButtonRight");
+            player.Click(Ui + "HelpPanel/Root/ButtonReturn");
+            Assert.Contains("(inactive)", player.Look(Ui + "HelpPanel/Root"));
+        }
+
+        [Fact]
+        public void LeaveReturnsToTheHall()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Top + "ButtonReturn");
+            Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
+            player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");
+            Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView", null, 60), player.Log.ToString());
+            Assert.Null(player.Look(Ui.TrimEnd('/')));
+        }
+    }
+}

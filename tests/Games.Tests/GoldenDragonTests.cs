@@ -1,0 +1,153 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using ServerStandIn;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>GoldenDragon (line slot with a double-up, NameID 113): each job from the hall through the room to the game and back.</summary>
+    public class GoldenDragonTests
+    {
+        const int NameID = 113;
+        // The game UI is the prefab GameUI, loaded from the game's bundle games/113/res0.
+        const string Ui = "res0(Clone)/";
+        const string Bottom = Ui + "Bottom/";
+
+        /// <summary>Goes from the hall through the first room into the game (Player.EnterGame) and waits for the
+        /// station; answers the user's account.</summary>
+        static Account Enter(Player player)
+        {
+            var user = player.EnterGame(NameID).Account;
+            Assert.True(player.Until(Bottom + "MyMoney", null, 60), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "MyMoney", "\"" + user.Money + "\""), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "BetNum", "\"25\""), player.Log.ToString());
+            return user;
+        }
+
+        /// <summary>One spin: steps frames until the reels stopped and the start button shows; answers the win shown (0: none).</summary>
+        static long Spin(Player player)
+        {
+            player.Click(Bottom + "BeginBtn");
+            Assert.True(player.Until(Bottom + "StopBtn"), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "BeginBtn", null, 20), player.Log.ToString());
+            var win = player.Look(Ui + "Result/WinMoney");
+            return win.Contains("(inactive)") ? 0 : long.Parse(win.Split('"')[1]);
+        }
+
+        [Fact]
+        public void SpinTakesTheStakeAndAddsTheWin()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            var before = user.Money;
+            var win = Spin(player);
+            // The stand-in keeps the win for the double-up until the next spin; the screen adds it at once.
+            Assert.Equal(before - 25, user.Money);
+            Assert.True(player.Until(Bottom + "MyMoney", "\"" + (before - 25 + win) + "\""), player.Log.ToString());
+        }
+
+        [Fact]
+        public void MultipleAndLinesStepAndWrapAndSetTheStake()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            player.Click(Bottom + "Multiple/AddBtn");
+            Assert.True(player.Until(Bottom + "BetNum", "\"50\""), player.Log.ToString());
+            player.Click(Bottom + "Multiple/CutBtn");
+            player.Click(Bottom + "Multiple/CutBtn");
+            Assert.True(player.Until(Bottom + "Multiple/Text", "\"10\""), player.Log.ToString());
+            player.Click(Ui + "Lines/LineNum/AddBtn");
+            Assert.True(player.Until(Ui + "Lines/LineNum/Text", "\"1\""), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "BetNum", "\"10\""), player.Log.ToString());
+            var before = user.Money;
+            Spin(player);
+            Assert.Equal(before - 10, user.Money);
+        }
+
+        [Fact]
+        public void DoubleUpDoublesOrLosesTheWin()
+        {
+            using var player = new Player();
+            Enter(player);
+            long win = 0;
+            for (var i = 0; i < 15 && win == 0; i++) win = Spin(player);
+            Assert.True(win > 0, player.Log.ToString());
+            player.Click(Bottom + "BigSmallBtn");
+            Assert.True(player.Until(Ui + "BigSmall/SmallBtn"), player.Log.ToString());
+            player.Click(Ui + "BigSmall/SmallBtn");
+            for (var t = 0; t < 40; t++)
+            {
+                var shown = player.Look(Ui + "BigSmall/WinText");
+                if (shown != null && (shown.Contains("\"0\"") || shown.Contains("\"" + 2 * win + "\""))) break;
+                player.Do("wait 0.25");
+            }
+            var text = player.Look(Ui + "BigSmall/WinText");
+            Assert.True(text.Contains("\"0\"") || text.Contains("\"" + 2 * win + "\""), text + "\n" + player.Log);
+            if (text.Contains("\"0\""))
+            {
+                // A lost guess closes the double-up.
+                for (var t = 0; t < 12 && !player.Look(Ui + "BigSmall").Contains("(inactive)"); t++) player.Do("wait 0.25");
+                Assert.Contains("(inactive)", player.Look(Ui + "BigSmall"));
+            }
+        }
+
+        [Fact]
+        public void StopShowsStartAgain()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Bottom + "BeginBtn");
+            Assert.True(player.Until(Bottom + "StopBtn"), player.Log.ToString());
+            player.Click(Bottom + "StopBtn");
+            Assert.DoesNotContain("(inactive)", player.Look(Bottom + "BeginBtn"));
+            Assert.Contains("(inactive)", player.Look(Bottom + "StopBtn"));
+        }
+
+        [Fact]
+        public void AutoSpinsUntilCancelled()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            var seen = new System.Collections.Generic.HashSet<long> { user.Money };
+            player.Click(Bottom + "AutoBtn");
+            Assert.True(player.Until(Bottom + "CancelBtn"), player.Log.ToString());
+            for (var t = 0; t < 240 && seen.Count < 3; t++)
+            {
+                player.Do("wait 0.25");
+                seen.Add(user.Money);
+            }
+            Assert.True(seen.Count >= 3, player.Log.ToString());
+            player.Click(Bottom + "CancelBtn");
+            Assert.True(player.Until(Bottom + "AutoBtn"), player.Log.ToString());
+            player.Do("wait 8");
+            var money = user.Money;
+            player.Do("wait 6");
+            Assert.Equal(money, user.Money);
+        }
+
+        [Fact]
+        public void HelpOpensPagesAndCloses()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Bottom + "HelpBtn");
+            Assert.True(player.Until(Ui + "Help/Panel/Beilv"), player.Log.ToString());
+            player.Click(Ui + "Help/Panel/RightBtn");
+            Assert.Contains("(inactive)", player.Look(Ui + "Help/Panel/Beilv"));
+            player.Click(Ui + "Help/Panel/CloseBtn");
+            Assert.Contains("(inactive)", player.Look(Ui + "Help/Panel"));
+        }
+
+        [Fact]
+        public void BackAsksAndReturnsToTheHall()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Ui + "Top/BackBtn");
+            Assert.True(player.Until("UIRoot/PopupRoot/MessageBox/Panel/Content", "确定退出到大厅?"), player.Log.ToString());
+            player.Click("UIRoot/PopupRoot/MessageBox/Panel/ButtonSure");
+            Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView/Main/Top/UserInfoRoot", null, 60), player.Log.ToString());
+            Assert.Null(player.Look(Ui.TrimEnd('/')));
+        }
+    }
+}

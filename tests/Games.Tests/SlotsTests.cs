@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using ServerStandIn;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>Slots (slot machine, NameID 116): each job from the hall through the room to the machine and back.
+    /// The machine shows no lines or stake of its own: the stand-in holds them.</summary>
+    public class SlotsTests
+    {
+        const int NameID = 116;
+        const string Ui = "res0(Clone)/UIRoot/";
+
+        /// <summary>Goes from the login through the hall and a room to the machine; answers the user in the room.</summary>
+        static RoomUser Enter(Player player)
+        {
+            var enter = typeof(Player).GetMethod("EnterGame");
+            Assert.True(enter != null, "the harness has no Player.EnterGame(nameId) yet");
+            var user = (RoomUser)enter.Invoke(player, new object[] { NameID });
+            Assert.True(player.Until(Ui + "MidUI/StartBtn", null, 60), player.Log.ToString());
+            return user;
+        }
+
+        /// <summary>Clicks the button and waits until the stand-in's bet for the user holds what is asked.</summary>
+        static void Press(Player player, RoomUser user, string button, Func<SlotsHook.Bet, bool> holds)
+        {
+            player.Click(Ui + button);
+            var hook = (SlotsHook)user.Room.Hook;
+            for (var i = 0; i < 40; i++)
+            {
+                lock (user.Room.Users)
+                {
+                    if (hook.Bets.TryGetValue(user.Account.UserID, out var bet) && holds(bet)) return;
+                }
+                player.Do("wait 0.25");
+            }
+            Assert.Fail(button + "\n" + player.Log);
+        }
+
+        [Fact]
+        public void LinesUpDownAllAndResetChangeTheLinesPlayed()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            Press(player, user, "BottomUI/BetLineBtn/AddBtn", b => b.Lines == 2);
+            Press(player, user, "BottomUI/BetLineBtn/MinusBtn", b => b.Lines == 1);
+            Press(player, user, "BottomUI/BetLineBtn/MinusBtn", b => b.Lines == SlotsHook.MaxLines);
+            Press(player, user, "BottomUI/ResetBtn", b => b.Lines == 1 && b.Stake == 0);
+            Press(player, user, "BottomUI/AllLineBtn", b => b.Lines == SlotsHook.MaxLines);
+        }
+
+        [Fact]
+        public void ChangeBetAndMaxBetChangeTheStake()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            Press(player, user, "BottomUI/ChangeBtn", b => b.Stake == 1);
+            Press(player, user, "BottomUI/MostBetBtn", b => b.Lines == SlotsHook.MaxLines && b.Stake > 1);
+        }
+
+        [Fact]
+        public void SpinPaysTheLinesPlayedAndShowsAWin()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            var before = user.Account.Money;
+            Press(player, user, "BottomUI/AllLineBtn", b => b.Lines == SlotsHook.MaxLines);
+            Press(player, user, "MidUI/StartBtn", b => b.Spins == 1);
+            var won = ((SlotsHook)user.Room.Hook).Bets[user.Account.UserID].Won;
+            Assert.Equal(before - SlotsHook.MaxLines * user.Room.BasePoint + won, user.Account.Money);
+            if (won > 0)
+            {
+                Assert.True(player.Until(Ui + "Panels/CaijinPanel/Panel", null, 10), player.Log.ToString());
+            }
+        }
+
+        [Fact]
+        public void LeaveReturnsToTheHall()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            player.Click(Ui + "TopUI/OpitionBtn");
+            player.Click(Ui + "TopUI/OpitionBtn/OpitionBG/ReturnBtn");
+            Assert.True(player.Until("UIRoot/PopupRoot/MessageBox/Panel/Content", "确定退出到大厅"), player.Log.ToString());
+            player.Click("UIRoot/PopupRoot/MessageBox/Panel/ButtonSure");
+            Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView", null, 60), player.Log.ToString());
+            Assert.DoesNotContain(Player.World.Catalog.FindGame(NameID).Rooms.SelectMany(r => r.Users), u => u.Account == user.Account && u.Seated);
+        }
+    }
+}

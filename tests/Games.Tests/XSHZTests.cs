@@ -1,0 +1,72 @@
+using System.Linq;
+using ServerStandIn;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>XSHZ (cascading line slot, NameID 111): each job from the hall through the room to the reels and back.</summary>
+    public class XSHZTests
+    {
+        const int NameID = 111;
+        const string Ui = "NewWaterMarginUI/Canvas/Root/UIPanel/Users/";
+        const string Money = Ui + "UserInfo/MoneyText";
+        const string Infos = Ui + "ShowInfos/";
+
+        /// <summary>Goes from the login through the hall and a room to the reels; answers the user in the room.</summary>
+        static RoomUser Enter(Player player)
+        {
+            var enter = typeof(Player).GetMethod("EnterGame");
+            Assert.True(enter != null, "the harness has no Player.EnterGame(nameId) yet");
+            var user = (RoomUser)enter.Invoke(player, new object[] { NameID });
+            Assert.True(player.Until(Money, "\"" + XSHZ.Util.ConvertMoney(user.Account.Money) + "\"", 60), player.Log.ToString());
+            Assert.True(player.Until(Infos + "PerScore/BetValue", "\"" + user.Room.BasePoint + "\""), player.Log.ToString());
+            return user;
+        }
+
+        [Fact]
+        public void SpinPaysTheBetAndTheWinsOfEachCascadeStep()
+        {
+            using var player = new Player();
+            var entered = Enter(player);
+            var user = entered.Account;
+            var before = user.Money;
+            var bet = 30 * entered.Room.BasePoint;
+            player.Click(Infos + "ButtonStart");
+            // The round is over when the money shown is the stand-in's and the win shown is what it paid.
+            var settled = false;
+            for (var i = 0; i < 120 && !settled; i++)
+            {
+                player.Do("wait 0.5");
+                var money = user.Money;
+                settled = money != before && player.Log.ToString().Contains("收到服务器数据") && (player.Look(Money) ?? "").Contains("\"" + XSHZ.Util.ConvertMoney(money) + "\"")
+                    && (player.Look(Infos + "GainScore/WinValue") ?? "").Contains("\"" + (money - before + bet) + "\"");
+            }
+            Assert.True(settled, player.Log.ToString());
+        }
+
+        [Fact]
+        public void BetUpAndDownStepByTheBaseAndWrap()
+        {
+            using var player = new Player();
+            var unit = Enter(player).Room.BasePoint;
+            player.Click(Infos + "PerScore/ButtonAdd");
+            Assert.True(player.Until(Infos + "PerScore/BetValue", "\"" + 2 * unit + "\""), player.Log.ToString());
+            Assert.True(player.Until(Infos + "TotalScore/BetTotalValue", "\"" + 60 * unit + "\""), player.Log.ToString());
+            player.Click(Infos + "PerScore/ButtonMinus");
+            player.Click(Infos + "PerScore/ButtonMinus");
+            Assert.True(player.Until(Infos + "PerScore/BetValue", "\"" + 10 * unit + "\""), player.Log.ToString());
+        }
+
+        [Fact]
+        public void LeaveReturnsToTheHall()
+        {
+            using var player = new Player();
+            var user = Enter(player).Account;
+            player.Click(Infos + "ButtonExit");
+            Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
+            player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");
+            Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView", null, 60), player.Log.ToString());
+            Assert.DoesNotContain(Player.World.Catalog.FindGame(NameID).Rooms.SelectMany(r => r.Users), u => u.Account == user && u.Seated);
+        }
+    }
+}
