@@ -116,7 +116,8 @@ public static class Program
     /// <summary>What one object under the scene's object holds (the scene file's part the table keeps):
     /// path, then "inactive", components (full type names), member=path (a field or property set to the
     /// object at path under the scene's object, or to its component of the member's type) and
-    /// member=path:Method (a listener set in the inspector, kept with the event).</summary>
+    /// member=path:Method (a listener set in the inspector, kept with the event); other members take
+    /// prefabs.txt's values (Engine.SceneValue): "#N" or "path1,path2" for an array, a number, bool or "x,y,z".</summary>
     static void PutIn(GameObject root, string[] line)
     {
         var go = Find(root, line[0]);
@@ -129,12 +130,14 @@ public static class Program
             {
                 var name = token.Substring(0, eq);
                 var value = token.Substring(eq + 1).Split(':');
-                var target = Find(root, value[0]);
                 foreach (var c in go.GetComponents<Component>())
                 {
                     var member = Member(c.GetType(), name);
                     if (member == null) continue;
                     var memberType = member is System.Reflection.FieldInfo f ? f.FieldType : ((System.Reflection.PropertyInfo)member).PropertyType;
+                    // an array or List ("#N" blank assets, or paths "a,b"), a number, bool or "x,y,z": as prefabs.txt
+                    if (value.Length == 1 && memberType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(memberType)) { SetMember(member, c, Engine.SceneValue(root, memberType, value[0])); break; }
+                    var target = Find(root, value[0]);
                     if (value.Length > 1)
                     {
                         var listener = target.GetComponents<Component>().First(t => t.GetType().GetMethod(value[1]) != null);

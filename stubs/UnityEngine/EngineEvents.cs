@@ -6,9 +6,10 @@ namespace UnityEngine
 {
     public static partial class Engine
     {
-        public static void AddPersistentListener(UnityEventBase unityEvent, Object target, string methodName)
+        // argument: the one argument the inspector may set for the call (null: none).
+        public static void AddPersistentListener(UnityEventBase unityEvent, Object target, string methodName, object argument = null)
         {
-            unityEvent.AddPersistentCall(target, methodName);
+            unityEvent.AddPersistentCall(target, methodName, argument);
         }
     }
 }

@@ -73,7 +73,8 @@ namespace UnityEngine
         // (its first component with that member): a number, bool or enum name, "x,y,z" for a
         // Vector3, items separated by ';' for a List, "#N" for an array (or a List) of N blank assets, else paths (comma-separated for an array)
         // to the objects, transforms or components it references; "path@active=false" saves the object inactive;
-        // "path@onClick=target:Method" keeps a listener with the event (the first component at target with Method).
+        // "path@onClick=target:Method" keeps a listener with the event (the first component at target with Method);
+        // "target:Method(true)" one with the argument the inspector sets (bool, number, string or a path).
         static void SetShapeValue(GameObject go, string token)
         {
             int at = token.IndexOf('@'), eq = token.IndexOf('=', at);
@@ -96,6 +97,21 @@ namespace UnityEngine
                         // "path@event=target:Method": a listener the inspector keeps with the event.
                         string[] call = value.Split(':');
                         GameObject listener = go.transform.Find(call[0]).gameObject;
+                        int open = call[1].IndexOf('(');
+                        if (open >= 0)
+                        {
+                            // "target:Method(arg)": the one argument the inspector sets; the target may be the GameObject itself.
+                            string method = call[1].Substring(0, open), arg = call[1].Substring(open + 1, call[1].Length - open - 2);
+                            List<Object> targets = new List<Object>(listener.components) { listener };
+                            foreach (Object l in targets)
+                                foreach (System.Reflection.MethodInfo m in l.GetType().GetMethods())
+                                    if (m.Name == method && m.GetParameters().Length == 1)
+                                    {
+                                        AddPersistentListener((Events.UnityEventBase)(f != null ? f.GetValue(c) : p.GetValue(c)), l, method, ShapeValue(go, m.GetParameters()[0].ParameterType, arg));
+                                        return;
+                                    }
+                            return;
+                        }
                         foreach (Component l in listener.components)
                             if (l.GetType().GetMethod(call[1]) != null)
                             {
@@ -110,6 +126,12 @@ namespace UnityEngine
                     else p.SetValue(c, v);
                     return;
                 }
+        }
+
+        // The same value written in the start's scene table (paths under the scene's object go).
+        public static object SceneValue(GameObject go, Type type, string value)
+        {
+            return ShapeValue(go, type, value);
         }
 
         static object ShapeValue(GameObject go, Type type, string value)

@@ -88,6 +88,21 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void HelpOpensAndCloses()
+        {
+            using var player = new Player();
+            Enter(player);
+            player.Click(Top + "ButtonHelp");
+            Assert.True(player.Until(Ui + "Help/CurrentPage", "\"1\""), player.Log.ToString());
+            player.Click(Ui + "Help/Close");
+            Assert.Contains("(inactive)", player.Look(Ui + "Help"));
+            player.Click(Top + "ButtonSetting");
+            Assert.True(player.Until(Ui + "Setting"), player.Log.ToString());
+            player.Click(Ui + "Setting/Close");
+            Assert.Contains("(inactive)", player.Look(Ui + "Setting"));
+        }
+
+        [Fact]
         public void DrillsBreakTheWallsUpToTheTreasureSearchThenTheSettleLeavesToTheHall()
         {
             using var player = new Player();

@@ -127,9 +127,10 @@ namespace ServerStandIn
                 }
             }
             result.iWinType = result.iWinMoney > 0 ? 1 : 0;
+            // the money after the stake: the client adds the win it shows (ShowTurnResult.GoBackHome)
+            result.lUserMoney = Money(user);
             Pay(user, result.iWinMoney);
             pond += bet / 10;
-            result.lUserMoney = Money(user);
             Send(user, 62, result);
         }
     }

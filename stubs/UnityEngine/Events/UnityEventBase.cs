@@ -10,9 +10,9 @@ namespace UnityEngine.Events
         readonly List<Delegate> m_Listeners = new List<Delegate>();
         List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-        internal void AddPersistentCall(Object target, string methodName)
+        internal void AddPersistentCall(Object target, string methodName, object argument = null)
         {
-            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
+            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_Argument = argument });
         }
 
         // The UnityAction type matching this event's arguments.
