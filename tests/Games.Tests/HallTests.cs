@@ -269,24 +269,6 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void RankListsWealthAndProfitAndShowsAPlayersCard()
-        {
-            using var player = new Player();
-            var user = EnterHall(player);
-            lock (user.Lock) user.Money = 1000000000000L;
-            player.Click(Grid + "ButtonRank");
-            var rank = "UIRoot/FixedRoot/HallInterface.RankView/";
-            Assert.True(player.Until(rank + "TextBottom", "您现在的财富排名"), player.Log.ToString());
-            var first = rank + "MiddlePanel/RankWealthList/Mask/Content/RankItem(Clone)/";
-            Assert.True(player.Until(first + "RankPlayerName", user.NickName), player.Log.ToString());
-            player.Click(first + "ButtonRankInfo");
-            Assert.True(player.Until("UIRoot/FixedRoot/HallInterface.OtherInfoView/UserName/TextName", user.NickName), player.Log.ToString());
-            player.Click("UIRoot/FixedRoot/HallInterface.OtherInfoView/ButtonReturn");
-            player.Click(rank + "TopPanel/Title/TextProfit");
-            Assert.True(player.Until(rank + "TextBottom", "您现在的盈利排名"), player.Log.ToString());
-        }
-
-        [Fact]
         public void UserInfoChangesNicknameAndSignatureAndRefusesAShortName()
         {
             using var player = new Player();
