@@ -58,6 +58,26 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ThreeScattersBringFreeGamesWithTheBlessingChosen()
+        {
+            using var player = new Player();
+            var seat = player.EnterGame(NameID);
+            var user = seat.Account;
+            Assert.True(player.Until(Bet + "TextTotalBet", "\"25\"", 60), player.Log.ToString());
+            // A scatter (11) in each of the first three columns, no line.
+            ((FiveBlessingHook)seat.Room.Hook).Random = new Dice(11, 0, 1, 2, 3, 4, 11, 5, 6, 7, 8, 9, 11, 0, 1);
+            var before = user.Money;
+            player.Click(Bottom + "ButtonStart");
+            Assert.True(player.Until(Ui + "FiveBlessingPanel/Root", null, 60), player.Log.ToString());
+            Assert.Equal(before - 25 + 6, user.Money);
+            player.Click(Ui + "FiveBlessingPanel/Root/ButtonPink");
+            Assert.True(player.Until(Bottom + "Bet/FreeTime/TextTime", "10"), player.Log.ToString());
+            player.Click(Bottom + "ButtonStart");
+            Assert.True(player.Until(Bottom + "Bet/FreeTime/TextTime", "9"), player.Log.ToString());
+            Assert.True(user.Money >= before - 25 + 6, player.Log.ToString());
+        }
+
+        [Fact]
         public void BetUpAndDownStepTheMultipleAndWrapAtTheLimits()
         {
             using var player = new Player();

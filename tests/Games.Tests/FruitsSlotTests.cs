@@ -79,6 +79,24 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AMaryFruitOnEveryReelPlaysTheLittleMaryUntilACornerTakesTheLastChance()
+        {
+            using var player = new Player();
+            var seat = player.EnterGame(NameID);
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"9\"", 60), player.Log.ToString());
+            var user = seat.Account;
+            lock (user.Lock) user.Money = 5000;
+            // No line wins, fruit 10 on every reel (one chance); then cell 5 (fruit 4, one centre fruit like it) and the corner 0.
+            ((FruitsSlotHook)seat.Room.Hook).Random = new Dice(10, 0, 10, 0, 10, 1, 2, 3, 4, 5, 6, 10, 7, 10, 8, 5, 1, 2, 3, 4, 0, 0, 0, 0, 0);
+            player.Click(Start);
+            Assert.True(player.Until(Ui + "Little/Root/Panel/Money", null, 90), player.Log.ToString());
+            Assert.Equal(5000 - 9 + 8, user.Money);
+            player.Click(Ui + "Little/Root/Panel/ButtonReturn");
+            Assert.Contains("(inactive)", player.Look(Ui + "Little/Root"));
+            Assert.True(player.Until(Bottom + "UserInfo/TextMoney", "\"4999\""), player.Log.ToString());
+        }
+
+        [Fact]
         public void MaxBetTakesTheHighestMultiple()
         {
             using var player = new Player();

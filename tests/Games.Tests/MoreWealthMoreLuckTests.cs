@@ -33,6 +33,56 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void FiveTopSymbolsOnARowWinThePondAndTheWinnerShowsInTheJackpotRank()
+        {
+            using var player = new Player();
+            var seat = player.EnterGame(115);
+            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"25\"", 60), player.Log.ToString());
+            // symbol 9 across the first row (index column x 3 + row), nothing on the others
+            ((MoreWealthHook)seat.Room.Hook).Random = new Dice(9, 1, 2, 9, 3, 4, 9, 5, 6, 9, 7, 8, 9, 1, 2);
+            var before = seat.Account.Money;
+            player.Click(Bottom + "/ButtonStart/ImageArea");
+            for (var t = 0; t < 80 && seat.Account.Money == before; t++) player.Do("wait 0.25");
+            Assert.True(seat.Account.Money > before + 10000, player.Log.ToString());
+            player.Click("MoreWealth/Root/UIFront/Top/ButtonRecord");
+            Assert.True(player.Until("MoreWealth/RankPanel/Root/List/Mask/Content/Item/TextName", seat.Account.NickName), player.Log.ToString());
+            player.Click("MoreWealth/RankPanel/Root/ButtonExit");
+            Assert.Contains("(inactive)", player.Look("MoreWealth/RankPanel/Root"));
+        }
+
+        [Fact]
+        public void HelpPagesThroughAndCloses()
+        {
+            using var player = new Player();
+            EnterGame(player);
+            player.Click("MoreWealth/Root/UIFront/Top/ButtonHelp");
+            Assert.True(player.Until("MoreWealth/HelpPanel/Root"), player.Log.ToString());
+            player.Click("MoreWealth/HelpPanel/Root/ButtonRight");
+            player.Click("MoreWealth/HelpPanel/Root/ButtonExit");
+            Assert.Contains("(inactive)", player.Look("MoreWealth/HelpPanel/Root"));
+        }
+
+        [Fact]
+        public void AutoSpinsUntilTurnedOffAndStopShowsStartAgain()
+        {
+            using var player = new Player();
+            var seat = player.EnterGame(115);
+            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"25\"", 60), player.Log.ToString());
+            var dice = new Dice();
+            ((MoreWealthHook)seat.Room.Hook).Random = dice;
+            player.Click(Bottom + "/ButtonAuto/ImageArea");
+            for (var t = 0; t < 200 && dice.Draws < 2 * 15; t++) player.Do("wait 0.25");
+            Assert.True(dice.Draws >= 2 * 15, player.Log.ToString());
+            player.Click(Bottom + "/ButtonAuto/ImageArea");
+            player.Click(Bottom + "/ButtonStop/ImageArea");
+            Assert.True(player.Until(Bottom + "/ButtonStart", null, 20), player.Log.ToString());
+            player.Do("wait 6");
+            var spins = dice.Draws;
+            player.Do("wait 6");
+            Assert.Equal(spins, dice.Draws);
+        }
+
+        [Fact]
         public void LeaveReturnsToTheHall()
         {
             using var player = new Player();

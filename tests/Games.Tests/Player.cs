@@ -153,4 +153,18 @@ namespace Games.Tests
             try { Directory.Delete(data, true); } catch (Exception) { }
         }
     }
+
+    /// <summary>A table's dice (a hook's Random) that first answers the test's own numbers, then at random; counts its draws.</summary>
+    public sealed class Dice : Random
+    {
+        readonly Queue<int> next;
+
+        public int Draws;
+
+        public Dice(params int[] numbers) { next = new Queue<int>(numbers); }
+
+        public override int Next(int maxValue) { lock (next) { Draws++; return next.Count > 0 ? next.Dequeue() : base.Next(maxValue); } }
+
+        public override int Next(int minValue, int maxValue) { lock (next) { Draws++; return next.Count > 0 ? next.Dequeue() : base.Next(minValue, maxValue); } }
+    }
 }

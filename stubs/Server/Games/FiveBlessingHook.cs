@@ -7,6 +7,7 @@
 // bring free games, the player then picks a blessing (82, request 1, types 13..17) answered 92. Five
 // of symbol 10 on a row win the pond (91 to the desk after each spin), and the winners are the
 // ranking (100, one message a winner). iUserScore is the money before the win: the client adds it.
+// Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using FiveBlessing;
@@ -40,7 +41,7 @@ namespace ServerStandIn
             new[] { 0, 0, 0, 0, 0 }, new[] { 1, 1, 1, 1, 1 }, new[] { 2, 2, 2, 2, 2 },
             new[] { 0, 1, 2, 1, 0 }, new[] { 2, 1, 0, 1, 2 } };
 
-        private readonly Random random = new Random();
+        public Random Random = new Random();
         private readonly Dictionary<int, Player> players = new Dictionary<int, Player>();
         private readonly List<CMD_S_Pond_Win_User> winners = new List<CMD_S_Pond_Win_User>();
         private long pond = 100000;
@@ -132,7 +133,7 @@ namespace ServerStandIn
             result.iTypeLineHit = new byte[25];
             for (int i = 0; i < 15; i++)
             {
-                result.iTypeImgid[i] = random.Next(Odds.Length);
+                result.iTypeImgid[i] = Random.Next(Odds.Length);
             }
             for (int line = 0; line < Rows.Length; line++)
             {

@@ -6,7 +6,11 @@
 // below) whose first 3..5 fruits from the left are one fruit pays its odds x (count - 2) x multiple.
 // The win waits until the client collects it (85, answered 65 with the money after it), or the next
 // spin or leaving. i64UserMoney is the money after the stake. The pond grows by 1% of each stake (91).
-// The little Mary bonus (isMary) is never drawn: the game's code holds no rule for when it comes.
+// The little Mary bonus (isMary) comes with the Mary fruit (the last) on every reel, one chance for each
+// beyond four; each round (83, answered 63) lights one of the 24 border cells (0, 6, 12 and 18 take a
+// chance, the others show station.iMaLi in order) and draws 4 centre fruits: a fruit cell pays its odds x
+// the multiple, once more for each centre fruit like it, at once. m_GameCount is the chances before the
+// round. Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using FruitsSlot;
@@ -26,6 +30,7 @@ namespace ServerStandIn
         {
             public int Multiple = MinMultiple;
             public long Win;
+            public int Mary;
         }
 
         private const int Lines = 9;
@@ -37,7 +42,7 @@ namespace ServerStandIn
             new[] { 2, 1, 0, 1, 2 }, new[] { 0, 0, 1, 0, 0 }, new[] { 2, 2, 1, 2, 2 }, new[] { 1, 2, 2, 2, 1 },
             new[] { 1, 0, 0, 0, 1 } };
 
-        private readonly Random random = new Random();
+        public Random Random = new Random();
         private readonly Dictionary<int, Player> players = new Dictionary<int, Player>();
         private long pond = 100000;
 
@@ -99,6 +104,12 @@ namespace ServerStandIn
                 case ProtocolID.ASS_C_START_ROLL:
                     Spin(user, player, (CMD_C_StartRoll)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_StartRoll)));
                     break;
+                case ProtocolID.ASS_C_GET_MALI:
+                    if (player.Mary > 0)
+                    {
+                        Mary(user, player);
+                    }
+                    break;
                 case ProtocolID.ASS_C_GET_SCORE:
                     long win = player.Win;
                     Collect(user, player);
@@ -126,7 +137,7 @@ namespace ServerStandIn
             result.iTypeImgHit = new byte[15];
             for (int i = 0; i < 15; i++)
             {
-                result.iTypeImgid[i] = random.Next(Odds.Length);
+                result.iTypeImgid[i] = Random.Next(Odds.Length);
             }
             for (int line = 0; line < Lines; line++)
             {
@@ -148,12 +159,60 @@ namespace ServerStandIn
                     result.iTypeImgHit[pattern[column] * 5 + column] = 1;
                 }
             }
+            int reels = 0, maryFruits = 0;
+            for (int column = 0; column < 5; column++)
+            {
+                int here = 0;
+                for (int row = 0; row < 3; row++)
+                {
+                    here += result.iTypeImgid[row * 5 + column] == Odds.Length - 1 ? 1 : 0;
+                }
+                reels += here > 0 ? 1 : 0;
+                maryFruits += here;
+            }
+            player.Mary = reels == 5 ? maryFruits - 4 : 0;
+            result.isMary = player.Mary > 0 ? 1 : 0;
             int win = result.iWinScore;
             result.iWinType = win == 0 ? 0 : win >= 50 * roll.Straightbet ? 3 : win >= 10 * roll.Straightbet ? 2 : 1;
             result.i64UserMoney = Money(user);
             player.Win = win;
             Send(user, ProtocolID.ASS_S_ROLL_RESULT, result);
             SendToDesk(user.Desk, ProtocolID.ASS_S_UPDATE_POND, new CMD_S_Pond { i64Pond = pond });
+        }
+
+        /// <summary>83: one Mary round, paid at once; a corner cell takes a chance.</summary>
+        private void Mary(RoomUser user, Player player)
+        {
+            CMD_S_MaLi mary = new CMD_S_MaLi();
+            int cell = Random.Next(24);
+            mary.m_TypeIndex = cell;
+            mary.m_GameCount = player.Mary;
+            mary.m_ThreeTypeId = new int[4];
+            mary.byThreeTypeIdsWin = new byte[4];
+            for (int i = 0; i < 4; i++)
+            {
+                mary.m_ThreeTypeId[i] = Random.Next(Odds.Length);
+            }
+            if (cell % 6 == 0)
+            {
+                player.Mary--;
+            }
+            else
+            {
+                int fruit = (cell - cell / 6 - 1) % Odds.Length;
+                mary.m_AddScore = Odds[fruit] * player.Multiple;
+                for (int i = 0; i < 4; i++)
+                {
+                    if (mary.m_ThreeTypeId[i] == fruit)
+                    {
+                        mary.byThreeTypeIdsWin[i] = 1;
+                        mary.m_AddScore += Odds[fruit] * player.Multiple;
+                    }
+                }
+                Pay(user, mary.m_AddScore);
+            }
+            mary.iUser64Money = Money(user);
+            Send(user, ProtocolID.SUB_S_MALI_START, mary);
         }
 
         private void Collect(RoomUser user, Player player)

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: MoreWealthMoreLuck (5x3 slot, 25 lines). A spin (82) costs
 // multiple x lines x base and is answered with its symbols and win (62); the multiple goes up and down
-// (66); the jackpot rank (100) is answered with its rows and an end row (userId 0).
+// (66); five of the top symbol on a row win half the pond, and the winners (the latest ten) are the jackpot
+// rank (100), answered with its rows and an end row (userId 0). Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using MoreWealthMoreLuck;
@@ -17,7 +18,8 @@ namespace ServerStandIn
         private const int MaxMultiple = 10;
         private const int Symbols = 9;
         private readonly Dictionary<RoomUser, int> multiples = new Dictionary<RoomUser, int>();
-        private readonly Random random = new Random();
+        public Random Random = new Random();
+        private readonly List<CMD_S_Pond_Win_User> winners = new List<CMD_S_Pond_Win_User>();
         private long pond = 100000;
 
         public override string GameName
@@ -67,6 +69,10 @@ namespace ServerStandIn
                     multiples[user] = Math.Max(1, Math.Min(MaxMultiple, sync.iBaseMultipler));
                     break;
                 case 100:
+                    for (int i = winners.Count - 1; i >= 0 && i >= winners.Count - 10; i--)
+                    {
+                        Send(user, 100, winners[i]);
+                    }
                     CMD_S_Pond_Win_User end = new CMD_S_Pond_Win_User();
                     end.szName = new sbyte[64];
                     Send(user, 100, end);
@@ -105,7 +111,7 @@ namespace ServerStandIn
             result.iHitImgid = new byte[15];
             for (int i = 0; i < 15; i++)
             {
-                result.iTypeImgid[i] = random.Next(1, Symbols + 1);
+                result.iTypeImgid[i] = Random.Next(1, Symbols + 1);
             }
             int lineBet = bet / Lines;
             int[] pays = { 0, 0, 0, 2, 5, 10 };
@@ -124,12 +130,29 @@ namespace ServerStandIn
                     {
                         result.iHitImgid[col * 3 + row] = 1;
                     }
+                    if (run == 5 && result.iTypeImgid[row] == Symbols && result.i64WinPond == 0)
+                    {
+                        result.i64WinPond = pond / 2;
+                    }
                 }
             }
             result.iWinType = result.iWinMoney > 0 ? 1 : 0;
             // the money after the stake: the client adds the win it shows (ShowTurnResult.GoBackHome)
             result.lUserMoney = Money(user);
-            Pay(user, result.iWinMoney);
+            Pay(user, result.iWinMoney + result.i64WinPond);
+            if (result.i64WinPond > 0)
+            {
+                pond -= result.i64WinPond;
+                CMD_S_Pond_Win_User winner = new CMD_S_Pond_Win_User();
+                winner.userId = user.Account.UserID;
+                winner.iLogoID = (int)user.Account.LogoID;
+                winner.winPondValue = (int)result.i64WinPond;
+                winner.iTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                winner.szName = new sbyte[64];
+                sbyte[] name = HNNetToolKit.Instance.StringToSbyteArray(user.Account.NickName ?? "");
+                Array.Copy(name, winner.szName, Math.Min(63, name.Length));
+                winners.Add(winner);
+            }
             pond += bet / 10;
             Send(user, 62, result);
         }
