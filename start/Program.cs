@@ -99,15 +99,18 @@ public static class Program
         field.SetValue(target, Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
     }
 
-    /// <summary>Puts in what the scene holds: one object with its entry component and its children.</summary>
+    /// <summary>Puts in what the scene holds: one object with its entry component and its children
+    /// (an object "Top/Path": the entry on the object at Path under the top object Top, from which the
+    /// content lines' paths start).</summary>
     public static GameObject FillScene(string scene)
     {
         if (!scenes.TryGetValue(scene, out var entry) || entry.Length < 2 || entry[0] == "-") return null;
         var type = System.Reflection.Assembly.Load("Games").GetType(entry[1], true);
-        var root = Engine.Placeholder(entry[0]);
+        var slash = entry[0].IndexOf('/');
+        var root = Engine.Placeholder(slash < 0 ? entry[0] : entry[0].Substring(0, slash));
         root.SetActive(false); // as a scene loads: every object and component is in before the first Awake
         foreach (var child in entry.Skip(2)) Engine.Placeholder(child).transform.SetParent(root.transform, false);
-        root.AddComponent(type);
+        (slash < 0 ? root : Find(root, entry[0].Substring(slash + 1))).AddComponent(type);
         if (contents.TryGetValue(scene, out var lines)) foreach (var line in lines) PutIn(root, line);
         root.SetActive(true);
         return root;
@@ -125,7 +128,8 @@ public static class Program
         {
             var eq = token.IndexOf('=');
             if (token == "inactive") go.SetActive(false);
-            else if (eq < 0) { var type = FindType(token); if (go.GetComponent(type) == null) go.AddComponent(type); }
+            // a type named again in the line is one more component of it (e.g. two DOTweenAnimation)
+            else if (eq < 0) { var type = FindType(token); if (go.GetComponent(type) == null || line.Skip(1).TakeWhile(t => !ReferenceEquals(t, token)).Contains(token)) go.AddComponent(type); }
             else
             {
                 var name = token.Substring(0, eq);

@@ -42,6 +42,11 @@ namespace Baccarat
             // set before any binding call.
             this.RootUI = uinode;
             GameObject TopNode = null;
+            if (BindProperty("BtnList", out TopNode))
+            {
+                _BtnList = TopNode.GetComponent<Button>();
+                _BtnList.onClick.AddListener(onShangZhuangClick);
+            }
 
             // Listeners are added in Awake, not Start, so they are in place even if the object is
             // never enabled. OnDestroy removes each one of them.

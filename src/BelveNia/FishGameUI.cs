@@ -20,6 +20,9 @@ namespace BelveNia
 
         public ShootPlatform[] platforms = new ShootPlatform[6];
 
+        public GameObject lockedBg;
+        private bool locked;
+
         int[] posY = { 20, 40, 70, 120 };
 
         bool iSShowPillar = false;
@@ -29,6 +32,29 @@ namespace BelveNia
         void Awake()
         {
             instance = this;
+            FishManager.instance.lockedFish = locked;
+        }
+
+        /// <summary>
+        /// 锁定开关: 开启后开炮自动锁定屏幕内最大的鱼
+        /// </summary>
+        public void LockFish()
+        {
+            locked = !locked;
+            FishManager.instance.lockedFish = locked;
+            lockedBg.SetActive(locked);
+            if (!locked && FishGameManager.instance.myConnon != null)
+            {
+                FishGameManager.instance.myConnon.lockFish = null;
+            }
+        }
+
+        public void QuitFishGame()
+        {
+            MessageBox.Show("确定退出到大厅？", null, () =>
+            {
+                FishGameManager.instance.QuickGame(BLMGameRunState.InRoom);
+            }, false);
         }
 
         /// <summary>

@@ -101,7 +101,7 @@ namespace RALNEVO
         private void HandleRobotMoneyUpdate(IEvent evt)
         {
             ROBOT_ZHUANG_UPDATE_MONEY temp = evt as ROBOT_ZHUANG_UPDATE_MONEY;
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RobotZhuang, temp.data.iUserMoney);
+            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshRobotMoney, temp.data.iUserMoney);
         }
 
         private void HandleRobotZhuang(IEvent evt)

@@ -227,7 +227,7 @@ namespace RFB {
             }
 
             for (int i = 0; i < playercontrollers.Length; i++) {
-                if (playercontrollers[i] != null) {
+                if (playercontrollers[i] != null && playercontrollers[i].HasInfo) {
                     if (playercontrollers[i].PlayerData.userSeatNo == seatNo) {
                         return true;
                     }

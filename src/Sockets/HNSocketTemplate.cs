@@ -178,6 +178,12 @@ namespace Sockets
             SendData(mainID, assID, structobject, null);
         }
 
+        // A request with no body and a reply handler (ClientPlat.BankLogic.RequestOpenBank).
+        public void SendData(uint mainID, uint assID, PrecessPackage reply)
+        {
+            SendData(mainID, assID, null, reply);
+        }
+
         /// <summary>
         /// Sends structobject (a Pack=1 struct or class, or a byte[] payload, or null). reply, if
         /// given, handles the next packet that arrives with the same (mainID, assID), once.

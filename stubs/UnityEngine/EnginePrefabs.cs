@@ -46,7 +46,10 @@ namespace UnityEngine
             }
             string[] shape;
             if (go == null) return;
-            if (!prefabShapes.TryGetValue(path ?? "", out shape) && !prefabShapes.TryGetValue(Path.GetFileName(path ?? ""), out shape)) return;
+            // "Scene:path" first: a game's own prefab where several games' bundles hold one of that name
+            // (FishGameUI...), made while that game's scene (its NameID) is the active one.
+            if (!prefabShapes.TryGetValue(SceneManagement.SceneManager.GetActiveScene().name + ":" + path, out shape)
+                && !prefabShapes.TryGetValue(path ?? "", out shape) && !prefabShapes.TryGetValue(Path.GetFileName(path ?? ""), out shape)) return;
             for (int i = 1; i < shape.Length; i++)
             {
                 if (shape[i].IndexOf('@') >= 0) continue;
@@ -85,8 +88,18 @@ namespace UnityEngine
                 target.SetActiveSilently(bool.Parse(value));
                 return;
             }
+            if (name == "placeholder")
+            {
+                // "path@placeholder=false": the object holds only the children and components written.
+                target.placeholder = bool.Parse(value);
+                return;
+            }
             const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
-            foreach (Component c in target.components)
+            // a script's member before the Transform's of that name (e.g. a field "parent")
+            List<Component> order = new List<Component>(target.components);
+            order.Remove(target.transform);
+            order.Add(target.transform);
+            foreach (Component c in order)
                 for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 {
                     System.Reflection.FieldInfo f = t.GetField(name, all);

@@ -140,9 +140,20 @@ namespace Games.Tests
         public void JackpotRankingOpensAndCloses()
         {
             using var player = new Player();
-            Enter(player);
+            var seat = player.EnterGame(NameID);
+            var user = seat.Account;
+            Assert.True(player.Until(Bet + "TextTotalBet", "\"25\"", 60), player.Log.ToString());
+            // Five of symbol 10 on the top row win the pond: the winner leads the ranking (100).
+            ((FiveBlessingHook)seat.Room.Hook).Random = new Dice(10, 10, 10, 10, 10, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9);
+            var before = user.Money;
+            player.Click(Bottom + "ButtonStart");
+            // The pond win asks whether to share it; without sharing the round ends.
+            Assert.True(player.Until(Ui + "WinPanel/Root/ButtonNoShare", null, 60), player.Log.ToString());
+            player.Click(Ui + "WinPanel/Root/ButtonNoShare");
+            RoundOver(player, user, before);
             player.Click(Top + "ButtonCaijinPanel");
             Assert.True(player.Until(Ui + "CaiJingPanel/Root"), player.Log.ToString());
+            Assert.True(player.Until(Ui + "CaiJingPanel/Root/CaijinContent/Mask/Content/Temp/TextName", "\"" + user.NickName + "\""), player.Log.ToString());
             player.Click(Ui + "CaiJingPanel/Root/ButtonExit");
             Assert.Contains("(inactive)", player.Look(Ui + "CaiJingPanel/Root"));
         }

@@ -53,15 +53,22 @@ namespace Games.Tests
         public void GrabTheBankerShowTheCardsAndSettle()
         {
             using var player = new Player();
-            Enter(player);
+            var user = player.EnterGame(NameID);
+            var hook = (FourBeefHook)user.Room.Hook;
+            hook.Taken.Clear();
             Ready(player);
             Assert.True(player.Until(State, "玩家叫庄", 20), player.Log.ToString());
             player.Click(Buttons + "AskZhuang");
             Assert.True(player.Until(State, "发牌", 20), player.Log.ToString());
+            Assert.Contains((uint)FourBeef.NNCowMessage.HN_C_USER_ASK_ZHUANG, hook.Taken);
             Assert.True(player.Until(Buttons + "ShowTip"), player.Log.ToString());
+            // the hint names the hand's bull (or none) before anything is shown
             player.Click(Buttons + "ShowTip");
+            Assert.True(player.Until("UIRoot/PopupRoot/PopMessageView/Template(Clone)/Text", "牛", 10), player.Log.ToString());
             player.Click(Buttons + "ShowCard");
             Assert.True(player.Until(Ui + "TopUI/CompleteText_0"), player.Log.ToString());
+            for (var t = 0; t < 40 && !hook.Taken.Contains((uint)FourBeef.NNCowMessage.HN_C_TAN_PAI_HANDLE); t++) player.Do("wait 0.25");
+            Assert.Contains((uint)FourBeef.NNCowMessage.HN_C_TAN_PAI_HANDLE, hook.Taken);
             Assert.True(player.Until(Popups + "SettlePanel/User0/Money", "\"0\"", 30), player.Log.ToString());
         }
 

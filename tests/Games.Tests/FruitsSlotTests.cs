@@ -44,10 +44,18 @@ namespace Games.Tests
         public void SpinTakesTheStakeAndShowsTheMoneyAfterTheWinIsCollected()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var seat = player.EnterGame(NameID);
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"9\"", 60), player.Log.ToString());
+            var user = seat.Account;
+            lock (user.Lock) user.Money = 5000;
+            // Fruit 0 across the middle row: line 1 wins 2 x 3; the stand-in keeps the 6 until the client collects it (85).
+            ((FruitsSlotHook)seat.Room.Hook).Random = new Dice(1, 2, 3, 4, 5, 0, 0, 0, 0, 0, 6, 7, 8, 9, 1);
             player.Click(Start);
             RoundOver(player, user, 5000);
             Assert.True(user.Money >= 4991, player.Log.ToString());
+            for (var t = 0; t < 80 && user.Money != 4997; t++) player.Do("wait 0.25");
+            Assert.Equal(4997, user.Money);
+            Assert.True(player.Until(Bottom + "UserInfo/TextMoney", "\"4997\""), player.Log.ToString());
         }
 
         [Fact]

@@ -56,6 +56,7 @@ namespace Games.Tests
             listener.Start();
             var client = new TcpClient();
             client.Connect((IPEndPoint)listener.LocalEndpoint);
+            _ = client.GetStream().CopyToAsync(System.IO.Stream.Null); // read what the table sends it (the fish), as a client would
             var room = Player.World.Catalog.FindRoom(roomID);
             var user = new RoomUser { Connection = new Connection(listener.AcceptTcpClient(), 0), Account = Player.World.Accounts.Create(name, "x", name + "nick"), Room = room, Desk = desk, Seat = seat };
             listener.Stop();

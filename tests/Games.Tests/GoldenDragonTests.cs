@@ -38,12 +38,30 @@ namespace Games.Tests
         public void SpinTakesTheStakeAndAddsTheWin()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var seat = player.EnterGame(NameID);
+            var user = seat.Account;
+            Assert.True(player.Until(Bottom + "BetNum", "\"25\"", 60), player.Log.ToString());
+            // The first spin wins 6 on the middle row, the second nothing; no phoenix, so no free games.
+            ((GoldenDragonHook)seat.Room.Hook).Random = new Dice(5, 3, 1, 3, 5, 0, 0, 0, 0, 0, 4, 2, 5, 2, 4, 0, 3, 0, 3, 0, 1, 4, 1, 4, 1, 2, 5, 2, 5, 2);
             var before = user.Money;
             var win = Spin(player);
+            Assert.Equal(6, win);
             // The stand-in keeps the win for the double-up until the next spin; the screen adds it at once.
             Assert.Equal(before - 25, user.Money);
             Assert.True(player.Until(Bottom + "MyMoney", "\"" + (before - 25 + win) + "\""), player.Log.ToString());
+            // The jackpot display: a stake of 250 (multiple 10, wrapped down from 1) grows each pond by 2 (83 to the desk).
+            // A win shows for 3 seconds before the next spin can start.
+            for (var t = 0; t < 20 && !player.Look(Ui + "Result/WinMoney").Contains("(inactive)"); t++) player.Do("wait 0.25");
+            player.Click(Bottom + "Multiple/CutBtn");
+            Assert.True(player.Until(Bottom + "BetNum", "\"250\""), player.Log.ToString());
+            var ponds = Enumerable.Range(0, 3).Select(i => Pond(player, i)).ToArray();
+            Spin(player);
+            for (var i = 0; i < 3; i++) Assert.Equal(ponds[i] + 2, Pond(player, i));
+        }
+
+        static long Pond(Player player, int i)
+        {
+            return long.Parse(Regex.Replace(player.Look(Ui + "Top/Pond" + i).Split('"')[1], "[^0-9]", ""));
         }
 
         [Fact]

@@ -269,6 +269,31 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void RankListsWealthAndProfitAndShowsAPlayersCard()
+        {
+            using var player = new Player();
+            var user = EnterHall(player);
+            // Each list holds the top 30 of every account in the stand-in, and the other tests' users
+            // stay there for the whole run: this user goes first in both lists, whatever they hold.
+            var all = Player.World.Accounts.All();
+            lock (user.Lock)
+            {
+                user.Money = all.Max(a => a.Money + a.Bank) + 1;
+                user.Won = all.Max(a => a.Won) + 1;
+            }
+            player.Click(Grid + "ButtonRank");
+            var rank = "UIRoot/FixedRoot/HallInterface.RankView/";
+            Assert.True(player.Until(rank + "TextBottom", "您现在的财富排名：1！"), player.Log.ToString());
+            var first = rank + "MiddlePanel/RankWealthList/Mask/Content/RankItem(Clone)/";
+            Assert.True(player.Until(first + "RankPlayerName", user.NickName), player.Log.ToString());
+            player.Click(first + "ButtonRankInfo");
+            Assert.True(player.Until("UIRoot/FixedRoot/HallInterface.OtherInfoView/UserName/TextName", user.NickName), player.Log.ToString());
+            player.Click("UIRoot/FixedRoot/HallInterface.OtherInfoView/ButtonReturn");
+            player.Click(rank + "TopPanel/Title/TextProfit");
+            Assert.True(player.Until(rank + "TextBottom", "您现在的盈利排名：1！"), player.Log.ToString());
+        }
+
+        [Fact]
         public void UserInfoChangesNicknameAndSignatureAndRefusesAShortName()
         {
             using var player = new Player();

@@ -85,6 +85,10 @@ namespace Games.Tests
             player.Click(Bet + "SingleBet/Yellow/ButtonBetMinus");
             Assert.True(player.Until(Bet + "SingleBet/Yellow/TextBet", "\"10\""), player.Log.ToString());
             Assert.True(player.Until(Bet + "TotalBet/TextTotalBet", "\"120\""), player.Log.ToString());
+            // All down: each jewel one level lower, the lowest staying at 10.
+            player.Click(Bet + "TotalBet/ButtonBetMinus");
+            Assert.True(player.Until(Bet + "SingleBet/Blue/TextBet", "\"20\""), player.Log.ToString());
+            Assert.True(player.Until(Bet + "TotalBet/TextTotalBet", "\"60\""), player.Log.ToString());
         }
 
         [Fact]

@@ -71,15 +71,21 @@ namespace Games.Tests
             var dice = new Dice();
             ((MoreWealthHook)seat.Room.Hook).Random = dice;
             player.Click(Bottom + "/ButtonAuto/ImageArea");
-            for (var t = 0; t < 200 && dice.Draws < 2 * 15; t++) player.Do("wait 0.25");
+            for (var t = 0; t < 400 && dice.Draws < 2 * 15; t++) player.Do("wait 0.25");
             Assert.True(dice.Draws >= 2 * 15, player.Log.ToString());
             player.Click(Bottom + "/ButtonAuto/ImageArea");
-            player.Click(Bottom + "/ButtonStop/ImageArea");
-            Assert.True(player.Until(Bottom + "/ButtonStart", null, 20), player.Log.ToString());
-            player.Do("wait 6");
+            // the round running ends, and no other starts
+            Assert.True(player.Until(Bottom + "/ButtonStart", null, 40), player.Log.ToString());
+            player.Do("wait 4");
             var spins = dice.Draws;
-            player.Do("wait 6");
+            player.Do("wait 8");
             Assert.Equal(spins, dice.Draws);
+            // a hand spin stopped at once shows start again
+            player.Click(Bottom + "/ButtonStart/ImageArea");
+            Assert.True(player.Until(Bottom + "/ButtonStop", null, 10), player.Log.ToString());
+            player.Click(Bottom + "/ButtonStop/ImageArea");
+            Assert.True(player.Until(Bottom + "/ButtonStart", null, 10), player.Log.ToString());
+            Assert.Equal(spins + 15, dice.Draws);
         }
 
         [Fact]

@@ -57,11 +57,34 @@ namespace Games.Tests
             Assert.True(player.Until(Infos + "PerScore/BetValue", "\"" + 10 * unit + "\""), player.Log.ToString());
         }
 
+        /// <summary>A grid paying three 0s on the top line beside three scatters (11), the icons falling into the three
+        /// cells its win removes, and a grid paying nothing (no icon twice from the left).</summary>
+        static readonly int[] Cascade = { 0, 0, 0, 5, 6, 1, 2, 3, 11, 4, 11, 7, 8, 9, 11 };
+        static readonly int[] Refill = { 4, 5, 6 };
+        static readonly int[] Losing = { 0, 1, 2, 3, 4, 0, 1, 2, 3, 4, 0, 1, 2, 3, 4 };
+
         [Fact]
-        public void LeaveReturnsToTheHall()
+        public void ACascadeStepThenTheFreeSpinsOfThreeScattersThenLeaveReturnsToTheHall()
         {
             using var player = new Player();
-            var user = Enter(player).Account;
+            var entered = Enter(player);
+            var user = entered.Account;
+            var before = user.Money;
+            var unit = entered.Room.BasePoint;
+            var dice = new Dice(Cascade.Concat(Refill).Concat(Enumerable.Repeat(Losing, 10).SelectMany(g => g)).ToArray());
+            ((XSHZHook)entered.Room.Hook).Random = dice;
+            player.Click(Infos + "ButtonStart");
+            // The scatters show the free spins; the win's cells are refilled (57), then the free spins are drawn one at a time (58).
+            Assert.True(player.Until("NewWaterMarginUI/Canvas/Root/UIPanel/FreeSpine", null, 60), player.Log.ToString());
+            var twoFree = Cascade.Length + Refill.Length + 2 * Losing.Length;
+            for (var i = 0; i < 60 && dice.Draws < twoFree; i++) player.Do("wait 0.5");
+            Assert.True(dice.Draws >= twoFree, player.Log.ToString());
+            Assert.DoesNotContain("(inactive)", player.Look("NewWaterMarginUI/Canvas/Root/UIPanel/FreeSpine"));
+            // Only the paid spin cost: 30 lines at the least bet, won back 2 x the bet on the line.
+            Assert.Equal(before - 30 * unit + 2 * unit, user.Money);
+            Assert.Contains("\"" + 2 * unit + "\"", player.Look(Infos + "GainScore/WinValue"));
+            Assert.Contains("\"" + XSHZ.Util.ConvertMoney(user.Money) + "\"", player.Look(Money));
+
             player.Click(Infos + "ButtonExit");
             Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
             player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");

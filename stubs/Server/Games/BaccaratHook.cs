@@ -35,6 +35,12 @@ namespace ServerStandIn
         private readonly List<int> zhuangQueue = new List<int>();
         private S_C_SendCard cards;
 
+        /// <summary>The seats that applied for the banker seat, in order.</summary>
+        public int[] ZhuangQueue
+        {
+            get { return zhuangQueue.ToArray(); }
+        }
+
         protected override void Init()
         {
             Every(1, Tick);
@@ -101,7 +107,8 @@ namespace ServerStandIn
             }
         }
 
-        /// <summary>Errors (S_C_XIA_ZHU_RESULT_ERROR.error): 2 over the area's limit, 4 not enough gold.</summary>
+        /// <summary>Errors (S_C_XIA_ZHU_RESULT_ERROR.error): 2 over the area's limit, 3 not enough gold (the number
+        /// BJL_RoleDetail.GameBetBack shows as such; the struct's comment says 4, which the client takes for a bet).</summary>
         private void Bet(RoomUser user, C_S_UserNote note)
         {
             if (state != GameState.GS_NOTE_STATE || note.iNoteArea < 0 || note.iNoteArea >= Areas || note.iChouMaType < 0 || note.iChouMaType >= Chips.Length)
@@ -109,7 +116,7 @@ namespace ServerStandIn
                 return;
             }
             long money = Chips[note.iChouMaType];
-            int error = totals[note.iNoteArea] + money > AreaMax[note.iNoteArea] ? 2 : !Pay(user, -money) ? 4 : 0;
+            int error = totals[note.iNoteArea] + money > AreaMax[note.iNoteArea] ? 2 : !Pay(user, -money) ? 3 : 0;
             if (error != 0)
             {
                 Send(user, ProtocolID.S_C_XIA_ZHU_RESULT_NEW, new S_C_XIA_ZHU_RESULT_ERROR { ChouMaType = note.iChouMaType, NoteArea = note.iNoteArea, error = error });

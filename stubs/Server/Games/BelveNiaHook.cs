@@ -1,9 +1,14 @@
 // Stand-in for the game's servers: BelveNia's fish table (BelveNia.GameLogicTable), 6 seats a desk,
-// money is the fish score. The snapshot is GS_WAIT_SETGAME's GameStation (config and status); a fish
-// swims in (101, a three-point trace across the 1400 x 900 server field) every 2 seconds; a shot
-// (2) costs its multiple and is told to the desk (104); a hit (3) catches the fish with a chance of one
-// in its multiple and pays multiple times the shot (105); a sweep bomb's catch list (4) is paid as one
-// result (109). Fish kinds 0..26, multiples from the config.
+// money is the fish score. The snapshot is GS_WAIT_SETGAME's GameStation (config and status: gun
+// multiples 10 to 100 in steps of 10, the game's own fish multiples); a fish swims in (101, a
+// three-point trace across the 1400 x 900 server field) every 2 seconds, every fifth one a sweep fish
+// (22 the sweep bomb, 23 the eight toad whose sweep takes the fish of its second kind); a shot (2)
+// costs its multiple and is told to the desk (104, with the money left); a hit (3) by a shot of the
+// shooter's catches the fish with odds of one in its multiple (Random is the table's dice) and pays
+// multiple times the shot: a sweep fish is told to the desk as the start of its sweep (108), any other
+// as caught (105, with the money before the win: the client counts the win in when its coins land);
+// the sweep's catch list (4) of live fish is paid once for that sweep fish, at the sweep shot's
+// multiple (109, with the money before).
 using System;
 using System.Collections.Generic;
 using BelveNia;
@@ -21,15 +26,21 @@ namespace ServerStandIn
 
         private const int Kinds = 27;
         private const int Seats = 8;
-        private static readonly int[] Multiples =
-        {
-            2, 2, 3, 4, 5, 6, 7, 8, 9, 10, 12, 15, 18, 20, 25, 30, 40, 50, 60, 80, 100, 120, 150, 200, 250, 300, 400
-        };
+        private const int MinMultiple = 10;
+        private const int MaxMultiple = 100;
+        private const int MultipleStep = 10;
+        private static readonly int[] Multiples = new GameConfig().fish_multiple_max;
 
-        private readonly Random random = new Random();
+        /// <summary>The table's dice: a hit catches when it rolls 0 of the fish's multiple.</summary>
+        public Random Random = new Random();
+        private readonly Random swim = new Random();
         private int nextFish = 1;
         /// <summary>The fish swimming now: id to kind.</summary>
         private readonly Dictionary<int, int> fish = new Dictionary<int, int>();
+        /// <summary>Each user's shots in flight (bullet id to multiple), by user id.</summary>
+        private readonly Dictionary<int, Dictionary<int, int>> shots = new Dictionary<int, Dictionary<int, int>>();
+        /// <summary>Sweep fish caught whose sweep is not yet in: fish id to the user id and the shot's multiple.</summary>
+        private readonly Dictionary<int, KeyValuePair<int, int>> sweeps = new Dictionary<int, KeyValuePair<int, int>>();
 
         protected override void Init()
         {
@@ -46,10 +57,10 @@ namespace ServerStandIn
             CMD_S_GameConfig config = new CMD_S_GameConfig
             {
                 exchange_ratio_userscore = 1, exchange_ratio_fishscore = 1, exchange_count = 1,
-                min_bullet_multiple = 1, max_bullet_multiple = 100, oneAdd_bullet_multiple = 1,
+                min_bullet_multiple = MinMultiple, max_bullet_multiple = MaxMultiple, oneAdd_bullet_multiple = MultipleStep,
                 bomb_range_width = 600, bomb_range_height = 400,
                 fish_multiple_min = (int[])Multiples.Clone(), fish_multiple_max = (int[])Multiples.Clone(),
-                fish_speed = Fill(Kinds, 100), fish_bounding_box_width = Fill(Kinds, 100), fish_bounding_box_height = Fill(Kinds, 60),
+                fish_speed = Fill(Kinds, 4), fish_bounding_box_width = Fill(Kinds, 100), fish_bounding_box_height = Fill(Kinds, 60),
                 fish_hit_radius = Fill(Kinds, 40), bullet_speed = Fill(8, 600), net_radius = Fill(8, 60)
             };
             long[] scores = new long[Seats];
@@ -62,7 +73,7 @@ namespace ServerStandIn
             }
             CMD_S_GameStatus status = new CMD_S_GameStatus
             {
-                game_version = 1, Scene_Style_Kind_ = 0, iUserFireBase = Fill(Seats, 1), fish_score = scores, exchange_fish_score = new long[Seats]
+                game_version = 1, Scene_Style_Kind_ = 0, iUserFireBase = Fill(Seats, MinMultiple), fish_score = scores, exchange_fish_score = new long[Seats]
             };
             return HNNetToolKit.Instance.StructToBytes(new GameStation { gameConfig = config, GameStatus = status });
         }
@@ -73,14 +84,20 @@ namespace ServerStandIn
             {
                 return;
             }
+            Dictionary<int, int> mine;
+            if (!shots.TryGetValue(user.Account.UserID, out mine))
+            {
+                mine = shots[user.Account.UserID] = new Dictionary<int, int>();
+            }
             switch (package.AssID)
             {
                 case ProtocolID.SUB_C_USER_FIRE:
                     CMD_C_UserFire fire = (CMD_C_UserFire)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_UserFire));
-                    if (fire.bullet_mulriple <= 0 || !Pay(user, -fire.bullet_mulriple))
+                    if (fire.bullet_mulriple < MinMultiple || fire.bullet_mulriple > MaxMultiple || !Pay(user, -fire.bullet_mulriple))
                     {
                         return;
                     }
+                    mine[fire.bullet_id] = fire.bullet_mulriple;
                     SendToDesk(user.Desk, ProtocolID.SUB_S_USER_FIRE, new CMD_S_UserFire
                     {
                         chair_id = (short)user.Seat, bullet_kind = fire.bullet_kind, bullet_id = fire.bullet_id, angle = fire.angle,
@@ -89,22 +106,43 @@ namespace ServerStandIn
                     break;
                 case ProtocolID.SUB_C_CATCH_FISH:
                     CMD_C_CatchFish hit = (CMD_C_CatchFish)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_CatchFish));
-                    int kind;
-                    if (!fish.TryGetValue(hit.fish_id, out kind) || random.Next(Multiples[kind]) != 0)
+                    int multiple, kind;
+                    if (!mine.TryGetValue(hit.bullet_id, out multiple) || !fish.TryGetValue(hit.fish_id, out kind))
+                    {
+                        return;
+                    }
+                    mine.Remove(hit.bullet_id);
+                    if (Random.Next(Multiples[kind]) != 0)
                     {
                         return;
                     }
                     fish.Remove(hit.fish_id);
-                    long score = (long)Multiples[kind] * Math.Max(1, hit.bullet_mulriple);
+                    long before = Money(user);
+                    long score = (long)Multiples[kind] * multiple;
                     Pay(user, score);
                     Won(user, score);
+                    if (kind == (int)FishType.FISH_SWEEP_BOMB || kind == (int)FishType.FISH_EIGHT_TOAD)
+                    {
+                        sweeps[hit.fish_id] = new KeyValuePair<int, int>(user.Account.UserID, multiple);
+                        SendToDesk(user.Desk, ProtocolID.SUB_S_CATCH_SWEEP_FISH, new CMD_S_CatchSweepFish
+                        {
+                            chair_id = user.Seat, fish_id = hit.fish_id, i64FishSocre = score
+                        });
+                        break;
+                    }
                     SendToDesk(user.Desk, ProtocolID.SUB_S_CATCH_FISH, new CMD_S_CatchFish
                     {
-                        chair_id = (short)user.Seat, fish_id = hit.fish_id, fish_kind = kind, fish_score = score, i64UserFishScore_ = Money(user), bullet_ion = 0
+                        chair_id = (short)user.Seat, fish_id = hit.fish_id, fish_kind = kind, fish_score = score, i64UserFishScore_ = before, bullet_ion = 0
                     });
                     break;
                 case ProtocolID.SUB_C_CATCH_SWEEP_FISH:
                     CMD_C_CatchSweepFish sweep = (CMD_C_CatchSweepFish)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_CatchSweepFish));
+                    KeyValuePair<int, int> sweeper;
+                    if (!sweeps.TryGetValue(sweep.fish_id, out sweeper) || sweeper.Key != user.Account.UserID)
+                    {
+                        return;
+                    }
+                    sweeps.Remove(sweep.fish_id);
                     CMD_S_CatchSweepFishResult result = new CMD_S_CatchSweepFishResult
                     {
                         chair_id = (short)user.Seat, fish_id = sweep.fish_id, catch_fish_id = new int[200], fish_score = new int[200]
@@ -116,14 +154,14 @@ namespace ServerStandIn
                         {
                             fish.Remove(sweep.catch_fish_id[i]);
                             result.catch_fish_id[result.catch_fish_count] = sweep.catch_fish_id[i];
-                            result.fish_score[result.catch_fish_count] = Multiples[caught];
-                            result.fish_score_Sum += Multiples[caught];
+                            result.fish_score[result.catch_fish_count] = Multiples[caught] * sweeper.Value;
+                            result.fish_score_Sum += Multiples[caught] * sweeper.Value;
                             result.catch_fish_count++;
                         }
                     }
+                    result.i64UserFishScore_ = Money(user);
                     Pay(user, result.fish_score_Sum);
                     Won(user, result.fish_score_Sum);
-                    result.i64UserFishScore_ = Money(user);
                     SendToDesk(user.Desk, ProtocolID.SUB_S_CATCH_SWEEP_FISH_RESULT, result);
                     break;
                 default:
@@ -132,16 +170,23 @@ namespace ServerStandIn
             }
         }
 
+        public override void OnUp(RoomUser user)
+        {
+            shots.Remove(user.Account.UserID);
+        }
+
         private void Spawn()
         {
             List<RoomUser> seated = Room.Users.FindAll(u => u.Seated);
             if (seated.Count == 0)
             {
                 fish.Clear();
+                sweeps.Clear();
                 return;
             }
             int id = nextFish++;
-            int kind = random.Next(100) < 80 ? random.Next(10) : random.Next(Kinds);
+            int kind = id % 10 == 0 ? (int)FishType.FISH_EIGHT_TOAD : id % 5 == 0 ? (int)FishType.FISH_SWEEP_BOMB
+                : swim.Next(100) < 80 ? swim.Next(10) : swim.Next((int)FishType.FISH_SWEEP_BOMB);
             fish[id] = kind;
             if (fish.Count > 60)
             {
@@ -154,17 +199,23 @@ namespace ServerStandIn
                     }
                 }
             }
-            bool fromLeft = random.Next(2) == 0;
+            // The eight toad carries the kind of the fish before it, which swims on screen with it.
+            int second;
+            if (!fish.TryGetValue(id - 1, out second) || second >= (int)FishType.FISH_SWEEP_BOMB)
+            {
+                second = swim.Next(10);
+            }
+            bool fromLeft = swim.Next(2) == 0;
             FishTrace trace = new FishTrace
             {
                 init_pos = new[]
                 {
-                    new FPoint { x = fromLeft ? -100 : 1500, y = random.Next(100, 800) },
-                    new FPoint { x = 700, y = random.Next(100, 800) },
-                    new FPoint { x = fromLeft ? 1500 : -100, y = random.Next(100, 800) },
+                    new FPoint { x = fromLeft ? -100 : 1500, y = swim.Next(100, 800) },
+                    new FPoint { x = 700, y = swim.Next(100, 800) },
+                    new FPoint { x = fromLeft ? 1500 : -100, y = swim.Next(100, 800) },
                     new FPoint(), new FPoint()
                 },
-                init_count = 3, fish_kind = kind, fish_kind_ex = new int[5], fish_id = id, trace_type = (int)TraceType.TRACE_BEZIER
+                init_count = 3, fish_kind = kind, fish_kind_ex = new[] { second, 0, 0, 0, 0 }, fish_id = id, trace_type = (int)TraceType.TRACE_BEZIER
             };
             foreach (RoomUser one in seated)
             {

@@ -44,7 +44,15 @@ namespace ServerStandIn
             public DateTime Until;
         }
 
-        private readonly Random random = new Random();
+        private Random random = new Random();
+
+        /// <summary>The table's dice (a test may set its own).</summary>
+        public Random Random
+        {
+            get { return random; }
+            set { random = value; }
+        }
+
         private int nextFish = 1;
         /// <summary>Live fish by desk, then by id.</summary>
         private readonly Dictionary<int, Dictionary<int, LiveFish>> fish = new Dictionary<int, Dictionary<int, LiveFish>>();
@@ -204,22 +212,29 @@ namespace ServerStandIn
                     // Small fish come far more often than big ones.
                     int kind = Math.Min(FishMultiple.Length - 1, (int)(FishMultiple.Length * Math.Pow(random.NextDouble(), 3)));
                     byte[] trace = Make("FishTrace");
-                    Put(trace, "FishTrace", "init_count", 2);
+                    float[][] path = Path();
+                    Put(trace, "FishTrace", "init_count", path.Length);
                     Put(trace, "FishTrace", "fish_kind", kind);
                     Put(trace, "FishTrace", "fish_id", nextFish);
                     Put(trace, "FishTrace", "trace_type", 0);
                     Put(trace, "FishTrace", "TraceID", (byte)random.Next(10));
                     int points = Offset("FishTrace", "init_pos");
-                    for (int p = 0; p < 2; p++)
+                    for (int p = 0; p < path.Length; p++)
                     {
-                        Array.Copy(BitConverter.GetBytes(p == 0 ? -100f : 100f), 0, trace, points + 8 * p, 4);
-                        Array.Copy(BitConverter.GetBytes((float)random.Next(-30, 30)), 0, trace, points + 8 * p + 4, 4);
+                        Array.Copy(BitConverter.GetBytes(path[p][0]), 0, trace, points + 8 * p, 4);
+                        Array.Copy(BitConverter.GetBytes(path[p][1]), 0, trace, points + 8 * p + 4, 4);
                     }
                     live[nextFish++] = new LiveFish { Kind = kind, Until = DateTime.UtcNow.AddSeconds(FishLife) };
                     wave.AddRange(trace);
                 }
                 SendToDesk(desk, S_FISH_TRACE, wave.ToArray());
             }
+        }
+
+        /// <summary>A fish's path points (x, y) in the game's own coordinates (FishTrace.init_pos).</summary>
+        protected virtual float[][] Path()
+        {
+            return new[] { new[] { -100f, random.Next(-30, 30) }, new[] { 100f, random.Next(-30, 30) } };
         }
 
         #region the game's packets by name

@@ -34,6 +34,8 @@ namespace ServerStandIn
         }
 
         private readonly Dictionary<int, Desk> desks = new Dictionary<int, Desk>();
+        /// <summary>The banker bids and shows taken (their request ids), for the tests.</summary>
+        public readonly System.Collections.Concurrent.ConcurrentQueue<uint> Taken = new System.Collections.Concurrent.ConcurrentQueue<uint>();
         private readonly Random random = new Random();
 
         protected override void Init()
@@ -132,12 +134,14 @@ namespace ServerStandIn
                     if (desk.State == GameState.GS_GAME_ZHUANG && desk.Ready[user.Seat] == 1)
                     {
                         desk.Bids[user.Seat] = 1;
+                        Taken.Enqueue(package.AssID);
                         SendToDesk(user.Desk, (uint)NNCowMessage.HN_S_ALL_USER_ASK_ZHUANG, new S_C_UserAskZhuangs { byStation = user.Seat });
                     }
                     break;
                 case (uint)NNCowMessage.HN_C_TAN_PAI_HANDLE:
                     if (desk.State == GameState.GS_OPEN_CARD && desk.Ready[user.Seat] == 1)
                     {
+                        Taken.Enqueue(package.AssID);
                         SendToDesk(user.Desk, (uint)NNCowMessage.HN_S_TAN_PAI_HANDLE_RESULT, new S_C_UserTanPai { byStation = user.Seat });
                     }
                     break;

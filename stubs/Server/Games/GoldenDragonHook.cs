@@ -9,7 +9,7 @@
 // double-up: each guess (92: 0 small, 1 big, 2 middle) draws a card 1..13 (small below 7, middle 7,
 // big above) answered 72: a right guess doubles the win (middle: 6 times), a wrong one loses it; the
 // win left is paid at the next spin or on leaving. lUserMoney is the money before the new win: the
-// client adds it. The ponds grow by 1% of each stake (83 to the desk).
+// client adds it. The ponds grow by 1% of each stake (83 to the desk). Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using GoldenDragon;
@@ -52,7 +52,7 @@ namespace ServerStandIn
             new[] { 2, 2, 0, 2, 2 }, new[] { 0, 2, 2, 2, 0 }, new[] { 2, 0, 0, 0, 2 }, new[] { 1, 0, 2, 0, 1 },
             new[] { 1, 2, 0, 2, 1 } };
 
-        private readonly Random random = new Random();
+        public Random Random = new Random();
         private readonly Dictionary<int, Player> players = new Dictionary<int, Player>();
         private readonly long[] ponds = { 100000, 50000, 10000 };
 
@@ -131,7 +131,7 @@ namespace ServerStandIn
             result.iLine = new int[25];
             for (int i = 0; i < 15; i++)
             {
-                result.iTypeImgid[i] = 1 + random.Next(Dragon);
+                result.iTypeImgid[i] = 1 + Random.Next(Dragon);
             }
             long lineStake = (long)player.DiFen * player.Multiple;
             long win = 0;
@@ -194,7 +194,7 @@ namespace ServerStandIn
             {
                 return;
             }
-            int card = random.Next(13);
+            int card = Random.Next(13);
             int rank = card + 1;
             int drawn = rank < 7 ? 0 : rank > 7 ? 1 : 2;
             player.Win = drawn == guess.iMaxOrOther ? player.Win * (drawn == 2 ? 6 : 2) : 0;

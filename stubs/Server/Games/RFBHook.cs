@@ -2,7 +2,7 @@
 // room for everyone seated. Rounds on a timer: free (100), bets (101; 92 from a player is taken and told
 // to everyone as 93, refused with 94; area 3 repeats the player's bets of the last round), cards (102),
 // settle (103) and, when the winning hand is a triple, the jackpot (104, a record 98 to everyone). The
-// first eight seated players hold the desk seats (95 as they sit, 97 with the money after a round); a
+// first eight seated players hold the desk seats (95 as they sit, 97 with the money after a round; the player list 96 anew after it); a
 // newcomer's game info gets the seats, the player list (96) and the jackpot records (98). Areas: 0 black, 1 red (paid 1:1),
 // 2 lucky (paid by the winning hand from a pair of nines up). A card byte is suit * 16 + rank (1..13).
 using System;
@@ -23,7 +23,8 @@ namespace ServerStandIn
 
         private const int Areas = GameConstData.BetAreas;
         private const int Seats = GameConstData.DeskSeatCount;
-        private static readonly int[] Times = { 3, 12, 12, 6, 6 };
+        /// <summary>Seconds of free, bets, cards, settle and jackpot (the client's draw and prize show take ten).</summary>
+        private static readonly int[] Times = { 3, 12, 12, 6, 12 };
         /// <summary>Three chips for each of three money levels.</summary>
         private static readonly long[] Chips = { 100, 1000, 10000, 1000, 10000, 100000, 10000, 100000, 1000000 };
         private static readonly long[] Limits = { 1000000, 1000000, 100000 };
@@ -43,7 +44,8 @@ namespace ServerStandIn
         private S_C_Settle settle;
         private S_C_Jackpot prize;
         private readonly Dictionary<RoomUser, long> won = new Dictionary<RoomUser, long>();
-        private readonly Random random = new Random();
+        /// <summary>The dealer's shuffle (a test may stack it).</summary>
+        public Random Random = new Random();
 
         protected override void Init()
         {
@@ -130,11 +132,11 @@ namespace ServerStandIn
             }
         }
 
-        private DeskPlayerInfo Seat(RoomUser user, int seat, long change)
+        private DeskPlayerInfo Seat(RoomUser user, long change)
         {
             return new DeskPlayerInfo
             {
-                userID = user.Account.UserID, userSeatNo = (byte)seat, userMoney = Money(user), userIcon = (byte)user.Account.LogoID,
+                userID = user.Account.UserID, userSeatNo = (byte)user.Seat, userMoney = Money(user), userIcon = (byte)user.Account.LogoID,
                 userName = Name(user), userChangeMoney = change
             };
         }
@@ -160,7 +162,7 @@ namespace ServerStandIn
                 }
                 if (mine >= 0)
                 {
-                    Send(one, RFB_ProtocolID.S_C_DESK_PLAYER_IN, Seat(user, mine, 0));
+                    Send(one, RFB_ProtocolID.S_C_DESK_PLAYER_IN, Seat(user, 0));
                 }
                 Send(one, RFB_ProtocolID.S_C_PLAYER_LIST_REFRESH, Row(user));
             }
@@ -172,7 +174,7 @@ namespace ServerStandIn
             List<RoomUser> seats = AtSeats();
             for (int i = 0; i < seats.Count; i++)
             {
-                Send(user, RFB_ProtocolID.S_C_DESK_PLAYER_IN, Seat(seats[i], i, 0));
+                Send(user, RFB_ProtocolID.S_C_DESK_PLAYER_IN, Seat(seats[i], 0));
             }
             foreach (RoomUser one in Players())
             {
@@ -350,7 +352,7 @@ namespace ServerStandIn
             card = new S_C_Card { cardPoints = new byte[6], cardResult = new byte[2] };
             for (int i = 0; i < 6; i++)
             {
-                int at = random.Next(pack.Count);
+                int at = Random.Next(pack.Count);
                 card.cardPoints[i] = pack[at];
                 pack.RemoveAt(at);
             }
@@ -445,12 +447,20 @@ namespace ServerStandIn
                 settle.myCurrentMoney = Money(one);
                 Send(one, RFB_ProtocolID.S_C_SETTLE, settle);
             }
+            // the desk seats' money (the last with handle code 1: the chips go back), then the player list anew
             List<RoomUser> seats = AtSeats();
             for (int i = 0; i < seats.Count; i++)
             {
                 foreach (RoomUser one in players)
                 {
-                    Send(one, RFB_ProtocolID.S_C_REFRESH_DESK_PLAYER_MONEY, Seat(seats[i], i, won[seats[i]]));
+                    one.Connection.Send(ClientPlat.RoomSocket.MDM_GM_GAME_NOTIFY, RFB_ProtocolID.S_C_REFRESH_DESK_PLAYER_MONEY, i == seats.Count - 1 ? 1u : 0u, Seat(seats[i], won[seats[i]]));
+                }
+            }
+            foreach (RoomUser one in players)
+            {
+                foreach (RoomUser row in players)
+                {
+                    Send(one, RFB_ProtocolID.S_C_PLAYER_LIST_REFRESH, Row(row));
                 }
             }
         }

@@ -47,7 +47,8 @@ namespace ServerStandIn
             public readonly List<int> Record = new List<int>();
         }
 
-        private readonly Random random = new Random();
+        /// <summary>The draw of icons and dice (a test may seed it).</summary>
+        public Random Draw = new Random();
         public readonly Dictionary<int, Table> Tables = new Dictionary<int, Table>();
 
         private int LeastStake
@@ -139,7 +140,7 @@ namespace ServerStandIn
             int[] grid = new int[Columns * 3];
             for (int i = 0; i < grid.Length; i++)
             {
-                grid[i] = random.Next(Icons);
+                grid[i] = Draw.Next(Icons);
             }
             long win = 0;
             foreach (int[] rows in LineRows)
@@ -161,7 +162,7 @@ namespace ServerStandIn
 
         private void Guess(RoomUser user, Table table, int guess)
         {
-            int dice = random.Next(1, 7) + random.Next(1, 7);
+            int dice = Draw.Next(1, 7) + Draw.Next(1, 7);
             int side = dice < 7 ? 0 : dice > 7 ? 1 : 2;
             table.Record.Add(dice);
             if (table.Record.Count > 10)

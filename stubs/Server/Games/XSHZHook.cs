@@ -46,7 +46,8 @@ namespace ServerStandIn
             public int Free;
         }
 
-        private readonly Random random = new Random();
+        /// <summary>The draw of icons (a test may set it).</summary>
+        public Random Random = new Random();
         private readonly Dictionary<int, Table> tables = new Dictionary<int, Table>();
 
         private static int[][] MakeLines()
@@ -135,7 +136,7 @@ namespace ServerStandIn
             table.Grid = new int[Columns * Rows];
             for (int i = 0; i < table.Grid.Length; i++)
             {
-                table.Grid[i] = random.Next(Icons);
+                table.Grid[i] = Random.Next(Icons);
             }
             Send(user, GameProtocol.ASS_SC_ROLL_RESULT, Result(user, table, true));
         }
@@ -155,7 +156,7 @@ namespace ServerStandIn
                 }
                 while (left.Count < Rows)
                 {
-                    left.Insert(0, random.Next(Icons));
+                    left.Insert(0, Random.Next(Icons));
                 }
                 for (int row = 0; row < Rows; row++)
                 {

@@ -1,0 +1,101 @@
+using System.Linq;
+using ServerStandIn;
+using Xunit;
+
+namespace Games.Tests
+{
+    /// <summary>Baccarat (3D baccarat table, NameID 101): each job from the hall through the room to the table and back.</summary>
+    public class BaccaratTests
+    {
+        const int NameID = 101;
+        const string Ui = "BJL/Baccarat/";
+        const string Areas = "BJL/Desk/DeskTop/";
+        const string Tick = Ui + "UpUI/TimeTick/Text";
+        const string Settle = Ui + "SettleMentUI/";
+        const string Options = Ui + "UpUI/Options/Viewport/Content/";
+        const string Pop = "UIRoot/PopupRoot/PopMessageView/Template(Clone)/Text";
+
+        /// <summary>Goes from the login through the hall and a room to the table (Player.EnterGame); answers the seat.</summary>
+        static RoomUser Enter(Player player)
+        {
+            var user = player.EnterGame(NameID);
+            Assert.True(player.Until(Tick, null, 60), player.Log.ToString());
+            return user;
+        }
+
+        /// <summary>True when the countdown shows a bet phase with time enough to bet in it.</summary>
+        static bool Betting(string tick)
+        {
+            var at = tick == null ? -1 : tick.IndexOf("下注时间剩余:");
+            return at >= 0 && int.TryParse(tick.Substring(at + 7).Trim('"'), out var left) && left >= 9;
+        }
+
+        static long Shown(Player player, string path)
+        {
+            return long.Parse(player.Look(path).Split('"')[1]);
+        }
+
+        [Fact]
+        public void BetIsDealtSettledAndDrawnOnTheRoadThenTheBankerSeatIsApplied()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            var account = user.Account;
+            var hook = (BaccaratHook)user.Room.Hook;
+
+            // the banker seat asks for more gold than a guest holds: refused before anything is sent
+            player.Click(Ui + "UpUI/BtnList");
+            Assert.True(player.Until(Pop, "金币不足"), player.Log.ToString());
+            Assert.DoesNotContain(user.Seat, hook.ZhuangQueue);
+
+            for (var t = 0; t < 240 && !Betting(player.Look(Tick)); t++) player.Do("wait 0.25");
+            Assert.True(Betting(player.Look(Tick)), player.Log.ToString());
+            // a bet beyond the gold is refused and shown so; with the gold back it is taken and shown on its area
+            long before;
+            lock (account.Lock) { before = account.Money; account.Money = 50; }
+            player.Click(Ui + "DownUI/Chips/Chip100");
+            player.Click(Areas + "xian");
+            Assert.True(player.Until(Pop, "您的金币不足", 10), player.Log.ToString());
+            Assert.Equal(50, account.Money);
+            lock (account.Lock) account.Money = before;
+            player.Click(Areas + "xian");
+            Assert.True(player.Until(Ui + "BetMoney/Area0/mine", "\"100\"", 10), player.Log.ToString());
+            Assert.Equal(before - 100, account.Money);
+
+            long rich;
+            lock (account.Lock) rich = account.Money += 1000000;
+            Assert.True(player.Until("BJL/Desk/Pokers/Poker", null, 30), player.Log.ToString());
+            Assert.True(player.Until(Settle.TrimEnd('/'), null, 30), player.Log.ToString());
+            var total = Shown(player, Settle + "Total");
+            Assert.Equal(total, Shown(player, Settle + "Area0"));
+            // the stake comes back with the win (total 100), alone on a tie (0) or not at all (-100)
+            Assert.Equal(rich + 100 + total, account.Money);
+
+            var dots = player.Do("tree " + Ui + "DownUI/Dots").Count(l => l.StartsWith("  dot_") && !l.Contains("(inactive)"));
+            Assert.True(dots >= 1, player.Log.ToString());
+
+            // the settled gold now meets the banker seat's limit: the request reaches the stand-in's queue
+            player.Click(Ui + "UpUI/BtnList");
+            for (var t = 0; t < 40 && !hook.ZhuangQueue.Contains(user.Seat); t++) player.Do("wait 0.25");
+            Assert.Contains(user.Seat, hook.ZhuangQueue);
+        }
+
+        [Fact]
+        public void SettingsOpenAndLeaveReturnsToTheHall()
+        {
+            using var player = new Player();
+            var user = Enter(player);
+            player.Click(Ui + "UpUI/BtnOption");
+            Assert.True(player.Until(Options + "Setting"), player.Log.ToString());
+            player.Click(Options + "Setting");
+            Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
+
+            player.Click(Ui + "UpUI/BtnOption");
+            Assert.True(player.Until(Options + "Exit"), player.Log.ToString());
+            player.Click(Options + "Exit");
+            for (var t = 0; t < 240 && player.Look("BJL") != null; t++) player.Do("wait 0.25");
+            Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView/Main/Top/UserInfoRoot/UserInfo/UserName", "guest", 30), player.Log.ToString());
+            Assert.DoesNotContain(Player.World.Catalog.FindGame(NameID).Rooms.SelectMany(r => r.Users), u => u.Account == user.Account && u.Seated);
+        }
+    }
+}
