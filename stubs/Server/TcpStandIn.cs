@@ -279,7 +279,7 @@ namespace ServerStandIn
         }
 
         /// <summary>A string as a fixed GB2312 field of the given size (ends with 0).</summary>
-        protected static sbyte[] Field(string text, int size)
+        internal static sbyte[] Field(string text, int size)
         {
             sbyte[] field = new sbyte[size];
             sbyte[] bytes = HNNetToolKit.Instance.StringToSbyteArray(text);

@@ -117,9 +117,7 @@ namespace ServerStandIn
             data.userId = user.Account.UserID;
             data.i64Money = Money(user);
             data.logoID = (int)user.Account.LogoID;
-            data.szName = new sbyte[64];
-            sbyte[] name = HNNetToolKit.Instance.StringToSbyteArray(user.Account.NickName ?? "");
-            Array.Copy(name, data.szName, Math.Min(63, name.Length));
+            data.szName = TcpStandIn.Field(user.Account.NickName ?? "", 64);
             return data;
         }
     }

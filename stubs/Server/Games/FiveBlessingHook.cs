@@ -208,7 +208,7 @@ namespace ServerStandIn
                 pond -= result.iPond;
                 CMD_S_Pond_Win_User winner = new CMD_S_Pond_Win_User();
                 winner.userId = user.Account.UserID;
-                winner.szName = Name(user.Account.NickName);
+                winner.szName = TcpStandIn.Field(user.Account.NickName ?? "", 64);
                 winner.winPondValue = result.iPond;
                 winner.iLogoID = (int)user.Account.LogoID;
                 winner.iTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -246,16 +246,8 @@ namespace ServerStandIn
             data.i64Money = Money(user);
             data.logoID = (int)user.Account.LogoID;
             data.memberValue = user.Account.MemberValue;
-            data.szName = Name(user.Account.NickName);
+            data.szName = TcpStandIn.Field(user.Account.NickName ?? "", 64);
             return data;
-        }
-
-        private static sbyte[] Name(string text)
-        {
-            sbyte[] field = new sbyte[64];
-            sbyte[] bytes = HNNetToolKit.Instance.StringToSbyteArray(text ?? "");
-            Array.Copy(bytes, field, Math.Min(63, bytes.Length));
-            return field;
         }
     }
 }

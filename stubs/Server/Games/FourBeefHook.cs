@@ -257,7 +257,7 @@ namespace ServerStandIn
                 }
                 cards.iCardCount[seat] = 5;
                 int[] rest;
-                cards.paiShape[seat] = Shape(cards.pai, seat * 5, out rest);
+                cards.paiShape[seat] = BullHand.Shape(cards.pai, seat * 5, out rest);
                 if (rest != null)
                 {
                     cards.iCardCornerMark[seat * 2] = seat * 5 + rest[0];
@@ -265,36 +265,6 @@ namespace ServerStandIn
                 }
             }
             desk.Cards = cards;
-        }
-
-        private static int Point(byte card)
-        {
-            int rank = card & 15;
-            return rank >= 10 ? 10 : rank;
-        }
-
-        /// <summary>The hand's PaiShape: three cards making a ten leave the bull of the other two (rest).</summary>
-        private static int Shape(byte[] pai, int from, out int[] rest)
-        {
-            rest = null;
-            int sum = 0;
-            for (int i = 0; i < 5; i++)
-            {
-                sum += Point(pai[from + i]);
-            }
-            for (int a = 0; a < 5; a++)
-            {
-                for (int b = a + 1; b < 5; b++)
-                {
-                    if ((sum - Point(pai[from + a]) - Point(pai[from + b])) % 10 == 0)
-                    {
-                        rest = new[] { a, b };
-                        int bull = (Point(pai[from + a]) + Point(pai[from + b])) % 10;
-                        return bull == 0 ? (int)PaiShape.EBCT_TYPE_BULL_BULL : (int)PaiShape.EBCT_TYPE_NO_POINT + bull;
-                    }
-                }
-            }
-            return (int)PaiShape.EBCT_TYPE_NO_POINT;
         }
 
         private static int Odd(int shape)

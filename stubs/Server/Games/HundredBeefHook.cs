@@ -335,40 +335,12 @@ namespace ServerStandIn
                     pack.RemoveAt(at);
                 }
                 cards.iCardCount[hand] = 5;
-                cards.paiShape[hand] = Shape(cards.pai, hand * 5);
+                cards.paiShape[hand] = BullHand.Shape(cards.pai, hand * 5, out _);
             }
             for (int area = 0; area < Areas; area++)
             {
                 cards.iComputePoint[area] = AreaWins(area) ? Odds[cards.paiShape[area + 1] - 1000] : -Odds[cards.paiShape[0] - 1000];
             }
-        }
-
-        private static int Point(byte card)
-        {
-            int rank = card & 15;
-            return rank >= 10 ? 10 : rank;
-        }
-
-        /// <summary>The hand's PaiShape: three cards making a ten leave the bull of the other two.</summary>
-        private static int Shape(byte[] pai, int from)
-        {
-            int sum = 0;
-            for (int i = 0; i < 5; i++)
-            {
-                sum += Point(pai[from + i]);
-            }
-            for (int a = 0; a < 5; a++)
-            {
-                for (int b = a + 1; b < 5; b++)
-                {
-                    if ((sum - Point(pai[from + a]) - Point(pai[from + b])) % 10 == 0)
-                    {
-                        int bull = (Point(pai[from + a]) + Point(pai[from + b])) % 10;
-                        return bull == 0 ? (int)PaiShape.EBCT_TYPE_BULL_BULL : (int)PaiShape.EBCT_TYPE_NO_POINT + bull;
-                    }
-                }
-            }
-            return (int)PaiShape.EBCT_TYPE_NO_POINT;
         }
 
         /// <summary>The best card of a hand (rank, then suit) breaks a tie of shapes.</summary>

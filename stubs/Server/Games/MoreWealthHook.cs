@@ -148,9 +148,7 @@ namespace ServerStandIn
                 winner.iLogoID = (int)user.Account.LogoID;
                 winner.winPondValue = (int)result.i64WinPond;
                 winner.iTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-                winner.szName = new sbyte[64];
-                sbyte[] name = HNNetToolKit.Instance.StringToSbyteArray(user.Account.NickName ?? "");
-                Array.Copy(name, winner.szName, Math.Min(63, name.Length));
+                winner.szName = TcpStandIn.Field(user.Account.NickName ?? "", 64);
                 winners.Add(winner);
             }
             pond += bet / 10;

@@ -421,36 +421,8 @@ namespace ServerStandIn
                     cards[hand * 5 + i] = pack[at];
                     pack.RemoveAt(at);
                 }
-                shapes[hand] = Shape(hand * 5);
+                shapes[hand] = BullHand.Shape(cards, hand * 5, out _);
             }
-        }
-
-        private static int Point(byte card)
-        {
-            int rank = card & 15;
-            return rank >= 10 ? 10 : rank;
-        }
-
-        /// <summary>The hand's PaiShape: three cards making a ten leave the bull of the other two.</summary>
-        private int Shape(int from)
-        {
-            int sum = 0;
-            for (int i = 0; i < 5; i++)
-            {
-                sum += Point(cards[from + i]);
-            }
-            for (int a = 0; a < 5; a++)
-            {
-                for (int b = a + 1; b < 5; b++)
-                {
-                    if ((sum - Point(cards[from + a]) - Point(cards[from + b])) % 10 == 0)
-                    {
-                        int bull = (Point(cards[from + a]) + Point(cards[from + b])) % 10;
-                        return bull == 0 ? (int)PaiShape.EBCT_TYPE_BULL_BULL : (int)PaiShape.EBCT_TYPE_NO_POINT + bull;
-                    }
-                }
-            }
-            return (int)PaiShape.EBCT_TYPE_NO_POINT;
         }
 
         /// <summary>Odds of a hand: to bull 6 once, bull 7 and 8 twice, bull 9 three times, bull-bull four times.</summary>

@@ -82,13 +82,7 @@ namespace ServerStandIn
 
         private static sbyte[] Name(RoomUser user)
         {
-            sbyte[] name = new sbyte[GameConstData.UserNameLength];
-            if (user != null)
-            {
-                sbyte[] text = HNNetToolKit.Instance.StringToSbyteArray(user.Account.NickName);
-                Array.Copy(text, name, Math.Min(text.Length, name.Length - 1));
-            }
-            return name;
+            return TcpStandIn.Field(user != null ? user.Account.NickName : "", GameConstData.UserNameLength);
         }
 
         private static byte[] Filled(List<byte> values, int count)
@@ -498,10 +492,8 @@ namespace ServerStandIn
             {
                 totalMoney = winners.Count > 0 ? pot : 0, firtWinMoney = winners.Count > 0 ? share[winners[0]] : 0,
                 userIcon = winners.Count > 0 ? (byte)winners[0].Account.LogoID : (byte)0, winPeopleCount = winners.Count,
-                time = new sbyte[GameConstData.TimeLength], userName = Name(winners.Count > 0 ? winners[0] : null)
+                time = TcpStandIn.Field(DateTime.Now.ToString("MM-dd HH:mm"), GameConstData.TimeLength), userName = Name(winners.Count > 0 ? winners[0] : null)
             };
-            sbyte[] time = HNNetToolKit.Instance.StringToSbyteArray(DateTime.Now.ToString("MM-dd HH:mm"));
-            Array.Copy(time, record.time, Math.Min(time.Length, record.time.Length - 1));
             records.Add(record);
             foreach (RoomUser one in players)
             {
