@@ -128,8 +128,8 @@ namespace FruitsSlot
         private void GameStationResult(IEvent evt) {
             GameStationArgee gameStation = (GameStationArgee)evt;
 
-            // The sync request goes out before the new line and multiple values are stored, and it
-            // is sent only when BetBaseNum is non-zero.
+            // The sync request goes out before the new line and multiple values are stored: it sends
+            // the multiple kept from before a reconnect (leaving clears GameConfig), when non-zero.
             SyncGameData();
 
             //获取线数
@@ -249,10 +249,10 @@ namespace FruitsSlot
         public void SyncGameData()
         {
             //获取图标数据
-            if (HNSingleton<GameConfig>.Instance.BetBaseNum != 0)
+            if (HNSingleton<GameConfig>.Instance.BetMultiple != 0)
             {
                 CMD_CS_SyncData param = new CMD_CS_SyncData();
-                param.iBetBaseMoney = HNSingleton<GameConfig>.Instance.BetBaseNum;
+                param.iBetBaseMoney = HNSingleton<GameConfig>.Instance.BetMultiple;
                 GameLogicTable.Instance.SendData(91u, param);
             }
         }

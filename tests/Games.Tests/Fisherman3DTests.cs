@@ -16,9 +16,7 @@ namespace Games.Tests
         /// <summary>Goes from the login through the hall and a room to the table; answers the user in the room.</summary>
         static RoomUser Enter(Player player)
         {
-            var enter = typeof(Player).GetMethod("EnterGame");
-            Assert.True(enter != null, "the harness has no Player.EnterGame(nameId) yet");
-            var user = (RoomUser)enter.Invoke(player, new object[] { NameID });
+            var user = player.EnterGame(NameID);
             Assert.True(player.Until(Platform(user) + "Score", "\"" + user.Account.Money + "\"", 60), player.Log.ToString());
             Assert.True(player.Until(Platform(user) + "GunTran/Gun1/Num", "\"10\""), player.Log.ToString());
             return user;

@@ -18,9 +18,11 @@ namespace Games.Tests
 
         /// <summary>Goes from the hall through the first room into the game (Player.EnterGame) and waits for the
         /// station; answers the user's account.</summary>
-        static Account Enter(Player player)
+        static Account Enter(Player player, Dice dice = null)
         {
-            var user = player.EnterGame(NameID).Account;
+            var seat = player.EnterGame(NameID);
+            var user = seat.Account;
+            if (dice != null) ((FiveBlessingHook)seat.Room.Hook).Random = dice;
             Assert.True(player.Until(Bottom + "UserInfo/TextMoney", null, 60), player.Log.ToString());
             Assert.True(player.Until(Bottom + "UserInfo/TextMoney", Money(user.Money)), player.Log.ToString());
             Assert.True(player.Until(Bet + "TextTotalBet", "\"25\""), player.Log.ToString());
@@ -97,12 +99,17 @@ namespace Games.Tests
         public void AutoSpinsUntilTurnedOff()
         {
             using var player = new Player();
-            Enter(player);
+            // Each spin draws 15 symbols; rows 0,1,2,3,4 make no line, no scatter (no free games) and no pond.
+            var dice = new Dice(Enumerable.Range(0, 15 * 40).Select(i => i % 5).ToArray());
+            var user = Enter(player, dice);
             player.Click(Bottom + "ButtonAuto");
             for (var t = 0; t < 120 && Spins(player) < 2; t++) player.Do("wait 0.25");
             Assert.True(Spins(player) >= 2, player.Log.ToString());
+            // Turning auto off between rounds sends one more spin: wait until the table answered it and its round is over.
             player.Click(Bottom + "ButtonAuto");
-            player.Do("wait 8");
+            for (var t = 0; t < 80 && dice.Draws < 15 * Spins(player); t++) player.Do("wait 0.25");
+            Assert.True(player.Until(Bottom + "UserInfo/TextMoney", Money(user.Money), 20), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "ButtonStart", null, 20), player.Log.ToString());
             var spins = Spins(player);
             player.Do("wait 5");
             Assert.Equal(spins, Spins(player));

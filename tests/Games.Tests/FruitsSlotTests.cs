@@ -18,9 +18,11 @@ namespace Games.Tests
 
         /// <summary>Goes from the hall through the first room into the game (Player.EnterGame) and waits for the
         /// station; the stand-in then holds 5000 for the user (money under 10000 shows to the unit).</summary>
-        static Account Enter(Player player)
+        static Account Enter(Player player, Dice dice = null)
         {
-            var user = player.EnterGame(NameID).Account;
+            var seat = player.EnterGame(NameID);
+            var user = seat.Account;
+            if (dice != null) ((FruitsSlotHook)seat.Room.Hook).Random = dice;
             Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"9\"", 60), player.Log.ToString());
             lock (user.Lock) user.Money = 5000;
             return user;
@@ -118,7 +120,8 @@ namespace Games.Tests
         public void AutoSpinsUntilStopped()
         {
             using var player = new Player();
-            Enter(player);
+            // Each spin draws 15 fruits; rows 0,1,2,3,4 make no line and no little Mary (fruit 10), which would spin on its own.
+            Enter(player, new Dice(Enumerable.Range(0, 15 * 40).Select(i => i % 5).ToArray()));
             player.Click(Bottom + "ButtonStartAuto");
             Assert.True(player.Until(Bottom + "ButtonStopAuto"), player.Log.ToString());
             for (var t = 0; t < 160 && Spins(player) < 2; t++) player.Do("wait 0.25");
@@ -143,11 +146,23 @@ namespace Games.Tests
             Assert.Contains("(inactive)", player.Look(Ui + "HelpPanel/Root"));
         }
 
+        /// <summary>
+        /// A dropped room connection: the room reconnects and the table, which forgot the player, gives the
+        /// station with multiple 1; the game sends it the multiple it held (91, 2), so the next raise makes 3.
+        /// </summary>
         [Fact]
-        public void LeaveReturnsToTheHall()
+        public void ADroppedRoomConnectionResyncsTheMultipleAndLeaveReturnsToTheHall()
         {
             using var player = new Player();
-            Enter(player);
+            var seat = player.EnterGame(NameID);
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"9\"", 60), player.Log.ToString());
+            player.Click(Bet + "Single/ButtonPlus");
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"18\""), player.Log.ToString());
+            seat.Connection.Close();
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"9\"", 60), player.Log.ToString());
+            player.Click(Bet + "Single/ButtonPlus");
+            // without the resync the table would answer 2
+            Assert.True(player.Until(Bet + "Single/TextSingleBet", "\"3\""), player.Log.ToString());
             player.Click(Top + "ButtonReturn");
             Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
             player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");

@@ -15,9 +15,11 @@ namespace Games.Tests
 
         /// <summary>Goes from the hall through the first room into the game (Player.EnterGame) and waits for the
         /// station; answers the user's account.</summary>
-        static Account Enter(Player player)
+        static Account Enter(Player player, Dice dice = null)
         {
-            var user = player.EnterGame(NameID).Account;
+            var seat = player.EnterGame(NameID);
+            var user = seat.Account;
+            if (dice != null) ((GoldenDragonHook)seat.Room.Hook).Random = dice;
             Assert.True(player.Until(Bottom + "MyMoney", null, 60), player.Log.ToString());
             Assert.True(player.Until(Bottom + "MyMoney", "\"" + user.Money + "\""), player.Log.ToString());
             Assert.True(player.Until(Bottom + "BetNum", "\"25\""), player.Log.ToString());
@@ -125,7 +127,8 @@ namespace Games.Tests
         public void AutoSpinsUntilCancelled()
         {
             using var player = new Player();
-            var user = Enter(player);
+            // 15 symbols a spin: rows 1,2,3,4,5 win nothing and bring no phoenix (free games), so each spin takes the stake.
+            var user = Enter(player, new Dice(Enumerable.Range(0, 15 * 40).Select(i => i % 5).ToArray()));
             var seen = new System.Collections.Generic.HashSet<long> { user.Money };
             player.Click(Bottom + "AutoBtn");
             Assert.True(player.Until(Bottom + "CancelBtn"), player.Log.ToString());

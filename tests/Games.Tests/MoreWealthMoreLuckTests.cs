@@ -1,3 +1,4 @@
+using System.Linq;
 using ServerStandIn;
 using Xunit;
 
@@ -68,7 +69,8 @@ namespace Games.Tests
             using var player = new Player();
             var seat = player.EnterGame(115);
             Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"25\"", 60), player.Log.ToString());
-            var dice = new Dice();
+            // 15 symbols a spin (index column x 3 + row): rows 1,2,3,4,5 win nothing, so no win panel holds a round up.
+            var dice = new Dice(Enumerable.Range(0, 15 * 40).Select(i => i / 3 % 5 + 1).ToArray());
             ((MoreWealthHook)seat.Room.Hook).Random = dice;
             player.Click(Bottom + "/ButtonAuto/ImageArea");
             for (var t = 0; t < 400 && dice.Draws < 2 * 15; t++) player.Do("wait 0.25");
@@ -88,16 +90,34 @@ namespace Games.Tests
             Assert.Equal(spins + 15, dice.Draws);
         }
 
+        /// <summary>
+        /// Coming back, the game sends the table the multiple of the earlier visit (96) before it shows
+        /// the station (the table forgot it and says 1): the next raise goes on from that multiple.
+        /// </summary>
         [Fact]
-        public void LeaveReturnsToTheHall()
+        public void LeaveReturnsToTheHallAndComingBackSyncsTheMultiple()
         {
             using var player = new Player();
-            EnterGame(player);
+            var user = EnterGame(player);
+            player.Click(Bottom + "/SingleBetInfo/ButtonPlus");
+            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"50\""), player.Log.ToString());
+            Assert.Contains("\"2\"", player.Look(Bottom + "/SingleBetInfo/TextBetSingle"));
+            var hall = user.Hall;
             player.Click("MoreWealth/Root/UIFront/Top/ButtonReturn");
             Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
             player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");
             Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView", null, 60), player.Log.ToString());
             Assert.Null(player.Look("MoreWealth"));
+            // the hall logs in to the platform again; what it asks before that is not answered
+            for (var t = 0; t < 80 && (user.Hall == null || user.Hall == hall); t++) player.Do("wait 0.25");
+            Assert.True(user.Hall != null && user.Hall != hall, player.Log.ToString());
+            // back in: the station shows the table's multiple (1), the table has been told 2
+            player.EnterRoom(115);
+            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"25\"", 60), player.Log.ToString());
+            player.Click(Bottom + "/SingleBetInfo/ButtonPlus");
+            // without the sync the table would answer 2 (50)
+            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"75\""), player.Log.ToString());
+            Assert.Contains("\"3\"", player.Look(Bottom + "/SingleBetInfo/TextBetSingle"));
         }
 
         [Fact]

@@ -123,6 +123,12 @@ namespace Games.Tests
                 if (item == null || item.Contains("(inactive)")) break;
                 Do("wait 0.25");
             }
+            return EnterRoom(nameId);
+        }
+
+        /// <summary>From the hall, with the game downloaded: opens the game, enters its first room and answers the seat.</summary>
+        public RoomUser EnterRoom(int nameId)
+        {
             Click(nameId.ToString());
             Check(Until("RoomItem/Text", nameId + "01"));
             var rooms = World.Catalog.FindGame(nameId).Rooms;

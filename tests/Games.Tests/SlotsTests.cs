@@ -15,9 +15,7 @@ namespace Games.Tests
         /// <summary>Goes from the login through the hall and a room to the machine; answers the user in the room.</summary>
         static RoomUser Enter(Player player)
         {
-            var enter = typeof(Player).GetMethod("EnterGame");
-            Assert.True(enter != null, "the harness has no Player.EnterGame(nameId) yet");
-            var user = (RoomUser)enter.Invoke(player, new object[] { NameID });
+            var user = player.EnterGame(NameID);
             Assert.True(player.Until(Ui + "MidUI/StartBtn", null, 60), player.Log.ToString());
             return user;
         }

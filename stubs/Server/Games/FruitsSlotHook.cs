@@ -5,7 +5,8 @@
 // is answered 62 with 15 fruits 0..10 (index row * 5 + column); a line (ilinWin, the 9 patterns
 // below) whose first 3..5 fruits from the left are one fruit pays its odds x (count - 2) x multiple.
 // The win waits until the client collects it (85, answered 65 with the money after it), or the next
-// spin or leaving. i64UserMoney is the money after the stake. The pond grows by 1% of each stake (91).
+// spin or leaving (the table then forgets the player; the client's 91 gives back the multiple).
+// i64UserMoney is the money after the stake. The pond grows by 1% of each stake (91).
 // The little Mary bonus (isMary) comes with the Mary fruit (the last) on every reel, one chance for each
 // beyond four; each round (83, answered 63) lights one of the 24 border cells (0, 6, 12 and 18 take a
 // chance, the others show station.iMaLi in order) and draws 4 centre fruits: a fruit cell pays its odds x
@@ -71,6 +72,7 @@ namespace ServerStandIn
         public override void OnUp(RoomUser user)
         {
             Collect(user, Of(user));
+            players.Remove(user.Account.UserID);
         }
 
         public override void OnGameMessage(RoomUser user, NetPackage package)
