@@ -91,6 +91,7 @@ namespace Games.Tests
             var before = user.Account.Money;
             player.Click(Buttons + "Lock");
             Assert.True(player.Until(Ui + "LockedBg"), player.Log.ToString());
+            Assert.DoesNotContain("(inactive)", player.Look(Ui + "LockFishTip"));
             player.Click(Buttons + "Auto");
             Assert.True(player.Until(Ui + "AutoAttackedBg"), player.Log.ToString());
             // Auto fire shoots on its own every 0.4 s.

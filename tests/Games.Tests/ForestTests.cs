@@ -12,6 +12,7 @@ namespace Games.Tests
         const string UI = "ForestGameUI";
         const string Middle = UI + "/MoveUI/MiddleUI";
         const string Exchange = UI + "/FrontUI/ExchangeChips";
+        const string Total = Middle + "/BetArea/BetMessage/TotalBetNum/ChipNum_Text";
 
         /// <summary>Enters the game through the hall and waits for the wheel's bet phase to begin.</summary>
         static Account EnterForest(Player player)
@@ -41,21 +42,42 @@ namespace Games.Tests
         {
             using var player = new Player();
             EnterForest(player);
-            BuyChips(player, "0.001");
-            Assert.True(player.Until(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text", "\"10\""), player.Log.ToString());
+            // settings: the options menu opens the game's settings page
+            player.Click(UI + "/UpUI/BtnOption");
+            player.Click(UI + "/UpUI/Options/Viewport/Content/Setting");
+            Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
+            player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");
+
+            BuyChips(player, "0.01");
+            Assert.True(player.Until(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text", "\"100\""), player.Log.ToString());
             WaitBetPhase(player);
+            // bet all: the chosen chip on each of the 12 areas; clear: the table's answer gives them back
+            player.Click(Middle + "/Chips/Chip0");
+            player.Click(Middle + "/Buttons/AllBetButton");
+            Assert.True(player.Until(Total, "\"12\""), player.Log.ToString());
+            Assert.True(player.Until(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text", "\"88\""), player.Log.ToString());
+            player.Click(Middle + "/Buttons/ClearButton");
+            Assert.True(player.Until(Total, "\"0\""), player.Log.ToString());
+            Assert.True(player.Until(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text", "\"100\""), player.Log.ToString());
             player.Click(Middle + "/Chips/Chip1");
             player.Click(Middle + "/BetArea/BetButton/Button3");
-            Assert.True(player.Until(Middle + "/BetArea/BetMessage/TotalBetNum/ChipNum_Text", "\"5\""), player.Log.ToString());
-            Assert.True(player.Until(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text", "\"5\""), player.Log.ToString());
+            Assert.True(player.Until(Total, "\"5\""), player.Log.ToString());
+            Assert.True(player.Until(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text", "\"95\""), player.Log.ToString());
 
             Assert.True(player.Until(UI + "/FrontUI/SettleUI", null, 60), player.Log.ToString());
             Assert.True(player.Until(UI + "/FrontUI/SettleUI/BetMoneyNum", "\"5\""), player.Log.ToString());
             Assert.True(player.Until(UI + "/MoveUI/DownUI/HistoryMessage/HistoryDemo0"), player.Log.ToString());
+
+            // repeat: the next round places the last round's bet again (cleared first, so the echo shows)
+            WaitBetPhase(player);
+            player.Click(Middle + "/Buttons/ClearButton");
+            Assert.True(player.Until(Total, "\"0\""), player.Log.ToString());
+            player.Click(Middle + "/Chips/Repeat");
+            Assert.True(player.Until(Total, "\"5\""), player.Log.ToString());
         }
 
         [Fact]
-        public void ABetWithoutChipsIsRefused()
+        public void ABetBeyondTheChipsIsRefused()
         {
             using var player = new Player();
             EnterForest(player);
@@ -64,6 +86,15 @@ namespace Games.Tests
             player.Click(Middle + "/BetArea/BetButton/Button0");
             Assert.True(player.Until(Pop, "筹码不足"), player.Log.ToString());
             Assert.Contains("\"0\"", player.Look(Middle + "/BetArea/BetMessage/TotalBetNum/ChipNum_Text"));
+
+            // 10 chips, bet all 12 areas at 1: the table takes the first ten and refuses the rest (70)
+            for (var t = 0; t < 40 && player.Look(Pop) != null; t++) player.Do("wait 0.25");
+            BuyChips(player, "0.001");
+            Assert.True(player.Until(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text", "\"10\""), player.Log.ToString());
+            player.Click(Middle + "/Buttons/AllBetButton");
+            Assert.True(player.Until(Pop, "下注失败"), player.Log.ToString());
+            Assert.True(player.Until(Total, "\"10\""), player.Log.ToString());
+            Assert.Contains("\"0\"", player.Look(Middle + "/BetArea/BetMessage/ChipNum/ChipNum_Text"));
         }
 
         [Fact]

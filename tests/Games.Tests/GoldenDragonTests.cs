@@ -88,27 +88,21 @@ namespace Games.Tests
         public void DoubleUpDoublesOrLosesTheWin()
         {
             using var player = new Player();
-            Enter(player);
-            long win = 0;
-            for (var i = 0; i < 15 && win == 0; i++) win = Spin(player);
-            Assert.True(win > 0, player.Log.ToString());
+            // The spin wins 6 on the middle row; then the cards 3 (small) and 10 (big).
+            var user = Enter(player, new Dice(5, 3, 1, 3, 5, 0, 0, 0, 0, 0, 4, 2, 5, 2, 4, 2, 9));
+            var before = user.Money;
+            Assert.Equal(6, Spin(player));
             player.Click(Bottom + "BigSmallBtn");
             Assert.True(player.Until(Ui + "BigSmall/SmallBtn"), player.Log.ToString());
             player.Click(Ui + "BigSmall/SmallBtn");
-            for (var t = 0; t < 40; t++)
-            {
-                var shown = player.Look(Ui + "BigSmall/WinText");
-                if (shown != null && (shown.Contains("\"0\"") || shown.Contains("\"" + 2 * win + "\""))) break;
-                player.Do("wait 0.25");
-            }
-            var text = player.Look(Ui + "BigSmall/WinText");
-            Assert.True(text.Contains("\"0\"") || text.Contains("\"" + 2 * win + "\""), text + "\n" + player.Log);
-            if (text.Contains("\"0\""))
-            {
-                // A lost guess closes the double-up.
-                for (var t = 0; t < 12 && !player.Look(Ui + "BigSmall").Contains("(inactive)"); t++) player.Do("wait 0.25");
-                Assert.Contains("(inactive)", player.Look(Ui + "BigSmall"));
-            }
+            Assert.True(player.Until(Ui + "BigSmall/WinText", "\"12\"", 10), player.Log.ToString());
+            // A right guess opens the buttons again after a second; a wrong one loses the win and closes the double-up.
+            player.Do("wait 1.5");
+            player.Click(Ui + "BigSmall/SmallBtn");
+            Assert.True(player.Until(Ui + "BigSmall/WinText", "\"0\"", 10), player.Log.ToString());
+            for (var t = 0; t < 12 && !player.Look(Ui + "BigSmall").Contains("(inactive)"); t++) player.Do("wait 0.25");
+            Assert.Contains("(inactive)", player.Look(Ui + "BigSmall"));
+            Assert.Equal(before - 25, user.Money);
         }
 
         [Fact]

@@ -119,6 +119,15 @@ namespace Games.Tests
             Confirm(player, "确定取出100金币吗？");
             Assert.True(player.Until(Pop, "取款密码错误!"), player.Log.ToString());
             Assert.Equal(1000, user.Bank);
+            Gone(player, Pop);
+
+            // The bank shrank elsewhere since it was shown: the stand-in refuses, with the code's own message.
+            user.Bank = 50;
+            player.Type(Bank + "RightPanel/DrawPanel/PswInput", "bank12");
+            player.Click(Bank + "RightPanel/DrawPanel/ButtonSure");
+            Confirm(player, "确定取出100金币吗？");
+            Assert.True(player.Until(Pop, "取钱的金额大于银行存款!"), player.Log.ToString());
+            Assert.Equal(50, user.Bank);
         }
 
         [Fact]
@@ -144,8 +153,9 @@ namespace Games.Tests
             Assert.True(player.Until(Bank + "RightPanel/PresentRecordPanel/TotalPageText", "\"1\""), player.Log.ToString());
             Assert.Contains(friend.NickName, player.Look(Bank + "RightPanel/PresentRecordPanel/RecordList/RecordListMask/Content/RecordItem/recieveName"));
         }
-            [Fact]
-        public void SignInWheelSpinsToThePrizeTheStandInDrew()
+
+        [Fact]
+        public void SignInWheelSpinsToThePrizeTheStandInDrewAndSevenDaysStillAnswer()
         {
             using var player = new Player();
             var user = EnterHall(player);
@@ -157,6 +167,15 @@ namespace Games.Tests
             var prize = user.Money - gold;
             Assert.Contains((int)prize, HallData.SignPrizes);
             Assert.Contains("x" + prize, player.Look(Reward));
+
+            // Main id 160 is shared by the wheel's check (1), its spin (2) and the 7-day login (3, 4): each still answers.
+            player.Click("UIRoot/PopupRoot/CellInteraction.PopReward/Button");
+            Gone(player, Reward);
+            var days = Hall + "/Activity/Root/7DaysLogin(Clone)/";
+            Assert.True(player.Until(days + "Rewards/Day1/Count", "金币x1000"), player.Log.ToString());
+            player.Click(days + "BtnReceived");
+            Assert.True(player.Until(Reward, "x1000"), player.Log.ToString());
+            Assert.Equal(gold + prize + 1000, user.Money);
         }
 
         [Fact]
@@ -370,6 +389,12 @@ namespace Games.Tests
             player.Click(Exchange + "PointCard/ButtonSure");
             Assert.True(player.Until(Pop, "充值卡号有误"), player.Log.ToString());
             Assert.Equal(5000, user.Bank);
+            Gone(player, Pop);
+            player.Type(Exchange + "PointCard/CardPointField", HallData.PointCards[0, 0]);
+            player.Type(Exchange + "PointCard/PasswordField", HallData.PointCards[0, 1]);
+            player.Click(Exchange + "PointCard/ButtonSure");
+            Assert.True(player.Until(Pop, "兑换点卡成功,获得" + HallData.PointCards[0, 2] + "金币"), player.Log.ToString());
+            Assert.Equal(5000 + long.Parse(HallData.PointCards[0, 2]), user.Bank);
         }
 
         [Fact]
@@ -384,7 +409,7 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void SettingsServiceShareAndGameManagerOpen()
+        public void SettingsServiceShareGameManagerAndSwitchAccount()
         {
             using var player = new Player();
             var user = EnterHall(player);
@@ -392,13 +417,37 @@ namespace Games.Tests
             player.Click(panel + "ButtonSetting");
             Assert.True(player.Until("UIRoot/FixedRoot/HallInterface.SettingView/ButtonBack"), player.Log.ToString());
             Assert.Contains("player_id \"(ID:" + user.UserID + ")\"", string.Join("\n", player.Do("tree UIRoot/FixedRoot/HallInterface.SettingView")));
+            // Music off is held: the page shows it off again when opened anew.
+            player.Click("MusicSetting/music_button/close");
+            player.Click("UIRoot/FixedRoot/HallInterface.SettingView/ButtonBack");
+            player.Click(panel + "ButtonSetting");
+            Assert.True(player.Until("MusicSetting/music_button/open"), player.Log.ToString());
+            Assert.Contains("(inactive)", player.Look("MusicSetting/music_button/close"));
             player.Click("UIRoot/FixedRoot/HallInterface.SettingView/ButtonBack");
             player.Click(Grid + "ButtonKefu");
             Assert.Contains("OpenURL http", player.Log.ToString());
             player.Click(panel + "ButtonShare");
             Assert.Contains("分享成功", player.Log.ToString());
+
+            // The game manager lists a downloaded game and deletes it: the hall offers its download again.
+            player.Click("101/DownItem/ButtonDown/ButtonStart");
+            player.Click(Box + "ButtonSure");
+            for (var t = 0; t < 200 && !(player.Look("101/DownItem") ?? "(inactive)").Contains("(inactive)"); t++) player.Do("wait 0.25");
+            Gone(player, "101/DownItem");
             player.Click(panel + "ButtonGameManager");
-            Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.GameManagerView/ButtonBack"), player.Log.ToString());
+            var manager = "UIRoot/NormalRoot/HallInterface.GameManagerView/";
+            var item = manager + "MiddlePanel/RankWealthList/Mask/Content/RankItem(Clone)/";
+            Assert.True(player.Until(item + "Text", "Baccarat"), player.Log.ToString());
+            player.Click(item + "Button");
+            Confirm(player, "是否要删除Baccarat?");
+            Gone(player, item + "Text");
+            player.Click(manager + "ButtonBack");
+            Assert.True(player.Until("101/DownItem/ButtonDown/ButtonStart"), player.Log.ToString());
+            Gone(player, manager + "ButtonBack");
+            player.Click(panel + "ButtonSetting");
+            Assert.True(player.Until("switch_count"), player.Log.ToString());
+            player.Click("switch_count");
+            Assert.True(player.Until("UIRoot/NormalRoot/UserInterface.LoginView/LoginMainUI/Root/Button_Weixin"), player.Log.ToString());
         }
 
         /// <summary>Closes the 7-day login window, which the hall's activity queue shows first.</summary>
@@ -406,6 +455,7 @@ namespace Games.Tests
         {
             Assert.True(player.Until(Hall + "/Activity/Root/7DaysLogin(Clone)/BtnClose"), player.Log.ToString());
             player.Click(Hall + "/Activity/Root/7DaysLogin(Clone)/BtnClose");
+            Gone(player, Hall + "/Activity/Root/7DaysLogin(Clone)");
         }
 
         [Fact]

@@ -58,19 +58,24 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void SpinPaysTheLinesPlayedAndShowsAWin()
+        public void SpinPaysTheLinesPlayedAndShowsTheWinUntilItIsTaken()
         {
             using var player = new Player();
             var user = Enter(player);
             var before = user.Account.Money;
             Press(player, user, "BottomUI/AllLineBtn", b => b.Lines == SlotsHook.MaxLines);
+            // A grid of one icon: each of the 9 lines pays five alike at the least stake (odds 10).
+            ((SlotsHook)user.Room.Hook).Random = new Dice(new int[15]);
             Press(player, user, "MidUI/StartBtn", b => b.Spins == 1);
             var won = ((SlotsHook)user.Room.Hook).Bets[user.Account.UserID].Won;
+            Assert.Equal(SlotsHook.MaxLines * 10 * user.Room.BasePoint, won);
             Assert.Equal(before - SlotsHook.MaxLines * user.Room.BasePoint + won, user.Account.Money);
-            if (won > 0)
-            {
-                Assert.True(player.Until(Ui + "Panels/CaijinPanel/Panel", null, 10), player.Log.ToString());
-            }
+            // The win's digits show on the bonus panel once the reels stop; it closes on its own after 5 s.
+            Assert.True(player.Until(Ui + "Panels/CaijinPanel/Panel", null, 10), player.Log.ToString());
+            Assert.DoesNotContain("(inactive)", player.Look(Ui + "Panels/CaijinPanel/Panel/Num" + (won.ToString().Length - 1)));
+            Assert.Contains("(inactive)", player.Look(Ui + "Panels/CaijinPanel/Panel/Num" + won.ToString().Length));
+            for (var i = 0; i < 40 && !player.Look(Ui + "Panels/CaijinPanel/Panel").Contains("(inactive)"); i++) player.Do("wait 0.25");
+            Assert.Contains("(inactive)", player.Look(Ui + "Panels/CaijinPanel/Panel"));
         }
 
         [Fact]

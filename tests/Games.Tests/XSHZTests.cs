@@ -43,16 +43,26 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void BetUpAndDownStepByTheBaseAndWrap()
+        public void BetUpAndDownStepByTheBaseAndWrapAndTheSpinPaysTheBetChosen()
         {
             using var player = new Player();
-            var unit = Enter(player).Room.BasePoint;
+            var entered = Enter(player);
+            var unit = entered.Room.BasePoint;
             player.Click(Infos + "PerScore/ButtonAdd");
             Assert.True(player.Until(Infos + "PerScore/BetValue", "\"" + 2 * unit + "\""), player.Log.ToString());
             Assert.True(player.Until(Infos + "TotalScore/BetTotalValue", "\"" + 60 * unit + "\""), player.Log.ToString());
             player.Click(Infos + "PerScore/ButtonMinus");
             player.Click(Infos + "PerScore/ButtonMinus");
             Assert.True(player.Until(Infos + "PerScore/BetValue", "\"" + 10 * unit + "\""), player.Log.ToString());
+
+            // A losing spin (55) takes the bet chosen on all 30 lines.
+            var user = entered.Account;
+            var before = user.Money;
+            ((XSHZHook)entered.Room.Hook).Random = new Dice(Losing);
+            player.Click(Infos + "ButtonStart");
+            for (var i = 0; i < 40 && user.Money == before; i++) player.Do("wait 0.25");
+            Assert.Equal(before - 300 * unit, user.Money);
+            Assert.True(player.Until(Money, "\"" + XSHZ.Util.ConvertMoney(user.Money) + "\""), player.Log.ToString());
         }
 
         /// <summary>A grid paying three 0s on the top line beside three scatters (11), the icons falling into the three

@@ -4,7 +4,7 @@
 // the least stake; 90 all lines at the most stake. 82 spins: lines x stake is paid, a 5x3 grid of
 // eight icons is drawn and each played line pays stake x odds for three or more alike from the
 // left; the answer is 62 CMD_S_TypeScroll (money after the win, the win, freeCount 0). A spin the
-// money does not cover is answered with no win and the money as it was.
+// money does not cover is answered with no win and the money as it was. Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using Slots;
@@ -47,7 +47,7 @@ namespace ServerStandIn
             public long Won;
         }
 
-        private readonly Random random = new Random();
+        public Random Random = new Random();
         /// <summary>Each user's bet, by user id.</summary>
         public readonly Dictionary<int, Bet> Bets = new Dictionary<int, Bet>();
 
@@ -108,7 +108,7 @@ namespace ServerStandIn
                 int[] grid = new int[Columns * 3];
                 for (int i = 0; i < grid.Length; i++)
                 {
-                    grid[i] = random.Next(Icons);
+                    grid[i] = Random.Next(Icons);
                 }
                 for (int line = 0; line < bet.Lines; line++)
                 {
