@@ -18,9 +18,11 @@ namespace Games.Tests
 
         /// <summary>Goes from the hall through the first room into the game (Player.EnterGame) and waits for the
         /// station; answers the user's account.</summary>
-        static Account Enter(Player player)
+        static Account Enter(Player player, Dice dice = null)
         {
-            var user = player.EnterGame(NameID).Account;
+            var seat = player.EnterGame(NameID);
+            var user = seat.Account;
+            if (dice != null) ((ColorFulHook)seat.Room.Hook).Random = dice;
             Assert.True(player.Until(Bottom + "UserInfo/TextMoney", null, 60), player.Log.ToString());
             Assert.True(player.Until(Bottom + "UserInfo/TextMoney", Money(user.Money)), player.Log.ToString());
             Assert.True(player.Until(Bet + "TextSingleBet", "\"1\""), player.Log.ToString());
@@ -61,7 +63,8 @@ namespace Games.Tests
         public void BetUpAndDownStepTheMultipleAndWrapAtTheLimits()
         {
             using var player = new Player();
-            var user = Enter(player);
+            // Nine fruits all unlike: no line pays.
+            var user = Enter(player, new Dice(0, 1, 2, 3, 4, 5, 6, 7, 8));
             player.Click(Bet + "ButtonPlus");
             Assert.True(player.Until(Bet + "TextSingleBet", "\"2\""), player.Log.ToString());
             Assert.True(player.Until(Bet + "TextTotalbet", "\"80\""), player.Log.ToString());
@@ -73,6 +76,7 @@ namespace Games.Tests
             var before = user.Money;
             player.Click(Bottom + "ButtonStart");
             RoundOver(player, user, before);
+            Assert.Equal(before - 400, user.Money);
         }
 
         [Fact]

@@ -4,7 +4,7 @@
 // fruits 0..9 (the client's FruitsSprite) drawn at random. Each of the 8 lines of the 3x3 board
 // (3 rows, 3 columns, 2 diagonals) holding one fruit three times pays that fruit's odds x the
 // multiple. iUserScore is the money after the stake: the client adds the win itself (WinPanelView).
-// Players at the desk are told of each other (3) and of money changes (101).
+// Players at the desk are told of each other (3) and of money changes (101). Random is the table's dice.
 using System;
 using ColorFul;
 using Sockets;
@@ -29,7 +29,7 @@ namespace ServerStandIn
             new[] { 0, 3, 6 }, new[] { 1, 4, 7 }, new[] { 2, 5, 8 },
             new[] { 0, 4, 8 }, new[] { 2, 4, 6 } };
 
-        private readonly Random random = new Random();
+        public Random Random = new Random();
 
         public override byte Station(RoomUser user)
         {
@@ -79,7 +79,7 @@ namespace ServerStandIn
             result.iTypeSuspend = new byte[9];
             for (int i = 0; i < 9; i++)
             {
-                result.iTypeImgid[i] = random.Next(Odds.Length);
+                result.iTypeImgid[i] = Random.Next(Odds.Length);
             }
             foreach (int[] line in Board)
             {
