@@ -104,6 +104,11 @@ namespace ServerStandIn
             return Room.Users.FindAll(u => u.Desk == desk);
         }
 
+        protected List<RoomUser> Seated()
+        {
+            return Room.Users.FindAll(u => u.Seated);
+        }
+
         /// <summary>Moves money to (positive) or from (negative) the user; false when short.</summary>
         protected bool Pay(RoomUser user, long amount)
         {

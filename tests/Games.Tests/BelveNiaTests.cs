@@ -1,6 +1,7 @@
 using System.Linq;
 using ServerStandIn;
 using Xunit;
+using static Games.Tests.FishTable;
 
 namespace Games.Tests
 {
@@ -11,21 +12,6 @@ namespace Games.Tests
         const int NameID = 103;
         const string Ui = "FishGameUI/";
         const string Box = "UIRoot/PopupRoot/MessageBox/Panel/";
-
-        /// <summary>Goes from the login through the hall and a room to the table; answers the user in the room.</summary>
-        static RoomUser Enter(Player player)
-        {
-            var user = player.EnterGame(NameID);
-            Assert.True(player.Until(Platform(user) + "Money", "\"" + user.Account.Money + "\"", 60), player.Log.ToString());
-            Assert.True(player.Until(Platform(user) + "Multiple", "\"10\""), player.Log.ToString());
-            return user;
-        }
-
-        /// <summary>One's own gun is on the bottom row: the view turns the table for seats 0-2.</summary>
-        static string Platform(RoomUser user)
-        {
-            return Ui + "Platforms/Platform" + (user.Seat < 3 ? user.Seat + 3 : user.Seat) + "/";
-        }
 
         /// <summary>Holds the mouse button down a moment at a time until the condition holds (a shot at most every 0.3 s).</summary>
         static bool Shoot(Player player, System.Func<bool> until, int times = 60)
@@ -53,7 +39,7 @@ namespace Games.Tests
         public void CannonMultipleSetsTheShotsCostAndACaughtFishPays()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var user = Enter(player, NameID);
             var hook = (BelveNiaHook)user.Room.Hook;
             hook.Random = new Dice(Enumerable.Repeat(1, 100).ToArray());
             player.Click(Platform(user) + "mulripleBut/Plus");
@@ -84,7 +70,7 @@ namespace Games.Tests
         public void LockedShotsCatchASweepFishWhoseSweepIsAnsweredThenLeaveReachesTheHall()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var user = Enter(player, NameID);
             var hook = (BelveNiaHook)user.Room.Hook;
             player.Click(Ui + "Buttons/Lock");
             Assert.True(player.Until(Ui + "LockedBg"), player.Log.ToString());

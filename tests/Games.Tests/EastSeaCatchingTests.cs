@@ -1,6 +1,7 @@
 using System.Linq;
 using ServerStandIn;
 using Xunit;
+using static Games.Tests.FishTable;
 
 namespace Games.Tests
 {
@@ -13,37 +14,11 @@ namespace Games.Tests
         const string Buttons = Ui + "Buttons/";
         const string Box = "UIRoot/PopupRoot/MessageBox/Panel/";
 
-        /// <summary>Goes from the login through the hall and a room to the table; answers the user in the room.</summary>
-        static RoomUser Enter(Player player)
-        {
-            var user = player.EnterGame(NameID);
-            Assert.True(player.Until(Platform(user) + "Money", "\"" + user.Account.Money + "\"", 60), player.Log.ToString());
-            Assert.True(player.Until(Platform(user) + "Multiple", "\"10\""), player.Log.ToString());
-            return user;
-        }
-
-        /// <summary>The player's own cannon platform: the table turns so that it is at the bottom (view seats 3 to 5).</summary>
-        static string Platform(RoomUser user)
-        {
-            return Ui + "Platforms/Platform" + (user.Seat % 3 + 3) + "/";
-        }
-
-        /// <summary>Presses the mouse button a frame at a time until the stand-in has taken a shot (fish must be in sight).</summary>
-        static void Fire(Player player, RoomUser user)
-        {
-            var before = user.Account.Money;
-            for (var i = 0; i < 40 && user.Account.Money == before; i++)
-            {
-                player.Do("key Mouse0");
-                player.Do("wait 0.25");
-            }
-        }
-
         [Fact]
         public void FireAndCannonMultipleTakeTheShotsThenHelpAndLeaveToTheHall()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var user = Enter(player, NameID);
             // The table's dice let no fish be caught here: only shots move the money.
             ((EastSeaCatchingHook)user.Room.Hook).Random = new Dice(Enumerable.Repeat(1, 400).ToArray());
             var money = user.Account.Money;
@@ -79,7 +54,7 @@ namespace Games.Tests
         public void SpeedLockAndAutoFireTurnOnAndLockedShotsCatchAFish()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var user = Enter(player, NameID);
             player.Click(Buttons + "Speed");
             Assert.True(player.Until(Ui + "SpeedAttackedBg"), player.Log.ToString());
             player.Click(Buttons + "Lock");

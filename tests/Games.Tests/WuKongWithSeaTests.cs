@@ -1,6 +1,7 @@
 using System.Linq;
 using ServerStandIn;
 using Xunit;
+using static Games.Tests.FishTable;
 
 namespace Games.Tests
 {
@@ -11,39 +12,11 @@ namespace Games.Tests
         const int NameID = 121;
         const string Ui = "FishGameUI/";
 
-        /// <summary>Goes from the login through the hall and a room to the table; answers the user in the room.</summary>
-        static RoomUser Enter(Player player)
-        {
-            var user = player.EnterGame(NameID);
-            Assert.True(player.Until(Platform(user) + "Money", "\"" + user.Account.Money + "\"", 60), player.Log.ToString());
-            Assert.True(player.Until(Platform(user) + "Multiple", "\"10\""), player.Log.ToString());
-            return user;
-        }
-
-        /// <summary>The own cannon's platform: the view turns a seat of the first half (GameLogicBase.IsViewTran)
-        /// half the table round, so the own cannon is always at the bottom.</summary>
-        static string Platform(RoomUser user)
-        {
-            return Ui + "Platforms/Platform" + (user.Seat < 3 ? user.Seat + 3 : user.Seat) + "/";
-        }
-
-        /// <summary>Holds the mouse button down a frame at a time until the stand-in has taken a shot
-        /// (the cannon fires once fish swim on the screen, at most every 0.3 s).</summary>
-        static void Fire(Player player, RoomUser user)
-        {
-            var before = user.Account.Money;
-            for (var i = 0; i < 60 && user.Account.Money == before; i++)
-            {
-                player.Do("key Mouse0");
-                player.Do("wait 0.25");
-            }
-        }
-
         [Fact]
         public void FireTakesTheCannonMultipleAndACatchPaysTheShooter()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var user = Enter(player, NameID);
             var before = user.Account.Money;
             Fire(player, user);
             Assert.Equal(before - 10, user.Account.Money);
@@ -68,7 +41,7 @@ namespace Games.Tests
         public void CannonMultipleWrapsLockTakesAFishAndLeaveReturnsToTheHall()
         {
             using var player = new Player();
-            var user = Enter(player);
+            var user = Enter(player, NameID);
             player.Click(Platform(user) + "mulripleBut/Plus");
             Assert.True(player.Until(Platform(user) + "Multiple", "\"20\""), player.Log.ToString());
             player.Click(Platform(user) + "mulripleBut/Minus");

@@ -279,11 +279,6 @@ namespace ServerStandIn
             }
         }
 
-        private List<RoomUser> Seated()
-        {
-            return Room.Users.FindAll(u => u.Seated);
-        }
-
         private long[] Mine(RoomUser user)
         {
             long[] mine;

@@ -177,11 +177,6 @@ namespace ServerStandIn
             left = Times[state == GameState.GS_Free ? 0 : state == GameState.GS_Bet ? 1 : state == GameState.GS_Deing ? 2 : 3];
         }
 
-        private List<RoomUser> Seated()
-        {
-            return Room.Users.FindAll(u => u.Seated);
-        }
-
         private long[] Mine(RoomUser user)
         {
             long[] mine;

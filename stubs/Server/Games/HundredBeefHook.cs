@@ -52,11 +52,6 @@ namespace ServerStandIn
             Every(1, Tick);
         }
 
-        private List<RoomUser> Players()
-        {
-            return Room.Users.FindAll(u => u.Seated);
-        }
-
         public override byte Station(RoomUser user)
         {
             return (byte)state;
@@ -177,7 +172,7 @@ namespace ServerStandIn
             mine[bet.iBetArea] += money;
             mine[Areas] += money;
             areaTotal[bet.iBetArea] += money;
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 Send(one, (uint)CowCow_SUB_S.SUB_S_PLAY_BET, new TagXiaZhu
                 {
@@ -215,7 +210,7 @@ namespace ServerStandIn
 
         private void TellQueue(int station, byte shang, byte success)
         {
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 Send(one, (uint)CowCow_SUB_S.SUB_S_RANK_NT, new SHANG_ZHUANG { station = station, shang = shang, dzhuangstation = List(), success = success });
             }
@@ -236,7 +231,7 @@ namespace ServerStandIn
 
         private void Tick()
         {
-            List<RoomUser> players = Players();
+            List<RoomUser> players = Seated();
             if (players.Count == 0)
             {
                 return;

@@ -56,11 +56,6 @@ namespace ServerStandIn
             Every(1, Tick);
         }
 
-        private List<RoomUser> Players()
-        {
-            return Room.Users.FindAll(u => u.Seated);
-        }
-
         public override byte Station(RoomUser user)
         {
             return (byte)state;
@@ -99,14 +94,14 @@ namespace ServerStandIn
 
         private long BankerMoney()
         {
-            RoomUser banker = Players().Find(u => u.Seat == zhuang);
+            RoomUser banker = Seated().Find(u => u.Seat == zhuang);
             return banker != null ? Money(banker) : zhuang == Robot ? robotMoney : 0;
         }
 
         public override byte[] StationData(RoomUser user)
         {
             // Who sits at the table: the newcomer hears of the others, the others of the newcomer.
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 if (one != user)
                 {
@@ -217,7 +212,7 @@ namespace ServerStandIn
                 return;
             }
             Take(user, bet.betAreaIndex, money);
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 Send(one, (uint)BaoHu.BH_NOTIFY.EC_GM_S_NOTIFY_BETRESULT, new SC_MSG_BET_RESULT
                 {
@@ -248,7 +243,7 @@ namespace ServerStandIn
                     }
                 }
             }
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 Send(one, (uint)BaoHu.BH_NOTIFY.EC_GM_S_NOTIFY_AUTOBET, new BH_MSG_AUTOBET
                 {
@@ -294,7 +289,7 @@ namespace ServerStandIn
 
         private void TellQueue(byte seat, byte up, byte success, sbyte error)
         {
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 Send(one, (uint)BaoHu.BH_NOTIFY.EC_GM_S_NOTIFY_SHANGZHUANG, new BH_MSG_SHANG_ZHUANG
                 {
@@ -315,13 +310,13 @@ namespace ServerStandIn
             if (zhuang == user.Seat)
             {
                 zhuang = Robot;
-                TellBanker(Players().FindAll(u => u != user));
+                TellBanker(Seated().FindAll(u => u != user));
             }
         }
 
         private void Tick()
         {
-            List<RoomUser> players = Players();
+            List<RoomUser> players = Seated();
             if (players.Count == 0 || --left > 0)
             {
                 return;

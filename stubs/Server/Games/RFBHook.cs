@@ -52,15 +52,10 @@ namespace ServerStandIn
             Every(1, Tick);
         }
 
-        private List<RoomUser> Players()
-        {
-            return Room.Users.FindAll(u => u.Seated);
-        }
-
         /// <summary>The players at the desk seats: the first eight seated.</summary>
         private List<RoomUser> AtSeats()
         {
-            List<RoomUser> players = Players();
+            List<RoomUser> players = Seated();
             return players.GetRange(0, Math.Min(Seats, players.Count));
         }
 
@@ -101,7 +96,7 @@ namespace ServerStandIn
             {
                 remainTime = left, chipNums = (long[])Chips.Clone(), chipLimits = (long[])Limits.Clone(),
                 historyData = new InitHistoryData { historyMap = Filled(history, GameConstData.MaxHistoryCount), cardShape = Filled(shapes, GameConstData.MaxHistoryCount / 6) },
-                totalPlayer = Players().Count, jackpotMoney = jackpot, countTime = (int[])Times.Clone(), myCurrentMoney = Money(user)
+                totalPlayer = Seated().Count, jackpotMoney = jackpot, countTime = (int[])Times.Clone(), myCurrentMoney = Money(user)
             };
         }
 
@@ -148,7 +143,7 @@ namespace ServerStandIn
         public override void OnSit(RoomUser user)
         {
             int mine = AtSeats().IndexOf(user);
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 if (one == user)
                 {
@@ -170,7 +165,7 @@ namespace ServerStandIn
             {
                 Send(user, RFB_ProtocolID.S_C_DESK_PLAYER_IN, Seat(seats[i], 0));
             }
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 Send(user, RFB_ProtocolID.S_C_PLAYER_LIST_REFRESH, Row(one));
             }
@@ -259,7 +254,7 @@ namespace ServerStandIn
                 total[area] += adds[area];
             }
             bets[user] = mine;
-            foreach (RoomUser one in Players())
+            foreach (RoomUser one in Seated())
             {
                 Send(one, RFB_ProtocolID.S_C_XIA_ZHU_RESULT, new UserBetResult
                 {
@@ -276,7 +271,7 @@ namespace ServerStandIn
 
         private void Tick()
         {
-            List<RoomUser> players = Players();
+            List<RoomUser> players = Seated();
             if (players.Count == 0 || --left > 0)
             {
                 return;

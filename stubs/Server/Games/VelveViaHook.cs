@@ -262,11 +262,6 @@ namespace ServerStandIn
             }
         }
 
-        private List<RoomUser> Seated()
-        {
-            return Room.Users.FindAll(u => u.Seated);
-        }
-
         private int[] Mine(RoomUser user)
         {
             int[] mine;
