@@ -34,6 +34,7 @@ public enum BLMRoomState
     kSitDown = 5,               // 房间已做下
     kLoadingRoom = 6,           // 加载房间中...
     kIsPlaying = 7,         // 游戏中
+    kRoomConnected = 8,         // 房间已链接
 }
 
 /// <summary>

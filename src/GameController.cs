@@ -847,7 +847,7 @@ public class GameController : RichBehaver
 	/// <param name="state">If set to <c>true</c> state.</param>
 	void  OnRoomConnectState(bool state)
 	{
-		Status.RoomState = state ? BLMRoomState.kConnected : BLMRoomState.kConnected;
+		Status.RoomState = state ? BLMRoomState.kRoomConnected : BLMRoomState.kConnected;
 		if (state == false && UserContent.Detail.Kick == false) {
 			if (RoomSocket.Instance.CloseSelf == true) {
 				TextTipView.Instance.Hide ();

@@ -161,12 +161,12 @@ namespace Baccarat
             int zhuangLen = 0, xianLen = 0, heLen = 0;
             for (var i = 0; i < data.Length; i++)
             {
-                // Results other than 0 and 1 all count as ties, including the 255 end marker.
+                // 0 counts as a zhuang win, 1 as a xian win and 2 as a tie; the 255 end marker as none.
                 if (data[i].byWinResult==0)
                     zhuangLen++;
                 else if(data[i].byWinResult == 1)
                      xianLen++;
-                else
+                else if (data[i].byWinResult == 2)
                     heLen++;
             }
             win_count_1.text = zhuangLen.ToString();
@@ -196,8 +196,7 @@ namespace Baccarat
                         guiezi_x ++;
                     }
                     int type = data[index].byWinResult;
-                    // A result of 255 marks the end of the history, so no later entry is drawn;
-                    // the win counts above still counted it as a tie.
+                    // A result of 255 marks the end of the history, so no later entry is drawn.
                     if (type == 255)
                         break;
                     GameObject dot = getOneDot(data[index].byWinResult);

@@ -46,6 +46,7 @@ namespace Baccarat
             {
                 _BtnList = TopNode.GetComponent<Button>();
                 _BtnList.onClick.AddListener(onShangZhuangClick);
+                _Status = TopNode.transform.Find("Text").GetComponent<Text>();
             }
 
             // Listeners are added in Awake, not Start, so they are in place even if the object is
@@ -97,10 +98,19 @@ namespace Baccarat
         private void ApplyZhuangResultFun(IEvent e)
         {
             ApplyZhuangResult_Event evt = e as ApplyZhuangResult_Event;
+            WaitForRankerDataHandle(evt.data.byZhuangList, evt.data.iNowNtStation);
         }
 
+        /// <summary>
+        /// list is the banker queue (seats, 255 after the last) and i the banker's station. A new
+        /// banker is shown; the button asks to step down while this player is banker or queued.
+        /// </summary>
         private void WaitForRankerDataHandle(byte[] list, int i = -1)
         {
+            if (i != ZhuangZhuID)
+                ShowZhuangzhuInfo(ZhuangZhuID = i);
+            int mine = GameLogicTable.Instance.MySeatNo;
+            ShowApplyBtn(i != mine && System.Array.IndexOf(list, (byte)mine) < 0);
         }
 
         private void onShangZhuangClick()
@@ -142,8 +152,8 @@ namespace Baccarat
 
         public void setBtnText(string title)
         {
-            // _Status and _BtnList are never assigned in this file. Calling these before they are
-            // bound throws.
+            // _Status and _BtnList are bound in Awake from UpUI/BtnList; without that button these
+            // throw.
             _Status.text = title;
         }
 

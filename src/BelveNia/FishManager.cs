@@ -131,12 +131,12 @@ namespace BelveNia
                 if (fish.fishId == eveArg.data.fish_id)
                 {
                     UnityEngine.Debug.LogError("申请炸鱼:" + fish.kind);
-                    ShootPlatform plat = FishGameUI.instance.platforms[eveArg.data.chair_id];
+                    ShootPlatform plat = FishGameUI.instance.platforms[GameLogicTable.Instance.IsViewTran() ? GameLogicTable.Instance.LogicToViewSeatNoForFish(eveArg.data.chair_id) : eveArg.data.chair_id];
                     long playerScore = -1;
                     long.TryParse(plat.moneyLabel.text.ToString(), out playerScore);
                     fishGroupPoint = fish.transform.position;
                     fishGroupPoint.z = 0;
-                    KillFish(fish, eveArg.data.chair_id, eveArg.data.i64FishSocre, playerScore + eveArg.data.i64FishSocre);
+                    KillFish(fish, eveArg.data.chair_id, eveArg.data.i64FishSocre, playerScore);
                    
                     if (eveArg.data.chair_id != GameLogicTable.Instance.myInfo.LogicSeat)
                     {

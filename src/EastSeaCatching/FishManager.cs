@@ -131,7 +131,7 @@ namespace EastSeaCatching
                 if (fish.fishId == eveArg.data.fish_id)
                 {
                     UnityEngine.Debug.LogError("申请炸鱼:" + fish.kind);
-                    ShootPlatform plat = FishGameUI.instance.platforms[eveArg.data.chair_id];
+                    ShootPlatform plat = FishGameUI.instance.platforms[GameLogicTable.Instance.IsViewTran() ? GameLogicTable.Instance.LogicToViewSeatNoForFish(eveArg.data.chair_id) : eveArg.data.chair_id];
                     long playerScore = -1;
                     long.TryParse(plat.moneyLabel.text.ToString(), out playerScore);
                     fishGroupPoint = fish.transform.position;

@@ -37,6 +37,11 @@ namespace FourBeef
             AddListener();
         }
 
+        private void OnDestroy()
+        {
+            RemoveListener();
+        }
+
         void AddListener()
         {
             #region 监听自己的事件
@@ -164,7 +169,7 @@ namespace FourBeef
         void HandlerUserUpEvent(IEvent evt)
         {
             HallEvent.HNRoomUserUpEvent data = evt as HallEvent.HNRoomUserUpEvent;
-            if (FBNetWorkMessageHandler.Instance.myInfo.DeskNo == data.DeskNo)
+            if (FBNetWorkMessageHandler.Instance.deskNo == data.DeskNo)
             {
                 int ClientNo = FB_UserDataProxy.GetInstance.GetClientNo(data.LogicSeat);
                 if (ClientNo >= 0 && ClientNo <= 3)

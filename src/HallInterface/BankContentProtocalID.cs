@@ -45,7 +45,7 @@ namespace HallInterface
     public class NEWMSG_GP_SC_BankTranRecord
     {
         /// <summary>
-        /// This is the count of records on the page. As a byte it stays within 0 to 255.
+        /// The record's index on its page: the bank keys records by Page and byCount.
         /// </summary>
         public byte byCount;
 

@@ -34,13 +34,16 @@ namespace Slots
     }
 
     /// <summary>
-    /// 最大投注 (90); the request goes out without a body.
+    /// 最大投注 (90); the request goes out without a body. The table's station and its answers to
+    /// the line and bet requests (61, 67, 68, 69, 70) carry the bet a line and the lines it holds.
     /// </summary>
     [Serializable]
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct CMD_C_MaxBet
     {
         public byte byDeskStation;
+        public Int32 iBetMoney;
+        public Int32 iLineCount;
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ namespace WaterMargin
     public class BigOrSmallControl : MonoBehaviour
     {
         public static BigOrSmallControl instance;
+        public GameObject bigSmallPanel;
 
         void Awake()
         {
@@ -32,14 +33,29 @@ namespace WaterMargin
 
         public void ShowSelf()
         {
-            gameObject.SetActive(true);
+            bigSmallPanel.SetActive(true);
             GameConfig.Instance.GameState = GameConfig.State.BeforeBigOrSmall;
             GameConfig.Instance.changeState = false;
         }
 
         public void HideSelf()
         {
-            gameObject.SetActive(false);
+            bigSmallPanel.SetActive(false);
+        }
+
+        public void smallBtnFun()
+        {
+            SendMessageToS(0);
+        }
+
+        public void middleBtnFun()
+        {
+            SendMessageToS(2);
+        }
+
+        public void bigBtnFun()
+        {
+            SendMessageToS(1);
         }
 
         /// <summary>

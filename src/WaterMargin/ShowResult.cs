@@ -11,6 +11,8 @@ namespace WaterMargin
         public static ShowResult instance;
         //图标, 按图标ID
         public Sprite[] typeSprites;
+        //得分/比倍按钮, 有赢分时显示
+        public GameObject getOrBigSmall;
 
         void Awake()
         {
@@ -42,6 +44,10 @@ namespace WaterMargin
                 {
                     ButtonUIManager.GetWinMoneyBtnFun();
                 }
+                else
+                {
+                    getOrBigSmall.SetActive(true);
+                }
             }
             else
             {
@@ -55,6 +61,7 @@ namespace WaterMargin
         /// </summary>
         public void Finished()
         {
+            getOrBigSmall.SetActive(false);
             if (BigOrSmallControl.instance != null)
             {
                 BigOrSmallControl.instance.HideSelf();
@@ -68,6 +75,22 @@ namespace WaterMargin
             {
                 ButtonUIManager.IfAutoOn(GameUI.Instance.buttonUiInfo);
             }
+        }
+
+        /// <summary>
+        /// 得分按钮
+        /// </summary>
+        public void GetWinMoneyBtnFun()
+        {
+            ButtonUIManager.GetWinMoneyBtnFun();
+        }
+
+        /// <summary>
+        /// 比倍按钮
+        /// </summary>
+        public void BigSmallBtnFun()
+        {
+            ButtonUIManager.BigSmallBtnFun();
         }
     }
 }

@@ -324,11 +324,12 @@ namespace XSHZ
         {
             yield return new WaitForSeconds(time);
             // The full cost is bet times LineCount; the request is refused if the balance is
-            // short, and the button stays interactable.
+            // short, the button stays interactable and the table waits again.
             if (currentMoney < CurrentSelectedBetValue * GameConfig.LineCount)
             {
                 //提示钱不够
                 PopMessageView.Instance.ShowPopMessage("您当前的金钱不足");
+                GameState = GameState.Wait;
                 yield break;
             }
             else

@@ -166,7 +166,7 @@ namespace ServerStandIn
             connection.Send(BANK, ass, 0, answer);
         }
 
-        /// <summary>(151,7) the user's transfers, newest first, at most dwCount: HandleCode 9 each, 10 when none.</summary>
+        /// <summary>(151,7) page dwCount (from 0, 6 a page as the bank shows them) of the user's transfers, newest first: HandleCode 9 each, 10 when none.</summary>
         private void BankRecords(Connection connection, NetPackage package)
         {
             MSG_GP_S_BankTranRecordReq request = Read<MSG_GP_S_BankTranRecordReq>(package);
@@ -177,7 +177,8 @@ namespace ServerStandIn
                 transfers = new List<Transfer>(account.Transfers);
             }
             transfers.Reverse();
-            int count = request.dwCount > 0 ? Math.Min(request.dwCount, transfers.Count) : transfers.Count;
+            int first = request.dwCount * 6;
+            int count = Math.Max(Math.Min(6, transfers.Count - first), 0);
             uint ass = BankContentProtocalID.ASS_GP_BANKNEW_TRANS_RECORD;
             if (count == 0)
             {
@@ -186,11 +187,11 @@ namespace ServerStandIn
             }
             for (int i = 0; i < count; i++)
             {
-                Transfer transfer = transfers[i];
+                Transfer transfer = transfers[first + i];
                 NEWMSG_GP_SC_BankTranRecord record = new NEWMSG_GP_SC_BankTranRecord();
-                record.byCount = (byte)count;
+                record.byCount = (byte)i;
                 record.totalCount = transfers.Count;
-                record.Page = 1;
+                record.Page = request.dwCount;
                 record.dwUserID = (uint)transfer.From.UserID;
                 record.destUserID = (uint)transfer.To.UserID;
                 record.szSrcName = Field(transfer.From.NickName, 64);

@@ -112,7 +112,6 @@ namespace ServerStandIn
             answer.Add(state);
             answer.AddRange(BitConverter.GetBytes(reward));
             connection.Send(TASK, 2, 0, answer.ToArray());
-            PushSync(connection);
         }
         #endregion
 

@@ -107,7 +107,7 @@ namespace ServerStandIn
                 MSG_GP_S_MemberCard_Item item = new MSG_GP_S_MemberCard_Item();
                 item.id = HallData.MemberCards[i, 0];
                 item.szTitle = Field(HallData.MemberCardTitles[i], 16);
-                item.szContent = Field(HallData.MemberCards[i, 1] + "天", 256);
+                item.szContent = Field("{\"array\":{\"1\":\"" + HallData.MemberCards[i, 1] + "天\"}}", 256);
                 item.effectiveTime = 0;
                 item.srcValue = HallData.MemberCards[i, 2];
                 item.curValue = HallData.MemberCards[i, 2];
@@ -213,7 +213,6 @@ namespace ServerStandIn
                 account.Money += answer.iGetMoney;
             }
             connection.Send(SIGN, 2, 0, answer);
-            PushSync(connection);
         }
         #endregion
 

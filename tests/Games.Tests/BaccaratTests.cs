@@ -42,6 +42,8 @@ namespace Games.Tests
             var user = Enter(player);
             var account = user.Account;
             var hook = (BaccaratHook)user.Room.Hook;
+            // every round a tie while the dice last: six tens, 0 to 0
+            hook.Random = new Dice(Enumerable.Repeat(new[] { 0, 10 }, 6 * 12).SelectMany(c => c).ToArray());
 
             // the banker seat asks for more gold than a guest holds: refused before anything is sent
             player.Click(Ui + "UpUI/BtnList");
@@ -68,16 +70,27 @@ namespace Games.Tests
             Assert.True(player.Until(Settle.TrimEnd('/'), null, 30), player.Log.ToString());
             var total = Shown(player, Settle + "Total");
             Assert.Equal(total, Shown(player, Settle + "Area0"));
-            // the stake comes back with the win (total 100), alone on a tie (0) or not at all (-100)
-            Assert.Equal(rich + 100 + total, account.Money);
+            // on the tie the stake comes back alone
+            Assert.Equal(0, total);
+            Assert.Equal(rich + 100, account.Money);
 
-            var dots = player.Do("tree " + Ui + "DownUI/Dots").Count(l => l.StartsWith("  dot_") && !l.Contains("(inactive)"));
-            Assert.True(dots >= 1, player.Log.ToString());
+            var dots = player.Do("tree " + Ui + "DownUI/Dots").Where(l => l.StartsWith("  dot_") && !l.Contains("(inactive)")).ToList();
+            Assert.True(dots.Count >= 1, player.Log.ToString());
+            // the tie count counts the road's ties (dot_2), not the end marker after the last round
+            var ties = dots.Count(l => l.StartsWith("  dot_2"));
+            Assert.True(ties >= 1, player.Log.ToString());
+            Assert.Equal(ties, Shown(player, Ui + "DownUI/CurveData/win_count_3"));
 
             // the settled gold now meets the banker seat's limit: the request reaches the stand-in's queue
             player.Click(Ui + "UpUI/BtnList");
             for (var t = 0; t < 40 && !hook.ZhuangQueue.Contains(user.Seat); t++) player.Do("wait 0.25");
             Assert.Contains(user.Seat, hook.ZhuangQueue);
+            // queued, the button asks to step down; between rounds the seat is taken and shown
+            Assert.True(player.Until(Ui + "UpUI/BtnList/Text", "下庄", 10), player.Log.ToString());
+            Assert.True(player.Until(Pop, "本局庄家是：" + account.NickName + ",ID:" + account.UserID, 60), player.Log.ToString());
+            // the banker asks to step down and leaves the seat at the round's end
+            player.Click(Ui + "UpUI/BtnList");
+            Assert.True(player.Until(Ui + "UpUI/BtnList/Text", "上庄", 60), player.Log.ToString());
         }
 
         [Fact]

@@ -24,17 +24,6 @@ namespace Games.Tests
             return until();
         }
 
-        /// <summary>Waits until the text shown at path is the stand-in's money at that time.</summary>
-        static bool ShowsMoney(Player player, string path, RoomUser user)
-        {
-            for (var t = 0; t < 40; t++)
-            {
-                if (player.Look(path).Contains("\"" + user.Account.Money + "\"")) return true;
-                player.Do("wait 0.25");
-            }
-            return false;
-        }
-
         [Fact]
         public void CannonMultipleSetsTheShotsCostAndACaughtFishPays()
         {
@@ -80,11 +69,22 @@ namespace Games.Tests
                 && player.Look("FishGameScene/FishList/fish_23")?.Contains("(inactive)") != false; t++) player.Do("wait 0.5");
             player.Do("wait 2");
             hook.Random = new Dice(Enumerable.Repeat(0, 20).ToArray());
-            Assert.True(Shoot(player, () => player.Log.ToString().Contains("ProcessNotify:108")), player.Log.ToString());
+            // One shot at a time, the next once its catch is in: no shot's echo (104, the money left) comes between the sweep
+            // fish's catch and its coins.
+            int Catches() => System.Text.RegularExpressions.Regex.Matches(player.Log.ToString(), "ProcessNotify:10[58]").Count;
+            for (var i = 0; i < 20 && !player.Log.ToString().Contains("ProcessNotify:108"); i++)
+            {
+                var caught = Catches();
+                player.Do("key Mouse0");
+                for (var t = 0; t < 16 && Catches() == caught; t++) player.Do("wait 0.25");
+            }
+            Assert.Contains("ProcessNotify:108", player.Log.ToString());
             Assert.True(player.Until(Platform(user) + "lockFish"), player.Log.ToString());
             Assert.True(user.Account.Won > 0, player.Log.ToString());
             for (var t = 0; t < 20 && !player.Log.ToString().Contains("ProcessNotify:109"); t++) player.Do("wait 0.25");
             Assert.Contains("ProcessNotify:109", player.Log.ToString());
+            // The sweep's win lands on the own platform's money (FishManager.SweepFishReq reads it through the view seat).
+            Assert.True(ShowsMoney(player, Platform(user) + "Money", user), player.Log.ToString());
 
             player.Click(Ui + "Buttons/Return");
             Assert.True(player.Until(Box + "Content", "确定退出到大厅"), player.Log.ToString());

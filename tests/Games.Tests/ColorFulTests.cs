@@ -98,13 +98,14 @@ namespace Games.Tests
         public void AfterAWinTheNextSpinIsTakenByHand()
         {
             using var player = new Player();
-            var user = Enter(player);
+            // A spin of nine unlike fruits, one of three 0s on the top row (2), then nine unlike again.
+            var user = Enter(player, new Dice(0, 1, 2, 3, 4, 5, 6, 7, 8, 0, 0, 0, 1, 2, 3, 4, 5, 6, 0, 1, 2, 3, 4, 5, 6, 7, 8));
             // Auto spins until a round wins; auto goes off while the win shows, so that round is the last.
             player.Click(Bottom + "ButtonAuto");
             for (var t = 0; t < 400; t++)
             {
                 var won = player.Look(Bet + "TextWinScore");
-                if (won != null && !won.Contains("\"\"") && !won.Contains("\"0\"")) break;
+                if (won != null && won.Contains("\"2\"")) break;
                 player.Do("wait 0.1");
             }
             player.Click(Bottom + "ButtonAuto");
@@ -113,6 +114,7 @@ namespace Games.Tests
             var before = user.Money;
             player.Click(Bottom + "ButtonStart");
             RoundOver(player, user, before);
+            Assert.Equal(before - 40, user.Money);
         }
 
         [Fact]

@@ -60,6 +60,21 @@ namespace Games.Tests
             player.Click(Buttons + "Lock");
             Assert.True(player.Until(Ui + "LockedBg"), player.Log.ToString());
 
+            // Every twentieth fish is the sweep bomb (22), the biggest the lock takes: its catch (108) is counted in on the own
+            // platform's money (FishManager.SweepFishReq reads it through the view seat) and its sweep is answered (109).
+            for (var t = 0; t < 60 && player.Look("FishGameScene/FishList/fish_22")?.Contains("(inactive)") != false; t++) player.Do("wait 0.5");
+            ((EastSeaCatchingHook)user.Room.Hook).Random = new Dice(Enumerable.Repeat(0, 400).ToArray());
+            for (var i = 0; i < 60 && !player.Log.ToString().Contains("ProcessNotify:108"); i++)
+            {
+                player.Do("key Mouse0");
+                player.Do("wait 0.5");
+            }
+            Assert.Contains("ProcessNotify:108", player.Log.ToString());
+            // No shot still in flight catches another fish meanwhile.
+            ((EastSeaCatchingHook)user.Room.Hook).Random = new Dice(Enumerable.Repeat(1, 400).ToArray());
+            Assert.True(ShowsMoney(player, Platform(user) + "Money", user), player.Log.ToString());
+            Assert.Contains("ProcessNotify:109", player.Log.ToString());
+
             // Auto fire (a permission every user holds) shoots on its own at the fish locked on; the table's dice catch each fish hit.
             ((EastSeaCatchingHook)user.Room.Hook).Random = new Dice(Enumerable.Repeat(0, 400).ToArray());
             player.Click(Buttons + "Auto");

@@ -24,6 +24,17 @@ namespace Games.Tests
             return Ui + "Platforms/Platform" + (user.Seat < 3 ? user.Seat + 3 : user.Seat) + "/";
         }
 
+        /// <summary>Waits until the text shown at path is the stand-in's money at that time.</summary>
+        public static bool ShowsMoney(Player player, string path, RoomUser user)
+        {
+            for (var t = 0; t < 40; t++)
+            {
+                if (player.Look(path).Contains("\"" + user.Account.Money + "\"")) return true;
+                player.Do("wait 0.25");
+            }
+            return false;
+        }
+
         /// <summary>Holds the mouse button down a frame at a time until the stand-in has taken a shot
         /// (the cannon fires once fish swim on the screen, at most every 0.3 s).</summary>
         public static void Fire(Player player, RoomUser user)

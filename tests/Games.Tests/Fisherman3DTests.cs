@@ -56,13 +56,17 @@ namespace Games.Tests
         public void ACaughtFishCountsInTheKillStatistics()
         {
             using var player = new Player();
-            Enter(player);
+            var user = Enter(player);
             for (var i = 0; i < 60 && !player.Log.ToString().Contains("ProcessNotify:105"); i++)
             {
                 player.Do("key Mouse0");
                 player.Do("wait 1");
             }
             Assert.Contains("ProcessNotify:105", player.Log.ToString());
+            // The win's coins land and stack at the seat's coin frames (CoinItem) until they go.
+            Assert.True(player.Until(Platform(user) + "GunTran/CoinItem"), player.Log.ToString());
+            for (var t = 0; t < 20 && player.Look(Platform(user) + "GunTran/CoinItem") != null; t++) player.Do("wait 0.25");
+            Assert.DoesNotContain("Fisherman3D.CoinItem", player.Log.ToString());
             player.Click(Buttons + "Calc");
             Assert.True(player.Until(Ui + "CalcPanel/TotalMoney"), player.Log.ToString());
             Assert.Contains(player.Do("tree " + Ui + "CalcPanel/FishList"), l => l.Contains("\"x") && !l.Contains("\"x0\""));

@@ -101,10 +101,17 @@ namespace Games.Tests
         {
             using var player = new Player();
             var user = Enter(player);
+            var hall = user.Hall;
             player.Click(Up + "Setting");
             player.Click(Up + "OptionPanel/Quit");
             Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView", null, 30), player.Log.ToString());
             Assert.DoesNotContain(Player.World.Catalog.FindGame(NameID).Rooms.SelectMany(r => r.Users), u => u.Account == user && u.Seated);
+            // Back at the table once the hall has logged in again: the own stand-up was taken by the table's screen as it
+            // went, and that screen, gone with its listeners, answers none of the new one's events.
+            for (var t = 0; t < 80 && (user.Hall == null || user.Hall == hall); t++) player.Do("wait 0.25");
+            player.EnterRoom(NameID);
+            Assert.True(player.Until(State, "玩家准备", 60), player.Log.ToString());
+            Assert.DoesNotContain("FB_UIActionController", player.Log.ToString());
         }
     }
 }

@@ -149,9 +149,10 @@ namespace Games.Tests
         /// <summary>
         /// A dropped room connection: the room reconnects and the table, which forgot the player, gives the
         /// station with multiple 1; the game sends it the multiple it held (91, 2), so the next raise makes 3.
+        /// Leaving, coming back and leaving again: the hall lists every game each time.
         /// </summary>
         [Fact]
-        public void ADroppedRoomConnectionResyncsTheMultipleAndLeaveReturnsToTheHall()
+        public void ADroppedRoomConnectionResyncsTheMultipleAndLeavingTwiceBringsBackTheWholeGameList()
         {
             using var player = new Player();
             var seat = player.EnterGame(NameID);
@@ -163,11 +164,26 @@ namespace Games.Tests
             player.Click(Bet + "Single/ButtonPlus");
             // without the resync the table would answer 2
             Assert.True(player.Until(Bet + "Single/TextSingleBet", "\"3\""), player.Log.ToString());
-            player.Click(Top + "ButtonReturn");
-            Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
-            player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");
-            Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView", null, 60), player.Log.ToString());
-            Assert.Null(player.Look(Ui.TrimEnd('/')));
+            void Leave()
+            {
+                var hall = seat.Account.Hall;
+                player.Click(Top + "ButtonReturn");
+                Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
+                player.Click("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return");
+                Assert.True(player.Until("UIRoot/NormalRoot/HallInterface.HallView", null, 60), player.Log.ToString());
+                Assert.Null(player.Look(Ui.TrimEnd('/')));
+                // the hall logs in again and lists the games anew
+                for (var t = 0; t < 80 && (seat.Account.Hall == null || seat.Account.Hall == hall); t++) player.Do("wait 0.25");
+                foreach (var game in Player.World.Catalog.Games)
+                {
+                    for (var t = 0; t < 40 && player.Look(game.NameID.ToString()) == null; t++) player.Do("wait 0.25");
+                    Assert.True(player.Look(game.NameID.ToString()) != null, game.NameID + "\n" + player.Log);
+                }
+            }
+            Leave();
+            player.EnterRoom(NameID);
+            Assert.True(player.Until(Bet + "Total/TextTotalBet", "\"9\"", 60), player.Log.ToString());
+            Leave();
         }
     }
 }

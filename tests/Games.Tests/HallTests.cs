@@ -16,6 +16,7 @@ namespace Games.Tests
         const string User = "UIRoot/FixedRoot/HallInterface.UserView/";
         const string Exchange = "UIRoot/FixedRoot/HallInterface.ExchangeView/";
         const string Reward = "UIRoot/PopupRoot/CellInteraction.PopReward/item/Text";
+        const string Gold = Hall + "/Main/Top/UserInfoRoot/UserInfo/TokenInfoRoot/TokenInfo/Gold/Text";
 
         /// <summary>Logs in (WeChat sign-in stand-in) and answers the user's account in the stand-in.</summary>
         static Account EnterHall(Player player)
@@ -131,7 +132,7 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void BankTransfersToAUserFoundByIdAndListsIt()
+        public void BankTransfersToAUserFoundByIdAndListsEachTransfer()
         {
             using var player = new Player();
             var user = EnterHall(player);
@@ -139,19 +140,27 @@ namespace Games.Tests
             user.Bank = 10000;
             user.BankPassword = Md5("bank12");
             OpenBank(player, "ButtonPresent");
-            player.Type(Bank + "RightPanel/PresentPanel/IDInput", friend.UserID.ToString());
-            Assert.True(player.Until(Bank + "RightPanel/PresentPanel/ShowNameContent", friend.NickName), player.Log.ToString());
-            player.Type(Bank + "RightPanel/PresentPanel/GoldInput", "3000");
-            player.Type(Bank + "RightPanel/PresentPanel/PswInput", "bank12");
-            player.Click(Bank + "RightPanel/PresentPanel/ButtonSure");
-            Confirm(player, "确定赠送3000金币给用户(" + friend.UserID + ":" + friend.NickName + ")吗？");
-            Confirm(player, "您成功转账：3000,实际到账：3000!");
-            Assert.Equal(3000, friend.Bank);
-            Assert.Equal(7000, user.Bank);
+            foreach (var gold in new[] { 3000, 2000 })
+            {
+                player.Type(Bank + "RightPanel/PresentPanel/IDInput", friend.UserID.ToString());
+                Assert.True(player.Until(Bank + "RightPanel/PresentPanel/ShowNameContent", friend.NickName), player.Log.ToString());
+                player.Type(Bank + "RightPanel/PresentPanel/GoldInput", gold.ToString());
+                player.Type(Bank + "RightPanel/PresentPanel/PswInput", "bank12");
+                player.Click(Bank + "RightPanel/PresentPanel/ButtonSure");
+                Confirm(player, "确定赠送" + gold + "金币给用户(" + friend.UserID + ":" + friend.NickName + ")吗？");
+                Confirm(player, "您成功转账：" + gold + ",实际到账：" + gold + "!");
+            }
+            Assert.Equal(5000, friend.Bank);
+            Assert.Equal(5000, user.Bank);
 
+            // Both transfers on the first page, newest first.
             player.Click(Bank + "LeftPanel/Grid/ButtonRecord/ActiveArea");
-            Assert.True(player.Until(Bank + "RightPanel/PresentRecordPanel/TotalPageText", "\"1\""), player.Log.ToString());
-            Assert.Contains(friend.NickName, player.Look(Bank + "RightPanel/PresentRecordPanel/RecordList/RecordListMask/Content/RecordItem/recieveName"));
+            var records = Bank + "RightPanel/PresentRecordPanel/RecordList/RecordListMask/Content/";
+            Assert.True(player.Until(records + "RecordItem(Clone)/money", "\"3000\""), player.Log.ToString());
+            Assert.Contains("\"2000\"", player.Look(records + "RecordItem/money"));
+            Assert.Contains(friend.NickName, player.Look(records + "RecordItem/recieveName"));
+            Assert.Contains("\"1\"", player.Look(Bank + "RightPanel/PresentRecordPanel/CurrentPageText"));
+            Assert.Contains("\"1\"", player.Look(Bank + "RightPanel/PresentRecordPanel/TotalPageText"));
         }
 
         [Fact]
@@ -167,6 +176,8 @@ namespace Games.Tests
             var prize = user.Money - gold;
             Assert.Contains((int)prize, HallData.SignPrizes);
             Assert.Contains("x" + prize, player.Look(Reward));
+            // The hall shows what the account holds: the prize counted once.
+            Assert.True(player.Until(Gold, "\"" + UtilsTool.GetMoneyStringByLong(user.Money) + "\""), player.Log.ToString());
 
             // Main id 160 is shared by the wheel's check (1), its spin (2) and the 7-day login (3, 4): each still answers.
             player.Click("UIRoot/PopupRoot/CellInteraction.PopReward/Button");
@@ -245,6 +256,7 @@ namespace Games.Tests
             Assert.True(player.Until(Shop + "GoodsList/Mask/Content/1/Button/Diamend/Text", "¥6"), player.Log.ToString());
             player.Click(Shop + "SelectBtn/Mask/Content/VipBtn");
             Assert.True(player.Until(Shop + "VipPage/Grid/VipItem/Name", "周卡"), player.Log.ToString());
+            Assert.True(player.Until(Shop + "VipPage/Grid/VipItem/Texts/Text", "7天"), player.Log.ToString());
             player.Click(Shop + "VipPage/Grid/VipItem/Button");
             Confirm(player, "确认要花费60钻石购买周卡特权吗?");
             Confirm(player, "您成功获得了周卡特权");
@@ -285,6 +297,7 @@ namespace Games.Tests
             Assert.True(player.Until(Reward, "x500"), player.Log.ToString());
             Assert.True(player.Until(task + "2_1/DayBtns/recieved"));
             Assert.Equal(gold + 500, user.Money);
+            Assert.True(player.Until(Gold, "\"" + UtilsTool.GetMoneyStringByLong(user.Money) + "\""), player.Log.ToString());
         }
 
         [Fact]

@@ -20,6 +20,9 @@ namespace Games.Tests
         {
             var user = player.EnterGame(NameID).Account;
             Assert.True(player.Until(Front + "DownUI/UserInfo/UserName", "guest", 60), player.Log.ToString());
+            // The card peek's camera (camera_pai) with its canvas and card mesh is in the scene.
+            Assert.DoesNotContain("camera_pai.Start", player.Log.ToString());
+            Assert.DoesNotContain("pai2_0_3D.Awake", player.Log.ToString());
             return user;
         }
 

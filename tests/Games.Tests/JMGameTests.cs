@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using ServerStandIn;
 using Xunit;
@@ -47,12 +48,15 @@ namespace Games.Tests
         {
             using var player = new Player();
             var user = Enter(player);
+            // Jewel 0 on cells 1 to 3 (row x 8 + column; no other two alike side by side) makes one group of five with
+            // cells 0 and 11, paying 10 x 100%; the five jewels filling in make none.
+            var board = Enumerable.Range(0, 64).Select(i => i >= 1 && i <= 3 ? 0 : (i % 8 + i / 8 * 2) % 5);
+            ((JMGameHook)user.Room.Hook).Random = new Dice(board.Concat(new[] { 1, 2, 3, 0, 4 }).ToArray());
             var before = user.Account.Money;
             player.Click(Bottom + "ButtonStart");
             PlayedOut(player);
-            var win = user.Account.Money - (before - 50);
-            Assert.True(win >= 0, win.ToString());
-            Assert.Contains(win == 0 ? "\"0\"" : Money(win), player.Look(Ui + "Root/FrontUI/RewardPanel/Gold/TextGold"));
+            Assert.Equal(before - 50 + 10, user.Account.Money);
+            Assert.Contains(Money(10), player.Look(Ui + "Root/FrontUI/RewardPanel/Gold/TextGold"));
             Assert.True(player.Until(Bet + "Gold/TextGold", Money(user.Account.Money)), player.Log.ToString());
         }
 

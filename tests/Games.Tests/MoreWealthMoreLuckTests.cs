@@ -21,16 +21,26 @@ namespace Games.Tests
         public void TheSpinPaysWhatTheResultShows()
         {
             using var player = new Player();
-            var user = EnterGame(player);
+            var seat = player.EnterGame(115);
+            var user = seat.Account;
+            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"25\"", 60), player.Log.ToString());
+            // symbol 1 on the first three of the top row (index column x 3 + row) wins 2; then a spin of rows 1,2,3,4,5 wins nothing
+            var dice = new Dice(1, 1, 1, 1, 2, 2, 1, 3, 3, 4, 4, 4, 5, 5, 5, 1, 1, 1, 2, 2, 2, 3, 3, 3, 4, 4, 4, 5, 5, 5);
+            ((MoreWealthHook)seat.Room.Hook).Random = dice;
             var before = user.Money;
             player.Click(Bottom + "/ButtonStart/ImageArea");
             // the reels turn (start hidden), stop and the result lines fly in: start shows again with the win and the money
             for (var t = 0; t < 80 && !player.Look(Bottom + "/ButtonStart").Contains("(inactive)"); t++) player.Do("wait 0.25");
             Assert.True(player.Until(Bottom + "/ButtonStart", null, 20), player.Log.ToString());
-            var shown = player.Look(Bottom + "/WinScoreInfo/TextWinScore").Split('"')[1];
-            var win = shown.Length == 0 ? 0 : long.Parse(shown); // no win leaves the win text as it was (blank)
-            Assert.Equal(before - 25 + win, user.Money);
+            Assert.Contains("\"2\"", player.Look(Bottom + "/WinScoreInfo/TextWinScore"));
+            Assert.Equal(before - 25 + 2, user.Money);
             Assert.Contains("\"" + UtilsTool.GetMoneyStringByLongWithSymbol(user.Money) + "\"", player.Look(Bottom + "/MyInfo/TextMoney"));
+            // the win panel shows the win and, closing, lets the next spin start
+            Assert.True(player.Until("MoreWealth/WinPanel/Root", null, 10), player.Log.ToString());
+            for (var t = 0; t < 40 && !player.Look("MoreWealth/WinPanel/Root").Contains("(inactive)"); t++) player.Do("wait 0.25");
+            player.Click(Bottom + "/ButtonStart/ImageArea");
+            for (var t = 0; t < 40 && dice.Draws < 30; t++) player.Do("wait 0.25");
+            Assert.Equal(before - 25 + 2 - 25, user.Money);
         }
 
         [Fact]
@@ -92,7 +102,8 @@ namespace Games.Tests
 
         /// <summary>
         /// Coming back, the game sends the table the multiple of the earlier visit (96) before it shows
-        /// the station (the table forgot it and says 1): the next raise goes on from that multiple.
+        /// the station (the table forgot it and says 1); the table's answer shows that multiple and the
+        /// next raise goes on from it.
         /// </summary>
         [Fact]
         public void LeaveReturnsToTheHallAndComingBackSyncsTheMultiple()
@@ -111,9 +122,10 @@ namespace Games.Tests
             // the hall logs in to the platform again; what it asks before that is not answered
             for (var t = 0; t < 80 && (user.Hall == null || user.Hall == hall); t++) player.Do("wait 0.25");
             Assert.True(user.Hall != null && user.Hall != hall, player.Log.ToString());
-            // back in: the station shows the table's multiple (1), the table has been told 2
+            // back in: the table has been told 2 and shows what it will charge
             player.EnterRoom(115);
-            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"25\"", 60), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"50\"", 60), player.Log.ToString());
+            Assert.Contains("\"2\"", player.Look(Bottom + "/SingleBetInfo/TextBetSingle"));
             player.Click(Bottom + "/SingleBetInfo/ButtonPlus");
             // without the sync the table would answer 2 (50)
             Assert.True(player.Until(Bottom + "/TotalBetInfo/TextTotalBet", "\"75\""), player.Log.ToString());

@@ -6,11 +6,12 @@ using Xunit;
 namespace Games.Tests
 {
     /// <summary>Slots (slot machine, NameID 116): each job from the hall through the room to the machine and back.
-    /// The machine shows no lines or stake of its own: the stand-in holds them.</summary>
+    /// The stand-in holds the lines and the stake; the machine shows what it answers.</summary>
     public class SlotsTests
     {
         const int NameID = 116;
         const string Ui = "res0(Clone)/UIRoot/";
+        const string Lines = "BottomUI/BetLineBtn/LineText", Stake = "BottomUI/ChangeBtn/BetText", Money = "TopUI/UserInfo/MoneyText";
 
         /// <summary>Goes from the login through the hall and a room to the machine; answers the user in the room.</summary>
         static RoomUser Enter(Player player)
@@ -36,16 +37,27 @@ namespace Games.Tests
             Assert.Fail(button + "\n" + player.Log);
         }
 
+        /// <summary>Runs frames until the text at PATH shows exactly TEXT.</summary>
+        static void Shows(Player player, string path, object text)
+        {
+            Assert.True(player.Until(Ui + path, "\"" + text + "\""), path + "\n" + player.Log);
+        }
+
         [Fact]
         public void LinesUpDownAllAndResetChangeTheLinesPlayed()
         {
             using var player = new Player();
             var user = Enter(player);
+            Shows(player, Lines, 1);
             Press(player, user, "BottomUI/BetLineBtn/AddBtn", b => b.Lines == 2);
+            Shows(player, Lines, 2);
             Press(player, user, "BottomUI/BetLineBtn/MinusBtn", b => b.Lines == 1);
             Press(player, user, "BottomUI/BetLineBtn/MinusBtn", b => b.Lines == SlotsHook.MaxLines);
+            Shows(player, Lines, SlotsHook.MaxLines);
             Press(player, user, "BottomUI/ResetBtn", b => b.Lines == 1 && b.Stake == 0);
+            Shows(player, Lines, 1);
             Press(player, user, "BottomUI/AllLineBtn", b => b.Lines == SlotsHook.MaxLines);
+            Shows(player, Lines, SlotsHook.MaxLines);
         }
 
         [Fact]
@@ -53,8 +65,11 @@ namespace Games.Tests
         {
             using var player = new Player();
             var user = Enter(player);
+            Shows(player, Stake, user.Room.BasePoint);
             Press(player, user, "BottomUI/ChangeBtn", b => b.Stake == 1);
+            Shows(player, Stake, 2 * user.Room.BasePoint);
             Press(player, user, "BottomUI/MostBetBtn", b => b.Lines == SlotsHook.MaxLines && b.Stake > 1);
+            Shows(player, Stake, 100 * user.Room.BasePoint);
         }
 
         [Fact]
@@ -63,6 +78,7 @@ namespace Games.Tests
             using var player = new Player();
             var user = Enter(player);
             var before = user.Account.Money;
+            Shows(player, Money, before);
             Press(player, user, "BottomUI/AllLineBtn", b => b.Lines == SlotsHook.MaxLines);
             // A grid of one icon: each of the 9 lines pays five alike at the least stake (odds 10).
             ((SlotsHook)user.Room.Hook).Random = new Dice(new int[15]);
@@ -70,6 +86,7 @@ namespace Games.Tests
             var won = ((SlotsHook)user.Room.Hook).Bets[user.Account.UserID].Won;
             Assert.Equal(SlotsHook.MaxLines * 10 * user.Room.BasePoint, won);
             Assert.Equal(before - SlotsHook.MaxLines * user.Room.BasePoint + won, user.Account.Money);
+            Shows(player, Money, user.Account.Money);
             // The win's digits show on the bonus panel once the reels stop; it closes on its own after 5 s.
             Assert.True(player.Until(Ui + "Panels/CaijinPanel/Panel", null, 10), player.Log.ToString());
             Assert.DoesNotContain("(inactive)", player.Look(Ui + "Panels/CaijinPanel/Panel/Num" + (won.ToString().Length - 1)));

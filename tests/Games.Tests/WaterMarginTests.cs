@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ServerStandIn;
 using Xunit;
 
@@ -11,6 +12,8 @@ namespace Games.Tests
         const string Ui = "res0(Clone)/";
         const string Buttons = Ui + "UI/SecBg/BottomUI/Buttons/";
         const string Win = Ui + "UI/SecBg/BottomUI/BetAndWinInfo/Winscore/Content/";
+        /// <summary>The take and double-up buttons of a held win; the double-up's guesses and take.</summary>
+        const string Held = Buttons + "GetOrBigSmall/", BigSmall = Ui + "BigSmall/Panel/";
         /// <summary>Seeds of the stand-in's draw whose first spin loses / wins.</summary>
         const int Losing = 1, Winning = 8;
 
@@ -21,6 +24,12 @@ namespace Games.Tests
             Assert.True(player.Until(Ui + "UI/SecBg/BottomUI/UserNameInfo/UserName", "guest", 60), player.Log.ToString());
             Hook(user).Draw = new Random(seed);
             return user;
+        }
+
+        /// <summary>Dice for a grid of one icon (each of the 9 lines pays five alike: stake x 90), then the double-up's dice.</summary>
+        static Dice OneIcon(params int[] dice)
+        {
+            return new Dice(new int[15].Concat(dice).ToArray());
         }
 
         static WaterMarginHook Hook(RoomUser user)
@@ -43,10 +52,15 @@ namespace Games.Tests
             Assert.True(holds(), what + "\n" + player.Log);
         }
 
-        /// <summary>Spins: the reels turn (stop shown) until stopped by hand, then start is shown again.</summary>
+        /// <summary>Spins: the reels turn (stop shown) until stopped by hand, then start is shown again.
+        /// Start answers from the frame after a round ends, so it is pressed until the reels turn.</summary>
         static void SpinAndStop(Player player)
         {
-            player.Click(Buttons + "BeginBtn");
+            for (var i = 0; i < 8; i++)
+            {
+                player.Click(Buttons + "BeginBtn");
+                if (player.Until(Buttons + "StopBtn", null, 1)) break;
+            }
             Assert.True(player.Until(Buttons + "StopBtn"), player.Log.ToString());
             Assert.Contains("(inactive)", player.Look(Buttons + "BeginBtn"));
             player.Click(Buttons + "StopBtn");
@@ -69,7 +83,7 @@ namespace Games.Tests
         }
 
         [Fact]
-        public void AWinIsHeldUntilAutoTakesItThenLeave()
+        public void AWinIsTakenOrDoubledByHandOrTakenByAutoThenLeave()
         {
             using var player = new Player();
             var user = Enter(player, Winning);
@@ -81,8 +95,50 @@ namespace Games.Tests
             Assert.Equal(gold - 9 * stake, user.Account.Money);
             Assert.DoesNotContain("(inactive)", player.Look(Win + "num" + (won.ToString().Length - 1)));
 
-            player.Click(Buttons + "AutoBtn");
+            // By hand: take it.
+            Assert.True(player.Until(Held + "GetBtn"), player.Log.ToString());
+            player.Click(Held + "GetBtn");
             WaitFor(player, () => user.Account.Money == gold - 9 * stake + won, "the win taken");
+            Assert.True(player.Until(Ui + "WinPanel/Panel"), player.Log.ToString());
+            WaitFor(player, () => player.Look(Held + "GetBtn").Contains("(inactive)"), "the round over");
+
+            // Double it on big: two sixes (12) double it, two ones (2) lose it and the round ends.
+            gold = user.Account.Money;
+            Hook(user).Draw = OneIcon(6, 6, 1, 1);
+            SpinAndStop(player);
+            var held = Table(user, t => t.Win);
+            Assert.Equal(90 * stake, held);
+            Assert.True(player.Until(Held + "BigSmallBtn"), player.Log.ToString());
+            player.Click(Held + "BigSmallBtn");
+            Assert.True(player.Until(BigSmall + "BigBtn"), player.Log.ToString());
+            player.Click(BigSmall + "BigBtn");
+            WaitFor(player, () => Table(user, t => t.Win) == 2 * held, "the win doubled");
+            WaitFor(player, () => !player.Look(Win + "num" + ((2 * held).ToString().Length - 1)).Contains("(inactive)"), "the doubled win shown");
+            player.Click(BigSmall + "BigBtn");
+            WaitFor(player, () => Table(user, t => t.Win) == 0, "the win lost");
+            WaitFor(player, () => player.Look(BigSmall + "BigBtn").Contains("(inactive)"), "the double-up closed");
+            Assert.Contains("(inactive)", player.Look(Win + "num1"));
+            Assert.Equal(gold - 9 * stake, user.Account.Money);
+
+            // Double it on middle: a seven pays four times; take it from the double-up.
+            gold = user.Account.Money;
+            Hook(user).Draw = OneIcon(3, 4);
+            SpinAndStop(player);
+            Assert.True(player.Until(Held + "BigSmallBtn"), player.Log.ToString());
+            player.Click(Held + "BigSmallBtn");
+            Assert.True(player.Until(BigSmall + "MiddleBtn"), player.Log.ToString());
+            player.Click(BigSmall + "MiddleBtn");
+            WaitFor(player, () => Table(user, t => t.Win) == 4 * held, "the win four times");
+            player.Click(BigSmall + "GetBtn");
+            WaitFor(player, () => user.Account.Money == gold - 9 * stake + 4 * held, "the win taken from the double-up");
+            WaitFor(player, () => player.Look(BigSmall + "GetBtn").Contains("(inactive)"), "the double-up closed");
+
+            // Auto takes a held win.
+            gold = user.Account.Money;
+            Hook(user).Draw = OneIcon();
+            SpinAndStop(player);
+            player.Click(Buttons + "AutoBtn");
+            WaitFor(player, () => user.Account.Money == gold - 9 * stake + held, "the win taken by auto");
             Assert.True(player.Until(Ui + "WinPanel/Panel"), player.Log.ToString());
             player.Click(Buttons + "QuxiaoBtn");
             Assert.True(player.Until(Buttons + "AutoBtn"), player.Log.ToString());

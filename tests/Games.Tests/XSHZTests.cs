@@ -11,6 +11,8 @@ namespace Games.Tests
         const string Ui = "NewWaterMarginUI/Canvas/Root/UIPanel/Users/";
         const string Money = Ui + "UserInfo/MoneyText";
         const string Infos = Ui + "ShowInfos/";
+        const string Anime = "NewWaterMarginUI/Canvas/Root/AnimePanel/";
+        const string Pop = "UIRoot/PopupRoot/PopMessageView/Template(Clone)/Text";
 
         /// <summary>Goes from the login through the hall and a room to the reels; answers the user in the room.</summary>
         static RoomUser Enter(Player player)
@@ -29,7 +31,10 @@ namespace Games.Tests
             var user = entered.Account;
             var before = user.Money;
             var bet = 30 * entered.Room.BasePoint;
+            ((XSHZHook)entered.Room.Hook).Random = new Dice(BigWin.Concat(new[] { 4, 5, 6, 7, 8 }).ToArray());
             player.Click(Infos + "ButtonStart");
+            // five 9s on the top line pay 10 x the bet: the big win counts up to its four digits
+            Assert.True(player.Until(Anime + "BigWinAnime/NumberGrid/Num3"), player.Log.ToString());
             // The round is over when the money shown is the stand-in's and the win shown is what it paid.
             var settled = false;
             for (var i = 0; i < 120 && !settled; i++)
@@ -40,6 +45,7 @@ namespace Games.Tests
                     && (player.Look(Infos + "GainScore/WinValue") ?? "").Contains("\"" + (money - before + bet) + "\"");
             }
             Assert.True(settled, player.Log.ToString());
+            Assert.Equal(before - bet + 10 * bet, user.Money);
         }
 
         [Fact]
@@ -63,6 +69,18 @@ namespace Games.Tests
             for (var i = 0; i < 40 && user.Money == before; i++) player.Do("wait 0.25");
             Assert.Equal(before - 300 * unit, user.Money);
             Assert.True(player.Until(Money, "\"" + XSHZ.Util.ConvertMoney(user.Money) + "\""), player.Log.ToString());
+
+            // A win (its three digits shown) leaves less than the stake: the next spin is refused and the bet still steps.
+            lock (user.Lock) user.Money = 305 * unit;
+            var dice = new Dice(Winning.Concat(Refill).ToArray());
+            ((XSHZHook)entered.Room.Hook).Random = dice;
+            for (var i = 0; i < 40 && dice.Draws == 0; i++) { player.Click(Infos + "ButtonStart"); player.Do("wait 0.25"); }
+            Assert.True(player.Until(Anime + "WinAnime/Grid/Num2"), player.Log.ToString());
+            Assert.Contains("(inactive)", player.Look(Anime + "WinAnime/Grid/Num3"));
+            for (var i = 0; i < 80 && !(player.Look(Pop) ?? "").Contains("金钱不足"); i++) { player.Click(Infos + "ButtonStart"); player.Do("wait 0.25"); }
+            Assert.Equal(25 * unit, user.Money);
+            player.Click(Infos + "PerScore/ButtonMinus");
+            Assert.True(player.Until(Infos + "PerScore/BetValue", "\"" + 9 * unit + "\""), player.Log.ToString());
         }
 
         /// <summary>A grid paying three 0s on the top line beside three scatters (11), the icons falling into the three
@@ -70,6 +88,9 @@ namespace Games.Tests
         static readonly int[] Cascade = { 0, 0, 0, 5, 6, 1, 2, 3, 11, 4, 11, 7, 8, 9, 11 };
         static readonly int[] Refill = { 4, 5, 6 };
         static readonly int[] Losing = { 0, 1, 2, 3, 4, 0, 1, 2, 3, 4, 0, 1, 2, 3, 4 };
+        /// <summary>Three 0s on the top line alone (refilled by Refill, paying nothing); five 9s on it alone.</summary>
+        static readonly int[] Winning = { 0, 0, 0, 5, 6, 1, 2, 3, 7, 4, 7, 8, 9, 1, 2 };
+        static readonly int[] BigWin = { 9, 9, 9, 9, 9, 0, 1, 2, 3, 4, 5, 6, 7, 8, 0 };
 
         [Fact]
         public void ACascadeStepThenTheFreeSpinsOfThreeScattersThenLeaveReturnsToTheHall()

@@ -1,10 +1,12 @@
-// Stand-in for the game's servers: Baccarat's 3D table (Baccarat.GameLogicTable), one a room, no banker
-// seat taken (the house banks), rounds on a timer: bet (101; bets 92 answered 93 to everyone seated or
+// Stand-in for the game's servers: Baccarat's 3D table (Baccarat.GameLogicTable), one a room, the house
+// paying every bet, rounds on a timer: bet (101; bets 92 answered 93 to everyone seated or
 // 94 to the bettor), cards (102), win areas (104), end (105), wait (100). Areas 0 xian, 1 xian
 // natural, 2 xian pair, 3 zhuang, 4 zhuang natural, 5 zhuang pair, 6 he, 7 he on the same cards'
-// points; cards 0..2 xian, 3..5 zhuang, a card byte suit * 16 + rank. A banker request (90) is
-// answered (91) with the queue. The snapshot of states 21/22 cannot be marshalled (a byte[][] and an
-// int marked as an array in the first commit), so a player joining then is told the wait state (23).
+// points; cards 0..2 xian, 3..5 zhuang, a card byte suit * 16 + rank. A banker request (90 applies or
+// steps down) is answered (91) to everyone with the queue; between rounds a banker who stepped down or
+// left gives the seat to the queue's first. The snapshot of states 21/22 cannot be marshalled (a
+// byte[][] and an int marked as an array in the first commit), so a player joining then is told the
+// wait state (23).
 using System;
 using System.Collections.Generic;
 using Baccarat;
@@ -26,13 +28,15 @@ namespace ServerStandIn
         private static readonly long[] AreaMax = { 10000000, 1000000, 1000000, 10000000, 1000000, 1000000, 1000000, 100000 };
         private const int BetTime = 12, CardTime = 8, WinTime = 3, FreeTime = 5;
 
-        private readonly Random random = new Random();
+        public Random Random = new Random();
         private GameState state = GameState.GS_WAIT_NEXT;
         private int left = FreeTime;
         private readonly List<LuziData> road = new List<LuziData>();
         private readonly long[] totals = new long[Areas];
         private readonly Dictionary<int, long[]> bets = new Dictionary<int, long[]>();
         private readonly List<int> zhuangQueue = new List<int>();
+        private int zhuang = -1;
+        private bool zhuangLeaves;
         private S_C_SendCard cards;
 
         /// <summary>The seats that applied for the banker seat, in order.</summary>
@@ -63,7 +67,7 @@ namespace ServerStandIn
                 return HNNetToolKit.Instance.StructToBytes(new GameStation_Bet
                 {
                     byZhuangList = Queue(), TLuziData = Road(), iXiaZhuTime = BetTime, iKaiPaiTime = CardTime, iFreeTime = FreeTime,
-                    iShowWinTime = WinTime, iNtStation = -1, i64MyMoney = Money(user), i64UserMaxNote = Money(user), i64ShangZhuangLimit = 1000000,
+                    iShowWinTime = WinTime, iNtStation = zhuang, i64MyMoney = Money(user), i64UserMaxNote = Money(user), i64ShangZhuangLimit = 1000000,
                     i64ZhongZhu = Sum(totals), i64QuYuZhu = (long[])totals.Clone(), i64QuYuZhuTrue = (long[])totals.Clone(),
                     i64UserXiaZhuData = (long[])Mine(user).Clone(), i64AreaMaxZhu = (long[])AreaMax.Clone()
                 });
@@ -71,7 +75,7 @@ namespace ServerStandIn
             return HNNetToolKit.Instance.StructToBytes(new GameStationBase
             {
                 byZhuangList = Queue(), TLuziData = Road(), iXiaZhuTime = BetTime, iKaiPaiTime = CardTime, iFreeTime = FreeTime,
-                iShowWinTime = WinTime, iNtStation = -1, i64MyMoney = Money(user), i64UserMaxNote = Money(user), i64ShangZhuangLimit = 1000000
+                iShowWinTime = WinTime, iNtStation = zhuang, i64MyMoney = Money(user), i64UserMaxNote = Money(user), i64ShangZhuangLimit = 1000000
             });
         }
 
@@ -89,15 +93,19 @@ namespace ServerStandIn
                 case ProtocolID.C_S_APPLY_ZHUANG:
                     C_S_ApplyShangZhuang apply = (C_S_ApplyShangZhuang)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(C_S_ApplyShangZhuang));
                     zhuangQueue.Remove(user.Seat);
-                    if (apply.bShangZhuang == 1)
+                    if (apply.bShangZhuang == 1 && zhuang != user.Seat)
                     {
                         zhuangQueue.Add(user.Seat);
+                    }
+                    else if (zhuang == user.Seat)
+                    {
+                        zhuangLeaves = apply.bShangZhuang == 0;
                     }
                     foreach (RoomUser one in Seated())
                     {
                         Send(one, ProtocolID.S_C_APPLY_ZHUANG_RESULT, new S_C_ApplyZhuangResult
                         {
-                            bXiaZhuang = (byte)(apply.bShangZhuang == 1 ? 0 : 1), byDeskStation = (byte)user.Seat, byZhuangList = Queue(), iNowNtStation = -1
+                            bXiaZhuang = (byte)(apply.bShangZhuang == 1 ? 0 : 1), byDeskStation = (byte)user.Seat, byZhuangList = Queue(), iNowNtStation = zhuang
                         });
                     }
                     break;
@@ -158,8 +166,14 @@ namespace ServerStandIn
                 case GameState.GS_SHOW_WIN:
                     state = GameState.GS_WAIT_NEXT;
                     left = FreeTime;
+                    if (zhuangLeaves || !Seated().Exists(u => u.Seat == zhuang))
+                    {
+                        zhuang = zhuangQueue.Count > 0 ? zhuangQueue[0] : -1;
+                        zhuangQueue.Remove(zhuang);
+                        zhuangLeaves = false;
+                    }
                     Settle();
-                    ToSeated(ProtocolID.S_C_NO_NT_WAITE, u => new S_C_NoNtStation { iNowNtStation = -1 });
+                    ToSeated(ProtocolID.S_C_NO_NT_WAITE, u => new S_C_NoNtStation { iNowNtStation = zhuang });
                     break;
                 default:
                     state = GameState.GS_NOTE_STATE;
@@ -168,7 +182,7 @@ namespace ServerStandIn
                     bets.Clear();
                     ToSeated(ProtocolID.S_C_NOTICE_XIA_ZHU, u => new S_C_GameBegin
                     {
-                        byZhuangList = Queue(), iGameCount = 1, iNowNtStation = -1, i64UserMoney = Money(u), i64MaxXiaZhu = Money(u),
+                        byZhuangList = Queue(), iGameCount = 1, iNowNtStation = zhuang, i64UserMoney = Money(u), i64MaxXiaZhu = Money(u),
                         i64AreaMaxZhu = (long[])AreaMax.Clone()
                     });
                     break;
@@ -185,7 +199,7 @@ namespace ServerStandIn
         private void Deal()
         {
             byte[] c = new byte[6];
-            Func<byte> draw = () => (byte)(random.Next(4) * 16 + random.Next(1, 14));
+            Func<byte> draw = () => (byte)(Random.Next(4) * 16 + Random.Next(1, 14));
             c[0] = draw();
             c[3] = draw();
             c[1] = draw();
@@ -266,7 +280,7 @@ namespace ServerStandIn
                 }
                 Send(one, ProtocolID.S_C_GAME_END, new S_C_GameResult
                 {
-                    byZhuangList = Queue(), i64UserAreaScore = score, i64UserScoreSum = net, i64UserWin = net, i64UserMoney = Money(one), TLuziData = Road()
+                    byZhuangList = Queue(), i64UserAreaScore = score, i64UserScoreSum = net, i64UserWin = net, i64UserMoney = Money(one), TLuziData = Road(), iNowNtStation = zhuang
                 });
             }
         }

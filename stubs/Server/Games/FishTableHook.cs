@@ -5,6 +5,8 @@
 // from the shooter's money and echoed to the desk (104 CMD_S_UserFire, fish_score = the money left); a
 // hit (3 CMD_C_CatchFish) by an unspent shot of the shooter on a live fish catches it with odds 1 in
 // the fish's multiple, pays shot multiple x fish multiple and tells the desk (105 CMD_S_CatchFish).
+// Where the game has a sweep fish (SweepKind), every twentieth fish is one: its catch is told as the start
+// of its sweep (108); the sweep's catch list (4) of live fish is paid once at the sweep shot's multiple (109).
 // Admin requests (6, 11..17) are a super user's: nobody here is one, so they get no answer.
 using System;
 using System.Collections.Generic;
@@ -19,9 +21,12 @@ namespace ServerStandIn
     {
         private const uint C_USER_FIRE = 2;
         private const uint C_CATCH_FISH = 3;
+        private const uint C_CATCH_SWEEP_FISH = 4;
         private const uint S_FISH_TRACE = 101;
         private const uint S_USER_FIRE = 104;
         private const uint S_CATCH_FISH = 105;
+        private const uint S_CATCH_SWEEP_FISH = 108;
+        private const uint S_CATCH_SWEEP_FISH_RESULT = 109;
         protected const int MinMultiple = 10;
         protected const int MaxMultiple = 100;
         protected const int MultipleStep = 10;
@@ -34,6 +39,12 @@ namespace ServerStandIn
 
         /// <summary>Each fish kind's multiple, as the game's own table has them.</summary>
         protected abstract int[] FishMultiple { get; }
+
+        /// <summary>The kind of the game's sweep fish (its sweep bomb), or -1 for none.</summary>
+        protected virtual int SweepKind
+        {
+            get { return -1; }
+        }
 
         /// <summary>The speed the station gives a kind, in the type of the game's fish_speed.</summary>
         protected abstract object Speed(int kind);
@@ -58,6 +69,8 @@ namespace ServerStandIn
         private readonly Dictionary<int, Dictionary<int, LiveFish>> fish = new Dictionary<int, Dictionary<int, LiveFish>>();
         /// <summary>Each user's shots in flight (bullet id to multiple), by user id.</summary>
         private readonly Dictionary<int, Dictionary<int, int>> shots = new Dictionary<int, Dictionary<int, int>>();
+        /// <summary>Sweep fish caught whose sweep is not yet in: fish id to the user id and the shot's multiple.</summary>
+        private readonly Dictionary<int, KeyValuePair<int, int>> sweeps = new Dictionary<int, KeyValuePair<int, int>>();
 
         protected override void Init()
         {
@@ -117,6 +130,9 @@ namespace ServerStandIn
                 case C_CATCH_FISH:
                     Catch(user, Read("CMD_C_CatchFish", package));
                     break;
+                case C_CATCH_SWEEP_FISH:
+                    Sweep(user, Read("CMD_C_CatchSweepFish", package));
+                    break;
                 default:
                     base.OnGameMessage(user, package);
                     break;
@@ -171,6 +187,16 @@ namespace ServerStandIn
             live.Remove(fishId);
             long win = (long)multiple * FishMultiple[target.Kind];
             Pay(user, win);
+            if (target.Kind == SweepKind)
+            {
+                sweeps[fishId] = new KeyValuePair<int, int>(user.Account.UserID, multiple);
+                byte[] sweep = Make("CMD_S_CatchSweepFish");
+                Put(sweep, "CMD_S_CatchSweepFish", "chair_id", (short)user.Seat);
+                Put(sweep, "CMD_S_CatchSweepFish", "fish_id", fishId);
+                Put(sweep, "CMD_S_CatchSweepFish", "i64FishSocre", win);
+                SendToDesk(user.Desk, S_CATCH_SWEEP_FISH, sweep);
+                return;
+            }
             byte[] caught = Make("CMD_S_CatchFish");
             Put(caught, "CMD_S_CatchFish", "chair_id", (short)user.Seat);
             Put(caught, "CMD_S_CatchFish", "fish_id", fishId);
@@ -178,6 +204,40 @@ namespace ServerStandIn
             Put(caught, "CMD_S_CatchFish", "fish_score", win);
             Put(caught, "CMD_S_CatchFish", "i64UserFishScore_", Money(user));
             SendToDesk(user.Desk, S_CATCH_FISH, caught);
+        }
+
+        private void Sweep(RoomUser user, byte[] sweep)
+        {
+            int fishId = Get(sweep, "CMD_C_CatchSweepFish", "fish_id");
+            KeyValuePair<int, int> sweeper;
+            Dictionary<int, LiveFish> live;
+            if (!sweeps.TryGetValue(fishId, out sweeper) || sweeper.Key != user.Account.UserID || !fish.TryGetValue(user.Desk, out live))
+            {
+                return;
+            }
+            sweeps.Remove(fishId);
+            byte[] result = Make("CMD_S_CatchSweepFishResult");
+            int count = 0;
+            long sum = 0;
+            for (int i = 0; i < Math.Min(Get(sweep, "CMD_C_CatchSweepFish", "catch_fish_count"), 200); i++)
+            {
+                int id = BitConverter.ToInt32(sweep, Offset("CMD_C_CatchSweepFish", "catch_fish_id") + 4 * i);
+                LiveFish caught;
+                if (live.TryGetValue(id, out caught))
+                {
+                    live.Remove(id);
+                    Put(result, "CMD_S_CatchSweepFishResult", "catch_fish_id", id, count);
+                    Put(result, "CMD_S_CatchSweepFishResult", "fish_score", sweeper.Value * FishMultiple[caught.Kind], count++);
+                    sum += sweeper.Value * FishMultiple[caught.Kind];
+                }
+            }
+            Pay(user, sum);
+            Put(result, "CMD_S_CatchSweepFishResult", "chair_id", (short)user.Seat);
+            Put(result, "CMD_S_CatchSweepFishResult", "fish_id", fishId);
+            Put(result, "CMD_S_CatchSweepFishResult", "catch_fish_count", count);
+            Put(result, "CMD_S_CatchSweepFishResult", "fish_score_Sum", sum);
+            Put(result, "CMD_S_CatchSweepFishResult", "i64UserFishScore_", Money(user));
+            SendToDesk(user.Desk, S_CATCH_SWEEP_FISH_RESULT, result);
         }
 
         /// <summary>A wave of fish for each desk someone sits at; fish past their life are dropped.</summary>
@@ -210,7 +270,7 @@ namespace ServerStandIn
                 for (int i = 0; i < FishPerWave; i++)
                 {
                     // Small fish come far more often than big ones.
-                    int kind = Math.Min(FishMultiple.Length - 1, (int)(FishMultiple.Length * Math.Pow(random.NextDouble(), 3)));
+                    int kind = SweepKind >= 0 && nextFish % 20 == 0 ? SweepKind : Math.Min(FishMultiple.Length - 1, (int)(FishMultiple.Length * Math.Pow(random.NextDouble(), 3)));
                     byte[] trace = Make("FishTrace");
                     float[][] path = Path();
                     Put(trace, "FishTrace", "init_count", path.Length);

@@ -9,6 +9,7 @@
 // sends 51 again: the groups go, the columns close toward row 0 and new jewels fill the rest (53,
 // iGameState 2), until a board holds no group; that last answer carries the round's win (iWinMoney),
 // which is paid then. i64GameMoney is the money before that win: the client adds the win itself.
+// Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using JMGame;
@@ -43,7 +44,7 @@ namespace ServerStandIn
             public long Win;
         }
 
-        private readonly Random random = new Random();
+        public Random Random = new Random();
         private readonly Dictionary<int, int[]> notes = new Dictionary<int, int[]>();
         private readonly Dictionary<int, Round> rounds = new Dictionary<int, Round>();
 
@@ -131,7 +132,7 @@ namespace ServerStandIn
                 round.Board = new byte[Size * Size];
                 for (int i = 0; i < round.Board.Length; i++)
                 {
-                    round.Board[i] = (byte)random.Next(Kinds);
+                    round.Board[i] = (byte)Random.Next(Kinds);
                 }
                 rounds[user.Account.UserID] = round;
                 result.iGameState = 1;
@@ -223,7 +224,7 @@ namespace ServerStandIn
                 }
                 for (; to < Size; to++)
                 {
-                    round.Board[to * Size + col] = (byte)random.Next(Kinds);
+                    round.Board[to * Size + col] = (byte)Random.Next(Kinds);
                 }
             }
             return Find(round);

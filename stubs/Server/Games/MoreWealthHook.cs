@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: MoreWealthMoreLuck (5x3 slot, 25 lines). A spin (82) costs
 // multiple x lines x base and is answered with its symbols and win (62); the multiple goes up and down
-// (66); five of the top symbol on a row win half the pond, and the winners (the latest ten) are the jackpot
-// rank (100), answered with its rows and an end row (userId 0). Random is the table's dice.
+// (66); standing up forgets it, and the client coming back gives it again (96), answered as a change
+// (66); five of the top symbol on a row win half the pond, and the winners (the latest ten) are the
+// jackpot rank (100), answered with its rows and an end row (userId 0). Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using MoreWealthMoreLuck;
@@ -67,6 +68,10 @@ namespace ServerStandIn
                 case 96:
                     CMD_C_SyncGameData sync = (CMD_C_SyncGameData)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_SyncGameData));
                     multiples[user] = Math.Max(1, Math.Min(MaxMultiple, sync.iBaseMultipler));
+                    CMD_S_ADD_BeiShu synced = new CMD_S_ADD_BeiShu();
+                    synced.curBeiShu = Multiple(user);
+                    synced.scrollScore = Bet(user);
+                    Send(user, 66, synced);
                     break;
                 case 100:
                     for (int i = winners.Count - 1; i >= 0 && i >= winners.Count - 10; i--)

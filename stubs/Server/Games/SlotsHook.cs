@@ -1,10 +1,12 @@
 // Stand-in for the game's servers: Slots' table (Slots.GameLogicTable). The client keeps no bet or
-// lines of its own and reads no answer to them, so they live here, one pair a user: 87 lines up
-// (bUp 1) or down, wrapping in 1..9; 81 the next stake (wrapping); 88 all 9 lines; 89 one line at
-// the least stake; 90 all lines at the most stake. 82 spins: lines x stake is paid, a 5x3 grid of
-// eight icons is drawn and each played line pays stake x odds for three or more alike from the
-// left; the answer is 62 CMD_S_TypeScroll (money after the win, the win, freeCount 0). A spin the
-// money does not cover is answered with no win and the money as it was. Random is the table's dice.
+// lines of its own, so they live here, one pair a user: 87 lines up (bUp 1) or down, wrapping in
+// 1..9; 81 the next stake (wrapping); 88 all 9 lines; 89 one line at the least stake; 90 all lines
+// at the most stake. The station and each of these answers (87 by 67, 81 by 61, 88 by 68, 89 by 69,
+// 90 by 70) carry what the table then holds: CMD_C_MaxBet with the stake a line and the lines. 82
+// spins: lines x stake is paid, a 5x3 grid of eight icons is drawn and each played line pays stake x
+// odds for three or more alike from the left; the answer is 62 CMD_S_TypeScroll (money after the
+// win, the win, freeCount 0). A spin the money does not cover is answered with no win and the money
+// as it was. Random is the table's dice.
 using System;
 using System.Collections.Generic;
 using Slots;
@@ -56,13 +58,12 @@ namespace ServerStandIn
             get { return Math.Max(1, Room.BasePoint); }
         }
 
-        /// <summary>The client reads no station of its own: an empty one readies it for play.</summary>
         public override byte[] StationData(RoomUser user)
         {
-            return new byte[0];
+            return HNNetToolKit.Instance.StructToBytes(Held(Mine(user)));
         }
 
-        public override void OnGameMessage(RoomUser user, NetPackage package)
+        private Bet Mine(RoomUser user)
         {
             Bet bet;
             if (!Bets.TryGetValue(user.Account.UserID, out bet))
@@ -70,25 +71,42 @@ namespace ServerStandIn
                 bet = new Bet();
                 Bets[user.Account.UserID] = bet;
             }
+            return bet;
+        }
+
+        /// <summary>What the table holds of the bet: the stake a line and the lines.</summary>
+        private CMD_C_MaxBet Held(Bet bet)
+        {
+            return new CMD_C_MaxBet { iBetMoney = Stakes[bet.Stake] * BaseStake, iLineCount = bet.Lines };
+        }
+
+        public override void OnGameMessage(RoomUser user, NetPackage package)
+        {
+            Bet bet = Mine(user);
             switch (package.AssID)
             {
                 case 87:
                     CMD_C_SelectLine select = (CMD_C_SelectLine)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_SelectLine));
                     bet.Lines = select.bUp != 0 ? bet.Lines % MaxLines + 1 : (bet.Lines + MaxLines - 2) % MaxLines + 1;
+                    Send(user, 67, Held(bet));
                     break;
                 case 81:
                     bet.Stake = (bet.Stake + 1) % Stakes.Length;
+                    Send(user, 61, Held(bet));
                     break;
                 case 88:
                     bet.Lines = MaxLines;
+                    Send(user, 68, Held(bet));
                     break;
                 case 89:
                     bet.Lines = 1;
                     bet.Stake = 0;
+                    Send(user, 69, Held(bet));
                     break;
                 case 90:
                     bet.Lines = MaxLines;
                     bet.Stake = Stakes.Length - 1;
+                    Send(user, 70, Held(bet));
                     break;
                 case 82:
                     Spin(user, bet);
