@@ -88,6 +88,11 @@ namespace Games.Tests
             // queued, the button asks to step down; between rounds the seat is taken and shown
             Assert.True(player.Until(Ui + "UpUI/BtnList/Text", "下庄", 10), player.Log.ToString());
             Assert.True(player.Until(Pop, "本局庄家是：" + account.NickName + ",ID:" + account.UserID, 60), player.Log.ToString());
+            // while the player is the banker the wait between rounds does not wait for a banker
+            var ticks = "";
+            for (var t = 0; t < 60 && !ticks.Contains("下注时间剩余"); t++) { player.Do("wait 0.25"); ticks += player.Look(Tick); }
+            Assert.Contains("游戏即将开始", ticks);
+            Assert.DoesNotContain("等待上庄", ticks);
             // the banker asks to step down and leaves the seat at the round's end
             player.Click(Ui + "UpUI/BtnList");
             Assert.True(player.Until(Ui + "UpUI/BtnList/Text", "上庄", 60), player.Log.ToString());

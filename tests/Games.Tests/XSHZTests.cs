@@ -31,6 +31,9 @@ namespace Games.Tests
             var user = entered.Account;
             var before = user.Money;
             var bet = 30 * entered.Room.BasePoint;
+            // the big-win panel waits hidden until a big win
+            Assert.Contains("(inactive)", player.Look(Anime + "BigWinAnime"));
+            Assert.Contains("(inactive)", player.Look(Anime + "BigWinAnime/ImageBigWin"));
             ((XSHZHook)entered.Room.Hook).Random = new Dice(BigWin.Concat(new[] { 4, 5, 6, 7, 8 }).ToArray());
             player.Click(Infos + "ButtonStart");
             // five 9s on the top line pay 10 x the bet: the big win counts up to its four digits
@@ -84,10 +87,11 @@ namespace Games.Tests
         }
 
         /// <summary>A grid paying three 0s on the top line beside three scatters (11), the icons falling into the three
-        /// cells its win removes, and a grid paying nothing (no icon twice from the left).</summary>
+        /// cells its win removes, a grid paying nothing (no icon twice from the left) and one with three scatters paying nothing.</summary>
         static readonly int[] Cascade = { 0, 0, 0, 5, 6, 1, 2, 3, 11, 4, 11, 7, 8, 9, 11 };
         static readonly int[] Refill = { 4, 5, 6 };
         static readonly int[] Losing = { 0, 1, 2, 3, 4, 0, 1, 2, 3, 4, 0, 1, 2, 3, 4 };
+        static readonly int[] Scatters = { 0, 1, 11, 3, 4, 0, 1, 11, 3, 4, 0, 1, 11, 3, 4 };
         /// <summary>Three 0s on the top line alone (refilled by Refill, paying nothing); five 9s on it alone.</summary>
         static readonly int[] Winning = { 0, 0, 0, 5, 6, 1, 2, 3, 7, 4, 7, 8, 9, 1, 2 };
         static readonly int[] BigWin = { 9, 9, 9, 9, 9, 0, 1, 2, 3, 4, 5, 6, 7, 8, 0 };
@@ -100,7 +104,8 @@ namespace Games.Tests
             var user = entered.Account;
             var before = user.Money;
             var unit = entered.Room.BasePoint;
-            var dice = new Dice(Cascade.Concat(Refill).Concat(Enumerable.Repeat(Losing, 10).SelectMany(g => g)).ToArray());
+            // the first free grid shows three scatters again: a run of free spins ends all the same
+            var dice = new Dice(Cascade.Concat(Refill).Concat(Scatters).Concat(Enumerable.Repeat(Losing, 9).SelectMany(g => g)).ToArray());
             ((XSHZHook)entered.Room.Hook).Random = dice;
             player.Click(Infos + "ButtonStart");
             // The scatters show the free spins; the win's cells are refilled (57), then the free spins are drawn one at a time (58).
@@ -109,6 +114,10 @@ namespace Games.Tests
             for (var i = 0; i < 60 && dice.Draws < twoFree; i++) player.Do("wait 0.5");
             Assert.True(dice.Draws >= twoFree, player.Log.ToString());
             Assert.DoesNotContain("(inactive)", player.Look("NewWaterMarginUI/Canvas/Root/UIPanel/FreeSpine"));
+            var tenFree = Cascade.Length + Refill.Length + 10 * Losing.Length;
+            for (var i = 0; i < 120 && !(dice.Draws >= tenFree && player.Look("NewWaterMarginUI/Canvas/Root/UIPanel/FreeSpine").Contains("(inactive)")); i++) player.Do("wait 0.5");
+            Assert.Contains("(inactive)", player.Look("NewWaterMarginUI/Canvas/Root/UIPanel/FreeSpine"));
+            Assert.Equal(tenFree, dice.Draws);
             // Only the paid spin cost: 30 lines at the least bet, won back 2 x the bet on the line.
             Assert.Equal(before - 30 * unit + 2 * unit, user.Money);
             Assert.Contains("\"" + 2 * unit + "\"", player.Look(Infos + "GainScore/WinValue"));

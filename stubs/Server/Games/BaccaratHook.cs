@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: Baccarat's 3D table (Baccarat.GameLogicTable), one a room, the house
 // paying every bet, rounds on a timer: bet (101; bets 92 answered 93 to everyone seated or
-// 94 to the bettor), cards (102), win areas (104), end (105), wait (100). Areas 0 xian, 1 xian
+// 94 to the bettor), cards (102), win areas (104), end (105), wait while nobody is the banker (100). Areas 0 xian, 1 xian
 // natural, 2 xian pair, 3 zhuang, 4 zhuang natural, 5 zhuang pair, 6 he, 7 he on the same cards'
 // points; cards 0..2 xian, 3..5 zhuang, a card byte suit * 16 + rank. A banker request (90 applies or
 // steps down) is answered (91) to everyone with the queue; between rounds a banker who stepped down or
@@ -173,7 +173,10 @@ namespace ServerStandIn
                         zhuangLeaves = false;
                     }
                     Settle();
-                    ToSeated(ProtocolID.S_C_NO_NT_WAITE, u => new S_C_NoNtStation { iNowNtStation = zhuang });
+                    if (zhuang < 0)
+                    {
+                        ToSeated(ProtocolID.S_C_NO_NT_WAITE, u => new S_C_NoNtStation { iNowNtStation = zhuang });
+                    }
                     break;
                 default:
                     state = GameState.GS_NOTE_STATE;

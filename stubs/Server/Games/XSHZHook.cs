@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: XSHZ's table (XSHZ.GameLogicTable), a cascading 5x3 line slot.
 // Station: CMD_SC_GameStation (money, base bet iScore, byOdds = icons 0..9 x 3, 4, 5 in a line, then
-// the free spins three scatters give). The grid is row-major 5 wide (index 5*row + col, row 0 on
+// the free spins three scatters on a paid spin give). The grid is row-major 5 wide (index 5*row + col, row 0 on
 // top) of the client's 12 icons: 0..9 pay, 10 is wild (stands for any paying icon), 11 is the
 // scatter. 30 lines are paid left to right from three alike on (bet / 30) x odds.
 // 55 (int: bet x 30; iScore..10 x iScore per line) pays the bet and draws a grid; 58 draws a free
@@ -107,7 +107,7 @@ namespace ServerStandIn
                         return;
                     }
                     table.Bet = perLine;
-                    Spin(user, table);
+                    Spin(user, table, true);
                     break;
                 case GameProtocol.ASS_BE_INTO_FREE:
                     if (table.Free <= 0)
@@ -115,7 +115,7 @@ namespace ServerStandIn
                         return;
                     }
                     table.Free--;
-                    Spin(user, table);
+                    Spin(user, table, false);
                     break;
                 case GameProtocol.ASS_BE_CONTINUE_REMOVE:
                     if (table.Removed == null)
@@ -131,14 +131,15 @@ namespace ServerStandIn
             }
         }
 
-        private void Spin(RoomUser user, Table table)
+        /// <summary>Draws a grid; only a paid spin's scatters give free spins, so a run of free spins ends.</summary>
+        private void Spin(RoomUser user, Table table, bool paid)
         {
             table.Grid = new int[Columns * Rows];
             for (int i = 0; i < table.Grid.Length; i++)
             {
                 table.Grid[i] = Random.Next(Icons);
             }
-            Send(user, GameProtocol.ASS_SC_ROLL_RESULT, Result(user, table, true));
+            Send(user, GameProtocol.ASS_SC_ROLL_RESULT, Result(user, table, paid));
         }
 
         /// <summary>Drops the cells left in each column to the bottom and fills the top with new icons.</summary>
@@ -165,7 +166,7 @@ namespace ServerStandIn
             }
         }
 
-        /// <summary>Pays the grid's lines (and scatters on a fresh grid), marks the winning cells and builds the answer.</summary>
+        /// <summary>Pays the grid's lines (and scatters on a paid spin's grid), marks the winning cells and builds the answer.</summary>
         private CMD_S_TypeScroll Result(RoomUser user, Table table, bool fresh)
         {
             CMD_S_TypeScroll result = new CMD_S_TypeScroll
