@@ -167,7 +167,7 @@ namespace ServerStandIn
         }
 
         /// <summary>Pays the grid's lines (and scatters on a paid spin's grid), marks the winning cells and builds the answer.</summary>
-        private CMD_S_TypeScroll Result(RoomUser user, Table table, bool fresh)
+        private CMD_S_TypeScroll Result(RoomUser user, Table table, bool paid)
         {
             CMD_S_TypeScroll result = new CMD_S_TypeScroll
             {
@@ -204,17 +204,10 @@ namespace ServerStandIn
                 }
             }
             result.byIsFirstIntoFree = 0;
-            if (fresh)
+            if (paid && Array.FindAll(table.Grid, c => c == Scatter).Length >= 3)
             {
-                int scatters = Array.FindAll(table.Grid, c => c == Scatter).Length;
-                if (scatters >= 3)
-                {
-                    if (table.Free == 0)
-                    {
-                        result.byIsFirstIntoFree = 1;
-                    }
-                    table.Free += FreeSpins;
-                }
+                result.byIsFirstIntoFree = 1;
+                table.Free = FreeSpins;
             }
             for (int i = 0; i < table.Grid.Length; i++)
             {
