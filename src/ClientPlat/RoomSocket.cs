@@ -150,9 +150,22 @@ namespace ClientPlat
             Close();
         }
 
+        /// <summary>
+        /// A failed or lost connection is told at once; a made one only once the server's hello
+        /// (1,3) has set the check code (LoginSeverState), so the listeners' logon carries it.
+        /// </summary>
         protected override void ConnectedSeverState(bool State)
         {
             base.ConnectedSeverState(State);
+            if (!State)
+            {
+                LoginSeverState(false);
+            }
+        }
+
+        protected override void LoginSeverState(bool State)
+        {
+            base.LoginSeverState(State);
             HallEvent.HNHallConnectEvent evt = new HallEvent.HNHallConnectEvent();
             evt.ConnectState = State;
             evt.Type = Type;
