@@ -85,10 +85,6 @@ namespace AssetsManager
                     // the list.
                     SortAutoDownList();
                     isAdding = false;
-
-                    // Marks the worker busy. The loop then only sleeps until
-                    // StopCurrentAutoDownTask clears the flag.
-                    isAutoDonwing = true;
                 }
 
             }
@@ -141,8 +137,8 @@ namespace AssetsManager
 
         /// <summary>
         /// The base handler raises the completion event, updates or deletes the local bundle and
-        /// removes it from AssetDowning. This override only adds logging for the auto task's own
-        /// bundle.
+        /// removes it from AssetDowning. This override also logs errors for the auto task's own
+        /// bundle and clears the auto task's busy state when that bundle finishes.
         /// </summary>
         protected override void OnDownComplete(DownloadThread down)
         {
@@ -155,13 +151,15 @@ namespace AssetsManager
                     string str = string.Format("自动下载资源出现异常:" + down.threadException.ToString());
                     HNLogger.Log(str, "AssetAutoDown", "AutoDown");
                 }
+                CurrentAutoDowningBundle = null;
+                isAutoDonwing = false;
             }
         }
 
 
         /// <summary>
-        /// Does nothing off Wi-Fi. It only sets the busy flag when AutoDownFlag is already on. It
-        /// never sets AutoDownFlag itself.
+        /// Does nothing off Wi-Fi or when AutoDownFlag is already on. Otherwise it sets
+        /// AutoDownFlag and starts the worker thread unless one is still running.
         /// </summary>
         public void StartAutoDown()
         {
@@ -173,7 +171,15 @@ namespace AssetsManager
 
             if (AutoDownFlag)//当前已经有线程工作
             {
-                isAutoDonwing = true;
+                return;
+            }
+
+            AutoDownFlag = true;
+            if (AutoDownThread == null || !AutoDownThread.IsAlive)
+            {
+                AutoDownThread = new Thread(AutoDown);
+                AutoDownThread.IsBackground = true;
+                AutoDownThread.Start();
             }
         }
 
