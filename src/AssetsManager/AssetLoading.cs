@@ -98,6 +98,10 @@ namespace AssetsManager
                     {
                         HNLogger.ErrorInfo("load AssetBundleManifestObject fail:", "AssetLoading", "LoadAssetBundle");
                         isFinished = true;
+                        HaveError = true;
+                        Error = AssetLoadingError.CreatError;
+                        request.ErrorTip = "创建资源异常";
+                        ReadyFinished();
                         yield break;
                     }
                 }
