@@ -63,6 +63,8 @@ namespace AssetsManager
             {
                 AssetBundle bundle = AssetBundle.LoadFromMemory(data);
                 data = null;
+                if (bundle == null)
+                    throw new Exception("AssetBundle.LoadFromMemory returned null: " + assetBundleName);
                 request.info.Bundle = bundle;
                 request.info.AddRef();
                 AssetManager.Instance.AddLoadedAsset(request.info);
