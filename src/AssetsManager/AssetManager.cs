@@ -641,6 +641,7 @@ namespace AssetsManager
             // starts.
             loading.isLoadingAssetBundleManifest = isLoadingAssetBundleManifest;
             loading.LoadPath = bundlePath;
+            AddLoadingAsset(loading);
             loading.StartLoad();
         }
 
