@@ -64,6 +64,7 @@ namespace AssetsManager
             AssetManager.Instance.Request(BundleName, onFinish:onFinish,Sync:false);
         }
         private bool IsLoading = false;
+        private bool IsAsync = false;
 
         int LoadedAssetIndex;
         CallBack OnFinish;
@@ -83,6 +84,14 @@ namespace AssetsManager
             OnFinish = onFinish;
             this.onEveryStart = onEveryStart;
             OnError = error;
+            IsAsync = false;
+            if (this.BundleNames.Count == 0)
+            {
+                Reset();
+                if (onFinish != null)
+                    onFinish();
+                return;
+            }
             string BundleName = BundleNames[LoadedAssetIndex];
             LoadAsset(BundleName);
         }
@@ -102,6 +111,14 @@ namespace AssetsManager
             OnFinish = onFinish;
             this.onEveryStart = onEveryStart;
             OnError = error;
+            IsAsync = true;
+            if (this.BundleNames.Count == 0)
+            {
+                Reset();
+                if (onFinish != null)
+                    onFinish();
+                return;
+            }
             string BundleName = BundleNames[LoadedAssetIndex];
             DoLoadAssetAsync(BundleName);
         }
@@ -112,8 +129,9 @@ namespace AssetsManager
             {
                 if (OnFinish != null)
                 {
-                    OnFinish();
-                    Init();
+                    CallBack finish = OnFinish;
+                    Reset();
+                    finish();
                 }
                 else
                 {
@@ -123,7 +141,10 @@ namespace AssetsManager
             else
             {
                 string BundleName = BundleNames[LoadedAssetIndex];
-                LoadAsset(BundleName);
+                if (IsAsync)
+                    DoLoadAssetAsync(BundleName);
+                else
+                    LoadAsset(BundleName);
             }
         }
 
