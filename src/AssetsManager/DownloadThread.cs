@@ -109,6 +109,7 @@ namespace AssetsManager
             while (ThreadFlag && hasError && CheckComplete() && currTryCount < TryDownCount)
 			{
 				Thread.Sleep(1000);
+				errorCode = DownloadErrorCode.NONE;
 				_hasError = false;
 				_complete = false;
 				_progress = 0;
@@ -411,6 +412,7 @@ namespace AssetsManager
                     }
                     HNLogger.ErrorInfo("response.StatusCode = " + ((HttpWebResponse)webEx.Response).StatusCode);
                     HNLogger.ErrorInfo("response.StatusDescription = " + ((HttpWebResponse)webEx.Response).StatusDescription);
+                    ((HttpWebResponse)webEx.Response).Close();
                 }
                 return;
             }
