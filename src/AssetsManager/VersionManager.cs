@@ -330,9 +330,13 @@ namespace AssetsManager
 						HNLogger.Log (error, "VersionManager", "SetBundleVersion");
 						return;
 					}
+					if (!VersionDic.ContainsKey (AssetBundleName)) {
+						string error = string.Format ("添加新资源出现异常:AssetBundleName:{0}", AssetBundleName);
+						HNLogger.Log (error, "VersionManager", "SetBundleVersion");
+						return;
+					}
 				}
-				// This assumes AddNewGame put AssetBundleName into VersionDic; if not, the indexer
-				// throws.
+				// A name that AddNewGame did not put into VersionDic has been logged and left above.
 				VersionDic [AssetBundleName].Version = version;
 				VersionDic [AssetBundleName].WritingFinished = isWritingFinished;
 				WriteVersionToLocal ();
@@ -499,6 +503,7 @@ namespace AssetsManager
 					Loom.DispatchToMainThread (SetNoBackupFlag, false, true);
 				}catch(Exception e){
 					string str = e.Message;
+					HNLogger.Log (str, "VersionManager", "WriteVersionToLocal");
 				}
 			}
 		}
