@@ -289,7 +289,7 @@ namespace Baccarat
 
 
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = GameConst.BetAreas)]
-        public int iWinQuYu;//赢的注区
+        public int[] iWinQuYu;//赢的注区
     }
 
     /// <summary>
