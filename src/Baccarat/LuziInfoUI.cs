@@ -393,6 +393,12 @@ namespace Baccarat
                 // a valid index.
                 if (temp < 0)
                 {
+                    for (int j = i - 1; j >= 0; j--)
+                    {
+                        LuziBrankListUIs[j].transform.Find("gou").gameObject.SetActive(false);
+                        LuziFreeListUIs[j].transform.Find("gou").gameObject.SetActive(false);
+                        LuziFlatListUIs[j].transform.Find("gou").gameObject.SetActive(false);
+                    }
                     break;
                 }
             }
