@@ -39,9 +39,10 @@ namespace Baccarat_New
             for (int i = 0; i < data.Length; i++)
             {
                 // -1 marks the end of the filled history, so the entry before it is the newest. If
-                // -1 comes first, i - 1 is -1 and the indexer throws.
+                // -1 comes first, there is no result to add.
                 if (data[i] == -1)
                 {
+                    if (i == 0) break;
                     _localHistoryData.Insert(0, data[i - 1]);
                     // Only the six most recent results are kept, newest at index 0.
                     if (_localHistoryData.Count > 6)
