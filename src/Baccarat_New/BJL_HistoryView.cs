@@ -212,6 +212,13 @@ namespace Baccarat_New
         {
             // Walks from the newest entry at the end back to the oldest, so the newest result
             // takes map slot 0; a -1 stops it, so unused slots must come first in the array.
+            for (int j = 0; j < HistoryItemPool.Count; j++)
+            {
+                if (HistoryItemPool[j] != null)
+                {
+                    HistoryItemPool[j].SetActive(false);
+                }
+            }
             for (int i = data.Length - 1; i > -1; i--)
             {
                 if (data[i] == -1)
@@ -238,13 +245,13 @@ namespace Baccarat_New
             int Xian = 0;
             int Zhuang = 0;
             int He = 0;
-            // Counting stops at the first -1, reading from the start; the map instead reads from
+            // Counting skips every -1, reading from the start; the map instead reads from
             // the end.
             for (int i = 0; i < data.Length; i++)
             {
                 if (data[i] == -1)
                 {
-                    break;
+                    continue;
                 }
                 else if (data[i] == 0)
                 {
