@@ -19,7 +19,7 @@ namespace Baccarat_New
         /// Only the dealing and dealt states carry cards; every other state only runs the base
         /// copy.
         /// </summary>
-        public void CopyData(object obj, GameState state, bool IsNamal = true)
+        protected override void CopyData(object obj, GameState state, bool IsNamal = true)
         {
             base.CopyData(obj, state, IsNamal);
             switch (state)
