@@ -111,6 +111,7 @@ namespace Baccarat_New
             }
 
             List<RoomPlayer> user = new List<RoomPlayer>();
+            List<int> moneyIndex = new List<int>();
             user.Clear();
             for (int i = 0; i < data.TopThreeLogicNo.Length; i++)
             {
@@ -133,18 +134,19 @@ namespace Baccarat_New
                     if (userInfo != null)
                     {
                         user.Add(userInfo);
+                        moneyIndex.Add(i);
 
                     }
                     else
                     {
                         // A seat with no player is logged and dropped. Later winners then move up
-                        // a slot, but their money is still read by slot index.
+                        // a slot and keep their own money entry.
                         Debug.LogError("找不到座位号为：" + data.TopThreeLogicNo[i] + "的用户信息");
                     }
                 }
             }
-            // A slot index i is used both for the i-th resolved player and for
-            // TopThreeMoneyChange[i]. More than three resolved players would overrun topThree.
+            // A slot index i is used for the i-th resolved player, whose money is read from its
+            // original entry. More than three resolved players would overrun topThree.
             for(int i=0;i<user.Count;i++)
             {
                 if (user[i] == null) return;
@@ -179,7 +181,7 @@ namespace Baccarat_New
                 }
                 vip.SetActive(isVip);
                 vipback.SetActive(isVip);
-                moneyText.text = UtilsTool.GetMoneyStringByLongPic(data.TopThreeMoneyChange[i]);
+                moneyText.text = UtilsTool.GetMoneyStringByLongPic(data.TopThreeMoneyChange[moneyIndex[i]]);
 
                 topThree[i].SetActive(true);
             }
