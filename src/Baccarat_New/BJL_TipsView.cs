@@ -243,7 +243,8 @@ namespace Baccarat_New
             }
 
 
-            // The A and W keys trigger sample banners. They are always active.
+            // The A and W keys trigger sample banners. They are active only in the editor.
+#if UNITY_EDITOR
             if (Input.GetKeyDown(KeyCode.A))
             {
                 ShowReminder("测试数据", 10);
@@ -252,6 +253,7 @@ namespace Baccarat_New
             {
                 ShowReminder("测试数据", 10, 5);
             }
+#endif
         }
     }
 }

@@ -123,6 +123,18 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void KeysAtTheTableLeaveTheBetCountdownShown()
+        {
+            using var player = new Player();
+            Enter(player);
+            Assert.True(player.Until(Tip, "赶紧下注", 60), player.Log.ToString());
+            player.Do("key A");
+            player.Do("key W");
+            player.Do("wait 0.5");
+            Assert.Contains("赶紧下注", player.Look(Tip));
+        }
+
+        [Fact]
         public void LeaveReturnsToTheHall()
         {
             using var player = new Player();
