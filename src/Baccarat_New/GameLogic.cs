@@ -1290,8 +1290,8 @@ namespace Baccarat_New
             try
             {
                 // The money arrays are refreshed from the seat array as the loop walks it. A
-                // rebuild partway through changes DeskPlayer, so later indices read the new
-                // occupants while earlier indices keep balances taken before the rebuild.
+                // rebuild partway through changes DeskPlayer, so every seat is refreshed again
+                // after the loop when a rebuild happened.
                 for (int i = 0; i < BJL_Gameconfig.Instance.DeskPlayer.Length; i++)
                 {
                     if (BJL_Gameconfig.Instance.DeskPlayer[i] != null)
@@ -1346,6 +1346,21 @@ namespace Baccarat_New
 
             if (bChangeType > 0)
             {
+                for (int i = 0; i < BJL_Gameconfig.Instance.DeskPlayer.Length; i++)
+                {
+                    if (BJL_Gameconfig.Instance.DeskPlayer[i] != null)
+                    {
+                        BJL_Gameconfig.Instance.DeskPlayerCurrentMoney[i] =
+                            BJL_Gameconfig.Instance.DeskPlayer[i].Money;
+                        BJL_Gameconfig.Instance.DeskPlayerAfterBetMoney[i] =
+                            BJL_Gameconfig.Instance.DeskPlayer[i].Money;
+                    }
+                    else
+                    {
+                        BJL_Gameconfig.Instance.DeskPlayerCurrentMoney[i] = 0;
+                        BJL_Gameconfig.Instance.DeskPlayerAfterBetMoney[i] = 0;
+                    }
+                }
                 DESK_USER_CHANGE_EVENT ev = new DESK_USER_CHANGE_EVENT(BJL_Gameconfig.Instance.DeskPlayer);
                 PushEvent(ev);
             }
