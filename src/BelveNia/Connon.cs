@@ -248,6 +248,10 @@ namespace BelveNia
                     angle = Util.instance.GetAngle(this.shootDir, Vector3.up, Vector3.right);
                 }
 			}
+            if (fireNode != null)
+            {
+                return;
+            }
             long currtMoney = platform.GetCurrentMoney();
             // Only the local player fires new shots, and only when the balance covers one bullet's
             // multiple; otherwise the shortage hint is shown.
