@@ -121,6 +121,7 @@ namespace BelveNia
             fish.fishId = id;
             fish.kind = type;
             fish.ex_kind = exType;
+            fish.tempEffectId = fish.effectId;
             fish.isDead = false;
             fish.SetRedFish(); 
             int i1;
@@ -402,6 +403,7 @@ namespace BelveNia
                 }
             }
             effectId = tempEffectId;
+            CancelInvoke("SetFishSide");
 
             if (gameObject.activeSelf)
             {
