@@ -63,8 +63,8 @@ namespace BelveNia
         private FishArrayBase currentArray;
         private void SetArray()
         {
-            // For a scene_kind matching no case, currentArray keeps its previous value, and Draw
-            // is called on the old formation again.
+            // For a scene_kind matching no case, currentArray keeps its previous value, and no
+            // formation is drawn.
             switch (sceneData.scene_kind)
             {
                 case (int)FishArray_Type.FishArray1:
@@ -93,6 +93,8 @@ namespace BelveNia
                         currentArray = FishArray5.GetInstance();
                     }
                     break;
+                default:
+                    return;
             }
 
             currentArray.Draw(sceneData);
