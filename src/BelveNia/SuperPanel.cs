@@ -106,6 +106,9 @@ namespace BelveNia
             //基本信息更新
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.UpdateOnLineUserInfo, UpdateOnLineUser);
 
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_FISH_NAME_EVENT, UpdateFishName);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_UPDATE_CONTROL_INFO_EVENT, UpdateWinControl);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_EVENT, UpdateSpecialInfo);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_SWITCH_INFO_EVENT, UpdateSwitchInfo);
 
 
@@ -243,8 +246,10 @@ namespace BelveNia
             }
             else
             {
+                ClearFish();
                 specialFishListShow(iSelectUserID.ToString());
             }
+            iSuserIDdel = true;
             iSelectFishKindID = -1;
         }
         /// <summary>
@@ -392,6 +397,10 @@ namespace BelveNia
                 GameLogicTable.Instance.SwitchSpecial(1);
             else
                 GameLogicTable.Instance.SwitchSpecial(0);
+            ClearWinControlData();
+            ClearSpecialUser();
+            ClearFish();
+            specialUser.Clear();
             GameLogicTable.Instance.UpdateSuperInfo();
         }
         public void AddFishControlItem()
@@ -461,6 +470,10 @@ namespace BelveNia
                 GameLogicTable.Instance.SwitchControl(1);
             else
                 GameLogicTable.Instance.SwitchControl(0);
+            ClearWinControlData();
+            ClearSpecialUser();
+            ClearFish();
+            specialUser.Clear();
             GameLogicTable.Instance.UpdateSuperInfo();
 
         }
@@ -540,7 +553,7 @@ namespace BelveNia
             }
         }
         /// <summary>
-        /// Only the online player and win control lists are emptied here.
+        /// The online player, win control, special user and fish lists are emptied here.
         /// </summary>
         private void Clear()
         {
@@ -553,6 +566,9 @@ namespace BelveNia
                 Destroy(child.gameObject);
             }
             ClearWinControlData();
+            ClearSpecialUser();
+            ClearFish();
+            specialUser.Clear();
             userID_List.Clear();
         }
 
