@@ -45,9 +45,8 @@ namespace CellInteraction
 
         public T ShowPage<T>() where T : UIPageBase
         {
-            // Creates a base UIPageBase and casts it to T, so the cast works only when T is
-            // UIPageBase itself.
-            UIPageBase ac=new UIPageBase();
+            // Creates an instance of T and registers it with the view manager.
+            UIPageBase ac=Activator.CreateInstance<T>();
             GlobalViewManager.Instance.AddPage<T>((T)ac);
             return (T)ac;
         }
