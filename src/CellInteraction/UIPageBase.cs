@@ -229,9 +229,9 @@ namespace CellInteraction
         {
             GameObject uiPrefabs = Resources.Load<GameObject>(uiPath);
             GameObject instanceObj = GameObject.Instantiate(uiPrefabs);
-            // The page is deactivated before its fields are set. Show's anchoring then returns
-            // early, and the SetActive(true) in Refresh fires OnEnable, so SetBgAndEvent uses the
-            // type and mask assigned below.
+            // The page is deactivated before its fields are set. It is activated again just
+            // before Show, which fires OnEnable, so SetBgAndEvent and anchoring use the type and
+            // mask assigned below.
             instanceObj.gameObject.SetActive(false);
     
             UIPageBase ui = instanceObj.GetComponent<T>() as UIPageBase;
@@ -245,6 +245,7 @@ namespace CellInteraction
             ui.mode = mod;
             ui.uiCollider = col;
             ui.name = ui.GetType().ToString();
+            ui.gameObject.SetActive(true);
             ui.Show();
             return (T)ui;
         }
@@ -543,6 +544,7 @@ namespace CellInteraction
                 // This is reached only on expiry while still waiting. The flag ends cleared, the
                 // same state a reply leaves.
                 isConneting = false;
+                ShowPop(content);
             }
             else
             {
