@@ -153,7 +153,16 @@ namespace ClientPlat
                         string AttrKey = ((string)sigdic["AttrKey"]).Trim();
                         bool AdrOpen = false;
                         AdrOpen = (bool)sigdic["AdrOpen"];
-                        FeatureType type = (FeatureType)Enum.Parse(typeof(FeatureType), AttrKey);
+                        FeatureType type;
+                        try
+                        {
+                            type = (FeatureType)Enum.Parse(typeof(FeatureType), AttrKey);
+                        }
+                        catch (ArgumentException)
+                        {
+                            HNLogger.Log("unknown feature key:" + AttrKey, "FeatureConfig", "ParseFeatureConfig");
+                            continue;
+                        }
                         string str = string.Format("add {0}:{1}", type.ToString(), AdrOpen);
                         HNLogger.Log(str, "FeatureConfig", "ParseFeatureConfig");
                         if (this.IconDic.ContainsKey(type))
