@@ -430,9 +430,9 @@ namespace ClientPlat
 		public sbyte[] szMobileNo;
 
 		/// <summary>
-		/// This ByValArray attribute sits on a uint field, not an array.
+		/// This uint field marshals as a plain four-byte unsigned integer, not an array.
 		/// </summary>
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst=12)]
+		[MarshalAs(UnmanagedType.U4)]
 		public uint szTestCode;
 
 		public void Init()
