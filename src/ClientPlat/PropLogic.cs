@@ -103,12 +103,13 @@ namespace ClientPlat
                 return;
             }
 
-            // Handle code 1 updates the stored diamond and bank balances but raises no event; only
+            // Handle code 1 updates the stored diamond and bank balances and raises the success event;
             // code 0 raises the failure event, and other codes are ignored.
             if (HandlerCode == 1)
             {
                 GameController.Instance.UserContent.Detail.Diamond = buyResult.DragonMoney;
                 GameController.Instance.UserContent.Detail.BankMoney = buyResult.bankMoney;
+                OnBuyPropResultMessage(true, buyResult.bankMoney, buyResult.DragonMoney);
             }
             else
                 if (HandlerCode == 0)
