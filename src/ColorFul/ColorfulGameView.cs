@@ -124,6 +124,7 @@ namespace ColorFul
 			// balance iMoney.
 			if(GameConfig.Instance.iMoney < GameConfig.Instance.BetMultiple * GameConfig.Instance.BetLineNum){
 				PopMessageView.Instance.ShowPopMessage ("金币不足，请返回大厅充值！", 3f);
+				return;
 			}
 			_content.RequstGameBgein ();
 
@@ -144,10 +145,16 @@ namespace ColorFul
 			ColorfulLocalResuorces.Instance.PlayButtonAudio ();
 			if(GameConfig.Instance.iMoney < GameConfig.Instance.BetMultiple * GameConfig.Instance.BetLineNum){
 				PopMessageView.Instance.ShowPopMessage ("金币不足，请返回大厅充值！", 3f);
+				if (!GameConfig.Instance.IsAuto) {
+					return;
+				}
 			}
 			// Each click flips auto-play, and the tick image follows the new value.
 			GameConfig.Instance.IsAuto = !GameConfig.Instance.IsAuto;
 			ImageGou.enabled = GameConfig.Instance.IsAuto;
+			if (!GameConfig.Instance.IsAuto) {
+				return;
+			}
 			// If a spin is turning or its result is showing, only the flag changes; the result
 			// flow starts the next spin when auto is on.
 			if (GameConfig.Instance.GameState == 3 || GameConfig.Instance.GameState == 4) {
