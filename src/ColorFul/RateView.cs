@@ -47,10 +47,10 @@ namespace ColorFul
             yield return new WaitForSeconds(0.2f);
             long scoreShow = CurrentRate;
             long perMoney = 0;
-            // The step is the distance divided into 50 parts, rounded up when the target is not a
+            // The step is the distance divided into 50 parts, rounded up when the distance is not a
             // multiple of 50, so about 50 frames reach it; e.g. 0 to 1001 steps 21 and ends
             // clamped at 1001.
-            if (rate % 50 == 0)
+            if (Math.Abs(rate - CurrentRate) % 50 == 0)
             {
                 perMoney = Math.Abs(rate - CurrentRate) / 50;
             }
@@ -79,7 +79,7 @@ namespace ColorFul
             long scoreShow = CurrentRate;
             // Same stepping as counting up, but subtracting and clamping at the target from above.
             long perMoney = 0;
-            if (rate % 50 == 0)
+            if (Math.Abs(rate - CurrentRate) % 50 == 0)
             {
                 perMoney = Math.Abs(rate - CurrentRate) / 50;
             }
@@ -241,7 +241,7 @@ namespace ColorFul
             yield return new WaitForSeconds(0.2f);
             long perMoney = 0;
             // Steps of a 25th of the distance, rounded up, capped by time at about 26 frames.
-            if (rate % 25 == 0)
+            if (Math.Abs(rate - FreeTotalMoney) % 25 == 0)
             {
                 perMoney = Math.Abs(rate - FreeTotalMoney) / 25;
             }
