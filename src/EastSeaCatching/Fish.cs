@@ -112,6 +112,7 @@ namespace EastSeaCatching
 			fish.kind = type;
 			fish.ex_kind = exType;
 
+			fish.tempEffectId = fish.effectId;
 			fish.SetRedFish ();
             
             // At most four ext slots are filled, all with the same exType.
