@@ -96,7 +96,7 @@ public class ExchangeCenter: MonoBehaviour
 
     void setItem(int i, MSG_GP_MoneyExchage_List l)
     {
-        if(ExchangeItemList.Count > i + 1)
+        if(ExchangeItemList.Count < i)
         {
             
             return;
