@@ -15,7 +15,7 @@ public class FindShader : MonoBehaviour
         if (IsImage)
         {
             var img = gameObject.GetComponent<Image>();
-            img.material.shader = Shader.Find(ShaderName);
+            img.material = new Material(img.material) { shader = Shader.Find(ShaderName) };
         }
         else
         {
