@@ -87,8 +87,8 @@ namespace Fisherman3D
             // GetLineFish replaces every line-formation entry in data with a fish_id of -1, so the
             // loop below only spawns the remaining fish.
             List<FishTrace> LineFish = GetLineFish(ref data);
-            // Fewer than three line fish are not placed in rows at all, and since they were
-            // already blanked out of data, they are never spawned.
+            // Fewer than three line fish are not placed in rows at all; they are spawned as
+            // ordinary fish instead.
             if (LineFish.Count >= 3)
             {
                 // Splits the line fish into rows; index walks LineFish so each fish lands in row i
@@ -102,6 +102,13 @@ namespace Fisherman3D
                         AddNewFish(LineFish[index + j], i, j);
                     }
                     index += counts[i];
+                }
+            }
+            else
+            {
+                for (int i = 0; i < LineFish.Count; i++)
+                {
+                    AddFish(LineFish[i]);
                 }
             }
 
