@@ -101,8 +101,11 @@ public class SuperPanel : MonoBehaviour
         {
             return;
         }
-        // Only three of the six listeners added in AddListener are removed here.
+        // All six listeners added in AddListener are removed here.
         EventCenter.Instance.RemoveEventListener (DataEventID.UpdateOnLineUserInfo, UpdateOnLineUser);
+        EventCenter.Instance.RemoveEventListener(DataEventID.S_C_FISH_NAME_EVENT, UpdateFishName);
+        EventCenter.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_CONTROL_INFO_EVENT, UpdateWinControl);
+        EventCenter.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_EVENT, UpdateSpecialInfo);
         EventCenter.Instance.RemoveEventListener (DataEventID.S_C_SWITCH_INFO_EVENT, UpdateSwitchInfo);
         EventCenter.Instance.RemoveEventListener(DataEventID.UpdateStock, UpdateStockShow);
     }
