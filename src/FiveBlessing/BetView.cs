@@ -245,9 +245,9 @@ namespace FiveBlessing
             yield return new WaitForSeconds(0.2f);
 
             long perMoney = 0;
-            // When the target is not a multiple of 25, one is added to the step so the count still
-            // reaches it within 25 steps. The test is on the target, not on the gap.
-            if (rate % 25 == 0)
+            // When the gap is not a multiple of 25, one is added to the step so the count still
+            // reaches it within 25 steps. The test is on the gap, not on the target.
+            if (Math.Abs(rate - WinScore) % 25 == 0)
             {
                 perMoney = Math.Abs(rate - WinScore) / 25;
             }
