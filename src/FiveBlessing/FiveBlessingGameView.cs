@@ -161,11 +161,11 @@ namespace FiveBlessing
             {
                 PopMessageView.Instance.ShowPopMessage("金币不足，请返回大厅充值！", 3);
             }
-            // Auto mode toggles even when the game is busy; only the start request is skipped in
-            // states 3 and 4.
+            // Auto mode toggles even when the game is busy; the start request is sent only when
+            // auto is switched on outside states 3 and 4.
             HNSingleton<GameConfig>.Instance.IsAuto = !HNSingleton<GameConfig>.Instance.IsAuto;
             ImageGou.enabled = HNSingleton<GameConfig>.Instance.IsAuto;
-            if (HNSingleton<GameConfig>.Instance.GameState == 3 || HNSingleton<GameConfig>.Instance.GameState == 4)
+            if (!HNSingleton<GameConfig>.Instance.IsAuto || HNSingleton<GameConfig>.Instance.GameState == 3 || HNSingleton<GameConfig>.Instance.GameState == 4)
             {
                 return;
             }

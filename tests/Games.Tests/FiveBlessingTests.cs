@@ -105,7 +105,7 @@ namespace Games.Tests
             player.Click(Bottom + "ButtonAuto");
             for (var t = 0; t < 120 && Spins(player) < 2; t++) player.Do("wait 0.25");
             Assert.True(Spins(player) >= 2, player.Log.ToString());
-            // Turning auto off between rounds sends one more spin: wait until the table answered it and its round is over.
+            // Wait until the table answered the last spin and its round is over.
             player.Click(Bottom + "ButtonAuto");
             for (var t = 0; t < 80 && dice.Draws < 15 * Spins(player); t++) player.Do("wait 0.25");
             Assert.True(player.Until(Bottom + "UserInfo/TextMoney", Money(user.Money), 20), player.Log.ToString());
@@ -113,6 +113,23 @@ namespace Games.Tests
             var spins = Spins(player);
             player.Do("wait 5");
             Assert.Equal(spins, Spins(player));
+        }
+
+        [Fact]
+        public void AutoTurnedOffAtOnceSpinsOnce()
+        {
+            using var player = new Player();
+            // Rows 0,1,2,3,4 make no line, no scatter and no pond.
+            var dice = new Dice(Enumerable.Range(0, 15 * 4).Select(i => i % 5).ToArray());
+            var user = Enter(player, dice);
+            var before = user.Money;
+            // On and off again before the table answers: only the first click asks for a spin.
+            player.Click(Bottom + "ButtonAuto");
+            player.Click(Bottom + "ButtonAuto");
+            RoundOver(player, user, before);
+            player.Do("wait 5");
+            Assert.Equal(1, Spins(player));
+            Assert.Equal(before - 25, user.Money);
         }
 
         [Fact]
