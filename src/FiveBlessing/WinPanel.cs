@@ -108,6 +108,7 @@ namespace FiveBlessing
             }
             GameController.Instance.ShareGameScreen(tempText);
             Number.SetActive(false);
+            PondSpine[Tools.HNSingleton<GameConfig>.Instance.iPondType - 1].SetActive(false);
             if (Tools.HNSingleton<GameConfig>.Instance.iScrollMode == 1 && Tools.HNSingleton<GameConfig>.Instance.iNextScrollMode == 0 && Tools.HNSingleton<GameConfig>.Instance.iTotalWinMoney > 0)
             {
                 FreeAniamtion();
@@ -124,6 +125,7 @@ namespace FiveBlessing
             ButtonShare.gameObject.SetActive(false);
             ButtonNoShare.gameObject.SetActive(false);
             Number.SetActive(false);
+            PondSpine[Tools.HNSingleton<GameConfig>.Instance.iPondType - 1].SetActive(false);
             if (Tools.HNSingleton<GameConfig>.Instance.iScrollMode == 1 && Tools.HNSingleton<GameConfig>.Instance.iNextScrollMode == 0 && Tools.HNSingleton<GameConfig>.Instance.iTotalWinMoney > 0)
             {
                 FreeAniamtion();
@@ -246,6 +248,7 @@ namespace FiveBlessing
                 if (Tools.HNSingleton<GameConfig>.Instance.IsAuto)
                 {
                     Number.SetActive(false);
+                    PondSpine[Tools.HNSingleton<GameConfig>.Instance.iPondType - 1].SetActive(false);
                     if (Tools.HNSingleton<GameConfig>.Instance.iScrollMode == 1 && Tools.HNSingleton<GameConfig>.Instance.iNextScrollMode == 0 && Tools.HNSingleton<GameConfig>.Instance.iTotalWinMoney > 0)
                     {
                         FreeAniamtion();
