@@ -50,7 +50,7 @@ namespace Forest
         }
         public void CleanShow()
         {
-            ShowResult();
+            Init();
         }
     }
 
