@@ -159,6 +159,8 @@ namespace Forest
             SelectUserList.options.Clear();
             List<string> users = new List<string>();
             users.Add("全部用户");
+            users.Add("真实用户");
+            users.Add("虚拟用户");
             users.AddRange(AllUser);
             for (int i  = 0; i < users.Count; i++)
             {
