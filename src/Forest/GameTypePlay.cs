@@ -40,7 +40,10 @@ namespace Forest
         }
         public void playTween()
         {
+            // Activation runs OnEnable, which already plays; the play before is killed.
+            transform.DOKill();
             Sequence s = DOTween.Sequence();
+            s.SetTarget(transform);
             //由上降下来
             Tweener t = transform.DOLocalMoveY(-75, 1, false);
             t.OnStart(PlayComeIn);//开始动作时运行
@@ -70,7 +73,9 @@ namespace Forest
         }
         void OnDisable()
         {
-            Reset();
+            transform.DOKill();
+            transform.localPosition = Vector3.zero;
+            transform.localEulerAngles = Vector3.zero;
         }
     }
 }
