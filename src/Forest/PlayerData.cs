@@ -161,6 +161,10 @@ namespace Forest
                 bet = new T_CS_BetPackage();
                 bet.init();
             }
+            else
+            {
+                AddChip(-betnum);
+            }
         }
 
         public void SetBetData(int[] note) {
