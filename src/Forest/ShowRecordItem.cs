@@ -9,10 +9,10 @@ namespace Forest
     public class ShowRecordItem : MonoBehaviour
     {
         /// <summary>
-        /// References are found in Start, so Show or PlayTween called on an item that has not
-        /// started yet would hit null fields.
+        /// References are found in Awake, so they are ready before Show or PlayTween is called
+        /// on a newly activated item.
         /// </summary>
-        void Start()
+        void Awake()
         {
             FindImage();
             mystran = GetComponent<RectTransform>();
@@ -23,6 +23,7 @@ namespace Forest
             mainKind = mainKindGo.GetComponent<Image>();
             GameObject assistKindGo = transform.Find("shandian/shandian").gameObject;
             assistKind = assistKindGo.GetComponent<Image>();
+            lightningSprite = assistKind.sprite;
             GameObject first = transform.Find("shandian/num1").gameObject;
             GameObject second = transform.Find("shandian/num2").gameObject;
             nums[0] = first.GetComponent<Image>();
@@ -122,6 +123,7 @@ namespace Forest
             nums[0].gameObject.SetActive(true);
             nums[0].sprite = GameResource.Instance.GetSprite(multiple.ToString());
             assistKind.gameObject.SetActive(true);
+            assistKind.sprite = lightningSprite;
             nums[0].SetNativeSize();
             //移动组件显示  移动数字1到雷电图形的中心
             nums[0].gameObject.transform.localPosition = new Vector3(22, 11, 0);
@@ -140,6 +142,7 @@ namespace Forest
         Image mainKind;
         //辅助记录
         Image assistKind;
+        Sprite lightningSprite;
         //展示的动物
         AwardRecordType adt;
         GameType gt;
