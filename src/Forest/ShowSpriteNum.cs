@@ -70,6 +70,7 @@ namespace Forest
             if (num == 0 || num == 1)
             {
                 SetAndShowNum(0, (int)num);
+                recycleSprites(1);
                 return;
             }
 
@@ -139,7 +140,7 @@ namespace Forest
         /// </summary>
         public virtual void CheckParentPosintAndCenterIt()
         {
-            // The shift is added to the parent's current x position. OnDisable sets x back to 0.
+            // The shift becomes the parent's x position. OnDisable sets x back to 0.
             var Oddswidth = GetAllWidth();
             var poss = 0f;
 
@@ -157,7 +158,7 @@ namespace Forest
                 default:
                     break;
             }
-            parent.localPosition += new Vector3(poss, 0, 0);
+            parent.localPosition = new Vector3(poss, parent.localPosition.y, parent.localPosition.z);
         }
 
         /// <summary>
@@ -172,7 +173,7 @@ namespace Forest
                 {
                     Values[i] = 0;
                     NumSprites[i].sprite = GetSpriteRes(0);
-                    if (++i == NumSprites.Count)
+                    if (i + 1 == NumSprites.Count)
                     {
                         SetAndShowNum(NumSprites.Count, 1);
                         break;
@@ -181,7 +182,7 @@ namespace Forest
                 else
                 {
                     //将下一位数字+1 剩余部分不变
-                    SetAndShowNum(i, 1);
+                    SetAndShowNum(i, Values[i]);
                     break;
                 }
             }
@@ -283,7 +284,14 @@ namespace Forest
             {
                 GetSprite();
             }
-            Values.Add(num);
+            if (index < Values.Count)
+            {
+                Values[index] = num;
+            }
+            else
+            {
+                Values.Add(num);
+            }
             NumSprites[index].gameObject.SetActive(true);
             // -1 selects the "negative" sprite. Any other negative value leaves the sprite
             // unchanged.
