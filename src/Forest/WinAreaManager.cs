@@ -35,10 +35,14 @@ namespace Forest
             }
             else
             {
-                // Area 0 has no odds entry. Returning here leaves the odds object as it was and
-                // skips the renaming below.
+                // Area 0 has no odds entry. Before returning here, the odds object is hidden and
+                // the name is updated.
                 if (winarea <= 0)//中的是四大金刚
+                {
+                    OddsObjects.SetActive(false);
+                    gameObject.name = winarea.ToString();
                     return;
+                }
                 // Area n reads odds index n-1. For example, with the default table, area 3 reads
                 // CurrentMultiplying[2], which is 5.
                 int odds = ReceiveData.Instance.CurrentMultiplying[winarea - 1];
