@@ -114,16 +114,24 @@ namespace FourBeef
         }
 
         /// <summary>
-        /// Returns null as soon as any child lacks the component. A missing child, or an unset
-        /// root, makes this throw on trans[i] instead.
+        /// Returns null as soon as any child is missing or lacks the component, or when the
+        /// root is unset.
         /// </summary>
         public List<K> FindComponet<K>(string name, int Count) where K: Component
         {
             List<K> Menbers = new List<K>();
             Transform[] trans = FindManyObjects(name,Count);
+            if (trans == null)
+            {
+                return null;
+            }
 
             for (int i = 0; i < Count; i++)
             {
+                if (trans[i] == null)
+                {
+                    return null;
+                }
                 Menbers.Add(trans[i].GetComponent<K>());
                 if (Menbers[i] == null)
                 {
@@ -135,12 +143,15 @@ namespace FourBeef
         }
 
         /// <summary>
-        /// Returns null when the component is missing. A child that cannot be found makes this
-        /// throw, because trans is used without a null check.
+        /// Returns null when the child or the component is missing.
         /// </summary>
         public K FindComponet<K>(string name) where K : Component
         {
             Transform trans = FindSingleObject(name);
+            if (trans == null)
+            {
+                return null;
+            }
             if (trans.gameObject.GetComponent<K>() == null)
             {
                 ReMinder<K>(name);
