@@ -52,7 +52,7 @@ namespace FourBeef
             {
                 instance = this as T;
             }
-            else
+            else if (instance != this)
             {
                 Destroy(this.gameObject);
             }
