@@ -52,6 +52,7 @@ namespace FourBeef
                 {
                     S_C_UserAskReady userAskReady = new S_C_UserAskReady();
                     userAskReady.byStation = FBNetWorkMessageHandler.Instance.MySeatNo;
+                    userAskReady.isReady = Convert.ToByte(1);
                     FBNetWorkMessageHandler.Instance.PlayerPrepare(userAskReady);
                     SendTime = 1;
                 }
