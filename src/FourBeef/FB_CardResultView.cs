@@ -100,8 +100,8 @@ namespace FourBeef
         }
 
         /// <summary>
-        /// Passing null hides every money label. Otherwise moneydata is only checked for null; its
-        /// values are never written to the labels here.
+        /// Passing null hides every money label. Otherwise each prepared seat's label shows its
+        /// moneydata value.
         /// </summary>
         public void IsShowMoneyChange(long[] moneydata = null)
         {
@@ -119,6 +119,7 @@ namespace FourBeef
                 {
                     if (PlayerPrepare[i])
                     {
+                        MoneyChange[i].text = moneydata[i].ToString();
                         MoneyChange[i].gameObject.SetActive(true);
                         StartCoroutine(CGForMoneyChange(MoneyChange[i]));
                     }
@@ -127,16 +128,25 @@ namespace FourBeef
         }
 
         /// <summary>
-        /// Floats the label up 50 units over 0.8 s, then fades it out in 0.1 s. The label is not
-        /// moved back afterwards.
+        /// Floats the label up 50 units over 0.8 s, then fades it out in 0.1 s. The label is then
+        /// moved back, and its alpha is restored when it is shown again.
         /// </summary>
         IEnumerator CGForMoneyChange(Text t)
         {
-            float targePos = t.transform.localPosition.y;
+            float startPos = t.transform.localPosition.y;
+            float targePos = startPos;
             targePos += 50;
+            Color c = t.color;
+            c.a = 1f;
+            t.color = c;
             t.transform.DOLocalMoveY(targePos, 0.8f).OnComplete(() =>
             {
-                t.DOFade(0, 0.1f);
+                t.DOFade(0, 0.1f).OnComplete(() =>
+                {
+                    Vector3 p = t.transform.localPosition;
+                    p.y = startPos;
+                    t.transform.localPosition = p;
+                });
             });
             yield return new WaitForEndOfFrame();
 

@@ -84,6 +84,16 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void TheMoneyChangeFloatsOverTheSeat()
+        {
+            using var player = new Player();
+            Enter(player);
+            Ready(player);
+            Assert.True(player.Until(State, "游戏结算", 60), player.Log.ToString());
+            Assert.True(player.Until(Ui + "TopUI/MoneyChange_0", "\"0\"", 10), player.Log.ToString());
+        }
+
+        [Fact]
         public void RulesShowTheOddsAndSettingsOpen()
         {
             using var player = new Player();
