@@ -11,6 +11,7 @@ namespace FourBeef {
         float lifetime;
         float MoveLength;
         float ParticleAngle;
+        int ParticleTo;
 
         void Awake()
         {
@@ -58,17 +59,17 @@ namespace FourBeef {
         {
 
                 GameObject currentgo ;
-                // One emitter is reused per paying seat. It is created under the template's parent
+                // One emitter is reused per paying and receiving seat pair. It is created under the template's parent
                 // on first use and found by name after that.
-                if(particleSytemDemo.transform.parent.Find("GoldEffect" + from.ToString()) == null)
+                if(particleSytemDemo.transform.parent.Find("GoldEffect" + from.ToString() + "_" + ParticleTo.ToString()) == null)
                 {
                     currentgo = Instantiate(particleSytemDemo );
-                    currentgo.name = "GoldEffect" + from.ToString();
+                    currentgo.name = "GoldEffect" + from.ToString() + "_" + ParticleTo.ToString();
                     currentgo.transform.SetParent(particleSytemDemo.transform.parent);
                 }
                 else
                 {
-                    currentgo = particleSytemDemo.transform.parent.Find("GoldEffect" + from.ToString()).gameObject;
+                    currentgo = particleSytemDemo.transform.parent.Find("GoldEffect" + from.ToString() + "_" + ParticleTo.ToString()).gameObject;
                 }
                 currentgo.SetActive(true);
                 //确定初始位置
@@ -107,6 +108,7 @@ namespace FourBeef {
         {
             GetDistance(from,to);
             GetAngle(from,to);
+            ParticleTo = to;
 
             InstantiateParicle(from);
         }
