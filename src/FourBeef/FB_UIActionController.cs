@@ -74,6 +74,8 @@ namespace FourBeef
             #endregion
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.UserReady, UserPrepareEventHandler);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.UserAskZhuang, AskZhuangEventHandler);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.UserTanPai, UserTanPaiEventHandler);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameWaitPlayer, WaitUserEventHandler);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameFree, GameFreeEventHandler);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameReady, GameReadyEventHandler);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameZhuang, GameZhuangEventHandler);
@@ -81,7 +83,7 @@ namespace FourBeef
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameResult, SettleMoneyEventHandler);
 
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStation_Free, GameStationFreeEventHandler);
-
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStation_Ready, GameStationReadyEventHandler);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStation_Card, GameStationCardEventHandler);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStation_Zhuang, GameStationZhuangEventHandler);
             HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStation_Result, GameStationResultEventHandler);
@@ -141,6 +143,7 @@ namespace FourBeef
             GAME_WAIT_PLAER data = evt as GAME_WAIT_PLAER;
             state = GameState.GS_GAME_WAIT_PLAYER;
             CountTime = 0;
+            CopyGameStateAndTime(GameState.GS_GAME_WAIT_PLAYER, 0);
             SetUserNameMoneyIcon();
         }
 
@@ -185,9 +188,12 @@ namespace FourBeef
             USER_READY_EVENT EvtData = e as USER_READY_EVENT;
             // 设置游戏当前状态
             state = GameState.GS_GAME_READY;
-            // The countdown continues from the stored prepare time rather than being restarted by
-            // the event.
-            CountTime = FB_GameDataProxy.GetInstance.PrepareTime;
+            // The countdown continues during the ready phase; the stored prepare time is used only
+            // when the phase is entered through this event.
+            if (FB_GameDataProxy.GetInstance.currentState != GameState.GS_GAME_READY)
+            {
+                CountTime = FB_GameDataProxy.GetInstance.PrepareTime;
+            }
             if (EvtData.data.isReady == 1)
             {               
                     FB_UserDataProxy.GetInstance.SetUerPrepare(EvtData.data.byStation);                
@@ -455,9 +461,8 @@ namespace FourBeef
             GAMESTATION_CARD_EVENT EvtData = e as GAMESTATION_CARD_EVENT;
             state = GameState.GS_OPEN_CARD;
             CountTime = EvtData.data.iDownTime;
-            // Records the phase as bidding while the local state says dealing, so the card time is
-            // stored in AskZhuangTime.
-            CopyGameStateAndTime(GameState.GS_GAME_ZHUANG, EvtData.data.iDownTime);
+            // Records the phase as dealing, so the card time is stored in CardTime.
+            CopyGameStateAndTime(GameState.GS_OPEN_CARD, EvtData.data.iDownTime);
             InitPlayerAndNiuRate(EvtData.data.iNiuOdds);
             FB_UserDataProxy.GetInstance.CopyUserInfo();
             CopyOpenCardData(EvtData.data);
