@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class FrostedGlassPanel : PostEffectBase {
     private int mScreenx;
     private int mScreeny;
+    private Texture2D mBackgroundShot;
     public float BlurRadius = 1f;
     public int downSample = 3;
     public int iteration = 1;
@@ -84,9 +85,9 @@ public class FrostedGlassPanel : PostEffectBase {
         //重置UICamera渲染目标为屏幕
         UCamera.targetTexture = null;
         //释放临时RenderTexture，它们已经保存在了screenShot中了
+        RenderTexture.active = null;
         RenderTexture.ReleaseTemporary(temporary);
         // Once released, the temporary texture goes back to Unity's pool.
-        GameObject.Destroy(temporary);
 
         //将截图保存进sprite,通过sprite曝露给上层ui使用
         Sprite s = Sprite.Create(screenShot, new Rect(0, 0, mScreenx >> downSample, mScreeny >> downSample), Vector2.zero);
@@ -98,7 +99,11 @@ public class FrostedGlassPanel : PostEffectBase {
         }
         //显示新截图
         GetComponent<Image>().sprite = s;
-        GameObject.Destroy(screenShot);
+        if (mBackgroundShot != null)
+        {
+            GameObject.Destroy(mBackgroundShot);
+        }
+        mBackgroundShot = screenShot;
     }
     /// <summary>
     /// 背景高斯模糊
