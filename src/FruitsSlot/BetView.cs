@@ -189,9 +189,9 @@ namespace FruitsSlot
 
             long perMoney = 0;
             //25次内加完
-            if (rate % 25 == 0)
+            if (Math.Abs(rate - WinScore) % 25 == 0)
             {
-                // The step is the gap divided into 25 parts, rounded up when rate is not a
+                // The step is the gap divided into 25 parts, rounded up when the gap is not a
                 // multiple of 25, so the count reaches the target within about 25 frames. For
                 // example, a gap of 100 with a rate of 100 gives steps of 4.
                 perMoney = Math.Abs(rate - WinScore) / 25;
