@@ -96,6 +96,10 @@ namespace FruitsSlot
                     // Auto play is turned off so the auto loop does not keep asking to start while
                     // funds are short.
                     HNSingleton<GameConfig>.Instance.IsAuto = false;
+                    if (fruitsSlotGameView == null)
+                    {
+                        fruitsSlotGameView = FruitsSlotGameController.Instance.GetViewPage<FruitsSlotGameView>(PageEnum.FruitsSlotGameView);
+                    }
                     fruitsSlotGameView.SetButton(true);
                 }
                 return;
@@ -219,6 +223,10 @@ namespace FruitsSlot
             if (HNSingleton<GameConfig>.Instance.IsAuto)
             {
                 HNSingleton<GameConfig>.Instance.IsAuto = false;
+                if (fruitsSlotGameView == null)
+                {
+                    fruitsSlotGameView = FruitsSlotGameController.Instance.GetViewPage<FruitsSlotGameView>(PageEnum.FruitsSlotGameView);
+                }
                 fruitsSlotGameView.SetButton(true);
             }
             //玛丽状态关闭
