@@ -153,6 +153,7 @@ namespace FruitsSlot
                 // formatter.
                 TextBalanceMoney.text ="+"+ UtilsTool.GetMoneyStringByLongWithSymbol(balanceMoney);
             }
+            TextBalanceMoney.transform.DOKill(true);
             TextBalanceMoney.gameObject.SetActive(true);
             TextMoney.text = UtilsTool.GetMoneyStringByLongWithSymbol(data.money);
             TextMoney.transform.DOScale(1.2f, 0.5f).SetLoops(2, LoopType.Yoyo);
