@@ -71,7 +71,7 @@ namespace FruitsSlot
         {
             for (int i = 0; i < SmallTurnControl.instance.resultItems.Length; i++)
             {
-                SmallTurnControl.instance.resultItems[i].transform.localPosition = SmallTurnControl.instance.bornTransforms[i / 3].localPosition;
+                SmallTurnControl.instance.resultItems[i].transform.localPosition = SmallTurnControl.instance.bornTransforms[i].localPosition;
             }
             int num = 0;
             for (int j = 0; j < SmallTurnControl.instance.turnItems.Length; j++)
