@@ -96,7 +96,6 @@ namespace GameAdapter
         {
             if (HNBehaviourSingleton<EventCenter>.Instance == null)
             {
-                HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(evt);
                 return;
             }
             // Listeners run on the main thread, so this can be called from the socket's callback
@@ -883,6 +882,8 @@ namespace GameAdapter
                 _MyUserInfo.State = (UserState)userState;
                 UpdateDeskSeat(DeskNo, LogicSeat);
             }
+            if (DeskNo != deskNo)//not in same desk
+                return;
             existPlayer[LogicSeat] = true;
             UserIds[LogicSeat] = UserID;
             var userInfo = GetUserByUserID(UserID);
