@@ -886,7 +886,7 @@ public class GameController : RichBehaver
 				Status.RoomReConnectTimes++;
 				return;
 			}
-		} else {
+		} else if (state) {
 			PrintMsg ("尝试登录游戏房间");
 			TextTipView.Instance.ShowTip("正在登陆房间服务器",10);
 			this.StartCoroutine(DelayExecute(0.5f,()=>{

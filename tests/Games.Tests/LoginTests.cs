@@ -231,6 +231,18 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void ARoomLoginElsewhereShowsTheOtherLoginDialogAndDoesNotLogIntoTheRoomAgain()
+        {
+            using var player = new Player();
+            var me = player.EnterGame(102);
+            // what the room stand-in does to the older connection when the account enters the room elsewhere
+            me.Connection.Send(100, 22, 0);
+            me.Connection.Close();
+            Assert.True(player.Until(Box + "/Content", "其他人登陆"), player.Log.ToString());
+            Assert.False(player.Until("UIRoot/PopupRoot/TextTipView/Text", "正在登陆房间服务器", 3), player.Log.ToString());
+        }
+
+        [Fact]
         public void WeChatLoginSignsInThroughTheSocialStandIn()
         {
             using var player = Boot();
