@@ -176,7 +176,7 @@ namespace GameMaster
             }else
             {
                 GMLog.Log("获取列表完毕,进行刷新数据");
-                Loom.DispatchToMainThread(RoomInfoRefresh);
+                Loom.DispatchToMainThread(RoomListReceived);
             }
         }
 
@@ -326,7 +326,9 @@ namespace GameMaster
                 {
                     PlayInfo info = new PlayInfo();
                     info.userId = list.iUserID[i];
-                    info.userName = HNNetToolKit.Instance.SbyteArrayToString(list.iUserName);
+                    sbyte[] nameSlot = new sbyte[list.iUserName.Length / 20];
+                    System.Array.Copy(list.iUserName, i * nameSlot.Length, nameSlot, 0, nameSlot.Length);
+                    info.userName = HNNetToolKit.Instance.SbyteArrayToString(nameSlot);
                     info.beginMoney = list.i64InitGameMoney[i];
                     info.currentMoney = list.i64CurrentGameMoney[i];
                     info.onLineTime = list.iOnlineTime[i];
@@ -395,7 +397,7 @@ namespace GameMaster
         public void RoomInfoRefresh()
         {
             // Requires selectGame. When no cached room matches, the server is asked and
-            // RecvRoomList calls back here once its list ends.
+            // RecvRoomList shows the received rooms once its list ends.
             List<RoomInfo> infoList = roomInfoList.FindAll((info) =>
                 {
                     if (info.gameId == selectGame.gameId)
@@ -415,6 +417,14 @@ namespace GameMaster
             {
                 RefreshRoomListUI(infoList);
             }
+        }
+
+        /// <summary>
+        /// Shows the rooms of the selected game after a server reply, without asking again.
+        /// </summary>
+        void RoomListReceived()
+        {
+            RefreshRoomListUI(roomInfoList.FindAll((info) => info.gameId == selectGame.gameId));
         }
 
         /// <summary>
