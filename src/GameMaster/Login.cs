@@ -194,6 +194,7 @@ public class Login : MonoBehaviour {
             // 150/7 is only logged.
             if (code == 50)
             {
+                offsideLogin = true;
                 string url = Tools.HNSingleton<WebConfig>.Instance.GetLoginPhoneBindUrl(account);
                 var hg = Tools.HNHttpDwon.DoGet(url, RequestCheckCallback);
                 hg.StartDown();
