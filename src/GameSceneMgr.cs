@@ -222,8 +222,12 @@ public class GameSceneMgr : MonoBehaviour
                 // Pressing the opposite key during a move turns it into a return to the original
                 // points.
                 if (IsDecrease()) {
-                    SetBackward();
-                } else {
+                    if (IsBackward()) {
+                        SetForward();
+                    } else {
+                        SetBackward();
+                    }
+                } else if (!IsBackward()) {
                     SetForward();
                 }
                 SetIncreacse();
@@ -240,15 +244,21 @@ public class GameSceneMgr : MonoBehaviour
                 }
 
                 if (IsIncrease()) {
-                    SetBackward();
-                } else {
+                    if (IsBackward()) {
+                        SetForward();
+                    } else {
+                        SetBackward();
+                    }
+                } else if (!IsBackward()) {
                     SetForward();
                 }
                 SetDecrease();
                 SetContinue();
                 break;
             case CTLState.TOUCHDOWN:
-                SetStep();
+                if (IsMoving()) {
+                    SetStep();
+                }
                 break;
             case CTLState.TOUCHMOVE:
                 // Dragging right moves scenes toward lower keys; dragging left moves them toward
@@ -266,8 +276,12 @@ public class GameSceneMgr : MonoBehaviour
                     }
                     
                     if (IsIncrease()) {
-                        SetBackward();
-                    } else {
+                        if (IsBackward()) {
+                            SetForward();
+                        } else {
+                            SetBackward();
+                        }
+                    } else if (!IsBackward()) {
                         SetForward();
                     }
                     SetDecrease();
@@ -285,8 +299,12 @@ public class GameSceneMgr : MonoBehaviour
                     }
                     
                     if (IsDecrease()) {
-                        SetBackward();
-                    } else {
+                        if (IsBackward()) {
+                            SetForward();
+                        } else {
+                            SetBackward();
+                        }
+                    } else if (!IsBackward()) {
                         SetForward();
                     }
                     SetIncreacse();
