@@ -120,9 +120,9 @@ namespace GoldenDragon
         }
         public void ChangeNum(string str)
         {
-            // Convert.ToInt32 gives 0 for null. It throws on text that is not a number and on
-            // values beyond the int range.
-            this.drawNum = Convert.ToInt32(str);
+            // int.TryParse gives 0 for null, empty text, text that is not a number and values
+            // beyond the int range.
+            int.TryParse(str, out this.drawNum);
             Debug.LogError("shuliang"+this.drawNum);
         }
         public void ChangePsd(string str)
