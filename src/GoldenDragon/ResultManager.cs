@@ -80,8 +80,9 @@ namespace GoldenDragon
         }
         public void ShowPonds()
         {
-            // This shows the pool amount, not the line win, in the same text. It also re-arms
-            // HideText, so the round ends from the pool display.
+            // This shows the pool amount, not the line win, in the same text. The HideText
+            // already armed by GoBackHome is cancelled first, so the round ends once.
+            CancelInvoke("HideText");
             ShowText(HNSingleton<GameConfig>.Instance.iWinPond);
             ShowPondImage(HNSingleton<GameConfig>.Instance.iPondType - 1);
             ShowSuperWinEffect();
