@@ -15,7 +15,7 @@ public class HNMusicPlayLifeTime : MonoBehaviour
     private IEnumerator ListForAudioStop()
     {
         yield return null;
-        while (Audio.isPlaying)
+        while (Audio.isPlaying || IsPause)
         {
             yield return null;
         }
@@ -48,7 +48,14 @@ public class HNMusicPlayLifeTime : MonoBehaviour
         StopCoroutine("ListForAudioStop");
         IsPlaying = false;
         IsPause = false;
-        HNBehaviourSingleton<HNGamePoolManager>.Instance.GetPool().Despawn(this.transform);
+        if (HNBehaviourSingleton<HNGamePoolManager>.Instance == null || HNBehaviourSingleton<HNGamePoolManager>.Instance.GetPool() == null)
+        {
+            Destroy(this.gameObject);
+        }
+        else
+        {
+            HNBehaviourSingleton<HNGamePoolManager>.Instance.GetPool().Despawn(this.transform);
+        }
     }
 
     //播放
