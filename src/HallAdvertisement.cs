@@ -174,7 +174,10 @@ public class HallAdvertisement : RichBehaver
     {
         if (_IsDownload)
         {
+            StopAllCoroutines();
+            _IsDownload = false;
             Hide();
+            return;
         }
 
         bool ret = OnLoadImage(_ShowIndex);
