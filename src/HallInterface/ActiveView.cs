@@ -190,7 +190,11 @@ namespace HallInterface
         private void ShowNoticeList()
         {
             // Existing children are reused by index and extra ones are cloned; surplus children
-            // from a longer earlier list are left as they were.
+            // from a longer earlier list are hidden.
+            for (int i = _Content.NoticeButtonList.Count; i < Grid.childCount; i++)
+            {
+                Grid.GetChild(i).gameObject.SetActive(false);
+            }
             for (int i = 0; i <_Content.NoticeButtonList.Count; i++)
             {
 
