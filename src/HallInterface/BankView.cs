@@ -333,6 +333,7 @@ namespace HallInterface
             if (result.data.error != 0)
             {
                 Debug.Log(result.data.error);
+                return;
             }
             long saveMoney = result.data.i64Bank - _Content.userInfo.BankMoney;
             _Content.userInfo.Money = result.data.i64Money;
@@ -355,7 +356,8 @@ namespace HallInterface
             BankGetMoneyResult result = evt as BankGetMoneyResult;
             if (result.data.error != 0)
             {
-
+                Debug.Log(result.data.error);
+                return;
             }
             long saveMoney = _Content.userInfo.BankMoney - result.data.i64Bank;
             _Content.userInfo.Money = result.data.i64Money;
