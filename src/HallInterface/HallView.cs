@@ -299,6 +299,7 @@ namespace HallInterface
             ButtonRank.onClick.RemoveAllListeners();
             ButtonKefu.onClick.RemoveAllListeners();
             ButtonStore.onClick.RemoveAllListeners();
+            ButtonFreeVip.onClick.RemoveAllListeners();
             ButtonSetting.onClick.RemoveAllListeners();
             ButtonShare.onClick.RemoveAllListeners();
             ButtonGameManager.onClick.RemoveAllListeners();
