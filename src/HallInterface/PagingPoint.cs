@@ -43,6 +43,7 @@ namespace HallInterface
                 {
                     item = PointTemplate.transform.parent.GetChild(i).gameObject;
                 }
+                item = PointTemplate.transform.parent.GetChild(i).gameObject;
                 item.transform.Find("ImageLight").gameObject.SetActive(i == 0);
                 item.transform.Find("ImageDark").gameObject.SetActive(i != 0);
                 PointTemplate.transform.parent.GetChild(i).gameObject.SetActive(true);
