@@ -98,7 +98,7 @@ namespace HallInterface
 			RankItem e = TempItem.GetComponent<RankItem>();
 			// Data is assigned after Awake has already run, so labels are filled only if InitData
 			// runs again.
-			e.playerRankData = itemData;
+			e.SetData (itemData);
 			TempItem.SetActive (true);
 			return e;
 
