@@ -267,16 +267,20 @@ namespace HallInterface
 
         public void OnEndDrag(PointerEventData eventData)
         {
+            if (!scrollRect.enabled)
+            {
+                return;
+            }
             GetComponent<ScrollRect>().OnEndDrag(eventData);
             endPos = scrollRect.content.transform.localPosition.x;
             float dis = endPos - startPos;
             // Content moving left, a negative distance, means the next page.
-            if (dis < -pageChangeValue)
+            if (dis < -pageChangeValue && currentPage < Page)
             {
                 currentPage++;
                 DoMoveRight();
             }
-            else if (dis > pageChangeValue)
+            else if (dis > pageChangeValue && currentPage > 0)
             {
                 currentPage--;
                 DoMoveLeft();
@@ -364,7 +368,7 @@ namespace HallInterface
                     if (scrollRect.content.transform.localPosition.x < endPos)
                     {
                         scrollRect.content.transform.localPosition = new Vector3(endPos, 0);
-                        tempPage = -(int)((endPos) / panelSize.x);
+                        tempPage = -(int)((endPos - pageOffset) / (cellSize.x * Column + pageOffset));
                         if (currentPage != tempPage)
                         {
                             Debug.Log("滑动到第" + tempPage + "页");
