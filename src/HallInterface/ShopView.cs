@@ -72,6 +72,7 @@ namespace HallInterface
         /// buttons do nothing while it is null.
         /// </summary>
         private MSG_SC_DiamondInfo CurrentChargeDiamend = null;
+        private MSG_SC_DiamondInfo OrderChargeDiamend = null;
 
         /// <summary>
         /// One display row for either kind of good. A value of -1 marks the fields the other kind
@@ -224,8 +225,8 @@ namespace HallInterface
         }
 
         /// <summary>
-        /// Setting isOn fires the toggles' onValueChanged handlers before _PageType is updated
-        /// below. Those handlers therefore run while _PageType still holds the previous page.
+        /// Setting isOn fires the toggles' onValueChanged handlers; the handler of the toggle
+        /// turned on records its page, and _PageType is also set below.
         /// </summary>
         public void SwitchPage(ShopPageType type)
         {
@@ -307,6 +308,7 @@ namespace HallInterface
             string account = _Content.gameController.UserContent.Detail.Account;
             string money = good.PayRMB.ToString();
             string orderId = good.ID.ToString();
+            OrderChargeDiamend = good;
             url = string.Format(url, "AddOrder", account, money, orderId,
                 HNPropertiesUtils.GetDescByProperties(_PayType) + "支付");
             Debug.LogError(url);
@@ -358,16 +360,16 @@ namespace HallInterface
         }
         /// <summary>
         /// The HTTP callback may not run on Unity's main thread. UI and plugin calls are therefore
-        /// marshalled through Loom. Inside the lambda, CurrentChargeDiamend is read when it runs,
-        /// not when the order was made.
+        /// marshalled through Loom. The lambda uses the item the order was made for.
         /// </summary>
         void DoPay(bool OrderisSuccess, string orderId)
         {
+            MSG_SC_DiamondInfo good = OrderChargeDiamend;
             Loom.DispatchToMainThread(() =>
             {
                 if (OrderisSuccess)
                 {
-                    Pay(_PayType, orderId, CurrentChargeDiamend.PayRMB, HNNetToolKit.Instance.SbyteArrayToString(CurrentChargeDiamend.Remark));
+                    Pay(_PayType, orderId, good.PayRMB, HNNetToolKit.Instance.SbyteArrayToString(good.Remark));
                 }
                 else
                 {
@@ -1028,6 +1030,7 @@ namespace HallInterface
         /// </summary>
         void ShowDiamendPage(bool arg0)
         {
+            if (arg0) _PageType = ShopPageType.kPageDiamond;
             if (arg0 && DiamendItemList.Count > 0)
             {
                 CreateAndSetDiamendItems(DiamendItemList);
@@ -1040,6 +1043,7 @@ namespace HallInterface
         }
         void ShowGoldItemPage(bool arg0)
         {
+            if (arg0) _PageType = ShopPageType.kPageGold;
             if (arg0 && GoldItemList.Count > 0)
             {
                 CreateAndSetGoldItems(GoldItemList);
@@ -1056,6 +1060,7 @@ namespace HallInterface
         /// </summary>
         void ShowVipPage(bool value)
         {
+            if (value) _PageType = ShopPageType.kPageVip;
             GoodListRect.gameObject.SetActive(false);
             VipPageRect.gameObject.SetActive(true);
             LuckyBuyPage.gameObject.SetActive(false);
@@ -1070,10 +1075,11 @@ namespace HallInterface
         }
 
         /// <summary>
-        /// Ignores the toggle value and always shows the lucky-bag page.
+        /// Always shows the lucky-bag page, whatever the toggle value.
         /// </summary>
         void ShowLuckyBuyPage(bool v)
         {
+            if (v) _PageType = ShopPageType.kPageLuckyBuy;
             LuckyBuyPage.gameObject.SetActive(true);
             GoodListRect.gameObject.SetActive(false);
             VipPageRect.gameObject.SetActive(false);
