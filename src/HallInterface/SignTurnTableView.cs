@@ -454,6 +454,11 @@ namespace HallInterface
                 HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_SignResult_Event, HandlerSignEvent);
             }
         }
+        protected override void Destructure()
+        {
+            base.Destructure();
+            RemoveListener();
+        }
         /// <summary>
         /// The reward is looked up in the amounts given to InitRotate, so the server index must be
         /// within that array; money is credited before the spin starts.
