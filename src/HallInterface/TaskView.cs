@@ -215,10 +215,10 @@ namespace HallInterface
                 PayTaskPage = this.CreateTaskPage();
                 CreateTaskItem(_Content.PayTaskList[0].TaskKinds, PayTaskPage);
                 // The top-up page is shown first only when there is no daily page. Its height is
-                // only set here, so PagePayTaskHight stays 0 whenever daily tasks also exist.
+                // always computed, so it is ready when the top-up toggle is switched on.
+                PagePayTaskHight = 168 + (_Content.PayTaskList.Count - 1) * 162;
                 if (currentButtonNum < 1)
                 {
-                    PagePayTaskHight = 168 + (_Content.PayTaskList.Count - 1) * 162;
                     float width = RightPageArea.sizeDelta.x;
                     RightPageArea.sizeDelta = new Vector2(width, PagePayTaskHight);
                     PayTaskPage.SetActive(true);
@@ -609,14 +609,15 @@ namespace HallInterface
                             buttonList[i].transform, "icon");
                         Icon.sprite = Utils.GetResourceByPath<Sprite>(
                             GetButtonSpriteName(buttonList[i].name, true));
-                        // Each button in the loop overwrites this size, so the height of the last
-                        // button wins. With two buttons, that is PagePayTaskHight.
-                        defaultSize = new Vector2(RightPageArea.sizeDelta.x, PageDayTaskHight);
+                        // The size follows the page of the first button, which is the one shown;
+                        // later buttons keep this height.
+                        defaultSize = new Vector2(RightPageArea.sizeDelta.x,
+                            buttonList[i].name == "充值任务" ? PagePayTaskHight : PageDayTaskHight);
                     }
                     else
                     {
                         buttonList[i].GetComponent<Toggle>().isOn = false;
-                        defaultSize = new Vector2(RightPageArea.sizeDelta.x, PagePayTaskHight);
+                        defaultSize = new Vector2(RightPageArea.sizeDelta.x, defaultSize.y);
                     }
                 }
             }
