@@ -102,9 +102,8 @@ namespace HallInterface
             // value in the fixed 32-slot field.
             Tools.HNNetToolKit.Instance.memset<sbyte>(package.nickName);
             sbyte[] nickBytes = Tools.HNNetToolKit.Instance.StringToSbyteArray(userName);
-            // Array.Copy throws if the encoded name is longer than the 32-slot field, because no
-            // truncation happens here.
-            Array.Copy(nickBytes, package.nickName, nickBytes.Length);
+            // An encoded name longer than the 32-slot field is cut to the field length.
+            Array.Copy(nickBytes, package.nickName, Math.Min(nickBytes.Length, package.nickName.Length));
             ModuleContent.SendData(UserInfoProtocalID.MDM_GP_USERINFO, UserInfoProtocalID.ASS_GP_MODIFY_USER_NAME, package);
         }
 
@@ -115,8 +114,8 @@ namespace HallInterface
             // a short signature.
             Tools.HNNetToolKit.Instance.memset<sbyte>(package.signTxt);
             sbyte[] signBytes = Tools.HNNetToolKit.Instance.StringToSbyteArray(sign);
-            // An encoded signature longer than 50 throws here.
-            Array.Copy(signBytes, package.signTxt, signBytes.Length);
+            // An encoded signature longer than 50 is cut to the field length.
+            Array.Copy(signBytes, package.signTxt, Math.Min(signBytes.Length, package.signTxt.Length));
             ModuleContent.SendData(UserInfoProtocalID.MDM_GP_USERINFO, UserInfoProtocalID.ASS_GP_MODIFY_DOC, package);
         }
         /// <summary>
@@ -292,9 +291,14 @@ namespace HallInterface
         //验证码返回信息处理
         public void PhoneCheckCodeListen(HNHttpDwon down)
         {
-            // Transport errors are ignored without any message, and the tip view stays up.
+            // On a transport error the tip view is hidden and the cooldown is cleared so the user can retry.
             if (down.HaveError)
             {
+                Loom.DispatchToMainThread(() =>
+                {
+                    TextTipView.Instance.Hide();
+                    this.requestedTime = 0;
+                });
                 return;
             }
 

@@ -344,6 +344,10 @@ namespace Games.Tests
             player.Type(User + "UserSign/InputField", "hello all");
             for (var i = 0; i < 20 && user.SignText != "hello all"; i++) player.Do("wait 0.25");
             Assert.Equal("hello all", user.SignText);
+            // A signature longer than its 50-byte field is cut to fit.
+            player.Type(User + "UserSign/InputField", new string('s', 60));
+            for (var i = 0; i < 20 && user.SignText != new string('s', 50); i++) player.Do("wait 0.25");
+            Assert.Equal(new string('s', 50), user.SignText);
 
             player.Click(User + "UserHeadLogo/TextReviseTag");
             var logos = User + "SecondaryctPanel/ReviseUserLogo/LogoList/Mask/Content/";
