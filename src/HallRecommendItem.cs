@@ -205,7 +205,7 @@ public class HallRecommendItem : MonoBehaviour,IBeginDragHandler,IEndDragHandler
     public void OnDrag(PointerEventData eventData)
     {
         // Allows one slide per drag gesture; OnBeginDrag clears the flag.
-        if (valueChanged)
+        if (valueChanged || isMoving || !isDraging)
         {
             return;
         }
