@@ -90,6 +90,11 @@ namespace HallUI
             bg.localScale = Vector3.zero;
             bg.DOScale(Vector3.one, 0.5f).OnComplete(DisableGameMove);
             imageBlur.GetComponent<Button>().interactable = false;
+            // A countdown stopped by closing the window starts again when it is shown.
+            if (!GetCodeButton.interactable)
+            {
+                StartCoroutine(TimeCount());
+            }
         }
 
         void DisableGameMove()
@@ -181,6 +186,7 @@ namespace HallUI
             if (down.HaveError) //收到数据异常
             {
                 Debug.LogError("收到的包有异常");
+                Loom.DispatchToMainThread(TextTipView.Instance.Hide);
                 return;
             }
             Loom.DispatchToMainThread(TextTipView.Instance.Hide);
@@ -314,8 +320,11 @@ namespace HallUI
             }
 
             UserInterface.UserInfo detail = GameController.Instance.UserContent.Detail;
-            // Set for every result, so a failed bind or any unbind marks the phone as not bound.
-            detail.IsPhoneBind = (type == 1 && result == 0);
+            // Only a successful bind or unbind changes the bound state.
+            if (result == 0)
+            {
+                detail.IsPhoneBind = (type == 1);
+            }
             HNSingleton<ClientPlat.PersonalCenter>.Instance.ClearBingCallback();
 
             if (type == 1 && result == 0)
