@@ -447,6 +447,7 @@ namespace HallUI
             {
                 // CurrunRoom is set again from the room that actually logged in, in case browsing
                 // changed it while login was in progress.
+                info = RoomSocket.Instance.SelectedRoom;
                 HallUIControl.Instance.CurrunRoom = info;
 
                 //判断是定时赛,过期的房间需要提示
@@ -458,10 +459,11 @@ namespace HallUI
                         overdueTime = false;
                         PopMessageView.Instance.ShowPopMessage("定时赛已经过期");
                         RoomSocket.Instance.CloseRoom();
+                        return;
                     }
 
-                    // Runs even after an overdue room was closed, passing the last begin time that
-                    // was stored.
+                    // Runs only when the room was not closed as overdue, passing the last begin time
+                    // that was stored.
                     HallUIControl.Instance.ShowMatchRoom(TimingMatchBeginTime);
                 }
             }
