@@ -251,6 +251,9 @@ namespace HallUI
         {
             // Stops the progress polling before the row view is redrawn.
             StopAllCoroutines();
+            manager.DownGameOver(this);
+            isDowning = false;
+            isWaiting = true;
             ShowInfo();
             MessageBox.Show("资源下载失败!"+ErrorTip);
         }
