@@ -70,8 +70,8 @@ namespace HallUI
                 for (int i = 0; i <GameList.Count; i++)
                 {
                     Transform GameItem =GameList[i].transform;
-                    // Rows are handed back to the pool; AddComponent in CreatGameItem then runs on
-                    // each spawn, so a reused row may carry more than one GameItemUI.
+                    // Rows are handed back to the pool; CreatGameItem reuses the GameItemUI that a
+                    // reused row already carries.
                     HNBehaviourSingleton<HNGamePoolManager>.Instance.GetPool().Despawn(GameItem);
                         }
             }
@@ -120,7 +120,8 @@ namespace HallUI
             }
             Transform GameItem = HNBehaviourSingleton<HNGamePoolManager>.Instance.GetPool().Spawn(prefab, Content);
             UtilsTool.ResetTransform(GameItem.transform);
-            GameItemUI comp = GameItem.gameObject.AddComponent<GameItemUI>();
+            GameItemUI comp = GameItem.gameObject.GetComponent<GameItemUI>();
+            if (comp == null) comp = GameItem.gameObject.AddComponent<GameItemUI>();
             comp.SetGame(item,this);
             GameList.Add(comp);
         }
