@@ -31,8 +31,11 @@ namespace HallUI
                 }
                 // Handlers are added on every enable. OnDisable clears the listener, which keeps
                 // them from stacking up.
+                type.onClick -= OnItemClick;
                 type.onClick += OnItemClick;
+                type.onDown -= HallUIControl.ButtonAnimeEnter;
                 type.onDown += HallUIControl.ButtonAnimeEnter;
+                type.onUp -= HallUIControl.ButtonAnimeExit;
                 type.onUp += HallUIControl.ButtonAnimeExit;
             }
         }
