@@ -70,8 +70,8 @@ namespace HallUI
             // Timing contests keep their joined state in local storage and skip the signup-count
             // tip, so this flag must be set before CheckJoined and Init run.
             IsTimingMatch=HNRoomRuleUtis.IsTimingContest(roomInfo.RoomRule);
-            // CheckJoined only ever sets IsJoined to true; a value left true from an earlier
-            // enable is never cleared here.
+            // CheckJoined only ever sets IsJoined to true, so it is cleared first.
+            IsJoined = false;
             CheckJoined();
             Init();
             // Listeners are added on every enable; nothing shown removes them in OnDisable, so a
