@@ -72,13 +72,20 @@ namespace HallUI
         }
 
         /// <summary>
-        /// Listeners are added on every enable and nothing here removes them, so each reopen adds
-        /// one more registration of each handler.
+        /// Listeners are added on every enable and removed again in OnDisable, so each handler
+        /// stays registered once while the panel is shown.
         /// </summary>
         public void OnEnable()
         {
             EventBind();
             RequestInit();
+        }
+
+        void OnDisable()
+        {
+            if (EventCenter.Instance == null) return;
+            EventCenter.Instance.RemoveEventListener(HallEvent.HNHallEventID.Quest_Recieved_Event, OnRecieveQuestInfo);
+            EventCenter.Instance.RemoveEventListener(HallEvent.HNHallEventID.OnLine_Config_Event, OnRecieveOnlineConfig);
         }
         #endregion
         #region logic
