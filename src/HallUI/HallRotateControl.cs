@@ -150,10 +150,14 @@ namespace HallUI
 			// RewardMoney times the rate total must stay inside int range, or the labels are
 			// computed from an overflowed value.
 			int splitMoney = (int)RewardMoney * total;
+			bool canSplit = false;
+			for (int i = 2; i < 7; i++) {
+				if (RewardMoney % PanRates [i] == 0) canSplit = true;
+			}
 			while (true) {
-				// Only indices 2 to 6 are ever chosen. If RewardMoney is divisible by none of
-				// their rates (2, 4, 3, 4, 6), for example an odd amount, this loop never ends.
-				RewardIndex = Random.Range (2, 7);
+				// Indices 2 to 6 are chosen when one of their rates (2, 4, 3, 4, 6) divides
+				// RewardMoney. Otherwise index 0, whose rate is 1, is used.
+				RewardIndex = canSplit ? Random.Range (2, 7) : 0;
 				temp = PanRates [RewardIndex];
 				if(RewardMoney % temp != 0)	continue;
 				baseMoney = splitMoney / temp;
