@@ -98,8 +98,10 @@ namespace HallUI
             // Any nonzero mailType is treated as claimable.
             type = (MailType)((mailEntity.mailType == 0) ? 0 : 1);
             mailTitleIcon = mailEntity.mailIcon;
-            // Item id 0 means the slot is empty. item1 and item2 are only ever assigned here, so a
-            // pooled row reused for a mail with fewer rewards keeps its previous item.
+            // Item id 0 means the slot is empty. Both slots are cleared first, so a pooled row
+            // reused for a mail with fewer rewards does not keep its previous item.
+            item1 = null;
+            item2 = null;
             if (mailEntity.rewardItemId1 != 0)
             {
                 item1 = CurrencyItem.CreateItem(mailEntity.rewardItemId1, mailEntity.rewardItemCount1);
