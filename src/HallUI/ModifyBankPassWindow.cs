@@ -97,8 +97,8 @@ namespace HallUI
         void Init()
         {
             Logic = HNSingleton<BankLogic>.Instance;
-            // The values are cached from change events; the old and new value savers skip empty
-            // text, so clearing a field keeps its previous value.
+            // The values are cached from change events; clearing a field also clears its cached
+            // value.
             OldPassInputField.onValueChanged.AddListener(SaveOldPass);
             OldPassInputField.onEndEdit.AddListener(SubmitOldPass);
             NewPassInputField.onValueChanged.AddListener(SaveNewPass);
@@ -155,6 +155,7 @@ namespace HallUI
         {
             if (string.IsNullOrEmpty(pass))
             {
+                oldpass = string.Empty;
                 return;
             }
             oldpass = pass;
@@ -173,6 +174,7 @@ namespace HallUI
         {
             if (string.IsNullOrEmpty(pass))
             {
+                newPass = string.Empty;
                 return;
             }
 
@@ -181,7 +183,7 @@ namespace HallUI
 
         void SaveSurePass(string pass)
         {
-            // Unlike the other savers this accepts empty text, so clearing the confirm field is
+            // Like the other savers this accepts empty text, so clearing the confirm field is
             // caught by CheckValidity.
             surePass = pass;
         }
