@@ -122,7 +122,16 @@ namespace HallUI
 
         void OnDisable()
         {
-            HallUIControl.Instance.OnPropWindow = false;
+            if (historyWindow == null || !historyWindow.activeSelf)
+            {
+                HallUIControl.Instance.OnPropWindow = false;
+            }
+        }
+
+        void OnDestroy()
+        {
+            if (HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance != null)
+                RemoveListen();
         }
 
         void Sure()
@@ -138,6 +147,7 @@ namespace HallUI
         {
             if (string.IsNullOrEmpty(pass))
             {
+                oldpass = string.Empty;
                 return;
             }
             oldpass = pass;
@@ -171,6 +181,7 @@ namespace HallUI
         {
             if (string.IsNullOrEmpty(pass))
             {
+                newPass = string.Empty;
                 return;
             }
             newPass = pass;
