@@ -257,9 +257,8 @@ namespace HallUI
                 }
                 NewGameUIItem newGameItem = gtran.GetComponentInChildren<NewGameUIItem>();
                 string gameItemStr = newGameItem.name;
-                // The match is a substring test on the item object's name, so one id that is
-                // contained in another, such as 1 within 12, also triggers a click.
-                if (gameItemStr.Contains(gameinfo.GameStruct.NameID.ToString()))
+                // The match compares the item's name id with the selected game's id exactly.
+                if (newGameItem.nameId == (int)gameinfo.GameStruct.NameID)
                 {
                     newGameItem.OnBtnClick();
                 }
