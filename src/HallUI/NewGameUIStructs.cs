@@ -194,6 +194,7 @@ namespace HallUI
 			IRoomInfo roomInfo = Tools.HNSingleton<RoomInfoModule>.Instance.FindRoomByNameID(info.NameID);
 			if(roomInfo == null)
 			{
+				RequestRoomListInfoOver = false;
 				// The listener is registered before the request is sent, so a fast reply is not
 				// missed.
 				HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
