@@ -51,6 +51,10 @@ namespace HallUI
         /// 是否登录成功
         /// </summary>
         private bool isLoginSuccess;
+        /// <summary>
+        /// 房间是否已应答(登录或桌子信息)
+        /// </summary>
+        private bool roomAnswered;
 
         /// <summary>
         /// 重写awake方法,初始化
@@ -171,7 +175,10 @@ namespace HallUI
             // Every enabled item hears this login event, but only the item whose info is still
             // RoomSocket.SelectedRoom sends a sit request.
             HNRoomLoginEvent e = evt as HNRoomLoginEvent;
-            isLoginSuccess = e.IsSuccess;
+            isLoginSuccess = roomSelected && e.IsSuccess;
+            if (!roomSelected)
+                return;
+            roomAnswered = true;
             if (e.IsSuccess)
             {
                 //当登录成功之后,如果此时选择的房间还是进入房间时候的选择房间,就直接进入游戏
@@ -222,16 +229,17 @@ namespace HallUI
         IEnumerator RoomConnectTimeout()
         {
             float time = 0f;
-            // Waits up to 5 seconds for the tip to go away, which happens when desk info or login
-            // hides it, and then 0.2 seconds more before reporting a timeout.
-            while (time < 5f && TextTipView.Instance.isShowing)
+            roomAnswered = false;
+            // Waits up to 5 seconds for desk info or login to answer, and then 0.2 seconds more
+            // before reporting a timeout.
+            while (time < 5f && !roomAnswered)
             {
                 time += Time.deltaTime;
                 yield return new WaitForEndOfFrame();
             }
 
             yield return new WaitForSeconds(0.2f); //等待房间返回,再报错
-            if (TextTipView.Instance.isShowing)
+            if (!roomAnswered)
             {
                 TextTipView.Instance.Hide();
                 // Cancel goes back to the hall; Reconnect calls OpenRoom again with this item's
@@ -248,7 +256,7 @@ namespace HallUI
         private void HandlerRoomConnectTimeout(IEvent evt)
         {
             HNHallConnectTimeoutEvent e = evt as HNHallConnectTimeoutEvent; ;
-            if (e.Type == HNSocketType.Room)
+            if (e.Type == HNSocketType.Room && roomSelected)
             {
                 TextTipView.Instance.Hide();
                 MessageBox.Show("连接房间服务器超时,是否重新连接", NewRoomUI.Instance.ReturnHall, OpenRoom, "取消", "重连",false);
@@ -260,6 +268,7 @@ namespace HallUI
         /// <param name="evt"></param>
         private void HandlerRoomDeskInfoComeEvent(IEvent evt)
         {
+            roomAnswered = true;
             TextTipView.Instance.Hide();
         }
         /// <summary>
