@@ -533,8 +533,7 @@ namespace HallUI
         void HandlerModifyResult(IEvent evt)
         {
             TextTipView.Instance.Hide();
-            // Sex and nickname results report failure. The WeChat and signature branches show
-            // success without checking e.Result.
+            // Every branch reports failure when e.Result is false.
             HallEvent.HNHallModifyUserInfoResultEvent e = evt as HallEvent.HNHallModifyUserInfoResultEvent;
             if (e.MotifyType == ModifyType.ModifyNickname || e.MotifyType == ModifyType.ModifySex)
             {
@@ -560,11 +559,11 @@ namespace HallUI
             }
             if (e.MotifyType == ModifyType.ModifyWechat)
             {
-                PopMessageView.Instance.ShowPopMessage("成功修改微信!", 1f);
+                PopMessageView.Instance.ShowPopMessage(e.Result ? "成功修改微信!" : "修改失败", 1f);
             }
             if (e.MotifyType == ModifyType.ModifySign)
             {
-                PopMessageView.Instance.ShowPopMessage("成功修改个性签名!", 1f);
+                PopMessageView.Instance.ShowPopMessage(e.Result ? "成功修改个性签名!" : "修改失败", 1f);
             }
 
         }
