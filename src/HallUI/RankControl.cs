@@ -153,8 +153,12 @@ namespace HallUI
         {
             bool IsExit = false;
             string nickName = GameController.Instance.UserContent.Detail.NickName;
-            // Rows beyond the new list count stay active from earlier replies, because nothing
-            // here hides them.
+            // All rows are hidden first so rows beyond the new list count do not stay active
+            // from earlier replies.
+            foreach (RankItem oldItem in ItemObjects)
+            {
+                oldItem.gameObject.SetActive(false);
+            }
             for (int i = 0; i < ItemsInfo.Count; i++)
             {
                 RankItemInfo info = ItemsInfo[i];
