@@ -45,6 +45,8 @@ namespace HallUI
         {
             transform.localScale = Vector3.one;
             gameObject.SetActive(true);
+            if (tween != null)
+                StoreNotice();
         }
 
         public void Hide()
@@ -54,6 +56,9 @@ namespace HallUI
             NoticeText.text = string.Empty;
             notices.Clear();
             StopAllCoroutines();
+            if (tween != null)
+                tween.Kill();
+            isStop = true;
         }
 
         private void FindChild()
@@ -199,8 +204,8 @@ namespace HallUI
             HNLogger.Log(noticeJson);
             if (!string.IsNullOrEmpty(noticeJson))
             {
-                // The list is replaced, but the message queue is not cleared, so older texts still
-                // waiting will play before the new ones.
+                // The list is replaced, but the message queue is not cleared; texts still waiting
+                // play first, and the list is queued only once the queue is empty.
                 notices.Clear();
                 //解析notice
                 Dictionary<string, object> jsonDic = HNJson.Deserialize(noticeJson) as Dictionary<string, object>;
@@ -223,6 +228,7 @@ namespace HallUI
             SortNotice();
             if (notices.Count > 0)
             {
+                if (message.Count == 0)
                 for (int i = 0; i < notices.Count; i++)
                 {
                     message.Enqueue(notices[i].Content);
