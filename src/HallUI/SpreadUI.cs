@@ -228,6 +228,11 @@ namespace HallUI
                 PopMessageView.Instance.ShowPopMessage("请输入手机号码!");
                 return;
             }
+            if (!HNRegularTools.IsHandset(phonenum))
+            {
+                PopMessageView.Instance.ShowPopMessage("手机号码输入有误！");
+                return;
+            }
             // The emptiness and 20-character checks here apply to the bank name, while the card
             // number is checked next.
             if (string.IsNullOrEmpty(bankname))
