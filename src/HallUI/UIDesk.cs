@@ -374,7 +374,11 @@ namespace HallUI
         private void OnBtnLeft()
         {
             HNLogger.Log($"点击左边", this.GetType().Name, "OnBtnLeft");
-            // The page-bound check runs before the busy check and clears the busy flag.
+            if (_isPlaying)
+            {
+                return;
+            }
+            // The page-bound check runs after the early busy check.
             if (_nowPage == 1)
             {
                 _isPlaying = false;
@@ -390,9 +394,9 @@ namespace HallUI
             int moveDistance = GetHorizontalDistance();
             _nowPage--;
             _isPlaying = true;
-            // CurrentScreenMaxDeskIndex minus one screen is the first desk currently shown, so the
-            // previous page is built ending just before it.
-            ShowDeskList(CurrentScreenMaxDeskIndex - DeskNumInScreen, false);
+            // CurrentScreenMaxDeskIndex minus the desks currently shown is the first desk currently
+            // shown, so the previous page is built ending just before it.
+            ShowDeskList(CurrentScreenMaxDeskIndex - newDeskItems.Count, false);
             delayCount = 0;
 
             //移动原有桌子
@@ -426,6 +430,10 @@ namespace HallUI
         private void OnBtnRight()
         {
             HNLogger.Log($"点击右边", this.GetType().Name, "OnBtnRight");
+            if (_isPlaying)
+            {
+                return;
+            }
             if (_nowPage == this._maxPage)
             {
                 _isPlaying = false;
