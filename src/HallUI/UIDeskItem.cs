@@ -99,6 +99,11 @@ namespace HallUI
         /// </summary>
         public void Action_UserLeave(int userID, int deskStation)
         {
+            // In the 180 layout a desk tile holds a single seat, so every leave clears seat 0.
+            if (GetDeskUserCount() == (int)GameDefine.DeskUserType.Type_180)
+            {
+                deskStation = 0;
+            }
             if (userID == GameController.Instance.UserContent.Detail.UserID && UITexture_Me != null)
             {
                 UITexture_Me.sprite = null;
