@@ -151,10 +151,16 @@ namespace HallUI
         }
         void RequestPhoneCallback(HNHttpDwon down)
         {
-            // On a transport error only a log is written; the "please wait" tip stays up.
+            // On a transport error the error is logged, the "please wait" tip is hidden and a
+            // failure message is shown.
             if (down.HaveError)
             {
                 UnityEngine.Debug.LogError("收到的包有异常");
+                Loom.DispatchToMainThread(() =>
+                {
+                    TextTipView.Instance.Hide();
+                    PopMessageView.Instance.ShowPopMessage("获取验证码失败，请检查网络后重试", 1f);
+                });
             }
             else
             {
@@ -277,6 +283,14 @@ namespace HallUI
         void CloseWindow()
         {
             gameObject.SetActive(false);
+        }
+
+        void OnEnable()
+        {
+            if (GetCodeButton != null && !GetCodeButton.interactable)
+            {
+                StartCoroutine(TimeCount());
+            }
         }
     }
 }
