@@ -201,7 +201,7 @@ namespace HallUI
             // and MiddleIndex.
             foreach (UIGameItem item in UIGameItem_GameList)
             {
-                if (item.GameInfo.SortIndex == gameShowIndex)
+                if (item != null && item.GameInfo.SortIndex == gameShowIndex)
                 {
                     MoveToMiddle(item);
                 }
@@ -268,12 +268,16 @@ namespace HallUI
         {
             // Sibling order sets draw order in Unity UI. The two end items are pushed to the back
             // and the middle item to the front so it is drawn over its neighbours.
+            if (UIGameItem_GameList.Length == 0)
+            {
+                return;
+            }
             UIGameItem EndItem = UIGameItem_GameList[UIGameItem_GameList.Length - 1];
-            EndItem.transform.SetAsFirstSibling();
+            if (EndItem != null) EndItem.transform.SetAsFirstSibling();
             UIGameItem firstItem = UIGameItem_GameList[0];
-            firstItem.transform.SetAsFirstSibling();
+            if (firstItem != null) firstItem.transform.SetAsFirstSibling();
             UIGameItem middleItem = UIGameItem_GameList[MiddleIndex];
-            middleItem.transform.SetAsLastSibling();
+            if (middleItem != null) middleItem.transform.SetAsLastSibling();
         }
 
 
