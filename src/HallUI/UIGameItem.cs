@@ -267,8 +267,8 @@ namespace HallUI
                                 sb.Append("有版本要更新，确定要更新到最新版本吗？");
                                 // The confirm button starts the download and cancel frees
                                 // movement. The download prompt below takes its callbacks in the
-                                // opposite order.
-                                MessageBox.Show(sb.ToString(), StartLoadWondGame, () => { IsEntering = false; UIGameManager.CanMove = true; });
+                                // same order.
+                                MessageBox.Show(sb.ToString(), () => { IsEntering = false; UIGameManager.CanMove = true; }, StartLoadWondGame);
                                 // Movement is locked while the prompt is open and freed again by
                                 // cancel or by LoadingOver.
                                 UIGameManager.CanMove = false;
@@ -297,8 +297,8 @@ namespace HallUI
                                 sb.Append("当前是移动网络");
                             }
                             sb.Append(string.Format("确定要下载{0}游戏吗?", curInfo.GameName));
-                            // Callback order is the reverse of the update prompt: the first action
-                            // cancels, the second downloads.
+                            // Callback order matches the update prompt: the first action
+                            // cancels, the second (confirm) downloads.
                             MessageBox.Show(sb.ToString(), () => { IsEntering = false; UIGameManager.CanMove = true; }, StartLoadWondGame);
                             UIGameManager.CanMove = false;
                         }
@@ -382,10 +382,12 @@ namespace HallUI
 
             uint namid = GameInfo.GameStruct.NameID;
             IRoomInfo curRoom = RoomInfoModule.Instance.FindRoomByNameID(namid);
-            // This early return skips the reset of IsEntering and the removal of the listener.
+            // This early return still resets IsEntering and removes the listener.
             if (curRoom == null)
             {
                 Debug.LogError("没有找到房间信息:" + nameId);
+                IsEntering = false;
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
                 return;
             }
             HallUIControl.Instance.CurrunRoom = curRoom;
