@@ -39,6 +39,7 @@ namespace HallUI
 		public RectTransform rectScrollContent;
 		private float startPos = 0;
 		private float endPos = 0;
+		private bool isDragging = false;
 
 		private NewGameUI GameUI;
 		protected override void Awake()
@@ -82,6 +83,7 @@ namespace HallUI
 			}
 			base.OnBeginDrag(eventData);
 			isMoving = true;
+			isDragging = true;
 			startPos = rectScrollContent.localPosition.x;
 			//根据拖动的距离调节startPos
 			if (Mathf.Abs(startPos % pageStep) > pageStep - (Mathf.Abs(startPos % pageStep)))
@@ -116,6 +118,11 @@ namespace HallUI
 		/// <param name="eventData"></param>	
 		public override void OnEndDrag(PointerEventData eventData)
 		{
+			if (!isDragging)
+			{
+				return;
+			}
+			isDragging = false;
 			base.OnEndDrag(eventData);
 			endPos = rectScrollContent.localPosition.x;
 			//是否翻页
@@ -230,8 +237,7 @@ namespace HallUI
 		/// content does not stop between pages.
 		/// </summary>
 		public void OnPointerExit(PointerEventData eventData) {
-			if (isMoving) {
-				isMoving = false;
+			if (isDragging) {
 				OnEndDrag(eventData);
 			}
 			
