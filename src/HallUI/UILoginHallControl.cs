@@ -533,6 +533,12 @@ namespace HallUI
             if (down.HaveError)
             {
                 Debug.LogError("收到的包有异常");
+                Loom.DispatchToMainThread(() =>
+                {
+                    TextTipView.Instance.Hide();
+                    PopMessageView.Instance.ShowPopMessage("短信验证不可用", 1);
+                    requestedTime = 0;
+                }, false, true);
                 return;
             }
 
@@ -1062,6 +1068,7 @@ namespace HallUI
                 deltaTime += Time.deltaTime;
                 yield return new WaitForEndOfFrame();
             }
+            isLogining = false;
 
             if (deltaTime >= outTime && TextTipView.Instance.isShowing)
             {
@@ -1205,6 +1212,11 @@ namespace HallUI
             if (down.HaveError)
             {
                 Debug.LogError("收到的包有异常");
+                Loom.DispatchToMainThread(() =>
+                {
+                    PopMessageView.Instance.ShowPopMessage("短信验证不可用", 1);
+                    requestedTime = 0;
+                }, false, true);
                 return;
             }
 
@@ -1273,7 +1285,8 @@ namespace HallUI
             bool isSuccess = loginNoticeEvent.IsSuccess;
             if (isSuccess)
             {
-                Tools.HNDataSave.Instance.SetBool("IsSavePsd", IsSavePsd);
+                if (NormalLoginUI.gameObject.activeSelf)
+                    Tools.HNDataSave.Instance.SetBool("IsSavePsd", IsSavePsd);
                 if (IsSavePsd)
                 {
                     Tools.HNDataSave.Instance.SetString("account", account);
@@ -1455,7 +1468,7 @@ namespace HallUI
         {
             if (isLoginUI)
             {
-                Login();
+                OnClickUILoginBtnLogin();
             }
             else
             {
