@@ -64,10 +64,15 @@ namespace HallUI
 
         private void Init()
         {
+            NewPassInputField.onValueChanged.RemoveListener(SaveNewPass);
             NewPassInputField.onValueChanged.AddListener(SaveNewPass);
+            SurePassInputField.onValueChanged.RemoveListener(SaveSurePass);
             SurePassInputField.onValueChanged.AddListener(SaveSurePass);
+            SurePassInputField.onEndEdit.RemoveListener(SubmitSurePass);
             SurePassInputField.onEndEdit.AddListener(SubmitSurePass);
+            CloseButton.onClick.RemoveListener(Close);
             CloseButton.onClick.AddListener(Close);
+            SureButton.onClick.RemoveListener(Sure);
             SureButton.onClick.AddListener(Sure);
         }
 
@@ -75,6 +80,7 @@ namespace HallUI
         {
             if (string.IsNullOrEmpty(pass))
             {
+                this.newPass = string.Empty;
                 return;
             }
             this.newPass = pass;
