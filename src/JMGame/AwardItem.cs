@@ -62,7 +62,10 @@ namespace JMGame
         public static void GetInstance(GameObject item, Transform parent, Transform Pos, Transform Empty, int type, int mount)
         {
             // The copy is made inactive so that all fields can be set before Awake reads them.
+            bool itemWasActive = item.activeSelf;
+            item.SetActive(false);
             var AwardItem = Instantiate(item);
+            item.SetActive(itemWasActive);
             AwardItem.SetActive(false);
 
             // The item starts at Pos, at unit scale with zero offset, and tweens from there.
