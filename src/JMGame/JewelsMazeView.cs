@@ -137,8 +137,7 @@ namespace JMGame
 
         /// <summary>
         /// Toggling auto on while idle (state 2) or after a win banner (state 5) starts a round
-        /// right away. Toggling it off in those states also sends a begin request, because the
-        /// check does not look at IsAuto.
+        /// right away. Toggling it off sends no begin request.
         /// </summary>
         private void ButtonAutoClick()
         {
@@ -152,7 +151,7 @@ namespace JMGame
             {
                 ImageTick.enabled = false;
             }
-            if (HNSingleton<GameConfig>.Instance.GameState == 2|| HNSingleton<GameConfig>.Instance.GameState == 5)
+            if (HNSingleton<GameConfig>.Instance.IsAuto && (HNSingleton<GameConfig>.Instance.GameState == 2|| HNSingleton<GameConfig>.Instance.GameState == 5))
             {
                 _Content.RequestGameBegin(HNSingleton<GameConfig>.Instance.Notes);
             }
