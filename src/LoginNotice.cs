@@ -124,6 +124,11 @@ public class LoginNotice : MonoBehaviour
                 // thread.
                 Loom.DispatchToMainThread(delegate()
                 {
+                    LoginNotice panel = FindObjectOfType<LoginNotice>();
+                    if (panel != null)
+                    {
+                        panel.SetConetnt(notices);
+                    }
                     MessageBox.Show(content.ToString());
                 }, false, true);
             }
