@@ -49,10 +49,13 @@ public class LuaHotfixLoader
             if (File.Exists(newpath))
             {
                 // Every found file adds one more loader. Each loader returns this file's bytes
-                // whatever module name is asked for, and loaders are tried in the order added.
+                // only for its own module name, and loaders are tried in the order added.
+                string file = newpath;
+                string module = path;
                 ev.AddLoader((ref string newPath) =>
                 {
-                    byte[] ret = File.ReadAllBytes(newpath);
+                    if (newPath != module) return null;
+                    byte[] ret = File.ReadAllBytes(file);
                     return ret;
                 });
 
@@ -88,10 +91,12 @@ public class LuaHotfixLoader
                 // An empty entry stops loading every later module, not just that one.
                 return;
             }
+            string module = paths[i];
             ev.AddLoader((ref string newPath) =>
             {
-                // The lambda captures the loop variable i, which is read when the loader runs.
-                byte[] ret = Tools.HNSingleton<ResourceCacheManager>.Instance.GetText(paths[i] + luaStr, "hall/roombase").bytes;
+                // The lambda captures this entry's module name, which is read when the loader runs.
+                if (newPath != module) return null;
+                byte[] ret = Tools.HNSingleton<ResourceCacheManager>.Instance.GetText(module + luaStr, "hall/roombase").bytes;
                 return ret;
             });
 
