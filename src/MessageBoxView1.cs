@@ -82,38 +82,40 @@ public class MessageBoxView1 : UIPageBase
         Text.text = content;
         sureCallBack = sureCall;
         cancelCallBack = null;
-        ButtonCancel.gameObject.SetActive(ounyShowSure);
+        ButtonCancel.gameObject.SetActive(!ounyShowSure);
         Panel.gameObject.SetActive(true);
         isShowing = true;
         SetDefaultShow();
     }
 
     /// <summary>
-    /// Callback runs before the fields are cleared and the panel hidden, so a callback that opens a
-    /// new box has its callbacks wiped and its panel hidden right after.
+    /// The fields are cleared and the panel hidden before the callback runs, so a callback can open
+    /// a new box.
     /// </summary>
     public void BtnSureClick()
     {
-        if (sureCallBack != null)
-        {
-            sureCallBack();
-        }
+        System.Action callBack = sureCallBack;
         sureCallBack = null;
         cancelCallBack = null;
         Panel.gameObject.SetActive(false);
         isShowing = false;
+        if (callBack != null)
+        {
+            callBack();
+        }
     }
 
     public void BtnCancelClick()
     {
-        if (cancelCallBack != null)
-        {
-            cancelCallBack();
-        }
+        System.Action callBack = cancelCallBack;
         sureCallBack = null;
         cancelCallBack = null;
         Panel.gameObject.SetActive(false);
         isShowing = false;
+        if (callBack != null)
+        {
+            callBack();
+        }
     }
 
     public void SetButtonText(string sureText,string cancelText)
