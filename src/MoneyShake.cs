@@ -19,6 +19,11 @@ public class MoneyShake : MonoBehaviour
         TweenAnime();
     }
 
+    void OnDisable()
+    {
+        transform.DOKill();
+    }
+
     void Start()
     {
     }
@@ -32,6 +37,7 @@ public class MoneyShake : MonoBehaviour
     void TweenAnime()
     {
         Sequence s = DOTween.Sequence();
+        s.SetTarget(transform);
         Tweener t1 = transform.DORotate(new Vector3(0, 0, -40), 0.2f).SetEase(Ease.InOutQuad);
         Tweener t2 = transform.DORotate(new Vector3(0, 0, 25), 0.4f).SetEase(Ease.InOutQuad);
         Tweener t3 = transform.DORotate(new Vector3(0, 0, -15), 0.4f).SetEase(Ease.InOutQuad);
