@@ -129,7 +129,7 @@ namespace MoreWealthMoreLuck
             {
                 view.TotalFreeCounts = CMD_Result.data.iFreeGames;
             }
-            else if (CMD_Result.data.iFreeGames >= view.TotalFreeCounts)
+            else if (CMD_Result.data.iFreeGames > 0 && CMD_Result.data.iFreeGames > view.FreeCounts)
             {
                 //TotalFreeCount为已用的免费次数
                 view.TotalFreeCounts += (CMD_Result.data.iFreeGames - view.FreeCounts);
