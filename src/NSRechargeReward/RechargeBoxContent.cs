@@ -235,7 +235,7 @@ namespace NSRechargeReward
         {
             if (_MainDialog != null)
             {
-                GameObject.DestroyImmediate(_MainDialog);
+                GameObject.DestroyImmediate(_MainDialog, true);
                 _MainDialog = null;
             }
         }
