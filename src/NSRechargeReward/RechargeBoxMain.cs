@@ -181,6 +181,14 @@ namespace NSRechargeReward
                         // The last chest's threshold is the bar maximum. This needs lstBox sorted
                         // by ascending iProgress and lstBox.Count equal to iCount.
                         _MaxProgress = _RechargeInfo.lstBox[_RechargeInfo.iCount - 1].iProgress;
+                        if (_RechargeBoxes != null)
+                        {
+                            foreach (var item in _RechargeBoxes)
+                            {
+                                if (item != null)
+                                    GameObject.DestroyObject(item.gameObject);
+                            }
+                        }
                         _RechargeBoxes = new RechargeBox[_RechargeInfo.iCount];
                         // Example: width 500 and 5 chests give space 100. Chest i sits at
                         // (i+1)*100 - 250 + slider x, so -150, -50, 50, 150 and 250 from the
