@@ -16,6 +16,7 @@ namespace NetWorkHelper
         private static DelayProcesser.ProcessBlock AfterLoginResultBlock;
         private static DelayProcesser.ProcessBlock AfterLoginBlock;
         private static DelayProcesser.ProcessBlock AfterRegisterBlock;
+        private bool isHallLoginAnswered;
 
         public bool Init()
         {
@@ -35,6 +36,7 @@ namespace NetWorkHelper
         {
             // The cast yields null for another event type, and the next line would then throw.
             HNLoginHallNoticeEvent resultEvent = evt as HNLoginHallNoticeEvent;
+            isHallLoginAnswered = true;
 
             TextTipView.Instance.Hide();
 
@@ -114,13 +116,14 @@ namespace NetWorkHelper
 				if(GameController.Instance.UserContent.Detail != null)
 				{
                     TextTipView.Instance.ShowTip("正在登陆大厅服务器" , 10f);
+                    isHallLoginAnswered = false;
 
                     // 设置连接超时 如果超时 则弹出提示之后返回登陆界面
                     DelayProcesser.DelayDo(()=>
                     {
-                        // This checks RoomSocket, not PlatFormSocket, so the timeout message fires
-                        // only if a room connection is still pending after 30 seconds.
-                        if (RoomSocket.Instance.isConnecting && !RoomSocket.Instance.isConnected)
+                        // The timeout message fires only if the hall login has not been answered
+                        // after 30 seconds.
+                        if (!isHallLoginAnswered)
                         {
                             MessageBox.Show("登陆大厅服务器超时,点击确定返回登陆界面" , UIQuitGameControl.Instance.SwitchAccount);
                         }
