@@ -60,8 +60,7 @@ public class PopMessageView : UIPageBase
     }
 
     /// <summary>
-    /// Removes every sibling of the template except ones sharing its name; isShowing is not reset
-    /// here.
+    /// Removes every sibling of the template except ones sharing its name, and resets isShowing.
     /// </summary>
     public void ForceHide()
     {
@@ -69,10 +68,13 @@ public class PopMessageView : UIPageBase
         {
             if (Template.transform.parent.GetChild(i).name != Template.name)
             {
+                Template.transform.parent.GetChild(i).DOKill();
                 Template.transform.parent.GetChild(i).gameObject.SetActive(false);
                 Destroy(Template.transform.parent.GetChild(i).gameObject, 0.1f);
             }
         }
+        StopAllCoroutines();
+        isShowing = false;
     }
 
     /// <summary>
