@@ -20,7 +20,7 @@ public class PostEffectBase : MonoBehaviour {
 	protected Material GenerateMaterial(Shader shader){
         // A material on the Image takes priority over the shader field, so it is used and changed
         // by SetVector.
-        if(GetComponent<Image>()!=null && GetComponent<Image>().material!=null){
+        if(GetComponent<Image>()!=null && GetComponent<Image>().material!=GetComponent<Image>().defaultMaterial){
             return GetComponent<Image>().material;
         }
 		if (shader == null) {
