@@ -34,6 +34,12 @@ namespace RALNEVO
                     if (grandtaken != null)
                     {
                         instance = grandtaken;
+                        if (instance.eventList == null)
+                        {
+                            instance.eventList = new Dictionary<Enum, DispatcherEvents>();
+                            instance.currentEvents = new Queue<RALNEVOCallBack>();
+                            instance.currentEventsIndex = new Queue<object>();
+                        }
                     }
                     else
                     {
@@ -142,6 +148,10 @@ namespace RALNEVO
         /// </summary>
         void Update()
         {
+            if (currentEvents == null || currentEventsIndex == null)
+            {
+                return;
+            }
             BroadCastEvents();//连续处理事件
         }
         //手动删除当前的事件中心
