@@ -14,6 +14,10 @@ namespace RALNEVO
         private void OnDisable()
         {
         }
+        private void OnDestroy()
+        {
+            RemoveListener();
+        }
         protected virtual void RemoveListener()
         {
 
