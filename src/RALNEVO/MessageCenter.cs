@@ -377,6 +377,10 @@ namespace RALNEVO
 
             EventCenter.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
 
+            //视图动作
+            Dispatcher.Instance.RemoveListener((Enum)ViewEvent.BetDeskButtonClick, HandleBet);
+            Dispatcher.Instance.RemoveListener((Enum)ViewEvent.PlaySound, HandlePlaySound);
+            Dispatcher.Instance.RemoveListener((Enum)ViewEvent.PlayBg, HandlePlayBg);
         }
 
         #endregion
