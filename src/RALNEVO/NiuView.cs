@@ -86,7 +86,7 @@ namespace RALNEVO
                 anims[i].DORewind();
                 anims[i].DORestart();
 
-                yield return anims[i].onComplete;
+                yield return anims[i].tween.WaitForCompletion();
 
                 if (haveNiu)
                 {
