@@ -90,10 +90,11 @@ namespace RALNEVO
         /// </summary>
         public void ShowNoZhuangRemind()
         {
-            // This only sets a 100-second span and the text. surplusTime and timer2 keep their old
-            // values, so the numbers shown depend on the phase before.
+            // This sets a 100-second span and the text, and restarts the countdown from 100.
             tips.SetActive(true);
             totalTime = 100;
+            surplusTime = totalTime;
+            timer2 = 0;
             startText = "暂无庄家，等待玩家上庄开始游戏";
         }
 
