@@ -140,20 +140,21 @@ namespace RALNEVO
         public void InitPlayerPage(RoomInterface.RoomPlayer[] data)
         {
             //先将列表全部清空
-            foreach (var item in playerList)
+            foreach (Transform item in playerDemo.transform.parent)
             {
-                item.SetActive(false);
+                if (item.gameObject != playerDemo)
+                    item.gameObject.SetActive(false);
             }
-            //再根据数据源创建
-            StartCoroutine(CreatePlayerDemo(data));
             // The pool is rebuilt from every child under the template's parent except the template
-            // itself, so it also holds rows just made active.
+            // itself, before the new rows take from it.
             playerList.Clear();
             foreach (Transform item in playerDemo.transform.parent)
             {
                 playerList.Add(item.gameObject);
             }
             playerList.Remove(playerDemo);
+            //再根据数据源创建
+            StartCoroutine(CreatePlayerDemo(data));
         }
 
         /// <summary>
@@ -172,6 +173,7 @@ namespace RALNEVO
             var toBeDestroy = RichBehaver.SearchChild<Transform>(playerDemo.transform.parent, userID.ToString());
             if (toBeDestroy!=null)
             {
+               playerList.Remove(toBeDestroy.gameObject);
                Destroy(toBeDestroy.gameObject);
             }
            
