@@ -547,10 +547,10 @@ namespace RFB
         /// <returns></returns>
         ChipShow GetChip()
         {
-            // The condition means a chip is instantiated whenever chipDemo exists, so pooled chips
-            // are taken only when chipDemo is null. A new chip is always added to chipList and
+            // A chip is instantiated only when the pool is empty and chipDemo exists; otherwise a
+            // pooled chip is reused, or null is returned without chipDemo. A new chip is always added to chipList and
             // moved to the top of the draw order.
-            if (cycleList.Count < 1 || chipDemo != null)
+            if (cycleList.Count < 1 && chipDemo != null)
             {
                 GameObject go = GameObject.Instantiate(chipDemo.gameObject) as GameObject;
                 ChipShow ChipShow = go.GetComponent<ChipShow>();
@@ -566,6 +566,7 @@ namespace RFB
 
             int index = cycleList.Count - 1;
             ChipShow tempChipshow = cycleList[index];
+            tempChipshow.gameObject.SetActive(true);
             tempChipshow.transform.SetAsLastSibling();
             cycleList.Remove(tempChipshow);
             chipList.Add(tempChipshow);

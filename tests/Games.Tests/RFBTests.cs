@@ -79,6 +79,9 @@ namespace Games.Tests
             Assert.True(player.Until(State, "开始下注", 20), player.Log.ToString());
             Assert.True(player.Until(MyBlack, "100"), player.Log.ToString());
             Assert.Equal(won - 100, user.Money);
+            // its chip is the last round's, taken again from the pool and shown
+            Assert.True(player.Until(Ui + "Desk/Chips/Parent/chipPrefab(Clone)"), player.Log.ToString());
+            Assert.Single(player.Do("tree " + Ui + "Desk/Chips/Parent"), l => l.Contains("chipPrefab(Clone)"));
 
             // leave to the hall
             player.Click(Ui + "Desk/btn_return");
