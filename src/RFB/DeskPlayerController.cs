@@ -83,7 +83,7 @@ namespace RFB {
         void CheckAndHidePlayerBySeat (byte seatNo) {
 
             for (int i = 2; i < playercontrollers.Length; i++) {
-                if (playercontrollers[i].PlayerData.userSeatNo == seatNo) {
+                if (playercontrollers[i] != null && playercontrollers[i].PlayerData.userSeatNo == seatNo) {
                     playercontrollers[i].UserUp();
                 }
             }
