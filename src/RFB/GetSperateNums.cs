@@ -37,7 +37,7 @@ namespace RFB
             // of the earliest counted run.
             int currentNums = 1;
             byte currentValue = sourceData[sourceData.Count - 1];
-            for (int lis = sourceData.Count - 1; lis > 0; lis--)
+            for (int lis = sourceData.Count - 1; lis >= 0; lis--)
             {
                 if (sourceData[lis] != currentValue)
                 {
