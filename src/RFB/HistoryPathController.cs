@@ -91,16 +91,15 @@ namespace RFB {
 
             localHistoryData = resourceData;
 
-            if(resourceData.Count < startIndex) {
+            if(resourceData.Count <= startIndex) {
                 return;
             }
             if (historyItem == null || historyItem[0, 0] == null) {
                 FindChild();
             }
 
-            // Draws resourceData[0] and then continues from startIndex + 1. The two only line up
-            // when startIndex is 0.
-            SetSingleHistoryImg(historyItem[0,0],resourceData[0]); //第一个
+            // Draws resourceData[startIndex] and then continues from startIndex + 1.
+            SetSingleHistoryImg(historyItem[0,0],resourceData[startIndex]); //第一个
             SetThreeValue();                                       //刷新第一列坐标
 
             for (int i = startIndex + 1; i < resourceData.Count; i++) {
