@@ -78,6 +78,7 @@ namespace RFB {
             }
 
             pointCount.Clear();
+            createdNum = 0;
         }
 
         public void InitHistoryShow (List<byte> source) {
