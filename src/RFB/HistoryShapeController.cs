@@ -69,6 +69,7 @@ namespace RFB {
 
         public void CleanShow () {
 
+            createdNums = 0;
             if(shapeList == null || shapeList.Count < 1) {
                 return;
             }
