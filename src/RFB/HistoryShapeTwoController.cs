@@ -24,10 +24,9 @@ namespace RFB {
                 }
                 Object.DestroyObject(shapeList[0].gameObject);
                 Object.DestroyObject(shapeList[1].gameObject);
-                // Sets the next placement index back to 18, so the pair drawn next goes into the
-                // last two places. This assumes lineCount * 2 is 20, which matches the cap of 20
-                // below.
-                createdNum = 18;
+                // Sets the next placement index back to lineCount * 2 - 2, so the pair drawn next
+                // goes into the last two places.
+                createdNum = shapeShow.lineCount * 2 - 2;
             }
 
             HistoryShapeTwoShow newShape = shapeShow.ShowNewShapeItem(data, createdNum);
@@ -36,7 +35,7 @@ namespace RFB {
             }
             shapeList.Add(newShape);
 
-            if (shapeList.Count > 20) {
+            if (shapeList.Count > shapeShow.lineCount * 2) {
                 shapeList.RemoveRange(0, 2);
             }
         }
@@ -72,6 +71,7 @@ namespace RFB {
                     Object.DestroyObject(item.gameObject);
             }
             shapeList.Clear();
+            createdNum = 0;
         }
     }
 
