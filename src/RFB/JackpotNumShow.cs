@@ -23,6 +23,7 @@ namespace RFB
         WaitForSeconds delate;
         long differenceValue;
         long delateValue;
+        Coroutine showCoroutine;
 
         public void InitNum(long num)
         {
@@ -38,8 +39,12 @@ namespace RFB
                 //如果金额不相同播放动画 or 大于999999999则不播放跳跃
                 return;
             }
+            if (showCoroutine != null)
+            {
+                StopCoroutine(showCoroutine);
+            }
             SetCalculateValue();
-            StartCoroutine(ShowNumChangeCG());
+            showCoroutine = StartCoroutine(ShowNumChangeCG());
         }
 
         private void SetCalculateValue()
