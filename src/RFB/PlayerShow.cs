@@ -130,6 +130,10 @@ namespace RFB
             if (_Name != null)
             {
                 _Name.text = HNNetToolKit.Instance.SbyteArrayToString(name);
+                if (!_Name.gameObject.activeSelf && HasInfo)
+                {
+                    _Name.gameObject.SetActive(true);
+                }
             }
         }
 
