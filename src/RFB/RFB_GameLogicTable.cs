@@ -43,7 +43,7 @@ namespace RFB
 
             // Stand-ups on other desks and our own stand-up raise no USER_UP event. Only other
             // players at our desk do.
-            if (deskNo != myInfo.DeskNo || UserID == myInfo.UserID)
+            if (DeskNo != myInfo.DeskNo || UserID == myInfo.UserID)
                 return;
             USER_UP pm = new USER_UP(UserID);
             PushEvent(pm);
