@@ -19,8 +19,8 @@ namespace RFB
         public RankItemShow third;
         public RankItemShow champion;
         public GameObject demo;
-        private Color brightColor = new Color(219,185,100);//219 185 100
-        private Color darkColor = new Color(151,110,50);//151,110,50
+        private Color brightColor = new Color32(219,185,100,255);//219 185 100
+        private Color darkColor = new Color32(151,110,50,255);//151,110,50
         public Text topTip;
         public Text championTip;
         public Toggle dayBtn;
@@ -157,18 +157,19 @@ namespace RFB
                 noMsgTips.SetActive(true);
                 return;
             }
+            noMsgTips.SetActive(false);
             int countOfData = rankInfoList.Count;
             // Data beyond the first three maps one to one onto cloned rows. With 7 records and 2
             // clones, countOfObj is 5 and diff is 2, so two rows are created and all 7 are shown.
             int countOfObj = rankObjList.Count + 3;
             int diffOfObj = countOfData - countOfObj;
-            // When rows fall short, only the existing ones are counted here: new clones only fill
-            // when CreateObj returns a row for each, and a null demo means records past the old
-            // count stay unshown.
+            // When rows fall short, the count is taken again after CreateObj so each new clone
+            // fills; a null demo means records past the old count stay unshown.
             int countOflegalShowObj = diffOfObj >= 0 ? countOfObj : countOfData;
             if (diffOfObj > 0)
             {
                 CreateObj(diffOfObj);
+                countOflegalShowObj = Math.Min(countOfData, rankObjList.Count + 3);
             }
             else if(diffOfObj<0)
             {
@@ -194,6 +195,14 @@ namespace RFB
                 {
                     rankObjList[i-3].SetData(rankInfoList[i]);
                 }
+            }
+            if (second != null && countOfData < 2)
+            {
+                second.HideSelf();
+            }
+            if (third != null && countOfData < 3)
+            {
+                third.HideSelf();
             }
         }
 
