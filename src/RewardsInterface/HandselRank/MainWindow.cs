@@ -225,6 +225,7 @@ namespace RewardsInterface.HandselRank
                 }
                 else
                 {
+                    TextTipView.Instance.Hide();
                     MessageBox.Show("本周榜暂未开启");
                 }
             }
@@ -237,6 +238,7 @@ namespace RewardsInterface.HandselRank
                 }
                 else
                 {
+                    TextTipView.Instance.Hide();
                     MessageBox.Show("上周榜暂未开启");
                 }
             }
