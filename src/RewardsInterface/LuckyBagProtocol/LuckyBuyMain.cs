@@ -65,6 +65,10 @@ namespace RewardsInterface.LuckyBagProtocol
                     MSG_GP_Activity_Good data = _Content._Items.list[i];
                     RefreshItem(i, ref data);
                 }
+                for (int i = _Content._Items.list.Count; i < _Items.Count; i++)
+                {
+                    _Items[i].gameObject.SetActive(false);
+                }
             }
             else
             {
@@ -98,7 +102,7 @@ namespace RewardsInterface.LuckyBagProtocol
         void RefreshItem(int index, ref MSG_GP_Activity_Good data)
         {
             // A row is created when the pool is shorter than the list. Rows left over from a
-            // longer earlier list stay visible.
+            // longer earlier list are hidden by RefreshUI.
             if (_Items.Count <= index)
             {
                 // 新建一个
@@ -119,6 +123,7 @@ namespace RewardsInterface.LuckyBagProtocol
             else
             {
                 _Items[index].Data = data;
+                _Items[index].gameObject.SetActive(true);
             }
         }
 
