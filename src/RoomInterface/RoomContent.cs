@@ -389,7 +389,7 @@ namespace RoomInterface {
 		/// <param name="roomId">房间id</param>
 		public void RequetEnterRoom (int roomId)
 		{
-			if (_EnterRoomInfo == null) {
+			if (_EnterRoomInfo == null || (_EnterRoomInfo == RoomSocket.Instance.ConnectDetail && _EnterRoomInfo.roomId != roomId)) {
 				_EnterRoomInfo = new RoomConnect ();
 			}
 
