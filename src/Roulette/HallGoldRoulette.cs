@@ -462,6 +462,7 @@ namespace Roulette
                 yield return new WaitForEndOfFrame();
             }
             panPart.Find("Part" + selectedReward + "/LightButtom").gameObject.SetActive(false);
+            state = RunState.Stoped;
         }
 
         public void AddRewardItem(MSG_ZHUANPAN_DATA data,int index)
@@ -489,7 +490,8 @@ namespace Roulette
             else
             {
                 // Rows are reused counting back from the bottom, so a batch of n takes the last n
-                // rows.
+                // rows, wrapping round when n exceeds the row count.
+                index = index % itemGrid.transform.childCount;
                 resultItem = itemGrid.transform.GetChild(itemGrid.transform.childCount - 1 - index).GetComponent<RewardItem>();
                 if (resultItem == null)
                 {
