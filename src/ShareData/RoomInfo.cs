@@ -397,14 +397,14 @@ namespace ShareData
         }
 
         /// <summary>
-        /// Matches on NameID plus GameKindID, not RoomID, and replaces only the first such entry.
+        /// Matches on RoomID and replaces only the first such entry.
         /// No match leaves the list unchanged. A null room throws in the predicate.
         /// </summary>
         public void UpdateRoom(IRoomInfo room)
         {
             int index = rooms.FindIndex(delegate(IRoomInfo temp)
             {
-                if (temp.NameID == room.NameID && temp.GameKindID == room.GameKindID)
+                if (temp.RoomID == room.RoomID)
                 {
                     return true;
                 }
