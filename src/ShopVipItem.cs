@@ -254,14 +254,11 @@ public class ShopVipItem : RichBehaver
                  go.transform.localScale = Vector3.one;
                  go.transform.localPosition = Vector3.zero;
              }
-            // Surplus lines are hidden but not destroyed, and are never re-enabled here, so a
-            // later item with more lines keeps them hidden.
+            // Surplus lines are hidden but not destroyed, and lines in use are shown again, so a
+            // later item with more lines displays them all.
             for (int i = 0; i < _Content.transform.parent.childCount;i++ )
                 {
-                    if (i >= d1.Values.Count)
-                    {
-                        _Content.transform.parent.GetChild(i).gameObject.SetActive(false);
-                    }
+                    _Content.transform.parent.GetChild(i).gameObject.SetActive(i < d1.Values.Count);
                 }
             for (int i = 0; i < d1.Values.Count; i++)
             {
