@@ -29,7 +29,7 @@ public class SingletonMono<T> : MonoBehaviour where T : Component
 		if (instance == null) {
 			instance = this as T; 
 		}
-		else {
+		else if (instance != this as T) {
 			// A second copy destroys its whole GameObject, including any other components on it.
 			Destroy(this.gameObject);
 		}
