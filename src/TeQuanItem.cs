@@ -77,10 +77,9 @@ public class TeQuanItem : MonoBehaviour
 
 	IEnumerator TickTime()
 	{
-		// The difference is divided by 1000, which treats both values as milliseconds; a deadline
+		// The deadline is a unix time in seconds and GetNowUnixTime answers milliseconds; a deadline
 		// already past gives left <= 0 and the discount ends right away.
-		int left = _Item._nDeadLine - (int)UtilsTool.GetNowUnixTime();
-		left /= 1000;
+		long left = _Item._nDeadLine - UtilsTool.GetNowUnixTime() / 1000;
         while (left > 0)
         {
             _LeftTime.text = string.Format("{0}时{1}分{2}秒", left / 3600, left % 3600 / 60,

@@ -3,7 +3,7 @@ namespace UserInterface
     /// <summary>
     /// VIP特权购买项
     /// One VIP privilege on sale: its name, its price in diamonds and, while discounted, the
-    /// discounted price and the discount's end (Unix time in milliseconds).
+    /// discounted price and the discount's end (Unix time in seconds).
     /// </summary>
     public class VipPayItem
     {
