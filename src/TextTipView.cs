@@ -39,8 +39,7 @@ public class TextTipView : UIPageBase
         ShowTip("正在连接服务器", 10f);
     }
     /// <summary>
-    /// Without autoHide no timer is started, and any previous timer keeps running because
-    /// DoAutoHide is skipped.
+    /// Without autoHide no timer is started, and any previous timer is cancelled.
     /// </summary>
     public void ShowTip(string value,bool autoHide)
     {
@@ -51,6 +50,10 @@ public class TextTipView : UIPageBase
         if (autoHide)
         {
             DoAutoHide(5f);
+        }
+        else
+        {
+            StopAllCoroutines();
         }
     }
 
