@@ -544,6 +544,7 @@ public class UIQuitGameControl : UnityEngine.MonoBehaviour
             {
                 PlatReConectTimeOut = true;
                 HNLogger.Log("未获取校验码 大厅服务器重连超时 duration:" + duration);
+                PlatIsReConnecting = false;
 
                 if (!isInGame)
                 {
@@ -584,6 +585,7 @@ public class UIQuitGameControl : UnityEngine.MonoBehaviour
                 HNLogger.Log("未成功登录 大厅服务器重连超时 duration:" + duration);
                 if (!isInGame)
                 {
+                    Tools.HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_LoginHall_Event, HandlerHallLoginEvent);
                     TextTip.Instance.ShowTip("重连大厅服务器超时，程序将自动退出", false, true);
                     SwitchAccount();
                 }
@@ -715,6 +717,7 @@ public class UIQuitGameControl : UnityEngine.MonoBehaviour
             if (PlatReConectTimeOut)
             {
                 StopAllPorcess();
+                Tools.HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_LoginHall_Event, HandlerHallLoginEvent);
                 if (isInGame)
                 {
                     TextTip.Instance.ShowTip("重连游戏失败,将自动返回大厅界面", false, true);
