@@ -114,13 +114,13 @@ public class UIShowBox : MonoBehaviour
 
     public void OnBtnClosePress()
     {
-        if (canclePress != null)
-        {
-            canclePress();
-        }
-        // The callback runs before hiding, so it could reopen the dialog and then have it hidden
-        // straight away.
+        CallBack cancelEvent = canclePress;
+        // The dialog is hidden before the callback runs, so the callback can reopen it.
         Hide();
+        if (cancelEvent != null)
+        {
+            cancelEvent();
+        }
     }
 
     protected virtual void Hide()
@@ -136,10 +136,11 @@ public class UIShowBox : MonoBehaviour
     /// </summary>
     public void OnBtnOKPress()
     {
-        if (okPress != null)
-        {
-            okPress();
-        }
+        CallBack confirmEvent = okPress;
         Hide();
+        if (confirmEvent != null)
+        {
+            confirmEvent();
+        }
     }
 }
