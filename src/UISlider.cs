@@ -128,6 +128,7 @@ public class UISlider : MonoBehaviour
     {
         this.currentCount = currentCount;
         this.totalCounts = totalCounts;
+        this.totalCount = (totalCounts != null && totalCounts.Length > 0) ? totalCounts[totalCounts.Length - 1] : 0;
         content = contentString;
         type = SliderType.nolinear;
         if (TextShow != null)
@@ -209,7 +210,12 @@ public class UISlider : MonoBehaviour
                             }
                         }
 
-                        if (index < TotalCounts.Length - 1)
+                        if (currentCount <= totalCounts[0])
+                        {
+                            // The first segment spans 0 up to the first threshold.
+                            fillAmount = totalCounts[0] == 0 ? 0.0f : preSegment * currentCount / totalCounts[0];
+                        }
+                        else if (index < TotalCounts.Length - 1)
                         {
                             if ((totalCounts[index + 1] - totalCounts[index]) > 0)
                             {
