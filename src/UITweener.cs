@@ -171,7 +171,7 @@ public class UITweener : MonoBehaviour
             Finished();
         }
         //只有循环动画才保留tween
-        if (Isloop == false)
+        if (Isloop == false || loops != -1)
         {
             // Dropping the dead tween lets the next PlayForward or OnEnable build a fresh one.
             tween = null;
