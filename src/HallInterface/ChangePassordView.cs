@@ -162,14 +162,20 @@ namespace HallInterface
         private void EditOldPassword(string arg0)
         {
             if (string.IsNullOrEmpty(arg0))
+            {
+                oldPassword = string.Empty;
                 return;
+            }
             oldPassword = arg0;
         }
         //编辑确认密码
         private void EditNewPassword1(string arg0)
         {
             if (string.IsNullOrEmpty(arg0))
+            {
+                newPassword = string.Empty;
                 return;
+            }
             newPassword= arg0;
             if (!newPassword.Equals(surePassword))
             {
@@ -181,14 +187,20 @@ namespace HallInterface
         private void EditNewPassword(string arg0)
         {
             if (string.IsNullOrEmpty(arg0))
+            {
+                surePassword = string.Empty;
                 return;
+            }
             surePassword = arg0;
         }
         //保存新密码
         private void SaveNewPassword(string arg0)
         {
             if (string.IsNullOrEmpty(arg0))
+            {
+                surePassword = string.Empty;
                 return;
+            }
             surePassword = arg0;
         }
         /// <summary>
