@@ -283,6 +283,7 @@ namespace HallUI
             listAssetBundle.Add(assetBundle);
             // On success, loading hands control to HallUIControl.ShowDesk; on failure,
             // LoadDeskAssetError sends the player back to the game list.
+            multiLoading.Init();
             multiLoading.LoadAsset(listAssetBundle, HallUIControl.Instance.ShowDesk, null, LoadDeskAssetError);
         }
 
