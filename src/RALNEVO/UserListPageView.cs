@@ -139,12 +139,6 @@ namespace RALNEVO
         /// </summary>
         public void InitPlayerPage(RoomInterface.RoomPlayer[] data)
         {
-            //先将列表全部清空
-            foreach (Transform item in playerDemo.transform.parent)
-            {
-                if (item.gameObject != playerDemo)
-                    item.gameObject.SetActive(false);
-            }
             // The pool is rebuilt from every child under the template's parent except the template
             // itself, before the new rows take from it.
             playerList.Clear();
@@ -153,6 +147,11 @@ namespace RALNEVO
                 playerList.Add(item.gameObject);
             }
             playerList.Remove(playerDemo);
+            //先将列表全部清空
+            foreach (var item in playerList)
+            {
+                item.SetActive(false);
+            }
             //再根据数据源创建
             StartCoroutine(CreatePlayerDemo(data));
         }

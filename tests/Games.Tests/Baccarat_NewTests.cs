@@ -95,6 +95,11 @@ namespace Games.Tests
             using var player = new Player();
             Enter(player);
             Assert.True(player.Until(Tip, "赶紧下注", 60), player.Log.ToString());
+            // keys at the table leave the bet countdown shown
+            player.Do("key A");
+            player.Do("key W");
+            player.Do("wait 0.5");
+            Assert.Contains("赶紧下注", player.Look(Tip));
             Assert.True(player.Until(Tip, "休息一下", 60), player.Log.ToString());
             player.Click(Ui + "Buttons/History");
             var page = Ui + "OtherPages/HistoryPanel/HistoryPage/";
@@ -120,18 +125,6 @@ namespace Games.Tests
             player.Click(Ui + "Buttons/Setting");
             player.Click(Settings + "Setting");
             Assert.True(player.Until("UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/btn_return"), player.Log.ToString());
-        }
-
-        [Fact]
-        public void KeysAtTheTableLeaveTheBetCountdownShown()
-        {
-            using var player = new Player();
-            Enter(player);
-            Assert.True(player.Until(Tip, "赶紧下注", 60), player.Log.ToString());
-            player.Do("key A");
-            player.Do("key W");
-            player.Do("wait 0.5");
-            Assert.Contains("赶紧下注", player.Look(Tip));
         }
 
         [Fact]

@@ -70,6 +70,7 @@ namespace Games.Tests
             for (var t = 0; t < 40 && !hook.Taken.Contains((uint)FourBeef.NNCowMessage.HN_C_TAN_PAI_HANDLE); t++) player.Do("wait 0.25");
             Assert.Contains((uint)FourBeef.NNCowMessage.HN_C_TAN_PAI_HANDLE, hook.Taken);
             Assert.True(player.Until(Popups + "SettlePanel/User0/Money", "\"0\"", 30), player.Log.ToString());
+            Assert.True(player.Until(Ui + "TopUI/MoneyChange_0", "\"0\"", 10), player.Log.ToString());
         }
 
         [Fact]
@@ -81,16 +82,6 @@ namespace Games.Tests
             Assert.True(player.Until(State, "游戏结算", 60), player.Log.ToString());
             player.Click(Up + "History");
             Assert.True(player.Until(Popups + "HistoryRecord/HistoryList/Viewport/Content/Demo/NiuNo", "牛", 20), player.Log.ToString());
-        }
-
-        [Fact]
-        public void TheMoneyChangeFloatsOverTheSeat()
-        {
-            using var player = new Player();
-            Enter(player);
-            Ready(player);
-            Assert.True(player.Until(State, "游戏结算", 60), player.Log.ToString());
-            Assert.True(player.Until(Ui + "TopUI/MoneyChange_0", "\"0\"", 10), player.Log.ToString());
         }
 
         [Fact]
