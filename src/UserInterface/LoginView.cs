@@ -309,6 +309,8 @@ namespace UserInterface
                 return;
             }
 
+            Account = LoginAccountInputField.text;
+            Password = LoginPasswordInputField.text;
             TimeOut();
             if (HNDataSave.Instance.GetBool("SavedPassword"))
             {

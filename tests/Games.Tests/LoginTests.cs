@@ -83,7 +83,16 @@ namespace Games.Tests
         public void AccountLoginOpensTheHallWithTheGameList()
         {
             var account = NewAccount("abc123");
-            using var player = LoggedIn(account, "abc123");
+            using var player = Boot();
+            // the login fields filled, then the register fields typed in and cancelled: the login still sends the login fields
+            player.Click(View + "/LoginMainUI/Root/Button_Normal");
+            player.Type(View + "/NormalLoginUI/Inputs/AccountInputField", account);
+            player.Type(View + "/NormalLoginUI/Inputs/PasswordInputField", "abc123");
+            player.Click(View + "/NormalLoginUI/Others/ButtonRegister");
+            player.Type(View + "/RegisterUI/Inputs/PasswordInputField", "xyz789");
+            player.Click(View + "/RegisterUI/Others/ButtonCancel");
+            player.Click(View + "/NormalLoginUI/Others/ButtonLogin");
+            Assert.True(player.Until(UserName, "player"), player.Log.ToString());
             foreach (var game in Player.World.Catalog.Games)
             {
                 Assert.True(player.Until(game.NameID.ToString(), null, 5), game.Name + "\n" + player.Log);
