@@ -136,6 +136,11 @@ namespace UserInterface
 
                         return;
                     }
+
+                    if (_LoginCallBack != null)
+                        _LoginCallBack(false, "微信登陆授权失败");
+                    _LoginCallBack = null;
+                    return;
                 }
 
                 // The indexer throws if a key is absent, so a successful reply must carry all four
