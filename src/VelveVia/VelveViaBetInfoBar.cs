@@ -79,6 +79,7 @@ namespace VelveVia
             // running total. For example, with chip values 10 and 100, an amount of 230 becomes
             // two 100s then three 10s.
             this.ReturnBetValue(num);
+            long selfTotal = items[(int)area].SelfNum;
             // 自己下注发消息到筹码平台展示自己筹码
             for (int i = 0; i < betTypeCont.Length; i++)
             {
@@ -86,10 +87,10 @@ namespace VelveVia
                 {
                     if (person == BetPerson.self)
                     {
-                        // Each step targets SelfNum plus one chip. This only gives a running total
-                        // if the queue has not already applied the earlier steps. If it has,
-                        // SelfNum has moved on.
-                        this.AddBetTaskQuene((int)area, person, items[(int)area].SelfNum + HNSingleton<GameConfig>.Instance.iBetValue[i]);
+                        // Each step targets the running total of own chips so far, taken from
+                        // SelfNum once before the loop, so queued steps do not depend on timing.
+                        selfTotal += HNSingleton<GameConfig>.Instance.iBetValue[i];
+                        this.AddBetTaskQuene((int)area, person, selfTotal);
                         // 筹码平台展示自己下注筹码
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(new VTVChipResult(false, true, 0, i, (int)area, Vector3.zero));
                     }
