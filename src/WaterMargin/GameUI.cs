@@ -69,7 +69,8 @@ namespace WaterMargin
         {
             // A helper is added only when it is absent, so a prefab that already carries one keeps
             // its own. AddComponent on an active object runs the new component's Awake at once.
-            if (transform.GetComponent<ImageUIInfo>() == null)
+            imageUiInfo = transform.GetComponent<ImageUIInfo>();
+            if (imageUiInfo == null)
             {
                 imageUiInfo = gameObject.AddComponent<ImageUIInfo>();
             }
@@ -77,7 +78,8 @@ namespace WaterMargin
             {
                 gameObject.AddComponent<ResourcesManager>();
             }
-            if (transform.GetComponent<ButtonUIInfo>() == null)
+            buttonUiInfo = transform.GetComponent<ButtonUIInfo>();
+            if (buttonUiInfo == null)
             {
                 buttonUiInfo = gameObject.AddComponent<ButtonUIInfo>();
             }
