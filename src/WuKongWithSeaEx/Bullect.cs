@@ -61,7 +61,7 @@ namespace WuKongWithSeaEx
 
 				try
 				{
-					this.transform.Translate (dir * Time.deltaTime * HNSingleton<GameConfig>.Instance.iShotSpeed, Space.Self);
+					this.transform.Translate (dir * Time.deltaTime * HNSingleton<GameConfig>.Instance.iShotSpeed, Space.World);
 
 				}
 				catch(Exception ex)

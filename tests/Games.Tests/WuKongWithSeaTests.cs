@@ -51,6 +51,7 @@ namespace Games.Tests
             Fire(player, user);
             Assert.Equal(before - 100, user.Account.Money);
 
+            ((WuKongWithSeaHook)user.Room.Hook).Random = new Dice(Enumerable.Repeat(1, 400).ToArray());
             player.Click(Ui + "Buttons/Lock");
             Assert.True(player.Until(Ui + "LockedBg"), player.Log.ToString());
             // A shot in lock mode locks the fish of the highest kind on the screen and shows it by the cannon (until it is lost).
@@ -62,6 +63,9 @@ namespace Games.Tests
                 locked = !player.Look(Platform(user) + "lockFish").Contains("(inactive)") && !player.Look(Platform(user) + "lockFish/fish").Contains("(inactive)");
             }
             Assert.True(locked, player.Log.ToString());
+            // No catch now: the lock's shots fly straight at the fish, so no bounce off an edge drops the lock.
+            player.Do("wait 2");
+            Assert.DoesNotContain("(inactive)", player.Look(Platform(user) + "lockFish/fish"));
 
             player.Click(Ui + "Buttons/Setting");
             const string options = "UIRoot/PopupRoot/CellInteraction.PopGameSetting/Options/";
