@@ -187,6 +187,7 @@ namespace WuKongWithSeaEx
             obj.transform.position = start;
             obj.transform.localEulerAngles = new Vector3(0, 90, 0);
             f.fishId = id;
+            f.tempEffectId = f.effectId;
             f.kind = type;
             f.ex_kind = exType;
             f.heart = f.transform.Find("obj/heart");
@@ -376,6 +377,7 @@ namespace WuKongWithSeaEx
             {
                 end2 = start + forward * forwardLength;
                 StartCoroutine(DoSwim(start, mid, end2, 0, false));
+                timeToEnd += (Vector3.Distance(start, mid) + Vector3.Distance(mid, end2)) / (this.speed * 0.1f);
             }
             else
             {
@@ -388,6 +390,7 @@ namespace WuKongWithSeaEx
         IEnumerator SwinForwarToEnd(Vector3 start, Vector3 forward, float _timer)//游到指定位置后等待：timeToEnd秒，然后直行
         {
             yield return new WaitForSeconds(_timer);
+            transform.DOKill(false);
             Vector3 mid = start + forward * 2;
             Vector3 end = start + forward * 10;
             StartCoroutine(DoSwim(start, mid, end, 0, true));
