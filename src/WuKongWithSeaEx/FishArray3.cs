@@ -187,7 +187,7 @@ namespace WuKongWithSeaEx
         IEnumerator DoStopMove()
         {
             tweener1 = cricle1.GetComponent<TweenPosition>();
-            tweener2 = cricle1.GetComponent<TweenPosition>();
+            tweener2 = cricle2.GetComponent<TweenPosition>();
             tweener1.SetTimeScale(0);
             tweener2.SetTimeScale(0);
             yield return new WaitForSeconds(10);
