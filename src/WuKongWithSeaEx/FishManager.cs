@@ -119,6 +119,9 @@ namespace WuKongWithSeaEx
 			CMD_C_CatchSweepFish temp1 = new CMD_C_CatchSweepFish ();
 			temp1.Init ();
 			Fish fish = this.GetFishById (temp.data.fish_id);
+			if (fish == null) {
+				return;
+			}
 			temp1.fish_id = fish.fishId;
 			temp1.chair_id = temp.data.chair_id;
 			// Stored before the seat check so FishGroupTrace can later spawn a fish ring around
