@@ -105,6 +105,9 @@ namespace WuKongWithSeaEx
                 return;
             }
             EventCenter.Instance.RemoveEventListener(DataEventID.UpdateOnLineUserInfo, UpdateOnLineUser);
+            EventCenter.Instance.RemoveEventListener(DataEventID.S_C_FISH_NAME_EVENT, UpdateFishName);
+            EventCenter.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_CONTROL_INFO_EVENT, UpdateWinControl);
+            EventCenter.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_EVENT, UpdateSpecialInfo);
             EventCenter.Instance.RemoveEventListener(DataEventID.S_C_SWITCH_INFO_EVENT, UpdateSwitchInfo);
             EventCenter.Instance.RemoveEventListener(DataEventID.UpdateStock, UpdateStockShow);
             EventCenter.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_END, UpdateSpecialInfoEnd);
@@ -245,6 +248,7 @@ namespace WuKongWithSeaEx
         public void FindUserFish(Transform t)
         {
             ClearFish();
+            iSelectFishKindID = -1;
             currentFishControlUserID = t;
             string userIDStr = t.parent.Find("id").GetComponent<Text>().text;
             // The id is read back from the row's text. int.Parse throws if that text is not a
@@ -495,6 +499,8 @@ namespace WuKongWithSeaEx
 
         private void UpdateClearItme()
         {
+            specialUser.Clear();
+            iSuserIDdel = true;
             ClearSpecialUser();
             ClearWinControlData();
             ClearFish();
