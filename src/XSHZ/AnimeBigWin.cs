@@ -70,8 +70,8 @@ namespace XSHZ
             animState.SetAnimation(0, "standby", true);
             int frame = 0;
             int tempMoney = 0;
-            // If addMoney is below 100, step is 0 and the modulo below divides by zero.
-            int step = this.addMoney / 100;
+            // Step is a hundredth of addMoney, and never less than 1.
+            int step = Math.Max(1, this.addMoney / 100);
             int add = 0;
             while (tempMoney < this.addMoney)
             {
@@ -81,6 +81,7 @@ namespace XSHZ
                 add = (add > step) ? add : step;
                 tempMoney += add;
                 tempMoney -= tempMoney % step;
+                tempMoney = Math.Min(tempMoney, this.addMoney);
                 this.SetImage(tempMoney);
                 frame++;
                 yield return new WaitForEndOfFrame();
