@@ -147,16 +147,26 @@ namespace XSHZ
                             loop.transform.localPosition = loop.localPos;
                             // Cells with index 20 and above are hidden instead of placed back in
                             // the visible grid.
-                            if (posIndex < 20)
+                            if (loop.posIndex < 20)
                             {
-                                transform.localPosition = localPos;
+                                loop.transform.localPosition = loop.localPos;
                             }
-                            else image.enabled = false;
+                            else loop.image.enabled = false;
                         }
 
                     }
                 }
                 yield return new WaitForEndOfFrame();
+            }
+
+            if (!rollFinish)
+            {
+                rollFinish = true;
+                image.sprite = GameManager.Instance.imageResource.SpriteCollection[selectImageIndex];
+                if (posIndex >= 20)
+                {
+                    image.enabled = false;
+                }
             }
 
             // Bounce: the cell dips below home in steps of loopLenth percent of its height, then
