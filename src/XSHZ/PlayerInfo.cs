@@ -101,6 +101,7 @@ namespace XSHZ
 
         public void PlayerLeave()
         {
+            playerId = 0;
             textWait.gameObject.SetActive(true);
             Crown.gameObject.SetActive(false);
             imageUserIcon.gameObject.SetActive(false);
