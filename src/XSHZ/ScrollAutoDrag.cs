@@ -80,10 +80,9 @@ namespace XSHZ
             float[] result = new float[3];
             for (int i = 0; i < 3; i++)
             {
-                result[i] = Math.Abs(midLine * (-2 * i) - content.localPosition.x);
+                result[i] = Math.Abs(midLine * (-2 * i) - startPosition.x);
             }
-            // index is the page nearest the current content x, after the drag has already moved
-            // it.
+            // index is the page nearest the content x at the start of the drag.
             int index = Comparer(result);
             Vector2 endPos;
             if (value)
@@ -95,7 +94,7 @@ namespace XSHZ
                 {
                     endPos = Vector2.zero;
                 }
-                pagingPoint.Change(index - 1);
+                pagingPoint.Change(Mathf.Max(index - 1, 0));
             }
             else
             {
@@ -106,7 +105,7 @@ namespace XSHZ
                 {
                     endPos = new Vector2(-midLine * 4, 0);
                 }
-                pagingPoint.Change(index + 1);
+                pagingPoint.Change(Mathf.Min(index + 1, 2));
             }
             // Snaps run at 1000 pixels per second. For example, 672 pixels take 0.672 seconds.
             float time = Math.Abs((endPos.x - content.localPosition.x) / 1000);
