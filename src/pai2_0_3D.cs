@@ -443,10 +443,10 @@ public class pai2_0_3D : MonoBehaviour {
                 Vector3 P0;
                 Vector3 P1;
                 // The quadrant of the press chooses which corner to lift, and that corner is moved
-                // by the same amount as the pointer. It tests y even though the mesh lies in x/z.
+                // by the same amount as the pointer. It tests x and z, the plane the mesh lies in.
                 if (start_moust.x < 0)
                 {
-                    if (start_moust.y < 0)
+                    if (start_moust.z < 0)
                     {
                         P0 = v4;
                         P1 = enter_moust + (v4 - start_moust);
@@ -459,7 +459,7 @@ public class pai2_0_3D : MonoBehaviour {
                 }
                 else
                 {
-                    if (start_moust.y < 0)
+                    if (start_moust.z < 0)
                     {
                         P0 = v3;
                         P1 = enter_moust + (v3 - start_moust);
