@@ -655,6 +655,13 @@ namespace HallUI
                     return;
                 }
 
+                if (platform == Platform.WEIXIN && message.ContainsKey("errcode"))
+                {
+                    TextTipView.Instance.Hide();
+                    PopMessageView.Instance.ShowPopMessage("登录失败，请重试");
+                    return;
+                }
+
                 string openid = message["openid"];
                 string screen_name = message["screen_name"];
                 string gender = message["gender"];
