@@ -164,6 +164,12 @@ namespace CellInteraction
 					GarreTro.Social.DeleteAuthorization(Platform.WEIXIN, DeleteAuthCallback);
 					return;
 				}
+				if (platform == Platform.WEIXIN && message.ContainsKey("errcode"))
+				{
+					TextTipView.Instance.Hide();
+					PopMessageView.Instance.ShowPopMessage("登录失败，请重试");
+					return;
+				}
 				//uid即openid
 				string uid = message["openid"];
 				//昵称
