@@ -188,6 +188,8 @@ namespace CellInteraction
 			    return;
 			}
 
+			loginContent.Account = LoginAccountInputField.text;
+			loginContent.Password = LoginPasswordInputField.text;
 			TimeOut();
 			loginContent.Logining();
 		}
