@@ -259,6 +259,7 @@ namespace BelveNia
         public void FindUserFish(Transform t)
         {
             ClearFish();
+            iSelectFishKindID = -1;
             currentFishControlUserID = t;
             string id = t.parent.Find("id").GetComponent<Text>().text;
             iSelectUserID = int.Parse(id);

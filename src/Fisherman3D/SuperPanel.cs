@@ -269,6 +269,7 @@ public class SuperPanel : MonoBehaviour
     public void FindUserFish(Transform t)
     {
         ClearFish();
+        iSelectFishKindID = -1;
         currentFishControlUserID = t;
         string id = t.parent.Find("id").GetComponent<Text>().text;
         // Throws if the row's id text is not a number.
