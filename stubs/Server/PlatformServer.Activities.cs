@@ -15,7 +15,7 @@ namespace ServerStandIn
     {
         private const uint JACKPOT = 169;
         private const uint RECHARGE = 170;
-        private const uint LUCKY_BAG = 168;
+        private const uint LUCKY_BAG = LuckyBagContent.MDM_GP_Activity_Goods;
         /// <summary>The jackpot rank's state (169,1): 1 = this week's rank is the default page.</summary>
         private const byte JACKPOT_THIS_WEEK = 1;
         private const int JACKPOT_RANK_SIZE = 10;
@@ -49,7 +49,7 @@ namespace ServerStandIn
             On(RECHARGE, 1, RechargeState);
             On(RECHARGE, 2, RechargeInfo);
             On(RECHARGE, 3, RechargeDraw);
-            On(LUCKY_BAG, 1, LuckyBagList);
+            On(LUCKY_BAG, LuckyBagContent.ASS_GP_Activity_GetGoods, LuckyBagList);
             On(LUCKY_BAG, 2, LuckyBagBuy);
         }
 
@@ -71,7 +71,7 @@ namespace ServerStandIn
 
         private static RewardItem Gold(long gold)
         {
-            return new RewardItem() { item_id = 1001, item_count = (int)gold, icon_id = 10011 };
+            return new RewardItem() { item_id = HallUI.CurrencyItem.kGold, item_count = (int)gold, icon_id = IconIDConfig.kGold_S1_1 };
         }
 
         /// <summary>The last second of this week (Monday to Sunday), in seconds since 1970.</summary>
@@ -279,7 +279,7 @@ namespace ServerStandIn
                     body.AddRange(Tools.HNNetToolKit.Instance.StructToBytes(good));
                 }
             }
-            connection.Send(LUCKY_BAG, 1, 0, body.ToArray());
+            connection.Send(LUCKY_BAG, LuckyBagContent.ASS_GP_Activity_GetGoods, 0, body.ToArray());
         }
 
         /// <summary>(168,2) int bag id, paid in diamonds: RewardReceived; 134 no such bag, 133 bought up, 132 too few diamonds.</summary>

@@ -10,8 +10,8 @@ namespace ServerStandIn
 {
     public partial class PlatformServer
     {
-        private const uint TASK = 156;
-        private const uint EXCHANGE = 163;
+        private const uint TASK = QuestSocket.GET_QUEST_ROOM_MAINID;
+        private const uint EXCHANGE = MsgMainAss.MSG_MDM_GP_NEW_CODE;
         /// <summary>The cards already used (by code).</summary>
         private readonly HashSet<string> usedCards = new HashSet<string>();
         private const byte TASK_TAKEN = 0;
@@ -20,11 +20,11 @@ namespace ServerStandIn
 
         partial void BindRewards()
         {
-            On(TASK, 1, TaskList);
-            On(TASK, 2, TaskReward);
+            On(TASK, QuestSocket.GET_QUEST_LIST, TaskList);
+            On(TASK, QuestSocket.GET_QUEST_REWARD, TaskReward);
             On(SIGN, 3, SevenDayList);
             On(SIGN, 4, SevenDayTake);
-            On(EXCHANGE, 2, NoviceCard);
+            On(EXCHANGE, MsgMainAss.ASS_GP_NEW_CODE_DO, NoviceCard);
             On(EXCHANGE, 4, PointCard);
         }
 
@@ -81,8 +81,8 @@ namespace ServerStandIn
                     items.AddRange(Tools.HNNetToolKit.Instance.StructToBytes(item));
                 }
             }
-            connection.Send(TASK, 1, LIST_PART, items.ToArray());
-            connection.Send(TASK, 1, LIST_FINISH);
+            connection.Send(TASK, QuestSocket.GET_QUEST_LIST_RESULT, LIST_PART, items.ToArray());
+            connection.Send(TASK, QuestSocket.GET_QUEST_LIST_RESULT, LIST_FINISH);
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace ServerStandIn
             List<byte> answer = new List<byte>(BitConverter.GetBytes(taskID));
             answer.Add(state);
             answer.AddRange(BitConverter.GetBytes(reward));
-            connection.Send(TASK, 2, 0, answer.ToArray());
+            connection.Send(TASK, QuestSocket.GET_QUEST_REWARD_RESULT, 0, answer.ToArray());
         }
         #endregion
 
@@ -125,8 +125,8 @@ namespace ServerStandIn
         private static MSG_GP_7DAY_LOGIN_ITEM SevenDayItem(Account account, int day)
         {
             MSG_GP_7DAY_LOGIN_ITEM item = new MSG_GP_7DAY_LOGIN_ITEM();
-            item.rewardItemId = 1001;
-            item.IconID = 10011;
+            item.rewardItemId = HallUI.CurrencyItem.kGold;
+            item.IconID = IconIDConfig.kGold_S1_1;
             item.rewardCount = HallData.SevenDays[day];
             item.status = (byte)(day < account.SevenDaysTaken ? 1 : day == account.SevenDaysTaken && SevenDayDue(account) ? 2 : 0);
             return item;
@@ -219,7 +219,7 @@ namespace ServerStandIn
                 }
             }
             answer.error = (int)code;
-            connection.Send(EXCHANGE, 2, code, answer);
+            connection.Send(EXCHANGE, MsgMainAss.ASS_GP_NEW_CODE_DO, code, answer);
         }
 
         /// <summary>(163,4) a point card with its password: its gold into the bank. HandleCode 133 unknown card or wrong password, 134 used.</summary>

@@ -402,7 +402,7 @@ namespace ServerStandIn
                 item.mailId = mail.MailID;
                 item.title = Field(mail.Title, 48);
                 item.content = Field(mail.Content, 100);
-                item.rewardItemId1 = mail.Gold > 0 ? 1001 : 0;
+                item.rewardItemId1 = mail.Gold > 0 ? HallUI.CurrencyItem.kGold : 0;
                 item.rewardItemCount1 = (int)mail.Gold;
                 item.hasRead = mail.Received ? 1 : 0;
                 item.time = new DateTimeOffset(mail.Time).ToUnixTimeSeconds();
@@ -437,7 +437,7 @@ namespace ServerStandIn
                 answer.mailId = mail.MailID;
                 answer.gold = account.Money;
                 answer.diamond = account.RMB;
-                answer.itemId1 = mail.Gold > 0 ? 1001 : 0;
+                answer.itemId1 = mail.Gold > 0 ? HallUI.CurrencyItem.kGold : 0;
                 answer.count1 = (int)mail.Gold;
             }
             connection.Send(MAIL, ass, 0, answer);

@@ -53,7 +53,7 @@ namespace Games.Tests
         /// <summary>The stand-in tells the client the user's money now (171,1), as it does after moving it.</summary>
         static void Sync(Account user)
         {
-            user.Hall.Send(171, 1, 0, PlatformServer.SyncData(user));
+            user.Hall.Send((uint)Protocol.MainType.MDM_GP_USER_SERVICE, (uint)Protocol.UserServiceCode.MDM_GP_DATA_SYNC, 0, PlatformServer.SyncData(user));
         }
 
         static string Md5(string text)

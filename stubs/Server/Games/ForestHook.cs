@@ -133,7 +133,7 @@ namespace ServerStandIn
             }
             if (!allowed || total > player.Chips)
             {
-                Send(user, 70, BitConverter.GetBytes(allowed ? 1 : 2));
+                Send(user, ProtocolDefine.ASS_XIAZHU_RESULT_ERROR, BitConverter.GetBytes(allowed ? 1 : 2));
                 return;
             }
             Array.Copy(bet.iBetArea, player.Bet, 12);

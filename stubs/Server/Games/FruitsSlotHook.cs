@@ -92,11 +92,11 @@ namespace ServerStandIn
                     add.iAddScore = player.Multiple;
                     Send(user, ProtocolID.ASS_S_ADD_NOTE_RESULT, add);
                     break;
-                case 90:
+                case ProtocolID.ASS_C_MAX_BET:
                     player.Multiple = (int)Math.Max(MinMultiple, Math.Min(MaxMultiple, Money(user) / Lines));
                     Send(user, ProtocolID.ASS_S_MAX_BET_RESULT, new CMD_C_MaxBet { byDeskStation = 1, iBetMoney = player.Multiple, iLineCount = Lines });
                     break;
-                case 91:
+                case ProtocolID.ASS_C_SYNC_GAMEDATA:
                     CMD_CS_SyncData sync = (CMD_CS_SyncData)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_CS_SyncData));
                     if (sync.iBetBaseMoney >= MinMultiple && sync.iBetBaseMoney <= MaxMultiple)
                     {

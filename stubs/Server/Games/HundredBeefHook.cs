@@ -21,7 +21,7 @@ namespace ServerStandIn
             get { return "HundredBeef"; }
         }
 
-        private const int Areas = 4;
+        private const int Areas = GameConst.maxNoteCount;
         private const int FreeTime = 4;
         private const int BetTime = 10;
         private const int DiceTime = 2;
@@ -334,7 +334,7 @@ namespace ServerStandIn
             }
             for (int area = 0; area < Areas; area++)
             {
-                cards.iComputePoint[area] = AreaWins(area) ? Odds[cards.paiShape[area + 1] - 1000] : -Odds[cards.paiShape[0] - 1000];
+                cards.iComputePoint[area] = AreaWins(area) ? Odds[cards.paiShape[area + 1] - BullHand.NoPoint] : -Odds[cards.paiShape[0] - BullHand.NoPoint];
             }
         }
 

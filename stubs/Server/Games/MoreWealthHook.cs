@@ -54,33 +54,33 @@ namespace ServerStandIn
         {
             switch (package.AssID)
             {
-                case 82:
+                case ProtocolID.ASS_C_START_ROLL:
                     Spin(user);
                     break;
-                case 66:
+                case ProtocolID.ASS_S_MSG_ADD_BeiShu:
                     CMD_C_ADD_BeiShu add = (CMD_C_ADD_BeiShu)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_ADD_BeiShu));
                     multiples[user] = Math.Max(1, Math.Min(MaxMultiple, Multiple(user) + (add.iAdd == 1 ? 1 : -1)));
                     CMD_S_ADD_BeiShu reply = new CMD_S_ADD_BeiShu();
                     reply.curBeiShu = Multiple(user);
                     reply.scrollScore = Bet(user);
-                    Send(user, 66, reply);
+                    Send(user, ProtocolID.ASS_S_MSG_ADD_BeiShu, reply);
                     break;
-                case 96:
+                case ProtocolID.ASS_C_SYNC_GAMEDATA:
                     CMD_C_SyncGameData sync = (CMD_C_SyncGameData)HNNetToolKit.Instance.BytesToStruct(package.GetData(), typeof(CMD_C_SyncGameData));
                     multiples[user] = Math.Max(1, Math.Min(MaxMultiple, sync.iBaseMultipler));
                     CMD_S_ADD_BeiShu synced = new CMD_S_ADD_BeiShu();
                     synced.curBeiShu = Multiple(user);
                     synced.scrollScore = Bet(user);
-                    Send(user, 66, synced);
+                    Send(user, ProtocolID.ASS_S_MSG_ADD_BeiShu, synced);
                     break;
-                case 100:
+                case ProtocolID.ASS_S_Win_User_Pond_List:
                     for (int i = winners.Count - 1; i >= 0 && i >= winners.Count - 10; i--)
                     {
-                        Send(user, 100, winners[i]);
+                        Send(user, ProtocolID.ASS_S_Win_User_Pond_List, winners[i]);
                     }
                     CMD_S_Pond_Win_User end = new CMD_S_Pond_Win_User();
                     end.szName = new sbyte[64];
-                    Send(user, 100, end);
+                    Send(user, ProtocolID.ASS_S_Win_User_Pond_List, end);
                     break;
                 default:
                     base.OnGameMessage(user, package);
@@ -157,7 +157,7 @@ namespace ServerStandIn
                 winners.Add(winner);
             }
             pond += bet / 10;
-            Send(user, 62, result);
+            Send(user, ProtocolID.ASS_S_ROLL_RESULT, result);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace ServerStandIn
             get { return "RALNEVO"; }
         }
 
-        private const int Areas = 4;
+        private const int Areas = GameConst.maxNoteCount;
         private const int FreeTime = 3;
         private const int BetTime = 8;
         private const int CardTime = 5;

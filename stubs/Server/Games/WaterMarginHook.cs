@@ -58,7 +58,7 @@ namespace ServerStandIn
 
         public override byte Station(RoomUser user)
         {
-            return 1;
+            return (byte)GameState.GS_WAIT_ARGEE;
         }
 
         public override byte[] StationData(RoomUser user)
