@@ -127,7 +127,7 @@ public class BJL_RoleDetail : BJL_UIBehaviour {
     {
 		// last_gold is the value haveGold returns and the base that own bets are subtracted from.
 		last_gold = money;
-		_gold.text = UtilsTool.GetMoneyStringByLong((Int64)money);
+		_gold.text = UtilsTool.GetMoneyStringByLong(money);
     }
     
     private void AddListener ()

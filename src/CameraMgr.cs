@@ -108,12 +108,12 @@ public class CameraMgr : MonoBehaviour
         Vector3 srcPos = mSrcTrans.position; //获取当前位置坐标
         Vector3 dstPos = mDstTrans.position; //目标坐标
         //根据比例计算出下一个坐标
-        Vector3 newPos = Vector3.Lerp(srcPos, dstPos, (float)curFrame / (float)MaxFrame);
+        Vector3 newPos = Vector3.Lerp(srcPos, dstPos, (float)curFrame / MaxFrame);
 
         //根据比例计算出下一个朝向
         Quaternion srcRot = mSrcTrans.rotation;
         Quaternion dstRot = mDstTrans.rotation;
-        Quaternion newRot = Quaternion.Lerp(srcRot, dstRot, (float)curFrame / (float)MaxFrame);
+        Quaternion newRot = Quaternion.Lerp(srcRot, dstRot, (float)curFrame / MaxFrame);
 
         //设置主摄像头新的位置和朝向
         mMainCamera.transform.position = newPos;

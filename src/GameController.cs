@@ -410,42 +410,42 @@ public class GameController : RichBehaver
 	private void InitEventListener()
 	{
 		//1.监听大厅连接事件
-		AddListenEvent((Enum)HallEvent.HNHallEventID.Hall_Connect_Event,OnConnectEvent,true);
+		AddListenEvent(HallEvent.HNHallEventID.Hall_Connect_Event,OnConnectEvent,true);
 		//2.登陆房间成功
-		AddListenEvent((Enum)HallEvent.HNHallEventID.Room_Login_Event,OnLoginRoomResult,true);
+		AddListenEvent(HallEvent.HNHallEventID.Room_Login_Event,OnLoginRoomResult,true);
 		//3.用户坐下事件(检测登陆游戏)
-		AddListenEvent((Enum)HallEvent.HNHallEventID.Room_UserSit_Event,OnQueueSitEvent,true);
+		AddListenEvent(HallEvent.HNHallEventID.Room_UserSit_Event,OnQueueSitEvent,true);
 		//5.该账号已经别人登陆  
-		AddListenEvent((Enum)HallEvent.HNHallEventID.NotifyWasKickOutGame,OnUserMakeOffLine,true);
+		AddListenEvent(HallEvent.HNHallEventID.NotifyWasKickOutGame,OnUserMakeOffLine,true);
 		//6.退出游戏
-		AddListenEvent((Enum)HallEvent.HNHallEventID.Hall_QuitGame_Event,OnQuitGameEevent,true);
+		AddListenEvent(HallEvent.HNHallEventID.Hall_QuitGame_Event,OnQuitGameEevent,true);
 		//7.服务器通知您当前仍处于游戏中
-		AddListenEvent((Enum)HallEvent.HNHallEventID.NotifyUserIsPlaying,OnNotifyPlayerIsPlaying,true);
+		AddListenEvent(HallEvent.HNHallEventID.NotifyUserIsPlaying,OnNotifyPlayerIsPlaying,true);
 		//8.加载游戏资源完成
-		AddListenEvent((Enum)HallEvent.HNHallEventID.Room_LoadGameSenceFinished_Event, OnLoadGameAssetComplate,true);
+		AddListenEvent(HallEvent.HNHallEventID.Room_LoadGameSenceFinished_Event, OnLoadGameAssetComplate,true);
 		//9.其他人登陆账号
-		AddListenEvent((Enum)HallEvent.HNHallEventID.NotifyOtherLogin, OnOtherUserLogin,true);
+		AddListenEvent(HallEvent.HNHallEventID.NotifyOtherLogin, OnOtherUserLogin,true);
 		//10.重连平台登陆结果
-		AddListenEvent((Enum)HallEvent.HNHallEventID.NotifyLoginResult, OnNotifyLoginResult,true);
+		AddListenEvent(HallEvent.HNHallEventID.NotifyLoginResult, OnNotifyLoginResult,true);
 		//11.坐下出错
-		AddListenEvent((Enum)HallEvent.HNHallEventID.Room_UserSitError_Event, OnSitError,true);
+		AddListenEvent(HallEvent.HNHallEventID.Room_UserSitError_Event, OnSitError,true);
 		//12.微信分享事件
-		AddListenEvent((Enum)HallEvent.HNHallEventID.NotifyWXShare,OnWXShareEvent,true);
+		AddListenEvent(HallEvent.HNHallEventID.NotifyWXShare,OnWXShareEvent,true);
 	}
 
 	private	  void CleanEventListener()
 	{
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.Hall_Connect_Event,OnConnectEvent,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.Room_Login_Event,OnLoginRoomResult,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.Room_UserSit_Event,OnQueueSitEvent,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.Hall_QuitGame_Event,OnQuitGameEevent,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.NotifyWasKickOutGame,OnUserMakeOffLine,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.NotifyUserIsPlaying,OnNotifyPlayerIsPlaying,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.Room_LoadGameSenceFinished_Event, OnLoadGameAssetComplate,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.NotifyOtherLogin, OnOtherUserLogin,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.NotifyLoginResult, OnNotifyLoginResult,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.Room_UserSitError_Event, OnSitError,true);
-		RemoveListenEvent ((Enum)HallEvent.HNHallEventID.NotifyWXShare,OnWXShareEvent,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.Hall_Connect_Event,OnConnectEvent,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.Room_Login_Event,OnLoginRoomResult,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.Room_UserSit_Event,OnQueueSitEvent,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.Hall_QuitGame_Event,OnQuitGameEevent,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.NotifyWasKickOutGame,OnUserMakeOffLine,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.NotifyUserIsPlaying,OnNotifyPlayerIsPlaying,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.Room_LoadGameSenceFinished_Event, OnLoadGameAssetComplate,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.NotifyOtherLogin, OnOtherUserLogin,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.NotifyLoginResult, OnNotifyLoginResult,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.Room_UserSitError_Event, OnSitError,true);
+		RemoveListenEvent (HallEvent.HNHallEventID.NotifyWXShare,OnWXShareEvent,true);
 	}
 	#endregion
 

@@ -18,7 +18,7 @@ public class RichBehaver:MonoBehaviour {
             }
         }
         Debug.LogError("can not find this child at " + path);
-        return null as T;
+        return null;
     }
     /// <summary>
     /// The listener is only attached if the button was found, so callers still get null back on a

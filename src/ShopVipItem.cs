@@ -142,7 +142,7 @@ public class ShopVipItem : RichBehaver
                 // endTime is read as seconds since the Unix epoch, converted through the local
                 // time zone before being compared with DateTime.Now.
                 DateTime time = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-                DateTime dt = time.AddSeconds((double)_Data.endTime);
+                DateTime dt = time.AddSeconds(_Data.endTime);
                 TimeSpan ts = dt - DateTime.Now;
                 // Bar fill is remaining hours over the card length in days times 24, e.g. 36 h
                 // left of a 3-day card gives 0.5, so 135 of 270 pixels.
@@ -201,7 +201,7 @@ public class ShopVipItem : RichBehaver
     string GetTimeSpan(long time)
     {
         DateTime time2 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        DateTime dt = time2.AddSeconds((double)time);
+        DateTime dt = time2.AddSeconds(time);
         TimeSpan ts = dt - DateTime.Now;
         string valid = null;
         if (ts.Days >= 1)

@@ -198,7 +198,7 @@ namespace AssetsManager
 			using (StreamReader reader = new StreamReader (path))
 			using (XmlReader xmlReader = XmlReader.Create (reader))
 			{
-				return (T)(object)xs.Deserialize (xmlReader);
+				return (T)xs.Deserialize (xmlReader);
 			}
 
 		}

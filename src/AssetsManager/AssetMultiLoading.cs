@@ -39,7 +39,7 @@ namespace AssetsManager
 
         private void AddListener()
         {
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListenerPermanently((System.Enum)HNHallEventID.Hall_LocalAssetLoaded_Event, HallAssetLoadedEvent);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListenerPermanently(HNHallEventID.Hall_LocalAssetLoaded_Event, HallAssetLoadedEvent);
           
         }
 
@@ -47,7 +47,7 @@ namespace AssetsManager
         {
             if (HNBehaviourSingleton<EventCenter>.Instance != null)
             {
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListenerPermanently((System.Enum)HNHallEventID.Hall_LocalAssetLoaded_Event, HallAssetLoadedEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListenerPermanently(HNHallEventID.Hall_LocalAssetLoaded_Event, HallAssetLoadedEvent);
 
             }
         }

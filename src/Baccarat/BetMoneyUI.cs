@@ -64,7 +64,7 @@ namespace Baccarat
         /// </summary>
         public void BetMoneyArea()
         {
-            StartCoroutine("WaitShowUI", (int)3);
+            StartCoroutine("WaitShowUI", 3);
         }
 
         IEnumerator WaitShowUI(float s)

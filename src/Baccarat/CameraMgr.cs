@@ -41,10 +41,10 @@ namespace Baccarat
         {
             // Listeners are added in Awake and removed in OnDestroy. The two must stay in pairs,
             // or destroyed instances keep receiving events.
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)DataEventID.GameStationBase, GameStationWaitNextFun);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)DataEventID.GameStationBet, GameStationBetFun);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)DataEventID.GameStationSendCard, GameStationSendCardFun);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)DataEventID.GameStationShowWin, GameStationShowWinFun);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.GameStationBase, GameStationWaitNextFun);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.GameStationBet, GameStationBetFun);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.GameStationSendCard, GameStationSendCardFun);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.GameStationShowWin, GameStationShowWinFun);
 
         }
         void RemoveListener()
@@ -54,10 +54,10 @@ namespace Baccarat
             {
                 return;
             }
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)DataEventID.GameStationBase, GameStationWaitNextFun);
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)DataEventID.GameStationBet, GameStationBetFun);
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)DataEventID.GameStationSendCard, GameStationSendCardFun);
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)DataEventID.GameStationShowWin, GameStationShowWinFun);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStationBase, GameStationWaitNextFun);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStationBet, GameStationBetFun);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStationSendCard, GameStationSendCardFun);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.GameStationShowWin, GameStationShowWinFun);
         }
 
         void OnDestroy()

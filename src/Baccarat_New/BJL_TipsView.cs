@@ -172,7 +172,7 @@ namespace Baccarat_New
                 text.text = string.Format("{0}:{1}", context, currentTime);
                 // fillAmount is taken relative to the shortened full time. A currentTime above it
                 // gives a value over 1, and Image clamps that.
-                line.fillAmount = (float)currentTime / (float)fullTime;
+                line.fillAmount = (float)currentTime / fullTime;
                 calculateTimer = currentTime;
             }
             else

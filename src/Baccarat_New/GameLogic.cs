@@ -792,7 +792,7 @@ namespace Baccarat_New
         {
             // This runs during construction, so _MyUserInfo must already be filled in by the base
             // constructor or earlier login code.
-            base.UpdateDeskSeat((int)_MyUserInfo.DeskNo, (int)_MyUserInfo.LogicSeat);
+            base.UpdateDeskSeat(_MyUserInfo.DeskNo, _MyUserInfo.LogicSeat);
         }
 
         public static BJL_GameLogicTable Instance
@@ -848,7 +848,7 @@ namespace Baccarat_New
         {
             // The state is cast to byte and then to uint so it shares the numeric log format with
             // the message IDs.
-            this.DebugShow((uint)((byte)gamestate), len, t);
+            this.DebugShow(((byte)gamestate), len, t);
         }
 
         private void DebugShow(uint code,int len,Type t)

@@ -97,7 +97,7 @@ namespace BelveNia
                     delay = 0.05f;
                 }
                 FishGameScene.instance.StartCoroutine(GetCoin(plat.moneyLabel.transform, pos, plat, angle, i,
-                  (float)rate / 10f, isBigFishEffect, delay, rate, FullScreenCion));
+                  rate / 10f, isBigFishEffect, delay, rate, FullScreenCion));
             }
         }
 

@@ -297,7 +297,7 @@ namespace BelveNia
                 {
                     shootNode.lock_fishid = lockFish.fishId;
                 }
-                GameConfig.Instance.iShopMoney += (int)platform.bullet_mulriple;
+                GameConfig.Instance.iShopMoney += platform.bullet_mulriple;
                 GameConfig.Instance.iBulletMulriple = platform.bullet_mulriple;
                 GameLogicTable.Instance.ShootRequest(shootNode);
                 // The balance is cut on send; echoes of the player's own shots also go through

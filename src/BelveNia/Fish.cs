@@ -333,7 +333,7 @@ namespace BelveNia
             data = default(CMD_C_CatchFish);
             data.bullet_id = bul.bid;
             data.bullet_kind = bul.bKind;
-            data.bullet_mulriple = (int)bul.myConnon.platform.bullet_mulriple;
+            data.bullet_mulriple = bul.myConnon.platform.bullet_mulriple;
             data.chair_id = i;
             data.fish_id = fishId;
             GameLogicTable.Instance.CatchFishReq(data);

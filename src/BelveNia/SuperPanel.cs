@@ -79,21 +79,21 @@ namespace BelveNia
         private void AddListener()
         {
             //基本信息更新
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.UpdateOnLineUserInfo, UpdateOnLineUser, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.UpdateOnLineUserInfo, UpdateOnLineUser, false);
 
             //特殊鱼名字
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.S_C_FISH_NAME_EVENT, UpdateFishName, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.S_C_FISH_NAME_EVENT, UpdateFishName, false);
 
             //胜率控制
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.S_C_UPDATE_CONTROL_INFO_EVENT, UpdateWinControl, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.S_C_UPDATE_CONTROL_INFO_EVENT, UpdateWinControl, false);
 
             //捕鱼3D
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_EVENT, UpdateSpecialInfo, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.S_C_SWITCH_INFO_EVENT, UpdateSwitchInfo, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_EVENT, UpdateSpecialInfo, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.S_C_SWITCH_INFO_EVENT, UpdateSwitchInfo, false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.UpdateStock, UpdateStockShow, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.UpdateStock, UpdateStockShow, false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_END, UpdateSpecialInfoEnd, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_END, UpdateSpecialInfoEnd, false);
 
         }
 
@@ -104,17 +104,17 @@ namespace BelveNia
             if (HNBehaviourSingleton<EventCenter>.Instance == null) return;
 
             //基本信息更新
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.UpdateOnLineUserInfo, UpdateOnLineUser);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.UpdateOnLineUserInfo, UpdateOnLineUser);
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_FISH_NAME_EVENT, UpdateFishName);
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_UPDATE_CONTROL_INFO_EVENT, UpdateWinControl);
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_EVENT, UpdateSpecialInfo);
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_SWITCH_INFO_EVENT, UpdateSwitchInfo);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.S_C_FISH_NAME_EVENT, UpdateFishName);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_CONTROL_INFO_EVENT, UpdateWinControl);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_EVENT, UpdateSpecialInfo);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.S_C_SWITCH_INFO_EVENT, UpdateSwitchInfo);
 
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.UpdateStock, UpdateStockShow);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.UpdateStock, UpdateStockShow);
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_END, UpdateSpecialInfoEnd);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(DataEventID.S_C_UPDATE_SPECIAL_INFO_SIG_END, UpdateSpecialInfoEnd);
         }
 
         private void UpdateStockShow(IEvent e)

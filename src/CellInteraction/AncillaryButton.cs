@@ -30,13 +30,13 @@ namespace CellInteraction
         }
         void OnEnable()
         {
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.Hall_ancillaryPanelCloseEvent, AncillaryPanelCloseEvent);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_ancillaryPanelCloseEvent, AncillaryPanelCloseEvent);
         }
         void OnDisable()
         {
             if (HNBehaviourSingleton<EventCenter>.Instance != null)
             {
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HNHallEventID.Hall_ancillaryPanelCloseEvent, AncillaryPanelCloseEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_ancillaryPanelCloseEvent, AncillaryPanelCloseEvent);
             }
         }
         public void Onclick()

@@ -170,7 +170,7 @@ namespace ClientPlat {
             data.UserID = GameController.Instance.UserContent.Detail.UserID;
 
             if (UseDestUid) {
-                data.bUseDestID = (sbyte)1;
+                data.bUseDestID = 1;
                 if (DestUid == GameController.Instance.UserContent.Detail.UserID) {
                     HNLogger.Log("不能转账给自己", "BankLogic", "RequestTransfer");
                     PopMessageView.Instance.ShowPopMessage("不能转账给自己", 2.0f);
@@ -178,7 +178,7 @@ namespace ClientPlat {
                 }
 
             } else {
-                data.bUseDestID = (sbyte)0;
+                data.bUseDestID = 0;
             }
             var bytes = HNNetToolKit.Instance
                 .StringToSbyteArray(GameController.Instance.UserContent.Detail.NickName);

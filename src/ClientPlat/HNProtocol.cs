@@ -349,7 +349,7 @@ namespace ClientPlat
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
 		public sbyte[] szIDcardNo = new sbyte[64];
 
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
 		public sbyte[] szMobileVCode = new sbyte[8];
 
 		public int gsqPs;

@@ -88,7 +88,7 @@ namespace ClientPlat
             info = (MSG_SC_QUEST_ITEM)(Tools.HNNetToolKit.Instance.BytesToStruct(data, info.GetType()));
             // The server uses state 255 for an empty or invalid task, so no event is raised for
             // it.
-            if (info.taskState == (byte)255)
+            if (info.taskState == 255)
             {
                 return;
             }

@@ -107,15 +107,15 @@ namespace ClientPlat
                     long checkStatus = (long)itemInfo["CheckState"];
                     // States 0 and 1 both map to in progress. Any other value keeps the previous
                     // applyStatus.
-                    if(checkStatus == (long)0 ||checkStatus == (long)1)
+                    if(checkStatus == 0 ||checkStatus == 1)
                     {
                         info.applyStatus = Spreader_Staus.Spreader_Status_ING;
                     }
-                    else if(checkStatus == (long)2)
+                    else if(checkStatus == 2)
                     {
                         info.applyStatus = Spreader_Staus.Spreader_Status_Success;
                     }
-                    else if(checkStatus == (long)3)
+                    else if(checkStatus == 3)
                     {
                         info.applyStatus = Spreader_Staus.Spreader_Status_Failed;
                     }
@@ -168,7 +168,7 @@ namespace ClientPlat
 
                 // A response with no status key throws here, and no callback is then made.
                 status = (long)dict["status"];
-                if(status == (long)202 ||status == (long)201)
+                if(status == 202 ||status == 201)
                 {
                     errorInfo = (string)dict["message"];
                     isSecess = true;

@@ -67,7 +67,7 @@ namespace ColorFul
             // ordering can receive null.
             if (DicView.Count == 0 || !DicView.ContainsKey(pageName))
             {
-                return (T)null;
+                return null;
             }
             foreach (var item in DicView.Keys)
             {
@@ -76,14 +76,14 @@ namespace ColorFul
                     return (T)DicView[item];
                 }
             }
-            return (T)null;
+            return null;
         }
 
         public T GetContentPage<T>(ContentEnum contentName) where T : ContentBase
         {
             if (DicContent.Count == 0 || !DicContent.ContainsKey(contentName))
             {
-                return (T)null;
+                return null;
             }
             foreach (var item in DicContent.Keys)
             {
@@ -92,7 +92,7 @@ namespace ColorFul
                     return (T)DicContent[item];
                 }
             }
-            return (T)null;
+            return null;
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace ColorFul
         // Use this for initialization
         void Start()
         {
-            float deviceScale = (float)1920 / (float)1080;
+            float deviceScale = (float)1920 / 1080;
             float currentWidth = 0;
             float currentHeight = 0;
            float multiple = 0;

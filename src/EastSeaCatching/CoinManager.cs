@@ -59,7 +59,7 @@ namespace EastSeaCatching
                 // Counts are only 1, 5 or 90, so one or five coins each wait 0.05 s.
                 if (count > 1 && count < 5)
                 {
-                    delay = (float)i / 5f;
+                    delay = i / 5f;
                 }
                 else if (count > 5)
                 {

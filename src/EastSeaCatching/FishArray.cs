@@ -34,8 +34,8 @@ namespace EastSeaCatching
 
         void AddListener()
         {
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.FishArry, ShowArray, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)DataEventID.FishArryEnd, FinishArray, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.FishArry, ShowArray, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(DataEventID.FishArryEnd, FinishArray, false);
         }
 
         public void ShowArray(IEvent i)

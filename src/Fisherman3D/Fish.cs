@@ -129,7 +129,7 @@ namespace Fisherman3D
                     // the count falls again.
                     fishArrayQueDic.Add(kind, 11 * (kind % 3) + 1);
                 }
-                StartCoroutine(SetFishPath(trace, (float)fishArrayQueDic[kind] * 1.1f));
+                StartCoroutine(SetFishPath(trace, fishArrayQueDic[kind] * 1.1f));
             }
             else if (trace.fishArray == 3)
             {
@@ -295,7 +295,7 @@ namespace Fisherman3D
 				{
 					fishArrayQueDic.Add(kind, 11 * (kind % 3) + 1);
 				}
-				StartCoroutine(SetFishPath(trace, (float)fishArrayQueDic[kind] * 1.1f));
+				StartCoroutine(SetFishPath(trace, fishArrayQueDic[kind] * 1.1f));
 			}
 			else if (trace.fishArray == 3)
 			{

@@ -335,7 +335,7 @@ namespace Fisherman3D
             {
                 // Seeds the seat score from the player's money; later fire events overwrite it
                 // with the server's fish_score.
-                GameConfig.Instance.fish_score[index] = (long)user.Money;
+                GameConfig.Instance.fish_score[index] = user.Money;
                 GameConfig.Instance.killFishMessage[index] = 0;
                 plat.SetScore(user.Money);
                 plat.SetUserName(user.NickName);

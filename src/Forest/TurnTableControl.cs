@@ -65,11 +65,11 @@ namespace Forest
             //下一个旋转的位置
             if (NextPosition >= CurruntPosition)
             {
-                distance = (float)(NextPosition - CurruntPosition) * temp;
+                distance = (NextPosition - CurruntPosition) * temp;
             }
             else
             {
-                distance = (float)(CurruntPosition - NextPosition) * temp;
+                distance = (CurruntPosition - NextPosition) * temp;
                 // Going backward wraps: current 20, next 2 gives 18 slots, i.e. 270, then 90.
                 distance = 360.0f - distance;
             }

@@ -243,7 +243,7 @@ namespace FourBeef
             userTanPai.byStation = FBTools_SingletonMono<FB_UserDataProxy>.GetInstance.GetServerNo(0);
             FBNetWorkMessageHandler.Instance.PlayerTanPai(userTanPai);
             FBTools_SingletonMono<FB_GameFacade>.GetInstance.ShowCard();
-            FBTools_SingletonMono<FB_GameFacade>.GetInstance.ShowCompleteImage((byte)0, true);
+            FBTools_SingletonMono<FB_GameFacade>.GetInstance.ShowCompleteImage(0, true);
             IsShowCardAndTipBtn(false);
         }
 

@@ -506,7 +506,7 @@ namespace FourBeef
         {
             // A seat exists only while the room holds a player at that desk station. A missing
             // seat also writes an error log on every check.
-            RoomInterface.RoomPlayer room = FBNetWorkMessageHandler.Instance.GetUserByDeskStation((int)ServerNo);
+            RoomInterface.RoomPlayer room = FBNetWorkMessageHandler.Instance.GetUserByDeskStation(ServerNo);
             if (room != null)
             {
                 return true;

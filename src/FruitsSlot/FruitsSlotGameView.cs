@@ -176,10 +176,10 @@ namespace FruitsSlot
         /// </summary>
         private void AddListener()
         {
-            AddEventListener((Enum)HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
+            AddEventListener(HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
             AddEventListener(GameEventID.ViewProperty_UserMoney, ViewPropertyUserMoneyResultFuc);
             AddEventListener(GameEventID.ContentToView_UpdatePond, UpdatePondResultFuc);
-            AddEventListener((Enum)HallEvent.HNHallEventID.NotifyUserEnterRoom, OnNotifyUserEnterRoom);
+            AddEventListener(HallEvent.HNHallEventID.NotifyUserEnterRoom, OnNotifyUserEnterRoom);
         }
 
         /// <summary>
@@ -187,10 +187,10 @@ namespace FruitsSlot
         /// </summary>
         private void RemoveListener()
         {
-            RemoveEventListener((Enum)HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
+            RemoveEventListener(HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
             RemoveEventListener(GameEventID.ViewProperty_UserMoney, ViewPropertyUserMoneyResultFuc);
             RemoveEventListener(GameEventID.ContentToView_UpdatePond, UpdatePondResultFuc);
-            RemoveEventListener((Enum)HallEvent.HNHallEventID.NotifyUserEnterRoom, OnNotifyUserEnterRoom);
+            RemoveEventListener(HallEvent.HNHallEventID.NotifyUserEnterRoom, OnNotifyUserEnterRoom);
         }
 
         /// <summary>

@@ -303,7 +303,7 @@ namespace GameAdapter
                 {
                     if (_MyUserInfo != null)
                     {
-                        _MyRoomPlayinfo = GetUserByDeskStation((int)(_MyUserInfo.LogicSeat));
+                        _MyRoomPlayinfo = GetUserByDeskStation(_MyUserInfo.LogicSeat);
                     }
                 }
                 else
@@ -312,7 +312,7 @@ namespace GameAdapter
                     {
                         if (_MyUserInfo.UserID != _MyRoomPlayinfo.UserID)
                         {
-                            _MyRoomPlayinfo = GetUserByDeskStation((int)(_MyUserInfo.LogicSeat));
+                            _MyRoomPlayinfo = GetUserByDeskStation(_MyUserInfo.LogicSeat);
                         }
                     }
                 }
@@ -600,7 +600,7 @@ namespace GameAdapter
 
         public RoomPlayer GetMySelfRoomPlayerInfo()
         {
-            return GetUserByDeskStation((int)MySeatNo);
+            return GetUserByDeskStation(MySeatNo);
         }
 
         public RoomPlayer GetUserByDeskStation(int logicSeatNo, int deskNo)

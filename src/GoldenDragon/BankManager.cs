@@ -52,8 +52,8 @@ namespace GoldenDragon
         /// </summary>
         private void AddEventListener()
         {
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Bank_Open_Event, HandlerBankOpenEvent);
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Bank_StoreAndDrawResult_Event, HandlerStoreAndDrawResultEvent);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(HNHallEventID.Bank_Open_Event, HandlerBankOpenEvent);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(HNHallEventID.Bank_StoreAndDrawResult_Event, HandlerStoreAndDrawResultEvent);
 
         }
         /// <summary>
@@ -64,8 +64,8 @@ namespace GoldenDragon
             // The event center may already be gone during shutdown.
             if (HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance != null)
             {
-                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Bank_Open_Event, HandlerBankOpenEvent);
-                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Bank_StoreAndDrawResult_Event, HandlerStoreAndDrawResultEvent);
+                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(HNHallEventID.Bank_Open_Event, HandlerBankOpenEvent);
+                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(HNHallEventID.Bank_StoreAndDrawResult_Event, HandlerStoreAndDrawResultEvent);
             }
         }
 

@@ -52,7 +52,7 @@ namespace GoldenDragon
         private void AddEventListener()
         {
             HNBehaviourSingleton<EventCenter>.Instance.AddEventListener
-                ((Enum)GameEventID.Game_BiBeiResult, GameBiBeiResultFun, false);
+                (GameEventID.Game_BiBeiResult, GameBiBeiResultFun, false);
         }
         /// <summary>
         /// 手动移除消息处理
@@ -62,7 +62,7 @@ namespace GoldenDragon
             if (HNBehaviourSingleton<EventCenter>.Instance != null)
             {
                 HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener
-                    ((Enum)GameEventID.Game_BiBeiResult, GameBiBeiResultFun);
+                    (GameEventID.Game_BiBeiResult, GameBiBeiResultFun);
             }
         }
         #endregion

@@ -144,10 +144,10 @@ namespace GoldenDragon
         /// </summary>
         public void BackBtnFun()
         {
-            MessageBox.Show("确定退出到大厅?", null, (MessageBox.CallBack)(() =>
+            MessageBox.Show("确定退出到大厅?", null, () =>
             {
                 this.QuitGame(BLMGameRunState.InRoom);
-            }));
+            });
         }
         public void QuitGame(BLMGameRunState state)
         {

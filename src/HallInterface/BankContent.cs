@@ -19,18 +19,18 @@ namespace HallInterface
         {
             // This handler is registered for the whole bank main ID with no sub ID, so every bank
             // reply, whatever its AssID, lands in BankActionListen.
-            ModuleContent.AddProcess((uint)BankContentProtocalID.MDM_GP_BANK, new PrecessPackage(BankActionListen));
+            ModuleContent.AddProcess(BankContentProtocalID.MDM_GP_BANK, new PrecessPackage(BankActionListen));
             // The name lookup is registered for one sub ID only, so ASS_GP_GET_USER_BYID replies
             // under main ID 154 do not reach this class.
-            ModuleContent.AddProcess((uint)BankContentProtocalID.MDM_GP_GET_USER, (uint)BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID, new PrecessPackage(GetNameByIDListen));
+            ModuleContent.AddProcess(BankContentProtocalID.MDM_GP_GET_USER, BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID, new PrecessPackage(GetNameByIDListen));
         }
         public override void Dispose()
         {
             base.Dispose();
             // These removals must match the registrations in Init key for key. A stale handler
             // would keep calling into a disposed content.
-            ModuleContent.RemoveProcess((uint)BankContentProtocalID.MDM_GP_BANK);
-            ModuleContent.RemoveProcess((uint)BankContentProtocalID.MDM_GP_GET_USER, (uint)BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID);
+            ModuleContent.RemoveProcess(BankContentProtocalID.MDM_GP_BANK);
+            ModuleContent.RemoveProcess(BankContentProtocalID.MDM_GP_GET_USER, BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID);
         }
 
         #region 操作
@@ -73,7 +73,7 @@ namespace HallInterface
         {
             MSG_GP_S_BANK_QUERY mSG_GP_S_BANK_QUERY = new MSG_GP_S_BANK_QUERY();
             mSG_GP_S_BANK_QUERY.dwUserID = this.userInfo.UserID;
-            ModuleContent.SendData((uint)BankContentProtocalID.MDM_GP_BANK, (uint)BankContentProtocalID.ASS_GP_BANK_OPEN, mSG_GP_S_BANK_QUERY);
+            ModuleContent.SendData(BankContentProtocalID.MDM_GP_BANK, BankContentProtocalID.ASS_GP_BANK_OPEN, mSG_GP_S_BANK_QUERY);
         }
         /// <summary>
         /// A zero or negative amount is dropped without any request or event, so the UI gets no
@@ -87,7 +87,7 @@ namespace HallInterface
             }
             MSG_GP_S_BANK_SAVE mSG_GP_S_BANK_SAVE = new MSG_GP_S_BANK_SAVE();
             mSG_GP_S_BANK_SAVE.i64Money = money;
-            ModuleContent.SendData((uint)BankContentProtocalID.MDM_GP_BANK, (uint)BankContentProtocalID.ASS_GP_BANK_SAVE, mSG_GP_S_BANK_SAVE);
+            ModuleContent.SendData(BankContentProtocalID.MDM_GP_BANK, BankContentProtocalID.ASS_GP_BANK_SAVE, mSG_GP_S_BANK_SAVE);
         }
         /// <summary>
         /// Psw is copied into a fixed 64-entry array. A longer array makes Array.Copy throw, and a
@@ -102,7 +102,7 @@ namespace HallInterface
             MSG_GP_S_BANK_GET mSG_GP_S_BANK_GET = new MSG_GP_S_BANK_GET();
             mSG_GP_S_BANK_GET.i64Money = money;
             System.Array.Copy(Psw, mSG_GP_S_BANK_GET.szMD5Pass,Psw.Length);
-            ModuleContent.SendData((uint)BankContentProtocalID.MDM_GP_BANK, (uint)BankContentProtocalID.ASS_GP_BANK_GET, mSG_GP_S_BANK_GET);
+            ModuleContent.SendData(BankContentProtocalID.MDM_GP_BANK, BankContentProtocalID.ASS_GP_BANK_GET, mSG_GP_S_BANK_GET);
         }
         /// <summary>
         /// Unlike deposit and withdraw, this method has no check on the amount. Psw and szName each
@@ -113,18 +113,18 @@ namespace HallInterface
             MSG_GP_S_BankTransfer mSG_GP_S_BankTransfer = new MSG_GP_S_BankTransfer();
             mSG_GP_S_BankTransfer.i64Money = money;
             // UserID is cast to int to fit the wire field, which is signed.
-            mSG_GP_S_BankTransfer.UserId = (int)userInfo.UserID;
+            mSG_GP_S_BankTransfer.UserId = userInfo.UserID;
             mSG_GP_S_BankTransfer.DestId = RecieveID;
             System.Array.Copy(Psw, mSG_GP_S_BankTransfer.szMD5Pass, Psw.Length);
             System.Array.Copy(szName, mSG_GP_S_BankTransfer.szName, szName.Length);
-            ModuleContent.SendData((uint)BankContentProtocalID.MDM_GP_BANK, (uint)BankContentProtocalID.ASS_GP_BANK_TRANSFER, mSG_GP_S_BankTransfer);
+            ModuleContent.SendData(BankContentProtocalID.MDM_GP_BANK, BankContentProtocalID.ASS_GP_BANK_TRANSFER, mSG_GP_S_BankTransfer);
         }
 
         public void RequstPresentGetName(int userID)
         {
             MSG_GP_CS_GETUserName mSG_GP_CS_GETUserName = new MSG_GP_CS_GETUserName();
             mSG_GP_CS_GETUserName.dwUserID = userID;
-            ModuleContent.SendData((uint)BankContentProtocalID.MDM_GP_GET_USER, (uint)BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID, mSG_GP_CS_GETUserName);
+            ModuleContent.SendData(BankContentProtocalID.MDM_GP_GET_USER, BankContentProtocalID.ASS_GP_GET_USER_NAMEBYID, mSG_GP_CS_GETUserName);
         }
         /// <summary>
         /// PageCount is the page being asked for. The reply to this sub ID, 7, comes back as one
@@ -136,7 +136,7 @@ namespace HallInterface
             MSG_GP_S_BankTranRecordReq mSG_GP_S_BankQuery = new MSG_GP_S_BankTranRecordReq();
             mSG_GP_S_BankQuery.dwUserID = this.userInfo.UserID;
             mSG_GP_S_BankQuery.dwCount = PageCount;
-            ModuleContent.SendData((uint)BankContentProtocalID.MDM_GP_BANK, (uint)BankContentProtocalID.ASS_GP_BANKNEW_TRANS_RECORD, mSG_GP_S_BankQuery);
+            ModuleContent.SendData(BankContentProtocalID.MDM_GP_BANK, BankContentProtocalID.ASS_GP_BANKNEW_TRANS_RECORD, mSG_GP_S_BankQuery);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace HallInterface
             MSG_GP_S_BANK_MD5PASS mSG_GP_S_BANK_MD5PASS = new MSG_GP_S_BANK_MD5PASS();
             System.Array.Copy(oldPsw, mSG_GP_S_BANK_MD5PASS.szOldMD5Pass, oldPsw.Length);
             System.Array.Copy(newPsw, mSG_GP_S_BANK_MD5PASS.szNewMD5Pass, newPsw.Length);
-            ModuleContent.SendData((uint)BankContentProtocalID.MDM_GP_BANK, (uint)BankContentProtocalID.ASS_GP_BANK_SET_PASSWORD, mSG_GP_S_BANK_MD5PASS);
+            ModuleContent.SendData(BankContentProtocalID.MDM_GP_BANK, BankContentProtocalID.ASS_GP_BANK_SET_PASSWORD, mSG_GP_S_BANK_MD5PASS);
         }
         #endregion
 
@@ -162,7 +162,7 @@ namespace HallInterface
         {
             uint result = package.HandleCode;
             byte[] _buffer = package.GetData();
-            if (package.AssID == (uint)BankContentProtocalID.ASS_GP_BANK_SAVE)
+            if (package.AssID == BankContentProtocalID.ASS_GP_BANK_SAVE)
             {
                 if (result == 0)
                 {
@@ -179,7 +179,7 @@ namespace HallInterface
                     ModuleContent.PushEvent(saveResult);
                 }
             }
-            else if (package.AssID == (uint)BankContentProtocalID.ASS_GP_BANK_OPEN)
+            else if (package.AssID == BankContentProtocalID.ASS_GP_BANK_OPEN)
             {
                 if (result == 0)
                 {
@@ -200,7 +200,7 @@ namespace HallInterface
 
                 }
             }
-            else if (package.AssID == (uint)BankContentProtocalID.ASS_GP_BANK_TRANS_RECORD)
+            else if (package.AssID == BankContentProtocalID.ASS_GP_BANK_TRANS_RECORD)
             {
                 if (result == 0)
                 {
@@ -242,7 +242,7 @@ namespace HallInterface
                     ModuleContent.PushEvent(presentRecordResult);
                 }
             }
-            else if (package.AssID == (uint)BankContentProtocalID.ASS_GP_BANKNEW_TRANS_RECORD)
+            else if (package.AssID == BankContentProtocalID.ASS_GP_BANKNEW_TRANS_RECORD)
             {
                 // For this sub ID, success is code 9 and not 0. Code 10 means there are no
                 // records. Each code-9 reply carries one record along with the paging fields.
@@ -267,7 +267,7 @@ namespace HallInterface
 
 
             }
-            else if (package.AssID == (uint)BankContentProtocalID.ASS_GP_BANK_GET)
+            else if (package.AssID == BankContentProtocalID.ASS_GP_BANK_GET)
             {
                 if (result == 0)
                 {
@@ -284,7 +284,7 @@ namespace HallInterface
 
 
             }
-            else if (package.AssID == (uint)BankContentProtocalID.ASS_GP_BANK_SET_PASSWORD)
+            else if (package.AssID == BankContentProtocalID.ASS_GP_BANK_SET_PASSWORD)
             {
                 if (result == 0)
                 {
@@ -294,13 +294,13 @@ namespace HallInterface
                     BankChangePswResult modifyResult = new BankChangePswResult(_data);
                     ModuleContent.PushEvent(modifyResult);
                 }
-                else if (result == (uint)BankContentProtocalID.ERR_GP_BANK_Old_PWD_ERROR)
+                else if (result == BankContentProtocalID.ERR_GP_BANK_Old_PWD_ERROR)
                 {
                     BankErrorOldPswWrongResult resultError = new BankErrorOldPswWrongResult();
                     ModuleContent.PushEvent(resultError);
                 }
             }
-            else if (package.AssID == (uint)BankContentProtocalID.ASS_GP_BANK_TRANSFER)
+            else if (package.AssID == BankContentProtocalID.ASS_GP_BANK_TRANSFER)
             {
                 if (result == 0)
                 {
@@ -325,7 +325,7 @@ namespace HallInterface
                 switch (result)
                 {
 
-                    case (uint)BankContentProtocalID.ERROR_Trans_Dest_Not:
+                    case BankContentProtocalID.ERROR_Trans_Dest_Not:
                         {
                             string _data = "转账用户不存在!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -336,7 +336,7 @@ namespace HallInterface
                         }
                     // This code and ERROR_USER_Trans_Less both carry a payload with the required
                     // amounts, so they raise a typed event, not a text message.
-                    case (uint)BankContentProtocalID.ERROR_USER_BANK_LESS:
+                    case BankContentProtocalID.ERROR_USER_BANK_LESS:
                         {
                             MSG_GP_SC_BankTransfer_Less _data = new MSG_GP_SC_BankTransfer_Less();
                             if (!HNNetToolKit.Instance.AssertSize(_buffer.Length, _data.GetType()))
@@ -350,7 +350,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(lessResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERROR_USER_BANK_PASSWORD:
+                    case BankContentProtocalID.ERROR_USER_BANK_PASSWORD:
                         {
                             string _data = "银行密码不对!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -359,7 +359,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(errorResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERROR_USER_Bank_Number_lack:
+                    case BankContentProtocalID.ERROR_USER_Bank_Number_lack:
                         {
                             string _data = "银行金额不够!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -368,7 +368,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(errorResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERROR_USER_TYPE_TRANS:
+                    case BankContentProtocalID.ERROR_USER_TYPE_TRANS:
                         {
                             string _data = "用户类型不能转账!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -377,7 +377,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(errorResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERROR_USER_Trans_Ban:
+                    case BankContentProtocalID.ERROR_USER_Trans_Ban:
                         {
                             string _data = "禁止转账!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -386,7 +386,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(errorResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERROR_USER_Trans_Less:
+                    case BankContentProtocalID.ERROR_USER_Trans_Less:
                         {
                             MSG_GP_SC_BankTransfer_Less _data = new MSG_GP_SC_BankTransfer_Less();
                             if (!HNNetToolKit.Instance.AssertSize(_buffer.Length, _data.GetType()))
@@ -400,7 +400,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(lessResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERROR_USER_Trans_NOTBind_Phone:
+                    case BankContentProtocalID.ERROR_USER_Trans_NOTBind_Phone:
                         {
                             string _data = "暂无转账权限!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -409,7 +409,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(errorResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERR_RANK_GET_MONEY_NO_ENOUGH_MONEY:
+                    case BankContentProtocalID.ERR_RANK_GET_MONEY_NO_ENOUGH_MONEY:
                         {
                             string _data = "取钱的金额大于银行存款!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -418,7 +418,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(errorResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERR_RANK_GET_MONEY_PAD_ERROR:
+                    case BankContentProtocalID.ERR_RANK_GET_MONEY_PAD_ERROR:
                         {
                             string _data = "取款密码错误!";
                             BankErrorResult errorResult = new BankErrorResult(_data);
@@ -427,7 +427,7 @@ namespace HallInterface
                             ModuleContent.PushEvent(errorResult);
                             break;
                         }
-                    case (uint)BankContentProtocalID.ERR_RANK_SAVE_MONEY_INVALIDE_VALUE:
+                    case BankContentProtocalID.ERR_RANK_SAVE_MONEY_INVALIDE_VALUE:
                         {
                             string _data = "无效数据请求!";
                             BankErrorResult errorResult = new BankErrorResult(_data);

@@ -199,25 +199,25 @@ namespace HallInterface
 
         private void AddEventListener()
         {
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_StoreMoneyResult_Event, new EventHandle(this.DepositeResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_StoreMoneyResult_Event, new EventHandle(this.DepositeResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_DrawMoneyResult_Event, new EventHandle(this.DrawResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_DrawMoneyResult_Event, new EventHandle(this.DrawResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_MondifyPSD_Event, new EventHandle(this.ChangePswResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_MondifyPSD_Event, new EventHandle(this.ChangePswResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_TransferResult_Event, new EventHandle(this.PresentResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_TransferResult_Event, new EventHandle(this.PresentResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_DonateDetail_Event, new EventHandle(this.PresentRecordResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_DonateDetail_Event, new EventHandle(this.PresentRecordResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_Open_Event, new EventHandle(this.OpenBankResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_Open_Event, new EventHandle(this.OpenBankResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Hall_GetUserNameByID_Event, new EventHandle(this.PresentGetNameResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Hall_GetUserNameByID_Event, new EventHandle(this.PresentGetNameResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_Error_Event, new EventHandle(BankErrorResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_Error_Event, new EventHandle(BankErrorResult), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_TransferLess_Event, new EventHandle(PresentMoneyLess), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_TransferLess_Event, new EventHandle(PresentMoneyLess), false);
 
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.Bank_Error_OldPswWrong_Event, new EventHandle(ErrorOldPswWrongResult), false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Bank_Error_OldPswWrong_Event, new EventHandle(ErrorOldPswWrongResult), false);
         }
 
         private void RemoveEventListener()
@@ -225,25 +225,25 @@ namespace HallInterface
             if (Tools.HNBehaviourSingleton<EventCenter>.Instance == null)
                 return;
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_StoreMoneyResult_Event, new EventHandle(this.DepositeResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_StoreMoneyResult_Event, new EventHandle(this.DepositeResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_DrawMoneyResult_Event, new EventHandle(this.DrawResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_DrawMoneyResult_Event, new EventHandle(this.DrawResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_MondifyPSD_Event, new EventHandle(this.ChangePswResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_MondifyPSD_Event, new EventHandle(this.ChangePswResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_TransferResult_Event, new EventHandle(this.PresentResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_TransferResult_Event, new EventHandle(this.PresentResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_DonateDetail_Event, new EventHandle(this.PresentRecordResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_DonateDetail_Event, new EventHandle(this.PresentRecordResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_Open_Event, new EventHandle(this.OpenBankResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_Open_Event, new EventHandle(this.OpenBankResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Hall_GetUserNameByID_Event, new EventHandle(this.PresentGetNameResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_GetUserNameByID_Event, new EventHandle(this.PresentGetNameResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_Error_Event, new EventHandle(BankErrorResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_Error_Event, new EventHandle(BankErrorResult));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_TransferLess_Event, new EventHandle(PresentMoneyLess));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_TransferLess_Event, new EventHandle(PresentMoneyLess));
 
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Bank_Error_OldPswWrong_Event, new EventHandle(ErrorOldPswWrongResult));
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Bank_Error_OldPswWrong_Event, new EventHandle(ErrorOldPswWrongResult));
         }
         #endregion
 
@@ -830,7 +830,7 @@ namespace HallInterface
                 }
                 BankRecordItemData itemData = new BankRecordItemData();
 
-                NEWMSG_GP_SC_BankTranRecord bankRecord = (NEWMSG_GP_SC_BankTranRecord)detailList[i];
+                NEWMSG_GP_SC_BankTranRecord bankRecord = detailList[i];
                 itemData._index = i % 6 + 1;
                 itemData._presentPlayerID = bankRecord.dwUserID;
                 itemData._recievePlayerID = bankRecord.destUserID;

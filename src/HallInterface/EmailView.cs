@@ -384,7 +384,7 @@ namespace HallInterface
                 }
             }
 
-            PopReward.ShowReward((CallBack)null, "邮件奖励", temp.ToArray());
+            PopReward.ShowReward(null, "邮件奖励", temp.ToArray());
 
         }
 

@@ -113,7 +113,7 @@ namespace HallInterface
             {
                 MessageBox.Show("正在下载游戏中,是否要停止下载?", null, () =>
                 {
-                    (gameManager.downingItem as GameItemView ?? this).EndLoadGame();
+                    (gameManager.downingItem ?? this).EndLoadGame();
                 });
                 return;
             }

@@ -135,7 +135,7 @@ namespace HallInterface
         public int iGetMoney;
         public Enum EventType
         {
-            get { return (Enum)HallEvent.HNHallEventID.Hall_SignResult_Event; }
+            get { return HallEvent.HNHallEventID.Hall_SignResult_Event; }
         }
         public string ToSring()
         {
@@ -155,7 +155,7 @@ namespace HallInterface
         public int[] money = new int[8];
         public Enum EventType
         {
-            get { return (Enum)HallEvent.HNHallEventID.Hall_SignCheckResult_Event; }
+            get { return HallEvent.HNHallEventID.Hall_SignCheckResult_Event; }
         }
         public string ToSring()
         {

@@ -478,7 +478,7 @@ namespace HallInterface
             // A target of zero or less shows a full bar, which avoids dividing by zero.
             if (item.taskTarget > 0 && item.taskReward != 2)
             {
-                fillAmount = (float)item.curTarget / (float)item.taskTarget;
+                fillAmount = (float)item.curTarget / item.taskTarget;
             }
             else
             {

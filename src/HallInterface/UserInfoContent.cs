@@ -73,7 +73,7 @@ namespace HallInterface
         {
             // The page is built from the prefab only once and is reused after that. A reused page
             // is shown again, and Show reloads its fields from the profile.
-            UserView userView = gameController.GetPage<UserView>() as UserView;
+            UserView userView = gameController.GetPage<UserView>();
             if (userView == null)
             {
                 userView = UIPageBase.Create<UserView>(@"UIPrefabs/UserInfoUI");

@@ -202,15 +202,15 @@ namespace HallUI
         #region 监听
         void AddListener()
         {
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Room_JoinMatch_Event, HandlerJoinMatchEvent, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Room_MatchInfoBroadcast_Event, HandlerMatchInfoBroadcastEvent, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Room_JoinMatch_Event, HandlerJoinMatchEvent, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Room_MatchInfoBroadcast_Event, HandlerMatchInfoBroadcastEvent, false);
         }
         void RemvoeListener()
         {
             if (HNBehaviourSingleton<EventCenter>.Instance != null)
             {
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_JoinMatch_Event, HandlerJoinMatchEvent);
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_MatchInfoBroadcast_Event, HandlerMatchInfoBroadcastEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_JoinMatch_Event, HandlerJoinMatchEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_MatchInfoBroadcast_Event, HandlerMatchInfoBroadcastEvent);
             }
 
         }

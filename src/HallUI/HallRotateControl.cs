@@ -149,7 +149,7 @@ namespace HallUI
 			}
 			// RewardMoney times the rate total must stay inside int range, or the labels are
 			// computed from an overflowed value.
-			int splitMoney = (int)RewardMoney * total;
+			int splitMoney = RewardMoney * total;
 			bool canSplit = false;
 			for (int i = 2; i < 7; i++) {
 				if (RewardMoney % PanRates [i] == 0) canSplit = true;

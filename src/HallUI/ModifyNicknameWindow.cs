@@ -58,14 +58,14 @@ namespace HallUI
             bg.localScale = Vector3.zero;
             nameInputField.text = string.Empty;
             bg.DOScale(Vector3.one, 0.5f).OnComplete(DisableGameMove);
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResult);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResult);
         }
 
         private void OnDisable()
         {
             if (HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance != null)
             {
-                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((System.Enum)HallEvent.HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResult);
+                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResult);
             }
         }
 

@@ -267,12 +267,12 @@ namespace HallUI
 
         void AddListen()
         {
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResultEvent);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResultEvent);
         }
 
         void RemoveListen()
         {
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((System.Enum)HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResultEvent);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_ModifyUserInfoResult_Event, HandlerModifyResultEvent);
         }
 
         void HandlerModifyResultEvent(EventHandleModel.IEvent evt)

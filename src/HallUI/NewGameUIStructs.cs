@@ -197,7 +197,7 @@ namespace HallUI
 				RequestRoomListInfoOver = false;
 				// The listener is registered before the request is sent, so a fast reply is not
 				// missed.
-				HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
+				HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
 				PlatFormSocket.Instance.RequestRoomListInfo(info.KindID, info.NameID);
 				HNLogger.Log("进入房间:" +  info.NameID);
 				StartCoroutine(EnterGameRoom());
@@ -234,7 +234,7 @@ namespace HallUI
 			{
 				TextTipView.Instance.Hide();
 				IsEntering = false;
-				HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
+				HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
 				PopMessageView.Instance.ShowPopMessage("连接服务器失败！");
 			}
 		}
@@ -249,7 +249,7 @@ namespace HallUI
 			IsEntering = false;
 			// Both the event path and the cached path end here, so the listener is always removed,
 			// even when it was never added.
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
 		}
 
 		/// <summary>
@@ -358,7 +358,7 @@ namespace HallUI
 			UIGameManager.downingItem = this;
 			// This listener catches a failed bundle while the download is running; it is removed
 			// in LoadingOver and EndLoadGame.
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
 			StartCoroutine(CheckLoadingProcess());
 		}
         
@@ -379,7 +379,7 @@ namespace HallUI
 			DownloadProcess.gameObject.SetActive(false);
  			isForcedUpdating = false;
 			ShowInfo();
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
 		}
 
 		/// <summary>
@@ -481,7 +481,7 @@ namespace HallUI
 
 			ShowInfo();
 			Tools.HNSingleton<ResourceCacheManager>.Instance.UnLoadGameResource(this.nameId);
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
 		}
 
 
@@ -495,14 +495,14 @@ namespace HallUI
 			listener.onUp += HallUIControl.ButtonAnimeExit;
 			DownButton.onClick.AddListener(ButtonDownload);
 			ReDownButton.onClick.AddListener(BtnReDownClick);
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
 		}
 
 		void RemoveListen()
 		{
 			if (Tools.HNBehaviourSingleton<EventCenter>.Instance != null)
 			{
-				HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
+				HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
 			}
 			DownButton.onClick.RemoveAllListeners();
 			ReDownButton.onClick.RemoveAllListeners(); 

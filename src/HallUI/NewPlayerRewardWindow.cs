@@ -42,11 +42,11 @@ namespace HallUI
         }
         private void OnEnable()
         {
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((System.Enum)HNHallEventID.InvitationCardInput_Event, HandlerInvitationCardSuccessCallBack);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(HNHallEventID.InvitationCardInput_Event, HandlerInvitationCardSuccessCallBack);
         }
         private void OnDisable()
         {
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((System.Enum)HallEvent.HNHallEventID.InvitationCardInput_Event, HandlerInvitationCardSuccessCallBack);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.InvitationCardInput_Event, HandlerInvitationCardSuccessCallBack);
         }
 
         /// <summary>

@@ -285,7 +285,7 @@ namespace HallUI
             HallUIControl.Instance.selectedGame = info;
             // The listener is registered before the request is sent so a fast reply is not missed;
             // RequestRoomListOvere removes it again once it fires.
-            HNBehaviourSingleton <EventCenter >.Instance.AddEventListener ((Enum )HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event ,this.RequestRoomListOvere, false);
+            HNBehaviourSingleton <EventCenter >.Instance.AddEventListener (HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event ,this.RequestRoomListOvere, false);
             PlatFormSocket.Instance.RequestRoomListInfo( info.GameStruct.KindID,info.GameStruct.NameID);
             // The flag is reset after the request goes out; RoomListInfoReceive then waits on it.
             receivedRoomList = false;
@@ -327,7 +327,7 @@ namespace HallUI
             // Setting the flag ends the wait in RoomListInfoReceive; the listener is removed so
             // one reply rebuilds the list only once.
             receivedRoomList = true;
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, this.RequestRoomListOvere);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, this.RequestRoomListOvere);
             uint gameId = HallUIControl.Instance.selectedGame.GameStruct.NameID;
             InitRoomInfo();
         }

@@ -78,12 +78,12 @@ namespace HallUI
         /// </summary>
         void OnEnable()
         {
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Room_Login_Event, this.HandlerRoomLogin, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Hall_Connect_Event, this.HandlerRoomConnect, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Hall_ConnectTimeout_Event, this.HandlerRoomConnectTimeout, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Room_DeskInfoCome_Event, this.HandlerRoomDeskInfoComeEvent, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Room_UserSitError_Event, this.HandlerUserSitErrorEvent, false);
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((Enum)HNHallEventID.Room_UserSit_Event, this.HandlerUserSitEvent, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Room_Login_Event, this.HandlerRoomLogin, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_Connect_Event, this.HandlerRoomConnect, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Hall_ConnectTimeout_Event, this.HandlerRoomConnectTimeout, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Room_DeskInfoCome_Event, this.HandlerRoomDeskInfoComeEvent, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Room_UserSitError_Event, this.HandlerUserSitErrorEvent, false);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HNHallEventID.Room_UserSit_Event, this.HandlerUserSitEvent, false);
 
             buttonClick.onClick.AddListener(OnClick);
         }
@@ -93,12 +93,12 @@ namespace HallUI
             // access during teardown.
             if (HNBehaviourSingleton<EventCenter>.Instance != null)
             {
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_Login_Event, this.HandlerRoomLogin);
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Hall_Connect_Event, this.HandlerRoomConnect);
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Hall_ConnectTimeout_Event, this.HandlerRoomConnectTimeout);
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_DeskInfoCome_Event, this.HandlerRoomDeskInfoComeEvent);
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_UserSitError_Event, this.HandlerUserSitErrorEvent);
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_UserSit_Event, this.HandlerUserSitEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_Login_Event, this.HandlerRoomLogin);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_Connect_Event, this.HandlerRoomConnect);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Hall_ConnectTimeout_Event, this.HandlerRoomConnectTimeout);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_DeskInfoCome_Event, this.HandlerRoomDeskInfoComeEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_UserSitError_Event, this.HandlerUserSitErrorEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_UserSit_Event, this.HandlerUserSitEvent);
                 buttonClick.onClick.RemoveListener(OnClick);
             }
 
@@ -281,8 +281,8 @@ namespace HallUI
             // sit events until it is enabled again.
             PopMessageView.Instance.ShowPopMessage("重新坐下失败,将自动返回大厅");
             NewRoomUI.Instance.ReturnHall();
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_UserSitError_Event, this.HandlerUserSitErrorEvent);
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((Enum)HNHallEventID.Room_UserSit_Event, this.HandlerUserSitEvent);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_UserSitError_Event, this.HandlerUserSitErrorEvent);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HNHallEventID.Room_UserSit_Event, this.HandlerUserSitEvent);
         }
         /// <summary>
         ///  玩家坐下事件
@@ -426,7 +426,7 @@ namespace HallUI
             {
                 if (value % 1000 == 0)
                 {
-                    text = ((int)(value / 1000)).ToString() + "千";
+                    text = (value / 1000).ToString() + "千";
                 }
                 else
                 {
@@ -439,7 +439,7 @@ namespace HallUI
             {
                 if (value % 10000 == 0)
                 {
-                    text = ((int)(value / 10000)).ToString() + "万";
+                    text = (value / 10000).ToString() + "万";
                 }
                 else
                 {

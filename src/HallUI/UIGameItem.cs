@@ -337,7 +337,7 @@ namespace HallUI
             if (room == null)
             {
                 //事件监听
-                HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
                 ///请求房间
                 PlatFormSocket.Instance.RequestRoomListInfo(info.KindID, info.NameID);
                 HNLogger.Log("进入房间:" + info.NameID);
@@ -387,14 +387,14 @@ namespace HallUI
             {
                 Debug.LogError("没有找到房间信息:" + nameId);
                 IsEntering = false;
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
                 return;
             }
             HallUIControl.Instance.CurrunRoom = curRoom;
             ShowRoomList();
             IsEntering = false; ;
             //销毁房间列表UI的监听事件
-            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
+            HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_RequestRoomListFinished_Event, HallRequestRoomListOverEvent);
 
         }
         /// <summary>
@@ -441,7 +441,7 @@ namespace HallUI
             UIGameManager.isDowning = true;
             UIGameManager.CanMove = false;
             //进度条
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HallEvent.HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Hall_SeverAssetDownComplete_Event, HallAssetLoadedEvent);
             StartCoroutine(CheckLoadingProcess());
         }
         /// <summary>
@@ -587,14 +587,14 @@ namespace HallUI
 
         void AddListen()
         {
-            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener((System.Enum)HallEvent.HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
+            HNBehaviourSingleton<EventCenter>.Instance.AddEventListener(HallEvent.HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
         }
 
         void RemoveListen()
         {
             if (HNBehaviourSingleton<EventCenter>.Instance != null)
             {
-                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener((System.Enum)HallEvent.HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
+                HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener(HallEvent.HNHallEventID.Hall_SeverAssetDownComplete_Event, HandlerAssetDownEvent);
             }
         }
 

@@ -88,11 +88,11 @@ namespace HallUI
 			//根据拖动的距离调节startPos
 			if (Mathf.Abs(startPos % pageStep) > pageStep - (Mathf.Abs(startPos % pageStep)))
 			{//过半
-				startPos = (int)((int)startPos / pageStep - 1) * pageStep;
+				startPos = ((int)startPos / pageStep - 1) * pageStep;
 			}
 			else
 			{
-				startPos = (int)((int)startPos / pageStep) * pageStep;
+				startPos = ((int)startPos / pageStep) * pageStep;
 			}
         
 		}

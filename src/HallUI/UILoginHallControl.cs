@@ -1260,24 +1260,24 @@ namespace HallUI
 
         void AddEventListener()
         {
-            EventCenter.Instance.AddEventListener((Enum)HNHallEventID.Hall_Connect_Event, HandlerPlatConnectEvent, false);
-            EventCenter.Instance.AddEventListener((Enum)HNHallEventID.Hall_ConnectTimeout_Event, HandlerPlatConnectTimeoutEvent, false);
-            EventCenter.Instance.AddEventListener((Enum)HNHallEventID.Hall_Register_Event, HandlerRegisterResultEvent, false);
-            EventCenter.Instance.AddEventListener((Enum)HNHallEventID.Hall_LoginHall_Event, HandlerLoginResultEvent, false);
-            EventCenter.Instance.AddEventListener((Enum)HNHallEventID.AgencyRightful_Event, HandlerAgencyRightFulEvent, false);
-            EventCenter.Instance.AddEventListener((Enum)HNHallEventID.Hall_OffsetLogin_Event, ShowOffsetWindow, false);
+            EventCenter.Instance.AddEventListener(HNHallEventID.Hall_Connect_Event, HandlerPlatConnectEvent, false);
+            EventCenter.Instance.AddEventListener(HNHallEventID.Hall_ConnectTimeout_Event, HandlerPlatConnectTimeoutEvent, false);
+            EventCenter.Instance.AddEventListener(HNHallEventID.Hall_Register_Event, HandlerRegisterResultEvent, false);
+            EventCenter.Instance.AddEventListener(HNHallEventID.Hall_LoginHall_Event, HandlerLoginResultEvent, false);
+            EventCenter.Instance.AddEventListener(HNHallEventID.AgencyRightful_Event, HandlerAgencyRightFulEvent, false);
+            EventCenter.Instance.AddEventListener(HNHallEventID.Hall_OffsetLogin_Event, ShowOffsetWindow, false);
         }
 
         void RemoveEventListener()
         {
             if (EventCenter.Instance != null)
             {
-                EventCenter.Instance.RemoveEventListener((Enum)HNHallEventID.Hall_Connect_Event, HandlerPlatConnectEvent);
-                EventCenter.Instance.RemoveEventListener((Enum)HNHallEventID.Hall_ConnectTimeout_Event, HandlerPlatConnectTimeoutEvent);
-                EventCenter.Instance.RemoveEventListener((Enum)HNHallEventID.Hall_Register_Event, HandlerRegisterResultEvent);
-                EventCenter.Instance.RemoveEventListener((Enum)HNHallEventID.Hall_LoginHall_Event, HandlerLoginResultEvent);
-                EventCenter.Instance.RemoveEventListener((Enum)HNHallEventID.AgencyRightful_Event, HandlerAgencyRightFulEvent);
-                EventCenter.Instance.RemoveEventListener((Enum)HNHallEventID.Hall_OffsetLogin_Event, ShowOffsetWindow);
+                EventCenter.Instance.RemoveEventListener(HNHallEventID.Hall_Connect_Event, HandlerPlatConnectEvent);
+                EventCenter.Instance.RemoveEventListener(HNHallEventID.Hall_ConnectTimeout_Event, HandlerPlatConnectTimeoutEvent);
+                EventCenter.Instance.RemoveEventListener(HNHallEventID.Hall_Register_Event, HandlerRegisterResultEvent);
+                EventCenter.Instance.RemoveEventListener(HNHallEventID.Hall_LoginHall_Event, HandlerLoginResultEvent);
+                EventCenter.Instance.RemoveEventListener(HNHallEventID.AgencyRightful_Event, HandlerAgencyRightFulEvent);
+                EventCenter.Instance.RemoveEventListener(HNHallEventID.Hall_OffsetLogin_Event, ShowOffsetWindow);
             }
         }
 
@@ -1336,7 +1336,7 @@ namespace HallUI
             GameListComeOver = false;
 
             EventCenter.Instance.AddEventListener(
-                (Enum)HNHallEventID.Hall_RequestGameListFinished_Event, HandlerHallRequestGameListFinishedEvent, false);
+                HNHallEventID.Hall_RequestGameListFinished_Event, HandlerHallRequestGameListFinishedEvent, false);
             StartCoroutine(CheckRequestGameListTimeOut());
         }
 
@@ -1374,7 +1374,7 @@ namespace HallUI
             TextTipView.Instance.Hide();
             GameListComeOver = true;
             EventCenter.Instance.RemoveEventListener(
-               (Enum)HNHallEventID.Hall_RequestGameListFinished_Event, HandlerHallRequestGameListFinishedEvent);
+               HNHallEventID.Hall_RequestGameListFinished_Event, HandlerHallRequestGameListFinishedEvent);
         }
 
         private void jump(MobileMovieTexture sender)

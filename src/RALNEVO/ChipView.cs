@@ -192,7 +192,7 @@ namespace RALNEVO
                 if (playerMoneyChange[i] > 0)
                 {
                     //分配比例
-                    float count =  (float)chipscount* (float)playerMoneyChange[i] /totalwincount;
+                    float count =  (float)chipscount* playerMoneyChange[i] /totalwincount;
                     //当赢的钱过少是，只要不亏钱，就无法分配到筹码
                     if (count < 1&&playerMoneyChange[i]>0)
                     {

@@ -29,37 +29,37 @@ namespace RALNEVO
             base.BindEvents();
 
             //系统消息
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_FREE, new EventHandle(HandleGameFreeStatus));
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_BET, new EventHandle(HandleGameBetStatus));
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_CARD, new EventHandle(HandleGameCardStatus));
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_SETTLE, new EventHandle(HandleGameSettleStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_FREE, new EventHandle(HandleGameFreeStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_BET, new EventHandle(HandleGameBetStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_CARD, new EventHandle(HandleGameCardStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_SETTLE, new EventHandle(HandleGameSettleStatus));
 
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_GS_FREE, new EventHandle(HandleGSFreeStatus));
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_GS_BET, new EventHandle(HandleGSBetStatus));
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_GS_CARD, new EventHandle(HandleGSCardStatus));
-            EventCenter.Instance.AddEventListener((Enum)GameStage.RALNEVO_GS_SETTLE, new EventHandle(HandleGSSettleStatus));
-            EventCenter.Instance.AddEventListener((Enum) GameStage.RALNEVO_WAIT, new EventHandle(HandleGSWaitStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_GS_FREE, new EventHandle(HandleGSFreeStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_GS_BET, new EventHandle(HandleGSBetStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_GS_CARD, new EventHandle(HandleGSCardStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_GS_SETTLE, new EventHandle(HandleGSSettleStatus));
+            EventCenter.Instance.AddEventListener(GameStage.RALNEVO_WAIT, new EventHandle(HandleGSWaitStatus));
            
            //用户操作
-            EventCenter.Instance.AddEventListener((Enum)ServerBack.ASK_ZHUANG_BACK, new EventHandle(HandleAskZhuangBackInfo));
-            EventCenter.Instance.AddEventListener((Enum)ServerBack.BET_ERROR, new EventHandle(HandleBetErrorInfo));
-            EventCenter.Instance.AddEventListener((Enum)ServerBack.NO_ZHUANG, new EventHandle(HandleNoZhuang));
-            EventCenter.Instance.AddEventListener((Enum)ServerBack.ZHUANG_CHANGE, new EventHandle(HandleZhuangChange));
+            EventCenter.Instance.AddEventListener(ServerBack.ASK_ZHUANG_BACK, new EventHandle(HandleAskZhuangBackInfo));
+            EventCenter.Instance.AddEventListener(ServerBack.BET_ERROR, new EventHandle(HandleBetErrorInfo));
+            EventCenter.Instance.AddEventListener(ServerBack.NO_ZHUANG, new EventHandle(HandleNoZhuang));
+            EventCenter.Instance.AddEventListener(ServerBack.ZHUANG_CHANGE, new EventHandle(HandleZhuangChange));
 
-            EventCenter.Instance.AddEventListener((Enum)UserAction.DESK_USER_IN, new EventHandle(HandleUserIn));
-            EventCenter.Instance.AddEventListener((Enum)UserAction.DESK_USER_MONEY_UPDATE, new EventHandle(HandleDeskUserUpdateMoney));
+            EventCenter.Instance.AddEventListener(UserAction.DESK_USER_IN, new EventHandle(HandleUserIn));
+            EventCenter.Instance.AddEventListener(UserAction.DESK_USER_MONEY_UPDATE, new EventHandle(HandleDeskUserUpdateMoney));
 
-            EventCenter.Instance.AddEventListener((Enum)ServerBack.USER_AUOT_BET, new EventHandle(HandleAutoBet));
-            EventCenter.Instance.AddEventListener((Enum)ServerBack.ROBOT_ZHUANG, new EventHandle(HandleRobotZhuang));
-            EventCenter.Instance.AddEventListener((Enum)ServerBack.ROBOT_ZHUANG_PUDATE_MONEY, new EventHandle(HandleRobotMoneyUpdate));
+            EventCenter.Instance.AddEventListener(ServerBack.USER_AUOT_BET, new EventHandle(HandleAutoBet));
+            EventCenter.Instance.AddEventListener(ServerBack.ROBOT_ZHUANG, new EventHandle(HandleRobotZhuang));
+            EventCenter.Instance.AddEventListener(ServerBack.ROBOT_ZHUANG_PUDATE_MONEY, new EventHandle(HandleRobotMoneyUpdate));
 
-            EventCenter.Instance.AddEventListener((Enum)HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
+            EventCenter.Instance.AddEventListener(HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
 
             //视图动作
-            Dispatcher.Instance.AddListener((Enum)ViewEvent.BetDeskButtonClick, HandleBet);
+            Dispatcher.Instance.AddListener(ViewEvent.BetDeskButtonClick, HandleBet);
 
-            Dispatcher.Instance.AddListener((Enum)ViewEvent.PlaySound,HandlePlaySound);
-            Dispatcher.Instance.AddListener((Enum)ViewEvent.PlayBg, HandlePlayBg);
+            Dispatcher.Instance.AddListener(ViewEvent.PlaySound,HandlePlaySound);
+            Dispatcher.Instance.AddListener(ViewEvent.PlayBg, HandlePlayBg);
 
             chipView = transform.FindChild("Chips").GetComponent<ChipView>();
             deskView = transform.FindChild("Desk").GetComponent<DeskView>();
@@ -101,7 +101,7 @@ namespace RALNEVO
         private void HandleRobotMoneyUpdate(IEvent evt)
         {
             ROBOT_ZHUANG_UPDATE_MONEY temp = evt as ROBOT_ZHUANG_UPDATE_MONEY;
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshRobotMoney, temp.data.iUserMoney);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshRobotMoney, temp.data.iUserMoney);
         }
 
         private void HandleRobotZhuang(IEvent evt)
@@ -112,7 +112,7 @@ namespace RALNEVO
             info.money = temp.data.iUserMoney;
             string str = HNNetToolKit.Instance.SbyteArrayToString(temp.data.iName);
             info.name = str;
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RobotZhuang, info);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RobotZhuang, info);
         }
 
         void HandlePlayBg(object o)
@@ -162,14 +162,14 @@ namespace RALNEVO
             SendAutoBetChip(list3, 2, _data.data.seatNo);
             SendAutoBetChip(list4, 3, _data.data.seatNo);
 
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.DeskTotalBetNum, _data.data.areaTotalMoney);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.DeskTotalBetNum, _data.data.areaTotalMoney);
 
             // Chips and table totals are shown for every seat. Only the local player's own bets
             // and balance are updated past this point.
             if (_data.data.seatNo != RALNEVO_GameLogicTable.Instance.MySeatNo)
                 return;
 
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.DeskMyBetNum, _data.data.areaBetMoney);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.DeskMyBetNum, _data.data.areaBetMoney);
 
             {
                 long betMoney = 0;
@@ -180,7 +180,7 @@ namespace RALNEVO
                 // Takes the whole replayed stake off the spendable balance at once. For example,
                 // areas {100, 0, 50, 0} take 150 off.
                 GameData.Instance.myAfterBetMoney -= betMoney;
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshMyMoney, GameData.Instance.myAfterBetMoney);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshMyMoney, GameData.Instance.myAfterBetMoney);
             }
         }
 
@@ -240,7 +240,7 @@ namespace RALNEVO
                 {
                     betInfo.chipIndex = i;
                     betInfo.chipNum = GameData.Instance.ChipsNum[i];
-                    Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowBetChip,betInfo);
+                    Dispatcher.Instance.TriggerEvent(ViewEvent.ShowBetChip,betInfo);
                 }
             }
         }
@@ -259,11 +259,11 @@ namespace RALNEVO
                     GameData.Instance.deskUserList[i].changeMoney = data.data.i64userMoney - GameData.Instance.deskUserList[i].currentMoney;
                     GameData.Instance.deskUserList[i].currentMoney = data.data.i64userMoney;
                     GameData.Instance.deskUserList[i].afterBetMoney = data.data.i64userMoney;
-                    Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshDeskUserMoney, GameData.Instance.deskUserList[i]);
+                    Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshDeskUserMoney, GameData.Instance.deskUserList[i]);
                     // The change animation fires only for a nonzero difference; the plain refresh
                     // always fires.
                     if (GameData.Instance.deskUserList[i].changeMoney != 0)
-                        Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.DeskUserMoneyChange, GameData.Instance.deskUserList[i]);
+                        Dispatcher.Instance.TriggerEvent(ViewEvent.DeskUserMoneyChange, GameData.Instance.deskUserList[i]);
                 }
             }
         }
@@ -284,7 +284,7 @@ namespace RALNEVO
                     continue;
                 if (GameData.Instance.deskUserList[i].userID == data.data.UserId)
                 {
-                    Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.DeskUserIn, GameData.Instance.deskUserList[i]);
+                    Dispatcher.Instance.TriggerEvent(ViewEvent.DeskUserIn, GameData.Instance.deskUserList[i]);
                     return;
                 }
             }
@@ -301,7 +301,7 @@ namespace RALNEVO
                     userInfo.afterBetMoney = data.data.Money;
                     userInfo.changeMoney = 0;
                     GameData.Instance.deskUserList[i] = userInfo;
-                    Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.DeskUserIn, userInfo);
+                    Dispatcher.Instance.TriggerEvent(ViewEvent.DeskUserIn, userInfo);
 
                     return;
                 }
@@ -350,37 +350,37 @@ namespace RALNEVO
                 return;
 
             //系统消息
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_FREE, new EventHandle(HandleGameFreeStatus));
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_BET, new EventHandle(HandleGameBetStatus));
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_CARD, new EventHandle(HandleGameCardStatus));
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_SETTLE, new EventHandle(HandleGameSettleStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_FREE, new EventHandle(HandleGameFreeStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_BET, new EventHandle(HandleGameBetStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_CARD, new EventHandle(HandleGameCardStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_SETTLE, new EventHandle(HandleGameSettleStatus));
 
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_GS_FREE, new EventHandle(HandleGSFreeStatus));
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_GS_BET, new EventHandle(HandleGSBetStatus));
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_GS_CARD, new EventHandle(HandleGSCardStatus));
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_GS_SETTLE, new EventHandle(HandleGSSettleStatus));
-            EventCenter.Instance.RemoveEventListener((Enum)GameStage.RALNEVO_WAIT, new EventHandle(HandleGSWaitStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_GS_FREE, new EventHandle(HandleGSFreeStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_GS_BET, new EventHandle(HandleGSBetStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_GS_CARD, new EventHandle(HandleGSCardStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_GS_SETTLE, new EventHandle(HandleGSSettleStatus));
+            EventCenter.Instance.RemoveEventListener(GameStage.RALNEVO_WAIT, new EventHandle(HandleGSWaitStatus));
 
 
             //用户操作
-            EventCenter.Instance.RemoveEventListener((Enum)ServerBack.ASK_ZHUANG_BACK, new EventHandle(HandleAskZhuangBackInfo));
-            EventCenter.Instance.RemoveEventListener((Enum)ServerBack.BET_ERROR, new EventHandle(HandleBetErrorInfo));
-            EventCenter.Instance.RemoveEventListener((Enum)ServerBack.NO_ZHUANG, new EventHandle(HandleNoZhuang));
-            EventCenter.Instance.RemoveEventListener((Enum)ServerBack.ZHUANG_CHANGE, new EventHandle(HandleZhuangChange));
+            EventCenter.Instance.RemoveEventListener(ServerBack.ASK_ZHUANG_BACK, new EventHandle(HandleAskZhuangBackInfo));
+            EventCenter.Instance.RemoveEventListener(ServerBack.BET_ERROR, new EventHandle(HandleBetErrorInfo));
+            EventCenter.Instance.RemoveEventListener(ServerBack.NO_ZHUANG, new EventHandle(HandleNoZhuang));
+            EventCenter.Instance.RemoveEventListener(ServerBack.ZHUANG_CHANGE, new EventHandle(HandleZhuangChange));
 
-            EventCenter.Instance.RemoveEventListener((Enum)UserAction.DESK_USER_IN, new EventHandle(HandleUserIn));
-            EventCenter.Instance.RemoveEventListener((Enum)UserAction.DESK_USER_MONEY_UPDATE,new EventHandle(HandleDeskUserUpdateMoney));
-            EventCenter.Instance.RemoveEventListener((Enum)ServerBack.USER_AUOT_BET, new EventHandle(HandleAutoBet));
+            EventCenter.Instance.RemoveEventListener(UserAction.DESK_USER_IN, new EventHandle(HandleUserIn));
+            EventCenter.Instance.RemoveEventListener(UserAction.DESK_USER_MONEY_UPDATE,new EventHandle(HandleDeskUserUpdateMoney));
+            EventCenter.Instance.RemoveEventListener(ServerBack.USER_AUOT_BET, new EventHandle(HandleAutoBet));
 
-            EventCenter.Instance.RemoveEventListener((Enum)ServerBack.ROBOT_ZHUANG, new EventHandle(HandleRobotZhuang));
-            EventCenter.Instance.RemoveEventListener((Enum)ServerBack.ROBOT_ZHUANG_PUDATE_MONEY, new EventHandle(HandleRobotMoneyUpdate));
+            EventCenter.Instance.RemoveEventListener(ServerBack.ROBOT_ZHUANG, new EventHandle(HandleRobotZhuang));
+            EventCenter.Instance.RemoveEventListener(ServerBack.ROBOT_ZHUANG_PUDATE_MONEY, new EventHandle(HandleRobotMoneyUpdate));
 
-            EventCenter.Instance.RemoveEventListener((Enum)HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
+            EventCenter.Instance.RemoveEventListener(HallEvent.HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
 
             //视图动作
-            Dispatcher.Instance.RemoveListener((Enum)ViewEvent.BetDeskButtonClick, HandleBet);
-            Dispatcher.Instance.RemoveListener((Enum)ViewEvent.PlaySound, HandlePlaySound);
-            Dispatcher.Instance.RemoveListener((Enum)ViewEvent.PlayBg, HandlePlayBg);
+            Dispatcher.Instance.RemoveListener(ViewEvent.BetDeskButtonClick, HandleBet);
+            Dispatcher.Instance.RemoveListener(ViewEvent.PlaySound, HandlePlaySound);
+            Dispatcher.Instance.RemoveListener(ViewEvent.PlayBg, HandlePlayBg);
         }
 
         #endregion
@@ -392,7 +392,7 @@ namespace RALNEVO
             // 255 is used throughout as the value for no banker.
             GameData.Instance.zhuangLogicNo = 255;
             GameData.Instance.zhuangList.Clear();
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.NoZhuang, 0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.NoZhuang, 0);
         }
 
         //空闲
@@ -407,14 +407,14 @@ namespace RALNEVO
 
             GameData.Instance.zhuangLogicNo = data.data.iZhuang;
 
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.HideBetInfo, 0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.HideBetInfo, 0);
             if (GameData.Instance.zhuangLogicNo != 255)
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowFreeTip, GameData.Instance.tipTime[0]);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowFreeTip, GameData.Instance.tipTime[0]);
             }
             else
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.HideTips, 0);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.HideTips, 0);
             }
             ChangeZhuangRelatedShow(data.data.iZhuang);
         }
@@ -432,7 +432,7 @@ namespace RALNEVO
                 {
                     GameData.Instance.zhuangList.Add(zhuangLogicNo);
                 }
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshZhuangInPage, zhuangLogicNo);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshZhuangInPage, zhuangLogicNo);
             }
         }
 
@@ -443,12 +443,12 @@ namespace RALNEVO
             // is found at that seat.
             if (zhuangLogicNo == 255)
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.NoZhuang, 0);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.NoZhuang, 0);
             }
             RoomPlayer _user = RALNEVO_GameLogicTable.Instance.GetUserByDeskStation(zhuangLogicNo);
             if (_user != null)
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ZhuangChange, _user);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ZhuangChange, _user);
             }
         }
 
@@ -460,7 +460,7 @@ namespace RALNEVO
             GameData.Instance.isZhuang = (mySeatNo == GameData.Instance.zhuangLogicNo) ? (byte)1 : (byte)0 ;
             if (GameData.Instance.isZhuang == 1)
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ChangeZhuangBtnText, 1);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ChangeZhuangBtnText, 1);
                 return;
             }
 
@@ -469,12 +469,12 @@ namespace RALNEVO
                 if (GameData.Instance.zhuangList[i] == mySeatNo)
                 {
                     GameData.Instance.isZhuang = 1;
-                    Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ChangeZhuangBtnText, 1);
+                    Dispatcher.Instance.TriggerEvent(ViewEvent.ChangeZhuangBtnText, 1);
                     return;
                 }
             }
             GameData.Instance.isZhuang = 0;
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ChangeZhuangBtnText, 0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ChangeZhuangBtnText, 0);
         }
 
         void ChangeZhuangRelatedShow(byte zhuangLogicNo)
@@ -496,9 +496,9 @@ namespace RALNEVO
             HandlePlayBg("BetBg");
             // Arms the one-shot auto-bet request that Update sends during this bet phase.
             hasSendMsg = true;
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.HideBetInfo, 0);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ChangeBetBtnColor, true);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowBetTip, GameData.Instance.tipTime[1]);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.HideBetInfo, 0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ChangeBetBtnColor, true);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowBetTip, GameData.Instance.tipTime[1]);
         }
 
         //开牌
@@ -510,18 +510,18 @@ namespace RALNEVO
             GameData.Instance.gameState = GameStage.RALNEVO_CARD;
             GameData.Instance.playerHasBet = (data.data.playerHasBet == 1) ? true : false;
             StartCoroutine(ShowCompareAndCard(data.data));
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ChangeBetBtnColor, false);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ChangeBetBtnColor, false);
 
             ShowTimerInGameCard(data.data.playerHasBet);
         }
 
         IEnumerator ShowCompareAndCard(SC_MSG_GAME_CARD data)
         {
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowCompareCG,0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowCompareCG,0);
             // Gives the compare animation 2 seconds before the cards are dealt.
             yield return new WaitForSeconds(2);
             //b牌
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.SendCard, data.bpai);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.SendCard, data.bpai);
         }
 
         void ShowTimerInGameCard(byte hasBet)
@@ -531,7 +531,7 @@ namespace RALNEVO
             {
                 // Without a bet, the wait lasts to the next round: card time plus settle time.
                 int _totalTime = GameData.Instance.tipTime[2] + GameData.Instance.tipTime[3];
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowGameTip, _totalTime);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowGameTip, _totalTime);
             }
         }
 
@@ -542,13 +542,13 @@ namespace RALNEVO
             GameData.Instance.gameState = GameStage.RALNEVO_SETTLE;
 
             UpdateMyMoney(data.data.iUserCurrentMoney);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshHistoryShow, data.data.bHistoryData);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowNiuNum, data.data.ipaiShape);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowCardShape, data.data.ipaiShape);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowWinArea, data.data.bWinArea);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshHistoryShow, data.data.bHistoryData);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowNiuNum, data.data.ipaiShape);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowCardShape, data.data.ipaiShape);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowWinArea, data.data.bWinArea);
             if (RALNEVO_GameLogicTable.Instance.MySeatNo != GameData.Instance.zhuangLogicNo)
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowMyBetResult, data.data.i64MyAreaChange);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowMyBetResult, data.data.i64MyAreaChange);
             }
 
             StartCoroutine(ShowCGForSettle(data.data));
@@ -560,18 +560,18 @@ namespace RALNEVO
             bool isZhuang = GameData.Instance.zhuangLogicNo == RALNEVO_GameLogicTable.Instance.MySeatNo;
             if (GameData.Instance.playerHasBet || isZhuang == true)
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowSettlePage, data);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowSettlePage, data);
             }
             // Settlement timing: the page shows for 3 seconds, bet info hides, then after 4 more
             // seconds chips fly to players and cards clear, 7 seconds in all.
             yield return new WaitForSeconds(3);
 
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.HideBetInfo, 0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.HideBetInfo, 0);
 
             yield return new WaitForSeconds(4);
 
             MoveChipsToPlayer();
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ClenCard,0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ClenCard,0);
         }
 
         void UpdateMyMoney(long iUserCurrentMoney)
@@ -584,7 +584,7 @@ namespace RALNEVO
             // Resets the spendable balance to the settled amount, removing the local deductions
             // made for this round's bets.
             GameData.Instance.myAfterBetMoney = GameData.Instance.myCurrentMoney;
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshMyMoney, GameData.Instance.myCurrentMoney);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshMyMoney, GameData.Instance.myCurrentMoney);
         }
 
         void MoveChipsToPlayer()
@@ -606,7 +606,7 @@ namespace RALNEVO
             // Slot 8 is always the local player's own settlement change, whatever the loop wrote
             // there.
             data[8] = GameData.Instance.myChangeMoney;
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.MoveChipsToPlayer, data);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.MoveChipsToPlayer, data);
         }
         #endregion
 
@@ -623,11 +623,11 @@ namespace RALNEVO
             InitBetNumData(data.data.i64ChoumaValue);
             InitODDNum(data.data.ODD);
 
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshHistoryShow, data.data.bHistoryData);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowZhuangRequireMoney, data.data.i64ShangZhuangLimit);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshHistoryShow, data.data.bHistoryData);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowZhuangRequireMoney, data.data.i64ShangZhuangLimit);
             InitTipTime(data.data.iFreeTime, data.data.iXiaZhuTime, data.data.iKaiPaiTime, data.data.iSettleTime);
 
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowFreeTip, data.data.iRemaindTime);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowFreeTip, data.data.iRemaindTime);
 
             ChangeZhuangRelatedShow(data.data.bZhuangLogicNo);
         }
@@ -650,17 +650,17 @@ namespace RALNEVO
             ShowRobotZhuang(data.data);
             InitBetNumData(data.data.i64ChoumaValue);
             InitODDNum(data.data.ODD);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshHistoryShow, data.data.bHistoryData);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowZhuangRequireMoney, data.data.i64ShangZhuangLimit);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshHistoryShow, data.data.bHistoryData);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowZhuangRequireMoney, data.data.i64ShangZhuangLimit);
             InitTipTime(data.data.iFreeTime, data.data.iXiaZhuTime, data.data.iKaiPaiTime, data.data.iSettleTime);
             if (GameData.Instance.zhuangLogicNo != 255)
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowFreeTip, data.data.iRemaindTime);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowFreeTip, data.data.iRemaindTime);
             }
             else
             {
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.HideTips, 0);
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.NoZhuang, 0);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.HideTips, 0);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.NoZhuang, 0);
             }
             ChangeZhuangRelatedShow(data.data.bZhuangLogicNo);
         }
@@ -668,7 +668,7 @@ namespace RALNEVO
         void InitODDNum(sbyte[] oDD)
         {
             string str = HNNetToolKit.Instance.SbyteArrayToString(oDD);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.InitOddNum,str);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.InitOddNum,str);
         }
 
         void ShowRobotZhuang(SC_MSG_GS_BASE data)
@@ -682,7 +682,7 @@ namespace RALNEVO
                 info.money = data.robotMoney;
                 string str = HNNetToolKit.Instance.SbyteArrayToString(data.robotName);
                 info.name = str;
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RobotZhuang, info);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.RobotZhuang, info);
             }
         }
 
@@ -696,7 +696,7 @@ namespace RALNEVO
             GameData.Instance.zhuangList.Clear();
             GameData.Instance.zhuangList.Add(zhuangNum) ;
             GameData.Instance.zhuangList.AddRange(list);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshZhuangList, GameData.Instance.zhuangList);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshZhuangList, GameData.Instance.zhuangList);
         }
 
         //等待时间
@@ -713,7 +713,7 @@ namespace RALNEVO
         //当前筹码金额
         void InitBetNumData(long[] data)
         {
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.InitBetNum, data);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.InitBetNum, data);
             // Copies exactly 5 chip values, so the incoming array must have at least 5 entries.
             Array.Clear(GameData.Instance.ChipsNum, 0, 5);
             Array.Copy(data, GameData.Instance.ChipsNum, 5);
@@ -742,7 +742,7 @@ namespace RALNEVO
                     continue;
                 info.index = j;
                 info.chipCount = RALNEVOTools.GetChipsNumByBetMoney(quyuData[j]);
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowOldChips, info);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowOldChips, info);
             }
         }
 
@@ -755,10 +755,10 @@ namespace RALNEVO
             ShowRobotZhuang(data.data.baseData);
             InitBetNumData(data.data.baseData.i64ChoumaValue);
             InitODDNum(data.data.baseData.ODD);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowZhuangRequireMoney, data.data.baseData.i64ShangZhuangLimit);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshHistoryShow, data.data.baseData.bHistoryData);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowZhuangRequireMoney, data.data.baseData.i64ShangZhuangLimit);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshHistoryShow, data.data.baseData.bHistoryData);
             InitTipTime(data.data.baseData.iFreeTime, data.data.baseData.iXiaZhuTime, data.data.baseData.iKaiPaiTime, data.data.baseData.iSettleTime);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowBetTip, data.data.baseData.iRemaindTime);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowBetTip, data.data.baseData.iRemaindTime);
 
             ShowOldChips(data.data.iQuYuZhu);
             // The local seat is passed on purpose, so the stored own bets are always shown on
@@ -778,17 +778,17 @@ namespace RALNEVO
             InitODDNum(data.data.baseBet.baseData.ODD);
             ShowOldChips(data.data.baseBet.iQuYuZhu);
             ShowBetNums(data.data.baseBet.iQuYuZhu, data.data.baseBet.iMyZhu, (byte)(RALNEVO_GameLogicTable.Instance.MySeatNo));
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.SendOldCard, data.data.byCard);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowZhuangRequireMoney, data.data.baseBet.baseData.i64ShangZhuangLimit);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.SendOldCard, data.data.byCard);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowZhuangRequireMoney, data.data.baseBet.baseData.i64ShangZhuangLimit);
             InitBetNumData(data.data.baseBet.baseData.i64ChoumaValue);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshHistoryShow, data.data.baseBet.baseData.bHistoryData);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshHistoryShow, data.data.baseBet.baseData.bHistoryData);
             InitTipTime(data.data.baseBet.baseData.iFreeTime, data.data.baseBet.baseData.iXiaZhuTime, data.data.baseBet.baseData.iKaiPaiTime, data.data.baseBet.baseData.iSettleTime);
             if (data.data.playerHasBet == 0)
             {
                 // Reconnecting during the card phase: the wait is the remaining card time plus the
                 // full settle time.
                 int _totalTime = data.data.baseBet.baseData.iRemaindTime + data.data.baseBet.baseData.iSettleTime;
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowGameTip, _totalTime);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowGameTip, _totalTime);
             }
 
             ChangeZhuangRelatedShow(data.data.baseBet.baseData.bZhuangLogicNo);
@@ -808,12 +808,12 @@ namespace RALNEVO
             if (data.data.baseCard.playerHasBet == 0)
             {
                 int _totalTime = data.data.baseCard.baseBet.baseData.iRemaindTime;
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowGameTip, _totalTime);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ShowGameTip, _totalTime);
             }
 
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshHistoryShow, data.data.baseCard.baseBet.baseData.bHistoryData);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowZhuangRequireMoney, data.data.baseCard.baseBet.baseData.i64ShangZhuangLimit);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.SendOldCard, data.data.baseCard.byCard);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshHistoryShow, data.data.baseCard.baseBet.baseData.bHistoryData);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ShowZhuangRequireMoney, data.data.baseCard.baseBet.baseData.i64ShangZhuangLimit);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.SendOldCard, data.data.baseCard.byCard);
             ShowOldChips(data.data.baseCard.baseBet.iQuYuZhu);
             ChangeZhuangRelatedShow(data.data.baseCard.baseBet.baseData.bZhuangLogicNo);
 
@@ -835,12 +835,12 @@ namespace RALNEVO
                 data.i64MyAreaChange = gdata.data.i64MyAreaChange;
                 if (gdata.data.baseCard.playerHasBet == 1||isZhuang)
                 {
-                    Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ShowSettlePage, data);
+                    Dispatcher.Instance.TriggerEvent(ViewEvent.ShowSettlePage, data);
                 }
                 yield return new WaitForSeconds(3);
             }
             ShowOldChipMove();
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ClenCard, 0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.ClenCard, 0);
         }
 
         void ShowOldChipMove()
@@ -852,7 +852,7 @@ namespace RALNEVO
             {
                 data[i] = 0;
             }
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.MoveChipsToPlayer, data);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.MoveChipsToPlayer, data);
         }
         #endregion
 
@@ -878,7 +878,7 @@ namespace RALNEVO
                 // On success, the button state follows the request type rather than the actual
                 // queue position.
                 GameData.Instance.isZhuang = (data.data.bIsShangZhuang == 0) ? (byte)0 : (byte)1;
-                Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.ChangeZhuangBtnText, (int)GameData.Instance.isZhuang);
+                Dispatcher.Instance.TriggerEvent(ViewEvent.ChangeZhuangBtnText, (int)GameData.Instance.isZhuang);
                 //庄家  下庄
                 if (data.data.bIsShangZhuang == 0 && data.data.bZhuangLogicNo == myLogicNo)
                 {
@@ -897,7 +897,7 @@ namespace RALNEVO
             GameData.Instance.zhuangList.Clear();
             GameData.Instance.zhuangList.Add(data.data.bZhuangLogicNo);
             GameData.Instance.zhuangList.AddRange(data.data.bZhuangList);
-            Dispatcher.Instance.TriggerEvent((Enum)ViewEvent.RefreshZhuangList, GameData.Instance.zhuangList);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RefreshZhuangList, GameData.Instance.zhuangList);
         }
 
         void ShowBetChips(SC_MSG_BET_RESULT Gdata)

@@ -31,10 +31,10 @@ namespace RFB {
 
         void Awake() {
             //只监听：把其他人移到位置上，那么以此时movein的数据为请求哪个人的依据；
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((System.Enum)GameEvent.DeskPlayerIn, DealDeskPlayerIn);
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((System.Enum)GameEvent.UserUp, DealUserUp);
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((System.Enum)GameEvent.RefreshDeskPlayerMoney, DealRefreshDeskPlayerMoney);
-            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener((System.Enum)GameEvent.Bet, DealBet);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(GameEvent.DeskPlayerIn, DealDeskPlayerIn);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(GameEvent.UserUp, DealUserUp);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(GameEvent.RefreshDeskPlayerMoney, DealRefreshDeskPlayerMoney);
+            HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.AddEventListener(GameEvent.Bet, DealBet);
 
             playerInNum = -1;
             DeskPlayerCount = 0;
@@ -107,10 +107,10 @@ namespace RFB {
 
         void OnDestroy() {
             if (HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance != null) {
-                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((System.Enum)GameEvent.DeskPlayerIn, DealDeskPlayerIn);
-                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((System.Enum)GameEvent.UserUp, DealUserUp);
-                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((System.Enum)GameEvent.RefreshDeskPlayerMoney, DealRefreshDeskPlayerMoney);
-                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener((System.Enum)GameEvent.Bet, DealBet);
+                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(GameEvent.DeskPlayerIn, DealDeskPlayerIn);
+                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(GameEvent.UserUp, DealUserUp);
+                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(GameEvent.RefreshDeskPlayerMoney, DealRefreshDeskPlayerMoney);
+                HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.RemoveEventListener(GameEvent.Bet, DealBet);
             }
 
             playercontrollers = null;

@@ -63,7 +63,7 @@ namespace RFB
             }
 
             //绑定添加游戏记录事件
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.AddRewardRecord, AddRecord);
+            EventCenter.Instance.AddEventListener(GameEvent.AddRewardRecord, AddRecord);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace RFB
         {
             if (EventCenter.Instance != null)
             {
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.AddRewardRecord, AddRecord);
+                EventCenter.Instance.RemoveEventListener(GameEvent.AddRewardRecord, AddRecord);
             }
         }
 

@@ -54,22 +54,22 @@ namespace RFB
             }
 
             //bind player info event
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.AddPlayerList, AddPlayerList);
+            EventCenter.Instance.AddEventListener(GameEvent.AddPlayerList, AddPlayerList);
 
             //init player num (gs_free)
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.GS_Free, InitPlayerNumGS_FREE);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Free, InitPlayerNumGS_FREE);
             //init player num (gs_bet)
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.GS_Bet, InitPlayerNumGS_BET);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Bet, InitPlayerNumGS_BET);
             //init player num (gs_card)
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.GS_Card, InitPlayerNumGS_CARD);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Card, InitPlayerNumGS_CARD);
             //init player num (gs_settle)
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.GS_Settle, InitPlayerNumGS_SETTLE);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Settle, InitPlayerNumGS_SETTLE);
             //init player num (gs_jackpot)
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.GS_Jackpot, InitPlayerNumGS_JACKPOT);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Jackpot, InitPlayerNumGS_JACKPOT);
             //init player num gs_bet
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.Bet, InitPlayerNumBET);
+            EventCenter.Instance.AddEventListener(GameEvent.Bet, InitPlayerNumBET);
             //reset player list
-            EventCenter.Instance.AddEventListener((System.Enum)GameEvent.Settle,ResetPlayerList);
+            EventCenter.Instance.AddEventListener(GameEvent.Settle,ResetPlayerList);
             // playerNum counts the entries added since the last Settle; 0 means the next
             // AddPlayerList starts a fresh list.
             this.playerNum = 0;
@@ -79,26 +79,26 @@ namespace RFB
         {
             if (EventCenter.Instance != null)
             {
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.AddPlayerList, AddPlayerList);
+                EventCenter.Instance.RemoveEventListener(GameEvent.AddPlayerList, AddPlayerList);
 
                 //init player num (gs_free)
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.GS_Free, InitPlayerNumGS_FREE);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Free, InitPlayerNumGS_FREE);
 
                 //init player num (gs_bet)
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.GS_Bet, InitPlayerNumGS_BET);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Bet, InitPlayerNumGS_BET);
 
                 //init player num (gs_card)
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.GS_Card, InitPlayerNumGS_CARD);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Card, InitPlayerNumGS_CARD);
 
                 //init player num (gs_settle)
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.GS_Settle, InitPlayerNumGS_SETTLE);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Settle, InitPlayerNumGS_SETTLE);
 
                 //init player num (gs_jackpot)
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.GS_Jackpot, InitPlayerNumGS_JACKPOT);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Jackpot, InitPlayerNumGS_JACKPOT);
                 //init player num gs_bet
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.Bet, InitPlayerNumBET);
+                EventCenter.Instance.RemoveEventListener(GameEvent.Bet, InitPlayerNumBET);
                 //reset player list
-                EventCenter.Instance.RemoveEventListener((System.Enum)GameEvent.Settle, ResetPlayerList);
+                EventCenter.Instance.RemoveEventListener(GameEvent.Settle, ResetPlayerList);
             }
 
             playerList.Clear();

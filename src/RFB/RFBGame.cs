@@ -72,21 +72,21 @@ namespace RFB
         private void BindEvents()
         {
             //游戏阶段切换
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.Free, DealFree);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.Bet, DealBet);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.Card, DealCard);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.Settle, DealSettle);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.Jackpot, DealJackpot);
+            EventCenter.Instance.AddEventListener(GameEvent.Free, DealFree);
+            EventCenter.Instance.AddEventListener(GameEvent.Bet, DealBet);
+            EventCenter.Instance.AddEventListener(GameEvent.Card, DealCard);
+            EventCenter.Instance.AddEventListener(GameEvent.Settle, DealSettle);
+            EventCenter.Instance.AddEventListener(GameEvent.Jackpot, DealJackpot);
             //游戏阶段断线重连
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.GS_Free, DealGSFree);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.GS_Bet, DealGSBet);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.GS_Card, DealGSCard);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.GS_Settle, DealGSSettle);
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.GS_Jackpot, DealGSJackpot);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Free, DealGSFree);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Bet, DealGSBet);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Card, DealGSCard);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Settle, DealGSSettle);
+            EventCenter.Instance.AddEventListener(GameEvent.GS_Jackpot, DealGSJackpot);
             //下注失败
-            EventCenter.Instance.AddEventListener((Enum)GameEvent.UserBetError, DealBetError);
+            EventCenter.Instance.AddEventListener(GameEvent.UserBetError, DealBetError);
             //退出
-            EventCenter.Instance.AddEventListener((Enum)HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
+            EventCenter.Instance.AddEventListener(HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
         }
         private void OnQuitGameEvent(IEvent evt)
         {
@@ -196,20 +196,20 @@ namespace RFB
             if (EventCenter.Instance != null)
             {
                 //游戏阶段切换
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.Free, DealFree);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.Bet, DealBet);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.Card, DealCard);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.Settle, DealSettle);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.Jackpot, DealJackpot);
+                EventCenter.Instance.RemoveEventListener(GameEvent.Free, DealFree);
+                EventCenter.Instance.RemoveEventListener(GameEvent.Bet, DealBet);
+                EventCenter.Instance.RemoveEventListener(GameEvent.Card, DealCard);
+                EventCenter.Instance.RemoveEventListener(GameEvent.Settle, DealSettle);
+                EventCenter.Instance.RemoveEventListener(GameEvent.Jackpot, DealJackpot);
                 //游戏阶段断线重连
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.GS_Free, DealGSFree);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.GS_Bet, DealGSBet);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.GS_Card, DealGSCard);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.GS_Settle, DealGSSettle);
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.GS_Jackpot, DealGSJackpot);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Free, DealGSFree);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Bet, DealGSBet);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Card, DealGSCard);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Settle, DealGSSettle);
+                EventCenter.Instance.RemoveEventListener(GameEvent.GS_Jackpot, DealGSJackpot);
                 //下注失败
-                EventCenter.Instance.RemoveEventListener((Enum)GameEvent.UserBetError, DealBetError);
-                EventCenter.Instance.RemoveEventListener((Enum)HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
+                EventCenter.Instance.RemoveEventListener(GameEvent.UserBetError, DealBetError);
+                EventCenter.Instance.RemoveEventListener(HNHallEventID.NotifyCallGameQuit, OnQuitGameEvent);
             }
         }
 

@@ -26,7 +26,7 @@ namespace RFB
             {
                 if (instance == null)
                     instance = new RFB_GameLogicTable(0, 180);
-                return instance as RFB_GameLogicTable;
+                return instance;
             }
         }
         /// <summary>

@@ -44,25 +44,25 @@ namespace RewardsInterface
         {
             // Cached once, so every handler below reads the reward content held at Awake time.
             _Content = GameController.Instance.RewardContent;
-            this.AddListenEvent((System.Enum)HNHallEventID.NotifyEnterActiviyDialog,OnNotifyEnterActivityDialog);
-            this.AddListenEvent((System.Enum)HNHallEventID.NotifyOpen7DaysReward,OnNotifyOpen7DaysReward);
-            AddListenEvent((System.Enum)HNHallEventID.NotifyShowActivityReward,OnNotifyShowActivityReward);
-            AddListenEvent((System.Enum)HNHallEventID.NotifyOpenHandselRankMain,OnNotifyOpenHandselRankMain);
+            this.AddListenEvent(HNHallEventID.NotifyEnterActiviyDialog,OnNotifyEnterActivityDialog);
+            this.AddListenEvent(HNHallEventID.NotifyOpen7DaysReward,OnNotifyOpen7DaysReward);
+            AddListenEvent(HNHallEventID.NotifyShowActivityReward,OnNotifyShowActivityReward);
+            AddListenEvent(HNHallEventID.NotifyOpenHandselRankMain,OnNotifyOpenHandselRankMain);
             // 删除当前面板的消息
-            AddListenEvent((System.Enum)HNHallEventID.NotifyRemoveActivityWindow,OnRemoveActivityWindow);
+            AddListenEvent(HNHallEventID.NotifyRemoveActivityWindow,OnRemoveActivityWindow);
             // 打开充值宝箱
-            AddListenEvent((System.Enum)HNHallEventID.NotifyOpenRechargeBoxMain,OnOpenRechargeBoxMain);
+            AddListenEvent(HNHallEventID.NotifyOpenRechargeBoxMain,OnOpenRechargeBoxMain);
         }
        
 
         void OnDestroy()
         {
-            RemoveListenEvent((System.Enum)HNHallEventID.NotifyEnterActiviyDialog,OnNotifyEnterActivityDialog);
-            RemoveListenEvent((System.Enum)HNHallEventID.NotifyOpen7DaysReward,OnNotifyOpen7DaysReward);
-            RemoveListenEvent((System.Enum)HNHallEventID.NotifyShowActivityReward,OnNotifyShowActivityReward);
-            RemoveListenEvent((System.Enum)HNHallEventID.NotifyOpenHandselRankMain,OnNotifyOpenHandselRankMain);
-            RemoveListenEvent((System.Enum)HNHallEventID.NotifyRemoveActivityWindow,OnRemoveActivityWindow);
-            RemoveListenEvent((System.Enum)HNHallEventID.NotifyOpenRechargeBoxMain,OnOpenRechargeBoxMain);
+            RemoveListenEvent(HNHallEventID.NotifyEnterActiviyDialog,OnNotifyEnterActivityDialog);
+            RemoveListenEvent(HNHallEventID.NotifyOpen7DaysReward,OnNotifyOpen7DaysReward);
+            RemoveListenEvent(HNHallEventID.NotifyShowActivityReward,OnNotifyShowActivityReward);
+            RemoveListenEvent(HNHallEventID.NotifyOpenHandselRankMain,OnNotifyOpenHandselRankMain);
+            RemoveListenEvent(HNHallEventID.NotifyRemoveActivityWindow,OnRemoveActivityWindow);
+            RemoveListenEvent(HNHallEventID.NotifyOpenRechargeBoxMain,OnOpenRechargeBoxMain);
         }
 
         void OnOpenRechargeBoxMain(IEvent evt)

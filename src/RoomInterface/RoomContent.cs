@@ -636,11 +636,11 @@ namespace RoomInterface {
                 }
 
                 if (handleCode == 70u) {
-                    NotifyWasKickOutGameEvent notifyUserExitAConsumer = new NotifyWasKickOutGameEvent(msg.dwUserID, msg.bDeskIndex, msg.bDeskStation, msg.bUserState, (uint) handleCode);
+                    NotifyWasKickOutGameEvent notifyUserExitAConsumer = new NotifyWasKickOutGameEvent(msg.dwUserID, msg.bDeskIndex, msg.bDeskStation, msg.bUserState, handleCode);
                     ModuleContent.PushEvent(notifyUserExitAConsumer);
                 }
                 else {
-                    HNRoomUserUpEvent userUpEvent = new HNRoomUserUpEvent(msg.dwUserID, msg.bDeskIndex, msg.bDeskStation, msg.bUserState, (uint) handleCode);
+                    HNRoomUserUpEvent userUpEvent = new HNRoomUserUpEvent(msg.dwUserID, msg.bDeskIndex, msg.bDeskStation, msg.bUserState, handleCode);
                     ModuleContent.PushEvent(userUpEvent);
                 }
             }
@@ -689,7 +689,7 @@ namespace RoomInterface {
                 }
                 RoomSocket.Instance.UserSitMessageIfAssetConsumer(msg.dwUserID,msg.bDeskIndex,msg.bDeskStation,msg.bUserState);
 
-                HNRoomUserSitEvent userSitEvent = new HNRoomUserSitEvent(msg.dwUserID, msg.bDeskIndex, msg.bDeskStation, msg.bUserState, (uint) handleCode);
+                HNRoomUserSitEvent userSitEvent = new HNRoomUserSitEvent(msg.dwUserID, msg.bDeskIndex, msg.bDeskStation, msg.bUserState, handleCode);
                 ModuleContent.PushEvent(userSitEvent);
             }
             else {

@@ -63,7 +63,7 @@ namespace VelveVia
             }
 
             // 加入任务队列，不断刷新
-            this.AddBetTaskQuene((int)area, person, num);
+            this.AddBetTaskQuene(area, person, num);
         }
 
         //下注
@@ -79,7 +79,7 @@ namespace VelveVia
             // running total. For example, with chip values 10 and 100, an amount of 230 becomes
             // two 100s then three 10s.
             this.ReturnBetValue(num);
-            long selfTotal = items[(int)area].SelfNum;
+            long selfTotal = items[area].SelfNum;
             // 自己下注发消息到筹码平台展示自己筹码
             for (int i = 0; i < betTypeCont.Length; i++)
             {
@@ -90,13 +90,13 @@ namespace VelveVia
                         // Each step targets the running total of own chips so far, taken from
                         // SelfNum once before the loop, so queued steps do not depend on timing.
                         selfTotal += HNSingleton<GameConfig>.Instance.iBetValue[i];
-                        this.AddBetTaskQuene((int)area, person, selfTotal);
+                        this.AddBetTaskQuene(area, person, selfTotal);
                         // 筹码平台展示自己下注筹码
-                        HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(new VTVChipResult(false, true, 0, i, (int)area, Vector3.zero));
+                        HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(new VTVChipResult(false, true, 0, i, area, Vector3.zero));
                     }
                     else
                     {
-                        this.AddBetTaskQuene((int)area, person, items[(int)area].TotalNum + HNSingleton<GameConfig>.Instance.iBetValue[i]);
+                        this.AddBetTaskQuene(area, person, items[area].TotalNum + HNSingleton<GameConfig>.Instance.iBetValue[i]);
                     }
                 }
             }
@@ -108,10 +108,10 @@ namespace VelveVia
         private void AddBetTaskQuene(int area, BetPerson betperson, long tmpNum)
         {
             // The queue is started only when idle, so tasks added while it runs wait their turn.
-            addBet[(int)area].AddTask(items[(int)area].ShowPart, betperson, tmpNum);
-            if (!addBet[(int)area].IsRunning)
+            addBet[area].AddTask(items[area].ShowPart, betperson, tmpNum);
+            if (!addBet[area].IsRunning)
             {
-                addBet[(int)area].StartTask();
+                addBet[area].StartTask();
             }
         }
 

@@ -192,9 +192,9 @@ namespace WuKongWithSeaEx
                 model.index = i;
                 model.gameObject.SetActive(true);
                 // Scores are stored per logic seat i, while the platform is chosen by view index.
-                HNSingleton<GameConfig>.Instance.fish_score[i] = (long)player.Money;
+                HNSingleton<GameConfig>.Instance.fish_score[i] = player.Money;
                 HNSingleton<GameConfig>.Instance.killFishMessage[i] = 0;
-                model.SetMoney((long)player.Money);
+                model.SetMoney(player.Money);
                 model.SetUserName(model.index);
                 Connon c = Connon.GetInstance(3, model);
                 model.connon = c;

@@ -35,24 +35,24 @@ namespace WuKongWithSeaEx
 		/// </summary>
 		private void AddListener ()
 		{
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener ((System.Enum) DataEventID.CatchFish, KillFishReq);//捕获鱼 单条的时候
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener ((System.Enum) DataEventID.FishTrace, AddFish);//一般鱼群 
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener ((System.Enum) DataEventID.FishGroupTrace, FishGroupTrace);//渔圈
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener ((System.Enum) DataEventID.SweepFish, SweepFish);//闪光弹 炸弹等请求
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener ((System.Enum) DataEventID.SweepFishRes, SweepFishRes);//闪光弹 炸弹的返回结果
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener ((System.Enum) DataEventID.UnLockFish, BeginFishMove);//沙丁鱼群 闪电鱼
-			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener ((System.Enum) DataEventID.LittleFishArray, AddLittleFishArray);//小鱼队列
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener (DataEventID.CatchFish, KillFishReq);//捕获鱼 单条的时候
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener (DataEventID.FishTrace, AddFish);//一般鱼群 
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener (DataEventID.FishGroupTrace, FishGroupTrace);//渔圈
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener (DataEventID.SweepFish, SweepFish);//闪光弹 炸弹等请求
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener (DataEventID.SweepFishRes, SweepFishRes);//闪光弹 炸弹的返回结果
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener (DataEventID.UnLockFish, BeginFishMove);//沙丁鱼群 闪电鱼
+			HNBehaviourSingleton<EventCenter>.Instance.AddEventListener (DataEventID.LittleFishArray, AddLittleFishArray);//小鱼队列
 		}
 
 		private void RemoveListener ()
 		{
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener ((System.Enum) DataEventID.CatchFish, KillFishReq);
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener ((System.Enum) DataEventID.FishTrace, AddFish);
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener ((System.Enum) DataEventID.FishGroupTrace, FishGroupTrace);
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener ((System.Enum) DataEventID.SweepFish, SweepFish);
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener ((System.Enum) DataEventID.SweepFishRes, SweepFishRes);
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener ((System.Enum) DataEventID.UnLockFish, BeginFishMove);
-			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener ((System.Enum) DataEventID.LittleFishArray, AddLittleFishArray);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener (DataEventID.CatchFish, KillFishReq);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener (DataEventID.FishTrace, AddFish);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener (DataEventID.FishGroupTrace, FishGroupTrace);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener (DataEventID.SweepFish, SweepFish);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener (DataEventID.SweepFishRes, SweepFishRes);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener (DataEventID.UnLockFish, BeginFishMove);
+			HNBehaviourSingleton<EventCenter>.Instance.RemoveEventListener (DataEventID.LittleFishArray, AddLittleFishArray);
 		}
 
 		/// <summary>

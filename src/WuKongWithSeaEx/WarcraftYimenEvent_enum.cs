@@ -92,11 +92,11 @@ namespace WuKongWithSeaEx{
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct FishTrace
     {
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)5)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5)]
         public FPoint[] init_pos;
         public int init_count;
         public int fish_kind;             //鱼的类型
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)5)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5)]
         public int[] fish_kind_ex;
         public int fish_id;               //鱼的id
         public int trace_type;

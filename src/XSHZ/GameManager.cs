@@ -604,7 +604,7 @@ namespace XSHZ
                 imageLoops[i].Show();
             }
             //进入免费的准备动画
-            if (timeToFree == (byte)1)
+            if (timeToFree == 1)
             {
                 yield return new WaitForSeconds(0.5f);
                 audioManager.PlayZhongyi();

@@ -12,7 +12,7 @@ namespace RewardsInterface.HandselRank
     {
         public System.Enum EventType
         {
-            get { return (System.Enum)HNHallEventID.NotifyHandselStateChanged; }
+            get { return HNHallEventID.NotifyHandselStateChanged; }
         }
         public string ToSring()
         {
@@ -29,7 +29,7 @@ namespace RewardsInterface.HandselRank
     {
         public System.Enum EventType
         {
-            get { return (System.Enum)HNHallEventID.NotifyHandselUpdateStatus; }
+            get { return HNHallEventID.NotifyHandselUpdateStatus; }
         }
         public string ToSring()
         {

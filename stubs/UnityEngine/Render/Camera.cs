@@ -44,8 +44,8 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth { get { return (int)(targetTexture != null ? targetTexture.width : Screen.width); } }
-        public int pixelHeight { get { return (int)(targetTexture != null ? targetTexture.height : Screen.height); } }
+        public int pixelWidth { get { return (targetTexture != null ? targetTexture.width : Screen.width); } }
+        public int pixelHeight { get { return (targetTexture != null ? targetTexture.height : Screen.height); } }
 
         public float aspect
         {
