@@ -13,7 +13,7 @@ namespace BelveNia
     public class BulletFactroy : HNSingleton<BulletFactroy>
     {
         //回收的子弹
-        List<Bullect> _FishList = new List<Bullect>();
+        List<Bullect> _BulletList = new List<Bullect>();
 
         public BulletFactroy()
         {
@@ -23,7 +23,7 @@ namespace BelveNia
         //清理缓冲池里所有子弹
         public void CleanObjects()
         {
-            _FishList.Clear();
+            _BulletList.Clear();
         }
         public Bullect GetBullect(Connon connon, int id, float angle, int bullet_id, int realKind)
         {
@@ -116,32 +116,32 @@ namespace BelveNia
 
 
         //子弹回收
-        public void Recycle(Bullect f)
+        public void Recycle(Bullect bullet)
         {
             // The bullet stays in the scene, only deactivated, so CleanObjects drops references
             // without destroying the objects.
-            _FishList.Add(f);
-            f.gameObject.SetActive(false);
+            _BulletList.Add(bullet);
+            bullet.gameObject.SetActive(false);
         }
         //通过id查看是否缓冲池里有该种子弹
         public Bullect QuerryBullet(int id, bool bRemove)
         {
             // Linear scan for the first match; returns null when nothing is pooled for this id,
             // and leaves the list untouched when bRemove is false.
-            int num = _FishList.Count;
+            int num = _BulletList.Count;
             int index = 0;
-            Bullect targetFish = null;
+            Bullect result = null;
             for (index = 0; index < num; index++)
             {
-                if (_FishList[index].resId == id)
+                if (_BulletList[index].resId == id)
                 {
-                    targetFish = _FishList[index];
+                    result = _BulletList[index];
                     if (bRemove)
-                        _FishList.RemoveAt(index);
+                        _BulletList.RemoveAt(index);
                     break;
                 }
             }
-            return targetFish;
+            return result;
         }
 
     }

@@ -175,12 +175,12 @@ namespace BelveNia
                 Physics.Raycast(ray, out hit);
                 if (hit.transform == null)
                     return;
-                Vector3 vv = hit.point;
-                vv.z = platform.connon.transform.position.z;
-                dir = (vv - platform.connon.transform.position).normalized;
+                Vector3 aimPoint = hit.point;
+                aimPoint.z = platform.connon.transform.position.z;
+                dir = (aimPoint - platform.connon.transform.position).normalized;
                 if (!HNSingleton<GameConfig>.Instance.IsAutoAttack)
                 {
-                    FishManager.instance.CheckLockFish(vv, platform);
+                    FishManager.instance.CheckLockFish(aimPoint, platform);
                 }
             }
             else

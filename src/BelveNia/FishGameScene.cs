@@ -14,7 +14,7 @@ namespace BelveNia
         public AudioClip[] sbg;
         public static FishGameScene instance;
         public static int sceneKind = -1;
-        private int t = 0;
+        private int waitCount = 0;
         private Transform currentScenebg;
         private Transform temScenebg;
 
@@ -30,11 +30,11 @@ namespace BelveNia
 
         void Init()
         {
-            t++;
+            waitCount++;
             // About 5 s without a scene kind falls back to scene 0.
-            if (t > 50)
+            if (waitCount > 50)
             {
-                t = 0;
+                waitCount = 0;
                 CancelInvoke("Init");
                 HNLogger.LogError("网络无法发送场景");
                 sceneKind = 0;
@@ -46,21 +46,21 @@ namespace BelveNia
             CancelInvoke("Init");
             float scale = Screen.width;
             transform.Find("bg").localScale = new Vector3((scale / Screen.height) * 1.03f, 1.03f, 1.1f);
-            GameObject temp = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
-            temp.name = sceneKind + string.Empty;
-            currentScenebg = temp.transform;
+            GameObject scenebg = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
+            scenebg.name = sceneKind + string.Empty;
+            currentScenebg = scenebg.transform;
             HNBehaviourSingleton<HNAudioManager>.Instance.PlayBackground(sbg[sceneKind]);
         }
 
         public void NextScene(int sk, SceneChangeFinish call = null)
         {
             sceneKind = sk;
-            GameObject temp = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
+            GameObject scenebg = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
             currentScenebg.localPosition = new Vector3(0, -0.1f, 0);
-            BgAnim anim = temp.GetComponent<BgAnim>();
+            BgAnim anim = scenebg.GetComponent<BgAnim>();
             anim.Play();
             anim.sceneFinish = TweenFinish;
-            temScenebg = temp.transform;
+            temScenebg = scenebg.transform;
             temScenebg.Find("wave").gameObject.SetActive(true);
             anim.enabled = true;
             callBack = call;

@@ -241,10 +241,10 @@ namespace BelveNia
 
             for (int i = 0; i < resp.data.catch_fish_count; i++)
             {
-                int fish_count = resp.data.fish_score[i];
+                int fish_score = resp.data.fish_score[i];
                 int catch_fish_id = resp.data.catch_fish_id[i];
                 Fish _fish = GetFishById(catch_fish_id);
-                KillFish(_fish, chairId, fish_count, lastScore);
+                KillFish(_fish, chairId, fish_score, lastScore);
             }
 
         }
@@ -282,9 +282,9 @@ namespace BelveNia
             for (int i = 0; i < e.data.Count; i++)
             {
    
-                  if ((int)e.data[i].fish_kind > 26)
+                  if (e.data[i].fish_kind > 26)
                 {
-                    if ((int)e.data[i].fish_kind != (int)FishType.FISH_TIAN_YU)
+                    if (e.data[i].fish_kind != (int)FishType.FISH_TIAN_YU)
                     {
                         continue;
                     }

@@ -38,7 +38,7 @@ namespace BelveNia
             InvokeRepeating("TryToGetMyInfo", 0.01f, 0.1f);
 
         }
-        private int tempt = 0;
+        private int waitCount = 0;
         private void TryToGetMyInfo()
         {
             if (GameLogicTable.Instance.myInfo != null)
@@ -49,7 +49,7 @@ namespace BelveNia
                 {
                     viewSeat = GameLogicTable.Instance.LogicToViewSeatNoForFish(viewSeat);
                 }
-                tempt = 0;
+                waitCount = 0;
               
                 
                
@@ -58,10 +58,10 @@ namespace BelveNia
             }
             else
             {
-                tempt = tempt + 1;
-                if (tempt > 50)
+                waitCount = waitCount + 1;
+                if (waitCount > 50)
                 {
-                    tempt = 0;
+                    waitCount = 0;
                     HNLogger.LogError("等待玩家自己的数据超时");
                     FishGameManager.instance.QuickGame(BLMGameRunState.InRoom);
                     return;

@@ -37,8 +37,7 @@ namespace BelveNia
             pos.y = 900f - pos.y;
             pos.x = pos.x / 1400f * Screen.width;
             pos.y = pos.y / 900f * Screen.height;
-            Vector3 vec3 = FishGameUI.instance.sceneCamera.ScreenToWorldPoint(pos);
-            return vec3;
+            return FishGameUI.instance.sceneCamera.ScreenToWorldPoint(pos);
         }
     }
 }

@@ -241,17 +241,17 @@ namespace EastSeaCatching
                 Physics.Raycast(ray, out hit);
                 if (hit.transform == null)
                     return;
-                Vector3 vv = hit.point;
+                Vector3 aimPoint = hit.point;
                 // The hit point is flattened to the cannon's depth so the direction stays in the
                 // cannon's plane.
-                vv.z = platform.connon.transform.position.z;
-                dir = vv - platform.connon.transform.position;//鱼的位置 - 自己当前位置 为向量
+                aimPoint.z = platform.connon.transform.position.z;
+                dir = aimPoint - platform.connon.transform.position;//鱼的位置 - 自己当前位置 为向量
                 dir = dir.normalized;
                 //锁定射击
                 if (!Tools.HNSingleton<GameConfig>.Instance.IsAutoAttack)
                 {
                     // Outside auto fire, the aimed point is also used to pick a fish to lock on.
-                    FishManager.instance.CheckLockFish(vv, platform);
+                    FishManager.instance.CheckLockFish(aimPoint, platform);
                 }
             }
             else

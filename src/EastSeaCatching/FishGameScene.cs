@@ -19,7 +19,7 @@ namespace EastSeaCatching
         /// -1 means the server has not sent a scene yet; Init polls until it changes.
         /// </summary>
         public static int sceneKind = -1;
-        private int t = 0;
+        private int waitCount = 0;
         private Transform currentScenebg;
         private Transform temScenebg;
 
@@ -36,11 +36,11 @@ namespace EastSeaCatching
 
         void Init()
         {
-            t++;
+            waitCount++;
             // After more than 50 polls, about 5 s, it gives up and falls back to scene 0.
-            if (t > 50)
+            if (waitCount > 50)
             {
-                t = 0;
+                waitCount = 0;
                 CancelInvoke("Init");
                 HNLogger.LogError("网络无法发送场景");
                 sceneKind = 0;
@@ -55,9 +55,9 @@ namespace EastSeaCatching
             // x scale is about 1.83.
             transform.Find("bg").localScale = new Vector3((scale / Screen.height) * 1.03f, 1.03f, 1.1f);
             // Prefabs are numbered from 1, so scene kind 0 loads "bg1".
-            GameObject temp = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
-            temp.name =  sceneKind + string.Empty;
-            currentScenebg = temp.transform;
+            GameObject scenebg = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
+            scenebg.name =  sceneKind + string.Empty;
+            currentScenebg = scenebg.transform;
             // sbg is indexed by scene kind, so it needs one clip per background.
             Tools.HNBehaviourSingleton<HNAudioManager>.Instance.PlayBackground(sbg[sceneKind]);
         }
@@ -65,14 +65,14 @@ namespace EastSeaCatching
         public void NextScene(int sk, SceneChangeFinish call = null)
         {
             sceneKind = sk;
-            GameObject temp = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
+            GameObject scenebg = ResourcesLoader.instance.Load("bg" + (sceneKind + 1), bg, true);
             // Pushes the old background slightly back so the incoming one draws over it during the
             // tween.
             currentScenebg.localPosition = new Vector3(0, -0.1f, 0);
-            BgAnim anim = temp.GetComponent<BgAnim>();
+            BgAnim anim = scenebg.GetComponent<BgAnim>();
             anim.Play();
             anim.sceneFinish = TweenFinish;
-            temScenebg = temp.transform;
+            temScenebg = scenebg.transform;
             temScenebg.Find("wave").gameObject.SetActive(true);
             anim.enabled = true;
             callBack = call;

@@ -36,7 +36,7 @@ namespace EastSeaCatching
             InvokeRepeating("TryToGetMyInfo", 0.01f, 0.1f);
 
         }
-        private int tempt = 0;
+        private int waitCount = 0;
         private void TryToGetMyInfo()
         {
             if (GameLogicTable.Instance.myInfo != null)
@@ -47,7 +47,7 @@ namespace EastSeaCatching
                 {
                     viewSeat = GameLogicTable.Instance.LogicToViewSeatNoForFish(viewSeat);
                 }
-                tempt = 0;
+                waitCount = 0;
               
                 
                
@@ -56,10 +56,10 @@ namespace EastSeaCatching
             }
             else
             {
-                tempt = tempt + 1;
-                if (tempt > 50)
+                waitCount = waitCount + 1;
+                if (waitCount > 50)
                 {
-                    tempt = 0;
+                    waitCount = 0;
                     Tools.HNLogger.LogError("等待玩家自己的数据超时");
                     FishGameManager.instance.QuickGame(BLMGameRunState.InRoom);
                     return;

@@ -10,7 +10,7 @@ namespace WuKongWithSeaEx
         /// Idle pool of recycled bullets; several resource ids can sit here together, and lookups
         /// match on resId.
         /// </summary>
-        private List<Bullect> _FishList = new List<Bullect>();
+        private List<Bullect> _BulletList = new List<Bullect>();
         public BulletFactroy()
         {
 
@@ -18,7 +18,7 @@ namespace WuKongWithSeaEx
 
         public void CleanObjects()
         {
-            _FishList.Clear();
+            _BulletList.Clear();
         }
 
 
@@ -121,13 +121,13 @@ namespace WuKongWithSeaEx
 
         public Bullect CreateBullet(int id)
         {
-            GameObject fishGameObject = ResourcesLoader.instance.Load("bullet_" + id, FishGameScene.instance.bulletList, true);
-            fishGameObject.name = "bullet_" + id;
-            Bullect fish = fishGameObject.GetComponent<Bullect>();
+            GameObject bulletGameObject = ResourcesLoader.instance.Load("bullet_" + id, FishGameScene.instance.bulletList, true);
+            bulletGameObject.name = "bullet_" + id;
+            Bullect bullet = bulletGameObject.GetComponent<Bullect>();
             // resId is the pool key QuerryBullet matches on; it must equal the id used in the
             // "bullet_" resource name.
-            fish.resId = id;
-            return fish;
+            bullet.resId = id;
+            return bullet;
 
         }
 
@@ -135,10 +135,10 @@ namespace WuKongWithSeaEx
         /// Deactivates rather than destroys so GetBullect can reuse the object. Recycling the same
         /// bullet twice adds it to the list twice.
         /// </summary>
-        public void Recycle(Bullect f)
+        public void Recycle(Bullect bullet)
         {
-            _FishList.Add(f);
-            f.gameObject.SetActive(false);
+            _BulletList.Add(bullet);
+            bullet.gameObject.SetActive(false);
 
         }
 
@@ -149,17 +149,17 @@ namespace WuKongWithSeaEx
         public Bullect QuerryBullet(int id, bool bRemove)
         {
 
-            int count = _FishList.Count;
+            int count = _BulletList.Count;
             int i = 0;
             Bullect result = null;
             for (i = 0; i < count; ++i)
             {
-                if (_FishList[i].resId == id)
+                if (_BulletList[i].resId == id)
                 {
-                    result = _FishList[i];
+                    result = _BulletList[i];
 
                     if (bRemove)
-                        _FishList.RemoveAt(i);
+                        _BulletList.RemoveAt(i);
                     break;
                 }
 

@@ -182,21 +182,21 @@ namespace WuKongWithSeaEx
                     {
                         viewIndex = GetComponent<Connon>().platform.index;
                     }
-                    Vector3 sd = new Vector3(lockFish.transform.position.x, lockFish.transform.position.y, transform.position.z);
-                    sd = (sd - transform.position).normalized;
+                    Vector3 lockDir = new Vector3(lockFish.transform.position.x, lockFish.transform.position.y, transform.position.z);
+                    lockDir = (lockDir - transform.position).normalized;
                     if (viewIndex < HNSingleton<GameConfig>.Instance.iViewSeatBase)
                     {
-                        angle = Util.instance.GetAngle(sd, Vector3.down, Vector3.left);
+                        angle = Util.instance.GetAngle(lockDir, Vector3.down, Vector3.left);
 
                     }
                     else
                     {
-                        angle = Util.instance.GetAngle(sd, Vector3.up, Vector3.right);
+                        angle = Util.instance.GetAngle(lockDir, Vector3.up, Vector3.right);
                     }
                 }
                 // SetBulType snaps the server kind onto an odd kind (1, 3, 5 or 7), and the
                 // snapped value serves as both resource id and bullet kind.
-                int sku = SetBulType(fireNode.data.bullet_kind);
+                int realKind = SetBulType(fireNode.data.bullet_kind);
                 int GunType = platform.GetGunTypeByBullet(fireNode.data.bullet_mulriple);
                 platform.SetMulitple(fireNode.data.bullet_mulriple);
                 SetGunImg(GunType);
@@ -206,7 +206,7 @@ namespace WuKongWithSeaEx
 
 
                 // 创建子弹
-                Bullect bullect = Bullect.GetInstance(this, sku, angle, fireNode.data.bullet_id, sku);
+                Bullect bullect = Bullect.GetInstance(this, realKind, angle, fireNode.data.bullet_id, realKind);
 
                 platform.ReduceAndSyncMoney(fireNode.data.bullet_mulriple);
             }
@@ -217,8 +217,7 @@ namespace WuKongWithSeaEx
             {
                 if (FishGameManager.instance.myConnon.lockFish == null)
                 {
-                    Fish tempFish = FishManager.instance.AutoLockFish();
-                    FishGameManager.instance.myConnon.lockFish = tempFish;
+                    FishGameManager.instance.myConnon.lockFish = FishManager.instance.AutoLockFish();
 
                     if (FishGameManager.instance.myConnon.lockFish == null)
                     {
@@ -432,28 +431,28 @@ namespace WuKongWithSeaEx
             switch (type)
             {
                 case 0:
-                    int temp = 1;
+                    int kind = 1;
                     if (bullectKind == 7)
                     {
-                        temp = 5;
+                        kind = 5;
                     }
                     if (bullectKind == 5)
                     {
-                        temp = 5;
+                        kind = 5;
                     }
-                    bullectKind = SetBulType(temp);
+                    bullectKind = SetBulType(kind);
                     break;
                 case 1:
-                    temp = 3;
+                    kind = 3;
                     if (bullectKind == 5)
                     {
-                        temp = 7;
+                        kind = 7;
                     }
                     if (bullectKind == 7)
                     {
-                        temp = 7;
+                        kind = 7;
                     }
-                    bullectKind = SetBulType(temp);
+                    bullectKind = SetBulType(kind);
                     break;
                 case 2:
                     break;
@@ -466,27 +465,27 @@ namespace WuKongWithSeaEx
         /// </summary>
         int SetBulType(int kind)
         {
-            int temp = 0;
+            int realKind = 0;
             switch (kind)
             {
                 case 0:
                 case 1:
-                    temp = 1;
+                    realKind = 1;
                     break;
                 case 2:
                 case 3:
-                    temp = 3;
+                    realKind = 3;
                     break;
                 case 4:
                 case 5:
-                    temp = 5;
+                    realKind = 5;
                     break;
                 case 6:
                 case 7:
-                    temp = 7;
+                    realKind = 7;
                     break;
             }
-            return temp;
+            return realKind;
         }
 
         //是否超能力

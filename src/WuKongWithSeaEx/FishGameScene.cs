@@ -17,7 +17,7 @@ namespace WuKongWithSeaEx
         public AudioClip[] sbg;
 
         public static FishGameScene instance;
-        private int t;
+        private int waitCount;
         public static int sceneKind = -1;
         Transform currentScenebg;
         Transform temScenebg;
@@ -33,10 +33,10 @@ namespace WuKongWithSeaEx
 
         void Init()
         {
-            t++;
-            if (t > 50)
+            waitCount++;
+            if (waitCount > 50)
             {
-                t = 0;
+                waitCount = 0;
                 CancelInvoke("Init");
                 HNLogger.LogError("网络无法发送场景");
                 sceneKind = 0;

@@ -35,7 +35,7 @@ namespace WuKongWithSeaEx
 		}
 
 
-		int tempt = 0;
+		int waitCount = 0;
 		float t = 0;
 		float time;
 		private void TryToGetMyInfo ()
@@ -46,13 +46,13 @@ namespace WuKongWithSeaEx
 				if (GameLogicTable.Instance.IsViewTran ()) {
 					this.viewSeat = GameLogicTable.Instance.LogicToViewSeatNoForFish (this.viewSeat);
 				}
-				tempt = 0;
+				waitCount = 0;
 				this.CancelInvoke ("TryToGetMyInfo");
 			} else {
-				tempt++;
+				waitCount++;
 				// Gives up after about 5 s (51 polls) and goes back to the room.
-				if (tempt > 50) {
-					tempt = 0;
+				if (waitCount > 50) {
+					waitCount = 0;
 					HNLogger.LogError ("等待玩家自己的数据超时", null);
 					FishGameManager.instance.QuickGame (BLMGameRunState.InRoom);
 				}

@@ -95,8 +95,7 @@ namespace WuKongWithSeaEx
 
         public AudioClip LoadAudioClip(string name)
         {
-            AudioClip clip = HNSingleton<ResourceCacheManager>.Instance.GetAudio(name, 0);
-            return clip;
+            return HNSingleton<ResourceCacheManager>.Instance.GetAudio(name, 0);
         }
 
         #endregion

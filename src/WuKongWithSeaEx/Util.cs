@@ -36,8 +36,7 @@ namespace WuKongWithSeaEx
             pos.y = 900f - pos.y;
             pos.x = pos.x / 1400f * Screen.width;
             pos.y = pos.y / 900f * Screen.height;
-            Vector3 vec3 = FishGameUI.instance.sceneCamera.ScreenToWorldPoint(pos);
-            return vec3;
+            return FishGameUI.instance.sceneCamera.ScreenToWorldPoint(pos);
         }
     }
 }

@@ -89,15 +89,15 @@ namespace Games.Tests
             // the round running ends, and no other starts
             Assert.True(player.Until(Bottom + "/ButtonStart", null, 40), player.Log.ToString());
             player.Do("wait 4");
-            var spins = dice.Draws;
+            var draws = dice.Draws;
             player.Do("wait 8");
-            Assert.Equal(spins, dice.Draws);
+            Assert.Equal(draws, dice.Draws);
             // a hand spin stopped at once shows start again
             player.Click(Bottom + "/ButtonStart/ImageArea");
             Assert.True(player.Until(Bottom + "/ButtonStop", null, 10), player.Log.ToString());
             player.Click(Bottom + "/ButtonStop/ImageArea");
             Assert.True(player.Until(Bottom + "/ButtonStart", null, 10), player.Log.ToString());
-            Assert.Equal(spins + 15, dice.Draws);
+            Assert.Equal(draws + 15, dice.Draws);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Games.Tests
 
         public Player(string scene = null)
         {
-            var p = ports.Value;
+            var serverPorts = ports.Value;
             Directory.CreateDirectory(data);
             var info = new ProcessStartInfo("dotnet")
             {
@@ -51,9 +51,9 @@ namespace Games.Tests
             info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
             if (scene != null) info.ArgumentList.Add(scene);
             info.ArgumentList.Add("--set");
-            info.ArgumentList.Add("ClientPlat.PlatFormConfig.HttpServerAddress=http://127.0.0.1:" + p.Http + "/config/SConfig.cfg");
+            info.ArgumentList.Add("ClientPlat.PlatFormConfig.HttpServerAddress=http://127.0.0.1:" + serverPorts.Http + "/config/SConfig.cfg");
             info.ArgumentList.Add("--set");
-            info.ArgumentList.Add("ClientPlat.PlatFormConfig.CenterServerPort=" + p.Center);
+            info.ArgumentList.Add("ClientPlat.PlatFormConfig.CenterServerPort=" + serverPorts.Center);
             info.Environment["GAMES_DATA"] = data;
             process = Process.Start(info);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };

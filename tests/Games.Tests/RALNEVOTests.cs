@@ -21,9 +21,9 @@ namespace Games.Tests
             return user;
         }
 
-        static bool Shows(Player player, string text, string start)
+        static bool Shows(Player player, string label, string start)
         {
-            var seen = player.Look(Root + "Desk/MyBet/2/" + text);
+            var seen = player.Look(Root + "Desk/MyBet/2/" + label);
             return seen != null && !seen.Contains("(inactive)") && seen.Contains(start);
         }
 

@@ -61,8 +61,7 @@ namespace PathologicalGames
 
         public ParticleSystem Spawn(ParticleSystem prefab, Vector3 pos, Quaternion rot, Transform parent)
         {
-            Transform inst = Spawn(prefab.transform, pos, rot, parent);
-            return inst.GetComponent<ParticleSystem>();
+            return Spawn(prefab.transform, pos, rot, parent).GetComponent<ParticleSystem>();
         }
 
         public void Despawn(Transform instance)

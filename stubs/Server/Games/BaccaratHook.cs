@@ -5,7 +5,7 @@
 // points; cards 0..2 xian, 3..5 zhuang, a card byte suit * 16 + rank. A banker request (90 applies or
 // steps down) is answered (91) to everyone with the queue; between rounds a banker who stepped down or
 // left gives the seat to the queue's first. The snapshot of states 21/22 cannot be marshalled (a
-// byte[][] and an int marked as an array in the first commit), so a player joining then is told the
+// byte[][] and an int marked as an array in the game's structs), so a player joining then is told the
 // wait state (23).
 using System;
 using System.Collections.Generic;
@@ -201,46 +201,46 @@ namespace ServerStandIn
         /// <summary>The drawing rules as in Baccarat_New's table; the win areas go with the cards.</summary>
         private void Deal()
         {
-            byte[] c = new byte[6];
+            byte[] dealt = new byte[6];
             Func<byte> draw = () => (byte)(Random.Next(4) * 16 + Random.Next(1, 14));
-            c[0] = draw();
-            c[3] = draw();
-            c[1] = draw();
-            c[4] = draw();
-            int xian = (Point(c[0]) + Point(c[1])) % 10, zhuang = (Point(c[3]) + Point(c[4])) % 10;
-            bool natural = xian >= 8 || zhuang >= 8;
+            dealt[0] = draw();
+            dealt[3] = draw();
+            dealt[1] = draw();
+            dealt[4] = draw();
+            int xianPoint = (Point(dealt[0]) + Point(dealt[1])) % 10, zhuangPoint = (Point(dealt[3]) + Point(dealt[4])) % 10;
+            bool natural = xianPoint >= 8 || zhuangPoint >= 8;
             if (!natural)
             {
                 int third = -1;
-                if (xian <= 5)
+                if (xianPoint <= 5)
                 {
-                    c[2] = draw();
-                    third = Point(c[2]);
-                    xian = (xian + third) % 10;
+                    dealt[2] = draw();
+                    third = Point(dealt[2]);
+                    xianPoint = (xianPoint + third) % 10;
                 }
-                bool more = third < 0 ? zhuang <= 5
-                    : zhuang <= 2 || (zhuang == 3 && third != 8) || (zhuang == 4 && third >= 2 && third <= 7)
-                    || (zhuang == 5 && third >= 4 && third <= 7) || (zhuang == 6 && (third == 6 || third == 7));
+                bool more = third < 0 ? zhuangPoint <= 5
+                    : zhuangPoint <= 2 || (zhuangPoint == 3 && third != 8) || (zhuangPoint == 4 && third >= 2 && third <= 7)
+                    || (zhuangPoint == 5 && third >= 4 && third <= 7) || (zhuangPoint == 6 && (third == 6 || third == 7));
                 if (more)
                 {
-                    c[5] = draw();
-                    zhuang = (zhuang + Point(c[5])) % 10;
+                    dealt[5] = draw();
+                    zhuangPoint = (zhuangPoint + Point(dealt[5])) % 10;
                 }
             }
             int[] win = new int[Areas];
-            win[0] = xian > zhuang ? 1 : 0;
-            win[1] = xian > zhuang && xian >= 8 && c[2] == 0 ? 1 : 0;
-            win[2] = (c[0] & 15) == (c[1] & 15) ? 1 : 0;
-            win[3] = zhuang > xian ? 1 : 0;
-            win[4] = zhuang > xian && zhuang >= 8 && c[5] == 0 ? 1 : 0;
-            win[5] = (c[3] & 15) == (c[4] & 15) ? 1 : 0;
-            win[6] = xian == zhuang ? 1 : 0;
-            win[7] = xian == zhuang && (c[0] & 15) + (c[1] & 15) == (c[3] & 15) + (c[4] & 15) ? 1 : 0;
+            win[0] = xianPoint > zhuangPoint ? 1 : 0;
+            win[1] = xianPoint > zhuangPoint && xianPoint >= 8 && dealt[2] == 0 ? 1 : 0;
+            win[2] = (dealt[0] & 15) == (dealt[1] & 15) ? 1 : 0;
+            win[3] = zhuangPoint > xianPoint ? 1 : 0;
+            win[4] = zhuangPoint > xianPoint && zhuangPoint >= 8 && dealt[5] == 0 ? 1 : 0;
+            win[5] = (dealt[3] & 15) == (dealt[4] & 15) ? 1 : 0;
+            win[6] = xianPoint == zhuangPoint ? 1 : 0;
+            win[7] = xianPoint == zhuangPoint && (dealt[0] & 15) + (dealt[1] & 15) == (dealt[3] & 15) + (dealt[4] & 15) ? 1 : 0;
             cards = new S_C_SendCard
             {
-                byUserCard = c, iXPaiXing = new[] { 0, xian, 0, 0, 0 }, iZPaiXing = new[] { 0, zhuang, 0, 0, 0 }, iWinQuYu = win
+                byUserCard = dealt, iXPaiXing = new[] { 0, xianPoint, 0, 0, 0 }, iZPaiXing = new[] { 0, zhuangPoint, 0, 0, 0 }, iWinQuYu = win
             };
-            road.Add(new LuziData { byZPoint = (byte)zhuang, byXpoint = (byte)xian, byWinResult = (byte)(win[6] == 1 ? 2 : win[0] == 1 ? 1 : 0) });
+            road.Add(new LuziData { byZPoint = (byte)zhuangPoint, byXpoint = (byte)xianPoint, byWinResult = (byte)(win[6] == 1 ? 2 : win[0] == 1 ? 1 : 0) });
             if (road.Count > GameConst.GameMaxCount)
             {
                 road.RemoveAt(0);
