@@ -113,7 +113,7 @@ namespace HallUI
                 string RoomName="Room1";
                 // Rooms with 3, 4 or 6 seats use the Room6 prefab; every other seat count uses
                 // Room1. The check at 127 must list the same counts.
-                if (info.DeskUserCount == (uint)3|| info.DeskUserCount == (uint)4 || info.DeskUserCount == (uint)6)
+                if (info.DeskUserCount == 3|| info.DeskUserCount == 4 || info.DeskUserCount == 6)
                 {
                     RoomName ="Room6";
                 }
@@ -134,7 +134,7 @@ namespace HallUI
 
 
                 RoomItem item = null;
-                if (info.DeskUserCount == (uint)3||info.DeskUserCount == (uint)4 || info.DeskUserCount == (uint)6)
+                if (info.DeskUserCount == 3||info.DeskUserCount == 4 || info.DeskUserCount == 6)
                 {
                     //房间要显示6个人名称就挂上这个脚本
                     item = roomItem.AddComponent<DisplayMultiPeopleRoom>();
