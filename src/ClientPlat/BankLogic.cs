@@ -371,7 +371,7 @@ namespace ClientPlat {
             var MainID = package.MainID;
             var AssID = package.AssID;
             var HandleCode = package.HandleCode;
-            if (HandleCode == 1) {
+            if (HandleCode == BankTransferLogResponsesCode.rs_hall_bank_translog_ok) {
                 byte[] bytes = package.GetData();
                 NET_HALL_BANK_TRANSLOG_RESULT pkg = new NET_HALL_BANK_TRANSLOG_RESULT();
                 var logs = HNNetToolKit.Instance.BytesToStructArray(bytes, pkg.GetType());

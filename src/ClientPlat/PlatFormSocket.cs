@@ -378,7 +378,7 @@ namespace ClientPlat
             {
                 HNLogger.Log("游戏名字列表为空", "PlatFormSocket", "GameNameListListen");
             }
-            if (handleCode == 10)
+            if (handleCode == LoginErrorCode.ERR_GP_LIST_FINISH)
             {
                 //显示界面
                 HallEvent.HNHallRequestGameListFinishedEvent e = new HallEvent.HNHallRequestGameListFinishedEvent();
@@ -459,7 +459,7 @@ namespace ClientPlat
                     string content = string.Format("userdataszie <= 0;datasize:{0},structsize:{1}", datasize, GameRoomSize);
                     Debug.Log(content);
 
-                    if (handleCode == 10)
+                    if (handleCode == LoginErrorCode.ERR_GP_LIST_FINISH)
                     {
                         //显示界面
                         HallEvent.HNHallRequestRoomListFinishedEvent e = new HallEvent.HNHallRequestRoomListFinishedEvent();
@@ -488,7 +488,7 @@ namespace ClientPlat
                         HNSingleton<ShareData.RoomInfoModule>.Instance.Add(tmproomInfo);
                     }
                 }
-                if (handleCode == 10)
+                if (handleCode == LoginErrorCode.ERR_GP_LIST_FINISH)
                 {
                     //显示界面
                     HallEvent.HNHallRequestRoomListFinishedEvent e = new HallEvent.HNHallRequestRoomListFinishedEvent();
@@ -703,7 +703,7 @@ namespace ClientPlat
             string error = "未知错误";
             switch (errorcode)
             {
-                case 0:
+                case LoginErrorCode.ERR_GP_ERROR_UNKNOW:
                     error = "未知错误";
                     break;
                 case HallCode.REV_ASS_LOGIN_SUCCESS_1:

@@ -112,19 +112,19 @@ namespace ClientPlat
             // the event is still raised.
             switch (((INetHead)package).HandleCode)
             {
-                case 0:
+                case HallCode.REV_ASS_AGENCYRIGHTFUL_SUCCESS_0:
                     evt.Result = true;
                     evt.Tip = "成功";
                     break;
-                case 1:
+                case HallCode.REV_ASS_AGENCYRIGHTFUL_ERROE_NO_EXIST_AGENT_1:
                     evt.Result = false;
                     evt.Tip = "代理商不存在";
                     break;
-                case 2:
+                case HallCode.REV_ASS_AGENCYRIGHTFUL_ERROE_NO_USER_2:
                     evt.Result = false;
                     evt.Tip = "用户不存在";
                     break;
-                case 3:
+                case HallCode.REV_ASS_AGENCYRIGHTFUL_ERROE_OPERATIONTYPE_3:
                     evt.Result = false;
                     evt.Tip = "操作类型错误";
                     break;

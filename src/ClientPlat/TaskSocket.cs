@@ -23,21 +23,21 @@ namespace ClientPlat
 
         private void AddListener()
         {
-            PlatFormSocket.Instance.AddProcess(156u, 1u, GetTaskListListen);
-            PlatFormSocket.Instance.AddProcess(156u, 2u, GetTaskRewardListen);
+            PlatFormSocket.Instance.AddProcess(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_LIST_RESULT, GetTaskListListen);
+            PlatFormSocket.Instance.AddProcess(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_REWARD_RESULT, GetTaskRewardListen);
         }
         //请求任务列表
         public void GetTaskList()
         {
             MSG_GP_S_GET_TASKLIST msg = new MSG_GP_S_GET_TASKLIST();
-            PlatFormSocket.Instance.SendData(156u, 1u, msg);
+            PlatFormSocket.Instance.SendData(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_LIST, msg);
         }
         //获取奖励
         public void GetTaskReward(int taskId)
         {
             MSG_GP_S_GET_TASKREWARD msg = new MSG_GP_S_GET_TASKREWARD();
             msg.taskId = taskId;
-            PlatFormSocket.Instance.SendData(156u, 2u, msg);
+            PlatFormSocket.Instance.SendData(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_REWARD, msg);
         }
 
         public void GetTaskListListen(IProtocol package)

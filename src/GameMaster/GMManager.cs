@@ -100,7 +100,7 @@ namespace GameMaster
             byte[] msgData = package.GetData();
             // Handle code 9 carries one game record; any other code ends the list and triggers one
             // UI rebuild on the main thread.
-            if(handleCode == 9u)
+            if(handleCode == LoginErrorCode.ERR_GP_LIST_PART)
             {
                 MSG_GP_SC_GameNameInfo recvValue = new MSG_GP_SC_GameNameInfo();
                 recvValue = (MSG_GP_SC_GameNameInfo)HNNetToolKit.Instance.BytesToStruct(msgData, recvValue.GetType()); 
@@ -153,7 +153,7 @@ namespace GameMaster
 
             // Same protocol as the game list: code 9 is one room record, any other code ends the
             // list.
-            if (handleCode == 9u)
+            if (handleCode == LoginErrorCode.ERR_GP_LIST_PART)
             {
                 MSG_GP_SC_GameRoomInfo recvValue = new MSG_GP_SC_GameRoomInfo();
                 recvValue = (MSG_GP_SC_GameRoomInfo)HNNetToolKit.Instance.BytesToStruct(msgData, recvValue.GetType());

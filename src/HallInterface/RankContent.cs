@@ -34,7 +34,7 @@ using EventHandleModel;
 				// Each wealth row arrives as its own packet with handle code 9, and handle code 10
 				// marks the end of the list.
 				ModuleContent.AddProcess(RankProtocalID.MDM_GP_PAIHANGBANG, RankProtocalID.ASS_GP_PAIHANGBANG_EX, WealthRequestLsiten);
-				ModuleContent.AddProcess(154u, 2u, GetUserInfoLsiten);
+				ModuleContent.AddProcess(BankContentProtocalID.MDM_GP_GET_USER, BankContentProtocalID.ASS_GP_GET_USER_BYID, GetUserInfoLsiten);
 				ModuleContent.AddProcess(RankProtocalID.MDM_GP_PAIHANGBANG, RankProtocalID.ASS_GP_USER_WIN_RANKING, ProfitRequestLsiten);
 			}
 			
@@ -47,7 +47,7 @@ using EventHandleModel;
 				// Each RemoveProcess pairs with an AddProcess in Init; a new binding added there
 				// needs a matching removal here.
 				ModuleContent.RemoveProcess(RankProtocalID.MDM_GP_PAIHANGBANG, RankProtocalID.ASS_GP_PAIHANGBANG_EX);
-				ModuleContent.RemoveProcess(154u, 2u);
+				ModuleContent.RemoveProcess(BankContentProtocalID.MDM_GP_GET_USER, BankContentProtocalID.ASS_GP_GET_USER_BYID);
 				ModuleContent.RemoveProcess(RankProtocalID.MDM_GP_PAIHANGBANG, RankProtocalID.ASS_GP_USER_WIN_RANKING);
 			}
 			
@@ -129,7 +129,7 @@ using EventHandleModel;
 			{
 				MSG_GP_CS_GetUserInfo P = new MSG_GP_CS_GetUserInfo();
 				P.userID = userID;
-				ModuleContent.SendData(154u, 2u, P);
+				ModuleContent.SendData(BankContentProtocalID.MDM_GP_GET_USER, BankContentProtocalID.ASS_GP_GET_USER_BYID, P);
 			}
 			
 			/// <summary>
@@ -222,7 +222,7 @@ using EventHandleModel;
 				byte[] bytes = package.GetData();
 				// This handler is bound for assistant id 2, so the check only passes packets with
 				// that id.
-				if(((INetHead)package).AssID == 2u)
+				if(((INetHead)package).AssID == BankContentProtocalID.ASS_GP_GET_USER_BYID)
 				{
 					MSG_GP_SC_UserInfo MOA = new MSG_GP_SC_UserInfo();
 					if (!HNNetToolKit.Instance.AssertSize(bytes.Length, MOA.GetType()))

@@ -35,16 +35,16 @@ namespace HallInterface
         {
             // Main ID 156 carries task traffic: sub ID 1 delivers the task list, sub ID 2 delivers
             // the reward claim result.
-            ModuleContent.AddProcess(156, 1, GetTaskListListen);//收任务列表
-            ModuleContent.AddProcess(156, 2, GetTaskRewardListen);//任务奖励,立即生效
+            ModuleContent.AddProcess(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_LIST_RESULT, GetTaskListListen);//收任务列表
+            ModuleContent.AddProcess(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_REWARD_RESULT, GetTaskRewardListen);//任务奖励,立即生效
         }
         public override void Dispose()
         {
             base.Dispose();
             // Both handlers must be removed here, or they would still be registered after this
             // content is disposed.
-            ModuleContent.RemoveProcess(156, 1);
-            ModuleContent.RemoveProcess(156, 2);
+            ModuleContent.RemoveProcess(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_LIST_RESULT);
+            ModuleContent.RemoveProcess(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_REWARD_RESULT);
         }
         //清空当前任务显示的数据缓存
         private void ClearTaskList()
@@ -219,7 +219,7 @@ namespace HallInterface
         {
             MSG_GP_S_GET_TASKLIST list;
             list = new MSG_GP_S_GET_TASKLIST();
-            ModuleContent.SendData(156, 1, list);
+            ModuleContent.SendData(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_LIST, list);
         }
         /// <summary>
         /// 请求领取任务奖励
@@ -232,7 +232,7 @@ namespace HallInterface
             // The task ID is taken from the item's GameObject name, which the view sets to
             // "taskId_state".
             getReward.taskId = taskId;
-            ModuleContent.SendData(156, 2, getReward);
+            ModuleContent.SendData(QuestSocket.GET_QUEST_ROOM_MAINID, QuestSocket.GET_QUEST_REWARD, getReward);
         } 
         #endregion
 

@@ -273,7 +273,7 @@ namespace RoomInterface {
 
             // Handle code 9 carries one game record; any other code ends the list. An entry whose
             // id is already present is replaced, so repeated requests do not duplicate games.
-            if (handleCode == 9u)
+            if (handleCode == LoginErrorCode.ERR_GP_LIST_PART)
             {
                 MSG_GP_SC_GameNameInfo msg = new MSG_GP_SC_GameNameInfo();
                 msg = (MSG_GP_SC_GameNameInfo)HNNetToolKit.Instance.BytesToStruct(buffer, msg.GetType());
@@ -320,7 +320,7 @@ namespace RoomInterface {
 
             // Each record raises a finished event with bHasList true; any other code raises one
             // with bHasList false.
-            if (handleCode == 9u)
+            if (handleCode == LoginErrorCode.ERR_GP_LIST_PART)
             {
                 MSG_GP_SC_GameRoomInfo msg = new MSG_GP_SC_GameRoomInfo();
                 msg = (MSG_GP_SC_GameRoomInfo)HNNetToolKit.Instance.BytesToStruct(buffer, msg.GetType());
