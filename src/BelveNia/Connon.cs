@@ -11,7 +11,7 @@ namespace BelveNia
 		/// Kinds are always normalised to 1, 3, 5 or 7 by SetBulType; 5 and 7 are the super power
 		/// forms of 1 and 3.
 		/// </summary>
-		private int bullectKind = 1;
+		private int bullectKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
 		private Animator anim;
 		public Transform shootPoint;
 		public ShootPlatform platform;
@@ -341,10 +341,10 @@ namespace BelveNia
 			isSuperPower = true;
 			// Maps the normal kinds to their super forms, 1 to 5 and 3 to 7; CancleSuperPower
 			// reverses this and does nothing if the power is not on.
-			if (bullectKind == 1) {	
-				bullectKind = 5;
-			} else if (bullectKind == 3) {
-				bullectKind = 7;
+			if (bullectKind == (int)BulletKind.BULLET_KIND_2_NORMAL) {	
+				bullectKind = (int)BulletKind.BULLET_KIND_2_ION;
+			} else if (bullectKind == (int)BulletKind.BULLET_KIND_4_NORMAL) {
+				bullectKind = (int)BulletKind.BULLET_KIND_4_ION;
 			}
 			bullectKind = SetBulType (bullectKind);
 
@@ -356,10 +356,10 @@ namespace BelveNia
 			}
 			platform.SetSuperPower (false);
 			isSuperPower = false;
-			if (bullectKind == 7) {	
-				bullectKind = 3;
-			} else if (bullectKind == 5) {
-				bullectKind = 1;
+			if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION) {	
+				bullectKind = (int)BulletKind.BULLET_KIND_4_NORMAL;
+			} else if (bullectKind == (int)BulletKind.BULLET_KIND_2_ION) {
+				bullectKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
 			}
 			bullectKind = SetBulType (bullectKind);
 		}
@@ -402,30 +402,30 @@ namespace BelveNia
 			{
 			case 0:
 				{
-					int seatNum = 1;
-					if (bullectKind == 7)
+					int kind = (int)BulletKind.BULLET_KIND_2_NORMAL;
+					if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION)
 					{
-						seatNum = 5;
+						kind = (int)BulletKind.BULLET_KIND_2_ION;
 					}
-					if (bullectKind == 5)
+					if (bullectKind == (int)BulletKind.BULLET_KIND_2_ION)
 					{
-						seatNum = 5;
+						kind = (int)BulletKind.BULLET_KIND_2_ION;
 					}
-					this.bullectKind = SetBulType (seatNum);
+					this.bullectKind = SetBulType (kind);
 				}
 				break;
 			case 1:
 				{
-					int seatNum = 3;
-					if (bullectKind == 5)
+					int kind = (int)BulletKind.BULLET_KIND_4_NORMAL;
+					if (bullectKind == (int)BulletKind.BULLET_KIND_2_ION)
 					{
-						seatNum = 7;
+						kind = (int)BulletKind.BULLET_KIND_4_ION;
 					}
-					if (bullectKind == 7)
+					if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION)
 					{
-						seatNum = 7;
+						kind = (int)BulletKind.BULLET_KIND_4_ION;
 					}
-					this.bullectKind = SetBulType (seatNum);
+					this.bullectKind = SetBulType (kind);
 				}
 				break;
 			case 2:
@@ -441,28 +441,28 @@ namespace BelveNia
 		{
 			int realKind=0;
 			switch (kind) {
-			case 0:
-			case 1:
+			case (int)BulletKind.BULLET_KIND_1_NORMAL:
+			case (int)BulletKind.BULLET_KIND_2_NORMAL:
 				{
-					realKind = 1;
+					realKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
 				}
 				break;
-			case 2:
-			case 3:
+			case (int)BulletKind.BULLET_KIND_3_NORMAL:
+			case (int)BulletKind.BULLET_KIND_4_NORMAL:
 				{
-					realKind = 3;
+					realKind = (int)BulletKind.BULLET_KIND_4_NORMAL;
 				}
 				break;
-			case 4:
-			case 5:
+			case (int)BulletKind.BULLET_KIND_1_ION:
+			case (int)BulletKind.BULLET_KIND_2_ION:
 				{
-					realKind = 5;
+					realKind = (int)BulletKind.BULLET_KIND_2_ION;
 				}
 				break;
-			case 6:
-			case 7:
+			case (int)BulletKind.BULLET_KIND_3_ION:
+			case (int)BulletKind.BULLET_KIND_4_ION:
 				{
-					realKind = 7;
+					realKind = (int)BulletKind.BULLET_KIND_4_ION;
 				}
 				break;
 			}

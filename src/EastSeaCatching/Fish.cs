@@ -36,7 +36,7 @@ namespace EastSeaCatching
 			// Kind 30 is the red variant of another kind, so the prefab comes from fish_kind_ex[0]
 			// while kind keeps 30.
 			int type = tr.fish_kind;
-			if (tr.fish_kind == 30) {
+			if (tr.fish_kind == (int)FishType.FISH_TIAN_YU) {
 				type = tr.fish_kind_ex[0];
 			}
 
@@ -58,7 +58,7 @@ namespace EastSeaCatching
 			fish.tempEffectId = fish.effectId;
 			fish.isDead = false;
 			//	如果是红鱼
-			if(tr.fish_kind == 30){
+			if(tr.fish_kind == (int)FishType.FISH_TIAN_YU){
 				fish.transform.Find ("obj").GetComponent<SpriteRenderer> ().color = Color.red;
 				fish.effectId = 3;
 			}
@@ -93,7 +93,7 @@ namespace EastSeaCatching
                 parent = FishGameScene.instance.fishList;
 
             int fishType = type;
-            if (type == 30)
+            if (type == (int)FishType.FISH_TIAN_YU)
                 fishType = exType;
 
             Transform tr = ResourcesLoader.instance.LoadFish(fishType, FishGameScene.instance.fishList).GetComponent<Transform>();
@@ -138,7 +138,7 @@ namespace EastSeaCatching
 		}
 
 		void SetRedFish(){
-			if (kind == 30) {
+			if (kind == (int)FishType.FISH_TIAN_YU) {
 				transform.Find ("obj").GetComponent<SpriteRenderer> ().color = Color.red;
 				effectId = 3;
 			}

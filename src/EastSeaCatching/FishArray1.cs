@@ -73,7 +73,7 @@ public class FishArray1 : FishArrayBase {
 		fish.transform.localEulerAngles=new Vector3(180f,90f,0);
 		fish.fishId=tempId;
 		FishManager.instance.AddFish(fish);
-		if(tempFishKindId==30){
+		if(tempFishKindId==(int)FishType.FISH_TIAN_YU){
 			fish.transform.Find("obj").GetComponent<SpriteRenderer>().color=Color.red;
 		}
 	}
@@ -113,7 +113,7 @@ public class FishArray1 : FishArrayBase {
 
 		// Kind 30 is never taken as the formation type; the next entry's kind is used instead.
 		fishType=data.fish_kind[0];
-		if(fishType==30){
+		if(fishType==(int)FishType.FISH_TIAN_YU){
 			fishType=data.fish_kind[1];
 		}
 

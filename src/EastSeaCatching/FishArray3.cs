@@ -44,7 +44,7 @@ public class FishArray3 : FishArrayBase {
 		if(fish==null)
 			return;
 		// Kind 30 fish are tinted red to stand out in the ring.
-		if(tempFishKindId==30){
+		if(tempFishKindId==(int)FishType.FISH_TIAN_YU){
 			fish.transform.Find("obj").GetComponent<SpriteRenderer>().color=Color.red;
 		}
 		parent.transform.localEulerAngles=Vector3.zero;
@@ -65,7 +65,7 @@ public class FishArray3 : FishArrayBase {
 		Fish fish=Fish.GetInstance(tempId,tempFishKindId,about,ftype,null);
 		if(fish==null)
 			return;
-		if(tempFishKindId==30){
+		if(tempFishKindId==(int)FishType.FISH_TIAN_YU){
 			fish.transform.Find("obj").GetComponent<SpriteRenderer>().color=Color.red;
 		}
 		parent.transform.localEulerAngles=Vector3.zero;
@@ -124,7 +124,7 @@ public class FishArray3 : FishArrayBase {
 	//先判断鱼种是不是30如果是30则说明是圆点鱼。应该select下一条鱼的鱼种做为这条鱼的shuxing
 	int GetFishType(int i)
 	{
-		if(sceneData.fish_kind[i]==30)
+		if(sceneData.fish_kind[i]==(int)FishType.FISH_TIAN_YU)
 			i++;
 		return sceneData.fish_kind[i];
 	}

@@ -39,7 +39,7 @@ namespace EastSeaCatching
             Fish fish = Fish.GetInstance(fishid,fishkindid, Vector3.zero, 0, point0);
             if (fish == null)
                 return;
-            if (fishkindid == 30)
+            if (fishkindid == (int)FishType.FISH_TIAN_YU)
             {
                 fish.transform.Find("obj").GetComponent<SpriteRenderer>().color = Color.red;
             }

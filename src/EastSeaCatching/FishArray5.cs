@@ -54,7 +54,7 @@ namespace EastSeaCatching
             if (fish == null)
                 return;
             parent.localEulerAngles = Vector3.zero;
-            if (fishkindid == 30)
+            if (fishkindid == (int)FishType.FISH_TIAN_YU)
             {
                 fish.transform.Find("obj").GetComponent<SpriteRenderer>().color = Color.red;
             }
@@ -137,7 +137,7 @@ namespace EastSeaCatching
         {
             //获取某个位置的鱼类型
             //type30不能编队
-            if (sceneData.fish_kind[i] == 30)
+            if (sceneData.fish_kind[i] == (int)FishType.FISH_TIAN_YU)
                 i++;
             return sceneData.fish_kind[i];
         }

@@ -261,7 +261,7 @@ namespace EastSeaCatching
             }
 
             Fish f;
-            if (type == 30)
+            if (type == (int)FishType.FISH_TIAN_YU)
             {
                 f = Fish.GetInstance(0, atType, lockedFishUI.position,0, lockedFishUI.Find("fish"));
                 f.transform.Find("obj").GetComponent<SpriteRenderer>().color = Color.red;

@@ -23,7 +23,7 @@ namespace Fisherman3D
         public Text bulletNumberLable;
         [HideInInspector]
         public GunPlatform plat;
-        private int bullectKind = 1;
+        private int bullectKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
 
         public int gunType = 0;//0为普通炮 1是能力炮
 
@@ -271,13 +271,13 @@ namespace Fisherman3D
         public void SetSuperPower()
         {
             Debug.LogError("能力炮");
-            if (bullectKind == 1)
+            if (bullectKind == (int)BulletKind.BULLET_KIND_2_NORMAL)
             {
-                bullectKind = 5;
+                bullectKind = (int)BulletKind.BULLET_KIND_2_ION;
             }
             else
             {
-                bullectKind = 7;
+                bullectKind = (int)BulletKind.BULLET_KIND_4_ION;
             }
             SetBulType(bullectKind);
 
@@ -289,14 +289,14 @@ namespace Fisherman3D
         /// </summary>
         public void CancleSuperPower()
         {
-            if (bullectKind == 7)
+            if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION)
             {
-                bullectKind = 3;
+                bullectKind = (int)BulletKind.BULLET_KIND_4_NORMAL;
             }
             else
             {
 
-                bullectKind = 1;
+                bullectKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
             }
             SetBulType(bullectKind);
         }
@@ -311,22 +311,22 @@ namespace Fisherman3D
             {
                 case 0:
                     {
-                        int t = 1;
-                        if (bullectKind == 7)
+                        int kind = (int)BulletKind.BULLET_KIND_2_NORMAL;
+                        if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION)
                         {
-                            t = 5;
+                            kind = (int)BulletKind.BULLET_KIND_2_ION;
                         }
-                        SetBulType(t);
+                        SetBulType(kind);
                     }
                     break;
                 case 1:
                     {
-                        int t = 3;
-                        if (bullectKind == 5)
+                        int kind = (int)BulletKind.BULLET_KIND_4_NORMAL;
+                        if (bullectKind == (int)BulletKind.BULLET_KIND_2_ION)
                         {
-                            t = 7;
+                            kind = (int)BulletKind.BULLET_KIND_4_ION;
                         }
-                        SetBulType(t);
+                        SetBulType(kind);
                     }
                     break;
                 case 2:
@@ -346,21 +346,21 @@ namespace Fisherman3D
         {
             switch (kind)
             {
-                case 0:
-                case 1:
-                    bullectKind = 1;
+                case (int)BulletKind.BULLET_KIND_1_NORMAL:
+                case (int)BulletKind.BULLET_KIND_2_NORMAL:
+                    bullectKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
                     break;
-                case 2:
-                case 3:
-                    bullectKind = 3;
+                case (int)BulletKind.BULLET_KIND_3_NORMAL:
+                case (int)BulletKind.BULLET_KIND_4_NORMAL:
+                    bullectKind = (int)BulletKind.BULLET_KIND_4_NORMAL;
                     break;
-                case 4:
-                case 5:
-                    bullectKind = 5;
+                case (int)BulletKind.BULLET_KIND_1_ION:
+                case (int)BulletKind.BULLET_KIND_2_ION:
+                    bullectKind = (int)BulletKind.BULLET_KIND_2_ION;
                     break;
-                case 6:
-                case 7:
-                    bullectKind = 7;
+                case (int)BulletKind.BULLET_KIND_3_ION:
+                case (int)BulletKind.BULLET_KIND_4_ION:
+                    bullectKind = (int)BulletKind.BULLET_KIND_4_ION;
                     break;
             }
 

@@ -364,13 +364,13 @@ namespace WuKongWithSeaEx
             superpower = true;
             // Super power maps the normal kinds to their powered forms (1 to 5, 3 to 7);
             // CancleSuperPower does the reverse.
-            if (bullectKind == 1)
+            if (bullectKind == (int)BulletKind.BULLET_KIND_2_NORMAL)
             {
-                bullectKind = 5;
+                bullectKind = (int)BulletKind.BULLET_KIND_2_ION;
             }
-            else if (bullectKind == 3)
+            else if (bullectKind == (int)BulletKind.BULLET_KIND_4_NORMAL)
             {
-                bullectKind = 7;
+                bullectKind = (int)BulletKind.BULLET_KIND_4_ION;
             }
             bullectKind = SetBulType(bullectKind);
         }
@@ -384,13 +384,13 @@ namespace WuKongWithSeaEx
             }
             platform.SetSuperPower(false);
             superpower = false;
-            if (bullectKind == 7)
+            if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION)
             {
-                bullectKind = 3;
+                bullectKind = (int)BulletKind.BULLET_KIND_4_NORMAL;
             }
-            else if (bullectKind == 5)
+            else if (bullectKind == (int)BulletKind.BULLET_KIND_2_ION)
             {
-                bullectKind = 1;
+                bullectKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
             }
             bullectKind = SetBulType(bullectKind);
         }
@@ -431,26 +431,26 @@ namespace WuKongWithSeaEx
             switch (type)
             {
                 case 0:
-                    int kind = 1;
-                    if (bullectKind == 7)
+                    int kind = (int)BulletKind.BULLET_KIND_2_NORMAL;
+                    if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION)
                     {
-                        kind = 5;
+                        kind = (int)BulletKind.BULLET_KIND_2_ION;
                     }
-                    if (bullectKind == 5)
+                    if (bullectKind == (int)BulletKind.BULLET_KIND_2_ION)
                     {
-                        kind = 5;
+                        kind = (int)BulletKind.BULLET_KIND_2_ION;
                     }
                     bullectKind = SetBulType(kind);
                     break;
                 case 1:
-                    kind = 3;
-                    if (bullectKind == 5)
+                    kind = (int)BulletKind.BULLET_KIND_4_NORMAL;
+                    if (bullectKind == (int)BulletKind.BULLET_KIND_2_ION)
                     {
-                        kind = 7;
+                        kind = (int)BulletKind.BULLET_KIND_4_ION;
                     }
-                    if (bullectKind == 7)
+                    if (bullectKind == (int)BulletKind.BULLET_KIND_4_ION)
                     {
-                        kind = 7;
+                        kind = (int)BulletKind.BULLET_KIND_4_ION;
                     }
                     bullectKind = SetBulType(kind);
                     break;
@@ -468,21 +468,21 @@ namespace WuKongWithSeaEx
             int realKind = 0;
             switch (kind)
             {
-                case 0:
-                case 1:
-                    realKind = 1;
+                case (int)BulletKind.BULLET_KIND_1_NORMAL:
+                case (int)BulletKind.BULLET_KIND_2_NORMAL:
+                    realKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
                     break;
-                case 2:
-                case 3:
-                    realKind = 3;
+                case (int)BulletKind.BULLET_KIND_3_NORMAL:
+                case (int)BulletKind.BULLET_KIND_4_NORMAL:
+                    realKind = (int)BulletKind.BULLET_KIND_4_NORMAL;
                     break;
-                case 4:
-                case 5:
-                    realKind = 5;
+                case (int)BulletKind.BULLET_KIND_1_ION:
+                case (int)BulletKind.BULLET_KIND_2_ION:
+                    realKind = (int)BulletKind.BULLET_KIND_2_ION;
                     break;
-                case 6:
-                case 7:
-                    realKind = 7;
+                case (int)BulletKind.BULLET_KIND_3_ION:
+                case (int)BulletKind.BULLET_KIND_4_ION:
+                    realKind = (int)BulletKind.BULLET_KIND_4_ION;
                     break;
             }
             return realKind;
@@ -490,7 +490,7 @@ namespace WuKongWithSeaEx
 
         //是否超能力
         private bool superpower = false;
-        int bullectKind = 1;
+        int bullectKind = (int)BulletKind.BULLET_KIND_2_NORMAL;
         //一直跟踪鱼
         void LookAtFish()
         {
