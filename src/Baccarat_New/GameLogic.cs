@@ -965,7 +965,7 @@ namespace Baccarat_New
         {
             switch (bAssistantID)
             {
-                case 100:
+                case BJL_ProtocolID.S_C_FREE:
                     {
                         Free freedata = new Free();
                         // 100000 is added to message IDs so the debug log can tell them apart from
@@ -978,7 +978,7 @@ namespace Baccarat_New
                         this.PushEvent(freeEvent);
                         break;
                     }
-                case 101:
+                case BJL_ProtocolID.S_C_BETING:
                     {
                         Bet bet = new Bet();
                         this.DebugShow(bAssistantID + 100000, data.Length, bet.GetType());
@@ -987,7 +987,7 @@ namespace Baccarat_New
                         this.PushEvent(ev);
                         break;
                     }
-                case 102:
+                case BJL_ProtocolID.S_C_DEING:
                     {
                         Deing deing;
                         deing = new Deing();
@@ -997,7 +997,7 @@ namespace Baccarat_New
                         this.PushEvent(ev);
                         break;
                     }
-                case 105:
+                case BJL_ProtocolID.S_C_SETTLE:
                     {
                         SettleData data_settle;
                         data_settle = new SettleData();
@@ -1017,7 +1017,7 @@ namespace Baccarat_New
                 // Confirmations are not pushed as events one by one. They are queued in BetPools
                 // so many bets arriving close together can be rendered in batches, for example
                 // through USER_BET_EVENT, which takes a list.
-                case 93://下注成功
+                case BJL_ProtocolID.S_C_XIA_ZHU_RESULT://下注成功
                     {
                         UserBetResult Bt_Result = new UserBetResult();
                         this.DebugShow(bAssistantID + 100000, data.Length, Bt_Result.GetType());
@@ -1059,7 +1059,7 @@ namespace Baccarat_New
         {
             // Bets are sent as message 92. The outcome arrives as 93 on success, queued in
             // BetPools, or 94 on failure, pushed as an error event.
-            base.SendData(92,data);
+            base.SendData(BJL_ProtocolID.C_S_XIA_ZHU,data);
         }
 
         protected override void dealPlayerDataSelf(RoomInterface.RoomPlayer user)

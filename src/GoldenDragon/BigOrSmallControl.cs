@@ -186,7 +186,7 @@ namespace GoldenDragon
             HideBetButtons();
             CMD_C_DaXiaoStart card = new CMD_C_DaXiaoStart();
             card.iMaxOrOther = betNum;
-            GameLogicTable.Instance.SendData(92, card);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_DAXIAO_RESULT, card);
         }
         #endregion
         void Update()

@@ -104,7 +104,7 @@ namespace GoldenDragon
             // event on EventCenter. Any other ID is ignored.
             switch (bAssistantID)
             {
-                case 51:
+                case ProtocolID.ASS_S_GAME_BEGIN:
                     // The new struct only supplies the type to BytesToStruct, and its return value
                     // replaces it. The later cases follow the same pattern.
                     CMD_S_GameBegin gameBegin = new CMD_S_GameBegin();
@@ -113,14 +113,14 @@ namespace GoldenDragon
                     GameBegin beginResult = new GameBegin(gameBegin);
                     HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(beginResult);
                     break;
-                case 62:
+                case ProtocolID.ASS_S_ROLL_RESULT:
                     CMD_S_TypeScroll gameOpen = new CMD_S_TypeScroll();
                     gameOpen = (CMD_S_TypeScroll)HNNetToolKit.Instance.BytesToStruct(data, gameOpen.GetType());
                     GameRollResultBack rollResult = new GameRollResultBack(gameOpen);
                     HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(rollResult);
 
                     break;
-                case 72:
+                case ProtocolID.ASS_S_SMALLGAME_RESULT:
                     {
                         CMD_S_DaXioRelult gameBibei = new CMD_S_DaXioRelult();
                         gameBibei = (CMD_S_DaXioRelult)HNNetToolKit.Instance.BytesToStruct(data, gameBibei.GetType());
@@ -138,7 +138,7 @@ namespace GoldenDragon
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(pondResult);
                     }
                     break;
-                case 65:
+                case ProtocolID.S_C_MSG_STORE:
                     {
                         CMD_S_STOREMSG cMD_S_STOREMSG = new CMD_S_STOREMSG();
                         cMD_S_STOREMSG = (CMD_S_STOREMSG)HNNetToolKit.Instance.BytesToStruct(data, cMD_S_STOREMSG.GetType());
@@ -148,7 +148,7 @@ namespace GoldenDragon
                     break;
                 // The settings confirmation carries no struct. The popup goes through Loom because
                 // Unity UI may only be touched on the main thread.
-                case 64:
+                case ProtocolID.S_C_MSG_SETTING:
                     Loom.DispatchToMainThread(() =>
                     {
                         PopMessageView.Instance.ShowPopMessage("设置成功!");

@@ -119,7 +119,7 @@ namespace GoldenDragon
             startRoll.byBeiShu = HNSingleton<GameConfig>.Instance.BetMultiple;
             // The line count is sent as a byte; it stays within 1 to 25.
             startRoll.byLines = (byte)HNSingleton<GameConfig>.Instance.BetLineNum;
-            GameLogicTable.Instance.SendData(82u, startRoll);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_START_ROLL, startRoll);
             
             // Stop becomes available as soon as the request is sent, before the result arrives.
             SetStop(false);

@@ -561,17 +561,17 @@ namespace HundredBeef
         /// </summary>
         public void SuperSet(TagSuperSet node)
         {
-            SendData(121u, node);
+            SendData(ProtocolID.ASS_SUPER_SET, node);
         }
 
         public void ApplyToRanker(SHANG_ZHUANG node)
         {
-            SendData(131u, node);
+            SendData(ProtocolID.ASS_SHANG_ZHUANG, node);
         }
 
         public void PlayerBet(TagXiaZhu node)
         {
-            SendData(130u, node);
+            SendData(ProtocolID.ASS_XIA_ZHU, node);
         }
 
         /// <summary>
@@ -580,17 +580,17 @@ namespace HundredBeef
         /// </summary>
         public void OpenBank(MSG_GR_OpenBank node)
         {
-            SendData(107u, 8u, node);
+            SendData(107u, ProtocolID.C_S_OPEN_BANK, node);
         }
 
         public void CheckIn(MSG_GR_CheckIn node)
         {
-            SendData(107u, 11u, node);
+            SendData(107u, ProtocolID.C_S_CHECK_IN, node);
         }
 
         public void CheckOut(MSG_GR_CheckOut node)
         {
-            SendData(107u, 9u, node);
+            SendData(107u, ProtocolID.C_S_CHECK_OUT, node);
         }
     }
 }

@@ -58,7 +58,7 @@ namespace VelveVia{
 			// betType, so betType must index inside iBetValue.
 			if (itype != 11 && itype != 12)
 				xz.iNoteNum = GameConfig.Instance.iBetValue[(int)betType];
-			GameLogicTable.Instance.SendData(61, xz);
+			GameLogicTable.Instance.SendData(ProtocolID.ASS_XIAZHU_RESULT, xz);
 		}
 
 		/// <summary>

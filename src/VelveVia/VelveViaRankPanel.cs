@@ -146,7 +146,7 @@ namespace VelveVia
             CMD_S_PondRankList data;
             data = new CMD_S_PondRankList();
             data.UserId = 1;
-            GameLogicTable.Instance.SendData(120u, data);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_PondRankList, data);
         }
         #endregion
 
