@@ -62,7 +62,7 @@ namespace ColorFul
             CMD_C_StartRoll data = new CMD_C_StartRoll();
             // The request carries only the current multiple. The line count is not sent.
             data.byDeposit = GameConfig.Instance.BetMultiple;
-            GameLogicTable.Instance.SendData(82u, data);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_START_ROLL, data);
             Debug.Log("Send！");
         }
 

@@ -88,7 +88,7 @@ namespace ColorFul
             switch (bAssistantID)
             {
                 // No size check is made here before BytesToStruct, unlike the table-state path.
-                case 51:
+                case ProtocolID.ASS_S_GAME_BEGIN:
                     {
                         CMD_S_GameBegin ret = new CMD_S_GameBegin();
                         ret = (CMD_S_GameBegin)HNNetToolKit.Instance.BytesToStruct(data, ret.GetType());
@@ -97,7 +97,7 @@ namespace ColorFul
                     }
                     break;
 
-                case 62:
+                case ProtocolID.ASS_S_ROLL_RESULT:
                     {
                         CMD_S_TypeScroll ret = new CMD_S_TypeScroll();
                         ret = (CMD_S_TypeScroll)HNNetToolKit.Instance.BytesToStruct(data, ret.GetType());
@@ -106,7 +106,7 @@ namespace ColorFul
                     }
                     break;
 
-                case 66:
+                case ProtocolID.ASS_S_MSG_ADD_BeiShu:
                     {
                         CMD_S_ADD_BeiShu ret = new CMD_S_ADD_BeiShu();
                         ret = (CMD_S_ADD_BeiShu)HNNetToolKit.Instance.BytesToStruct(data, ret.GetType());
@@ -115,7 +115,7 @@ namespace ColorFul
                     }
                     break;
 
-                case 3:
+                case ProtocolID.ASS_GR_Desk_UserInfo_Join:
                     {
                         MSG_GP_Desk_UserData ret = new MSG_GP_Desk_UserData();
                         ret = (MSG_GP_Desk_UserData)HNNetToolKit.Instance.BytesToStruct(data,
@@ -125,7 +125,7 @@ namespace ColorFul
                     }
                     break;
 
-                case 101:
+                case ProtocolID.ASS_S_Win_Update_UserMoney:
                     {
                         CMD_S_Update_UserMoney ret = new CMD_S_Update_UserMoney();
                         ret = (CMD_S_Update_UserMoney)HNNetToolKit.Instance.BytesToStruct(data, ret.GetType());

@@ -105,7 +105,7 @@ namespace FiveBlessing
             CMD_S_Pond_Rank_List cmd = new CMD_S_Pond_Rank_List();
             // Value sent with command 100 to ask the server for the jackpot ranking list.
             cmd.byStation = 1;
-            GameLogicTable.Instance.SendData(100, cmd);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_S_Win_User_Pond_List, cmd);
         }
 
         /// <summary>

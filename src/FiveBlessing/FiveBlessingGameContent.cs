@@ -68,7 +68,7 @@ namespace FiveBlessing
 
             msg.iRequestSation = requestState;
             // The start-roll request is sent as command 82.
-            GameLogicTable.Instance.SendData(82, msg);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_START_ROLL, msg);
             Debug.Log("Send！");
         }
 

@@ -527,7 +527,7 @@ namespace Forest
                     }
                     break;
             }
-            GameLogicTable.Instance.SendData(63u, data);   //选择游戏类型
+            GameLogicTable.Instance.SendData(ProtocolDefine.T_C_S_SUPERCONTROL, data);   //选择游戏类型
         }
 
         public void SaveStoreValue(string text)
@@ -569,7 +569,7 @@ namespace Forest
             C_S_Jackpots data = new C_S_Jackpots();
             data.i64Jackpots = StoreValue;
             data.iAttenuation = DampingValue;
-            GameLogicTable.Instance.SendData(67u, data);
+            GameLogicTable.Instance.SendData(ProtocolDefine.C_S_SET_JACKPOTS, data);
         }
 
         public void SetStore()
@@ -611,7 +611,7 @@ namespace Forest
             {
                 data.byDeskStation = (byte)(UserDeskStation);
             }
-            GameLogicTable.Instance.SendData(68u, data);
+            GameLogicTable.Instance.SendData(ProtocolDefine.C_S_GET_USER_BET_MONEY, data);
         }
 
         public void UpdateAllInfo()
@@ -619,7 +619,7 @@ namespace Forest
             C_S_GetAllInfor data = new C_S_GetAllInfor();
             data.byGetMode = selectModel;
             data.bOpenSuperFlag = 1;
-            GameLogicTable.Instance.SendData(69u, data);
+            GameLogicTable.Instance.SendData(ProtocolDefine.C_S_GET_ALL_INFOR, data);
         }
 
         public void UpdateSetAllInfo()
@@ -657,7 +657,7 @@ namespace Forest
             C_S_GetAllInfor data = new C_S_GetAllInfor();
             data.byGetMode = selectModel;
             data.bOpenSuperFlag = 0;
-            GameLogicTable.Instance.SendData(69u, data);
+            GameLogicTable.Instance.SendData(ProtocolDefine.C_S_GET_ALL_INFOR, data);
         }
 
         public void UnEnable()

@@ -28,7 +28,7 @@ namespace Forest
                 da.byArea[i] = (byte)Toolkit.Instance.ToAreaCode(item.animal, item.colortype);
             }
 
-            GameLogicTable.Instance.SendData(63u, da);
+            GameLogicTable.Instance.SendData(ProtocolDefine.T_C_S_SUPERCONTROL, da);
             Close();
         }
 

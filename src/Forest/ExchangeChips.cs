@@ -77,7 +77,7 @@ namespace Forest
             T_CSC_Exchange gmReady = new T_CSC_Exchange();
             gmReady.iNote = mychip;
             gameObject.SetActive(false);
-            GameLogicTable.Instance.SendData(60u, gmReady);
+            GameLogicTable.Instance.SendData(ProtocolDefine.ASS_EXCHANGE, gmReady);
             GameResource.Instance.PlayUISelect();
         }
         #region inputfield offdel

@@ -90,7 +90,7 @@ namespace Forest
             {
                 // The request is sent with message id 60. The panel then closes, and reopening it
                 // resets the slider through OnEnable.
-                GameLogicTable.Instance.SendData(60u, data);
+                GameLogicTable.Instance.SendData(ProtocolDefine.ASS_EXCHANGE, data);
                 gameObject.SetActive(false);
             }
           else

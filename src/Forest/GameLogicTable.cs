@@ -226,7 +226,7 @@ namespace Forest
         {
             switch (bAssistantID)
             {
-                case 55://可以下注
+                case ProtocolDefine.ASS_BEGIN://可以下注
                     HNLogger.Log("网络消息，。。。开始下注!!!", "GameLogicTable", "ProcessGameLogic");
                     T_SC_NoticBetMsg notifymg = new T_SC_NoticBetMsg();
                     notifymg = (T_SC_NoticBetMsg)(HNNetToolKit.Instance.BytesToStruct(data, notifymg.GetType()));
@@ -235,7 +235,7 @@ namespace Forest
                     HNSingleton<Datacinfig>.Instance.IsReadyNextGame = true;
                     break;
 
-                case 57://下注之后返回的数据
+                case ProtocolDefine.ASS_XIAZHU_RESULT://下注之后返回的数据
                     T_SC_BetPackageResult betresult = new T_SC_BetPackageResult();
                     betresult = (T_SC_BetPackageResult)(HNNetToolKit.Instance.BytesToStruct(data, betresult.GetType()));
                     // The server's remaining chip count replaces the local one instead of being
@@ -253,7 +253,7 @@ namespace Forest
                     });
                     break;
 
-                case 70://下注错误
+                case ProtocolDefine.ASS_XIAZHU_RESULT_ERROR://下注错误
                     T_SC_BetPackageResult_Error bet_error = new T_SC_BetPackageResult_Error();
                     bet_error = (T_SC_BetPackageResult_Error)(HNNetToolKit.Instance.BytesToStruct(data, bet_error.GetType()));
                     Loom.DispatchToMainThread(() =>
@@ -264,7 +264,7 @@ namespace Forest
                     });
                     break;
 
-                case 58://游戏结果
+                case ProtocolDefine.ASS_PLAY_GAME://游戏结果
                     HNLogger.Log("网络消息，。。。转盘类型及结果,可以开始转动!!!", "GameLogicTable", "ProcessGameLogic");
                     T_SC_Result result_t = new T_SC_Result();
                     result_t = (T_SC_Result)(HNNetToolKit.Instance.BytesToStruct(data, result_t.GetType()));
@@ -318,7 +318,7 @@ namespace Forest
                     
                     break;
 
-                case 61:
+                case ProtocolDefine.ASS_EXCHANGE_RESULT:
                     T_CSC_Exchange_Result exchange = new T_CSC_Exchange_Result();
                     exchange = (T_CSC_Exchange_Result)(HNNetToolKit.Instance.BytesToStruct(data, exchange.GetType()));
                     // These values are written right away so the main-thread callback below reads
@@ -336,7 +336,7 @@ namespace Forest
                     });
                     break;
                 //超端
-                case 62://当前玩家是不是超端玩家
+                case ProtocolDefine.ASS_S_C_ISSUPER://当前玩家是不是超端玩家
                     T_S_C_IsSuper super = new T_S_C_IsSuper();
                     super = (T_S_C_IsSuper)(HNNetToolKit.Instance.BytesToStruct(data, super.GetType()));
                     // Only a flag of exactly 1 grants super-client status. Any other value clears
@@ -345,7 +345,7 @@ namespace Forest
                     HNLogger.Log("超端显示:" + HNSingleton<ReceiveData>.Instance.IsSuperClient);
                     break;
 
-                case 64://设置数值之后的操作result
+                case ProtocolDefine.T_S_C_SUPERCONTROL_RES://设置数值之后的操作result
                     S_C_SuperControlRes res = new S_C_SuperControlRes();
                     res = (S_C_SuperControlRes)(HNNetToolKit.Instance.BytesToStruct(data, res.GetType()));
                     String msg = string.Empty;
@@ -406,7 +406,7 @@ namespace Forest
 
                     break;
 
-                case 168:
+                case ProtocolDefine.S_C_GET_USER_BET_MONEY_RESULT:
                     S_C_SuperGetAllUserMoneyResult allInfos = new S_C_SuperGetAllUserMoneyResult();
                     allInfos = (S_C_SuperGetAllUserMoneyResult)(HNNetToolKit.Instance.BytesToStruct(data, allInfos.GetType()));
                     // Only the first 12 entries, one per betting area, are copied. Entries from
@@ -414,7 +414,7 @@ namespace Forest
                     Array.Copy(allInfos.i64Money, HNSingleton<ReceiveData>.Instance.OtherBet, 12);//不需要 12位置以后的数据
                     break;
 
-                case 167://设置奖池库存结果
+                case ProtocolDefine.S_C_SET_JACKPOTS_RESULT://设置奖池库存结果
                     S_C_JackpotsResult result = new S_C_JackpotsResult();
                     result = (S_C_JackpotsResult)(HNNetToolKit.Instance.BytesToStruct(data, result.GetType()));
                     String sendtips = null;
@@ -433,7 +433,7 @@ namespace Forest
                     });
                     break;
 
-                case 169:
+                case ProtocolDefine.C_S_GET_ALL_INFOR_RESULT:
                     S_C_GetAllInforResult infors = new S_C_GetAllInforResult();
                     infors = (S_C_GetAllInforResult)(HNNetToolKit.Instance.BytesToStruct(data, infors.GetType()));
                     Array.Copy(infors.i64Money, HNSingleton<ReceiveData>.Instance.OtherBet, 12);//不需要 12位置以后的数据
@@ -452,7 +452,7 @@ namespace Forest
                     });
                     break;
 
-                case 66://设置倍数返回
+                case ProtocolDefine.S_C_CHANGE_MULTIPLY://设置倍数返回
                     S_C_The_Multiply res1 = new S_C_The_Multiply();
                     res1 = (S_C_The_Multiply)(HNNetToolKit.Instance.BytesToStruct(data, res1.GetType()));
                     HNSingleton<ReceiveData>.Instance.SetMulplying(res1.iMultiply);

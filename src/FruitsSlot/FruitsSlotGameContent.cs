@@ -64,7 +64,7 @@ namespace FruitsSlot
             CMD_S_AddScore param = new CMD_S_AddScore();
             param.byDeskStation = (byte)1;
             param.isEnough = betType;
-            GameLogicTable.Instance.SendData(81u, param);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_ADD_NOTE, param);
         }
 
         public void RequestMostBet()
@@ -79,7 +79,7 @@ namespace FruitsSlot
             CMD_C_MaxBet param = new CMD_C_MaxBet();
             param.byDeskStation = (byte)1;
             // Only the command ID 90 is sent; param is built but not used as the payload.
-            GameLogicTable.Instance.SendData(90u);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_MAX_BET);
         }
 
         public void RequstGameBgein()
@@ -122,7 +122,7 @@ namespace FruitsSlot
             param.LineNum = HNSingleton<GameConfig>.Instance.BetLineNum;
             param.Straightbet = HNSingleton<GameConfig>.Instance.BetMultiple;
 
-            GameLogicTable.Instance.SendData(82u, param);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_START_ROLL, param);
             Debug.Log("Send！");
         }
 
@@ -261,7 +261,7 @@ namespace FruitsSlot
             {
                 CMD_CS_SyncData param = new CMD_CS_SyncData();
                 param.iBetBaseMoney = HNSingleton<GameConfig>.Instance.BetMultiple;
-                GameLogicTable.Instance.SendData(91u, param);
+                GameLogicTable.Instance.SendData(ProtocolID.ASS_C_SYNC_GAMEDATA, param);
             }
         }
 

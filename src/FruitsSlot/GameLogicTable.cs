@@ -99,7 +99,7 @@ namespace FruitsSlot
             // not listed fall to default and are ignored without any event.
             switch (bAssistantID)
             {
-                case 51:
+                case ProtocolID.ASS_S_GAME_BEGIN:
                     {
                         GameBegin_Data begin_Data = new GameBegin_Data();
                         begin_Data = (GameBegin_Data)HNNetToolKit.Instance.BytesToStruct(data, begin_Data.GetType());
@@ -107,7 +107,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameBegin);
                     }
                     break;
-                case 62:
+                case ProtocolID.ASS_S_ROLL_RESULT:
                     {
                         CMD_S_TypeScroll result_Data = new CMD_S_TypeScroll();
                         result_Data = (CMD_S_TypeScroll)HNNetToolKit.Instance.BytesToStruct(data, result_Data.GetType());
@@ -115,7 +115,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameResult);
                     }
                     break;
-                case 61:
+                case ProtocolID.ASS_S_ADD_NOTE_RESULT:
                     {
                         CMD_S_AddScore gameAdd_Data = new CMD_S_AddScore();
                         gameAdd_Data = (CMD_S_AddScore)HNNetToolKit.Instance.BytesToStruct(data, gameAdd_Data.GetType());
@@ -123,7 +123,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameAddResult);
                     }
                     break;
-                case 65:
+                case ProtocolID.ASS_S_GETSCORE_RESULT:
                     {
                         CMD_S_WinScore winScore_Data = new CMD_S_WinScore();
                         winScore_Data = (CMD_S_WinScore)HNNetToolKit.Instance.BytesToStruct(data, winScore_Data.GetType());
@@ -131,7 +131,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameWinResult);
                     }
                     break;
-                case 68:
+                case ProtocolID.ASS_S_FULL_LINE_RESULT:
                     {
                         // Codes 68 and 67 both decode as CMD_C_SelectLine but raise different
                         // events, full line and add line.
@@ -141,7 +141,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameFullLineResult);
                     }
                     break;
-                case 70:
+                case ProtocolID.ASS_S_MAX_BET_RESULT:
                     {
                         CMD_C_MaxBet gameMost_Data = new CMD_C_MaxBet();
                         gameMost_Data = (CMD_C_MaxBet)HNNetToolKit.Instance.BytesToStruct(data, gameMost_Data.GetType());
@@ -149,7 +149,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameMostResult);
                     }
                     break;
-                case 69:
+                case ProtocolID.ASS_S_RESET_RESULT:
                     {
                         CMD_C_Reset gameReset_Data = new CMD_C_Reset();
                         gameReset_Data = (CMD_C_Reset)HNNetToolKit.Instance.BytesToStruct(data, gameReset_Data.GetType());
@@ -157,7 +157,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameResetResult);
                     }
                     break;
-                case 67:
+                case ProtocolID.ASS_S_SELECT_LINE_RESULT:
                     {
                         CMD_C_SelectLine gameAddLine_Data = new CMD_C_SelectLine();
                         gameAddLine_Data = (CMD_C_SelectLine)HNNetToolKit.Instance.BytesToStruct(data, gameAddLine_Data.GetType());
@@ -165,7 +165,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameAddLineResult);
                     }
                     break;
-                case 63:
+                case ProtocolID.SUB_S_MALI_START:
                     {
                         CMD_S_MaLi gameMary_Data = new CMD_S_MaLi();
                         gameMary_Data = (CMD_S_MaLi)HNNetToolKit.Instance.BytesToStruct(data, gameMary_Data.GetType());
@@ -173,7 +173,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameMaryResult);
                     }
                     break;
-                case 91:
+                case ProtocolID.ASS_S_UPDATE_POND:
                     {
                         CMD_S_Pond pond_Data = new CMD_S_Pond();
                         pond_Data = (CMD_S_Pond)HNNetToolKit.Instance.BytesToStruct(data, pond_Data.GetType());
@@ -181,7 +181,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gamePondResult);
                     }
                     break; 
-                case 3:
+                case ProtocolID.ASS_GR_Desk_UserInfo_Join:
                     {
                         MSG_GP_Desk_UserData userdata = new MSG_GP_Desk_UserData();
                         userdata = (MSG_GP_Desk_UserData)HNNetToolKit.Instance.BytesToStruct(data, userdata.GetType());
@@ -195,7 +195,7 @@ namespace FruitsSlot
                         HNBehaviourSingleton<EventCenter>.Instance.TriggerEvent(gameUserJoinResult);
                     }    
                     break;
-                case 101:
+                case ProtocolID.ASS_S_Win_Update_UserMoney:
                     {
                         CMD_S_Update_UserMoney updateMoney = new CMD_S_Update_UserMoney();
                         updateMoney = (CMD_S_Update_UserMoney)HNNetToolKit.Instance.BytesToStruct(data, updateMoney.GetType());

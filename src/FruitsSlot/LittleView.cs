@@ -374,7 +374,7 @@ namespace FruitsSlot
         {
             LmInfo.LMGetScore = 0;
             // Clears the per-round score, then asks the server for the next round's result.
-            GameLogicTable.Instance.SendData(83u, new CMD_C_GetMaLi() { });
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_GET_MALI, new CMD_C_GetMaLi() { });
         }
         #endregion
 

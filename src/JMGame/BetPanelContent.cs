@@ -55,7 +55,7 @@ namespace JMGame
             note.NoteType = type;
             // Sent with assistant ID 52. The reply comes back through GameLogicTable as a
             // GameNoteResult.
-            GameLogicTable.Instance.SendData(52u, note);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_S_ADD_Note, note);
         }
 
         /// <summary>

@@ -90,13 +90,13 @@ namespace JMGame
             {
                 // 52 is the same ID that RequestBetInfo sends, so a bet request and its reply
                 // share this code.
-                case 52:
+                case ProtocolID.ASS_S_ADD_Note:
                     var Game_Note = new C_S_Game_Note();
                     Game_Note = (C_S_Game_Note)HNNetToolKit.Instance.BytesToStruct(data, Game_Note.GetType());
                     var note = new GameNoteResult(Game_Note);
                     HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(note);
                     break;
-                case 53:
+                case ProtocolID.ASS_S_Game_Result:
                     var Game_Result = new S_C_Game_Result();
                     Game_Result = (S_C_Game_Result)HNNetToolKit.Instance.BytesToStruct(data, Game_Result.GetType());
                     var result = new GamePlayResult(Game_Result);

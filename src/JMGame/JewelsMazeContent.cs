@@ -38,7 +38,7 @@ namespace JMGame
         {
             C_S_Game_Begin data = new C_S_Game_Begin();
             data.nKindNote = notes;
-            GameLogicTable.Instance.SendData(51u, data);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_S_GAME_BEGIN, data);
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace MoreWealthMoreLuck
         {
             CMD_C_ADD_BeiShu startGame = new CMD_C_ADD_BeiShu();
             startGame.iAdd = iAdd;
-            GameLogicTable.Instance.SendData(66, startGame);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_S_MSG_ADD_BeiShu, startGame);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace MoreWealthMoreLuck
         {
             CMD_C_StartRoll startGame = new CMD_C_StartRoll();
             startGame.Byte = 1;
-            GameLogicTable.Instance.SendData(82, startGame);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_C_START_ROLL, startGame);
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace MoreWealthMoreLuck
                 CMD_C_SyncGameData sgd = new CMD_C_SyncGameData();
                 sgd.iBaseMultipler = GameConfig.Instance.BetMultiple;
 
-                GameLogicTable.Instance.SendData(96, sgd);
+                GameLogicTable.Instance.SendData(ProtocolID.ASS_C_SYNC_GAMEDATA, sgd);
             }
         }
         void GamePondFun(IEvent evt)

@@ -232,7 +232,7 @@ namespace MoreWealthMoreLuck
 	    private void RequestRankList()
 	    {
             CMD_S_Pond_Rank_List _data = new CMD_S_Pond_Rank_List { byStation = (byte)1 };
-            GameLogicTable.Instance.SendData(100u, _data);
+            GameLogicTable.Instance.SendData(ProtocolID.ASS_S_Win_User_Pond_List, _data);
 
 	    }
         #region 事件处理

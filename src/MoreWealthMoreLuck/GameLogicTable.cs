@@ -88,7 +88,7 @@ namespace MoreWealthMoreLuck
         {
             switch (bAssistantID)
             {
-                case 51:
+                case ProtocolID.ASS_S_GAME_BEGIN:
                     {
                         CMD_S_GameBegin startGame = new CMD_S_GameBegin();
                         startGame = (CMD_S_GameBegin)HNNetToolKit.Instance.BytesToStruct(data, startGame.GetType());
@@ -96,7 +96,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(gb);
                     }
                     break;
-                case 62:
+                case ProtocolID.ASS_S_ROLL_RESULT:
                     {
                         CMD_S_TypeScroll CMD_RESULT = new CMD_S_TypeScroll();
                         CMD_RESULT = (CMD_S_TypeScroll)HNNetToolKit.Instance.BytesToStruct(data, CMD_RESULT.GetType());
@@ -104,7 +104,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(grrb);
                     }
                     break;
-                case 72:
+                case ProtocolID.ASS_S_SMALLGAME_RESULT:
                     {
                         CMD_S_DaXioRelult CMD_RESULT = new CMD_S_DaXioRelult();
                         CMD_RESULT = (CMD_S_DaXioRelult)HNNetToolKit.Instance.BytesToStruct(data, CMD_RESULT.GetType());
@@ -112,7 +112,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(gbrb);
                     }
                     break;
-                case 83:
+                case ProtocolID.ASS_S_UPDATE_POND:
                     {
                         CMD_S_Pond CMD_POND = new CMD_S_Pond();
                         CMD_POND = (CMD_S_Pond)HNNetToolKit.Instance.BytesToStruct(data, CMD_POND.GetType());
@@ -120,7 +120,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(gpr);
                     }
                     break;
-                case 65:
+                case ProtocolID.S_C_MSG_STORE:
                     {
                         CMD_S_STOREMSG CMD_STOCK = new CMD_S_STOREMSG();
                         CMD_STOCK = (CMD_S_STOREMSG)HNNetToolKit.Instance.BytesToStruct(data, CMD_STOCK.GetType());
@@ -128,7 +128,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(gsr);
                     }
                     break;
-                case 64:
+                case ProtocolID.S_C_MSG_SETTING:
                     {
                         // Shows the popup through the main-thread dispatcher, because this handler
                         // can run off Unity's main thread.
@@ -138,7 +138,7 @@ namespace MoreWealthMoreLuck
                         }, false, true);
                     }
                     break;
-                case 66:
+                case ProtocolID.ASS_S_MSG_ADD_BeiShu:
                     {
                         CMD_S_ADD_BeiShu CMD_BETSHU = new CMD_S_ADD_BeiShu();
                         CMD_BETSHU = (CMD_S_ADD_BeiShu)HNNetToolKit.Instance.BytesToStruct(data, CMD_BETSHU.GetType());
@@ -146,7 +146,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(gabr);
                     }
                     break;
-                case 3:
+                case ProtocolID.ASS_GR_Desk_UserInfo_Join:
                     {
                         MSG_GP_Desk_UserData CMD_BETSHU = new MSG_GP_Desk_UserData();
                         CMD_BETSHU = (MSG_GP_Desk_UserData)HNNetToolKit.Instance.BytesToStruct(data, CMD_BETSHU.GetType());
@@ -154,7 +154,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(gabr);
                     }
                     break;
-                case 67:
+                case ProtocolID.ASS_S_Win_User_Pond:
                     {
                         CMD_S_Pond_Win_User CMD_USER = new CMD_S_Pond_Win_User();
                         CMD_USER = (CMD_S_Pond_Win_User)HNNetToolKit.Instance.BytesToStruct(data, CMD_USER.GetType());
@@ -162,7 +162,7 @@ namespace MoreWealthMoreLuck
                         HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(gabr);
                     }
                     break;
-                case 100:
+                case ProtocolID.ASS_S_Win_User_Pond_List:
                     {
                         CMD_S_Pond_Win_User CMD_USER = new CMD_S_Pond_Win_User();
                         CMD_USER = (CMD_S_Pond_Win_User)HNNetToolKit.Instance.BytesToStruct(data, CMD_USER.GetType());
@@ -175,7 +175,7 @@ namespace MoreWealthMoreLuck
                         PushEvent(gabr);
                     }
                     break;
-                case 101:
+                case ProtocolID.ASS_S_Win_Update_UserMoney:
                     {
                         CMD_S_Update_UserMoney CMD_USER = new CMD_S_Update_UserMoney();
                         CMD_USER = (CMD_S_Update_UserMoney)HNNetToolKit.Instance.BytesToStruct(data, CMD_USER.GetType());

@@ -147,7 +147,7 @@ namespace RFB
         {
             switch (bAssistantID)
             {
-                case 100://空闲
+                case RFB_ProtocolID.S_C_FREE://空闲
                     {
                         S_C_Free x = new S_C_Free();
                         // Live messages are decoded without the size check used for reconnect
@@ -157,7 +157,7 @@ namespace RFB
                         PushEvent(eve);
                     }
                     break;
-                case 101://开始下注
+                case RFB_ProtocolID.S_C_BET://开始下注
                     {
                         S_C_Bet x = new S_C_Bet();
                         x = (S_C_Bet)HNNetToolKit.Instance.BytesToStruct(data, x.GetType());
@@ -165,7 +165,7 @@ namespace RFB
                         PushEvent(eve);
                     }
                     break;
-                case 102://开牌
+                case RFB_ProtocolID.S_C_CARD://开牌
                     {
                         S_C_Card x = new S_C_Card();
                         DebugShow(RFB.GameState.Deing, data.Length, x.GetType());
@@ -175,7 +175,7 @@ namespace RFB
                         PushEvent(eve);
                     }
                     break;
-                case 103://结算
+                case RFB_ProtocolID.S_C_SETTLE://结算
                     {
                         S_C_Settle x = new S_C_Settle();
                         x = (S_C_Settle)HNNetToolKit.Instance.BytesToStruct(data, x.GetType());
@@ -183,7 +183,7 @@ namespace RFB
                         PushEvent(eve);
                     }
                     break;
-                case 104://开奖
+                case RFB_ProtocolID.S_C_JACKPORT://开奖
                     {
                         S_C_Jackpot x = new S_C_Jackpot();
                         x = (S_C_Jackpot)HNNetToolKit.Instance.BytesToStruct(data, x.GetType());
@@ -191,7 +191,7 @@ namespace RFB
                         PushEvent(eve);
                     }
                     break;
-                case 93://下注信息
+                case RFB_ProtocolID.S_C_XIA_ZHU_RESULT://下注信息
                     {
                         UserBetResult x = new UserBetResult();
                         x = (UserBetResult)HNNetToolKit.Instance.BytesToStruct(data, x.GetType());
@@ -201,7 +201,7 @@ namespace RFB
                             BetPools.Enqueue(x);
                     }
                     break;
-                case 94://下注失败
+                case RFB_ProtocolID.S_C_XIA_ZHU_ERROR://下注失败
                     {
                         UserBetError x = new UserBetError();
                         
@@ -211,7 +211,7 @@ namespace RFB
                     }
                     break;
 
-                case 95://新玩家入座
+                case RFB_ProtocolID.S_C_DESK_PLAYER_IN://新玩家入座
                     {
                         DeskPlayerInfo x = new DeskPlayerInfo();
 
@@ -220,7 +220,7 @@ namespace RFB
                         PushEvent(ev);
                     }
                     break;
-                case 96://玩家列表
+                case RFB_ProtocolID.S_C_PLAYER_LIST_REFRESH://玩家列表
                     {
                         PlayerInfo x = new PlayerInfo();
 
@@ -229,7 +229,7 @@ namespace RFB
                         PushEvent(ev);
                     }
                     break;
-                case 98://中奖记录
+                case RFB_ProtocolID.S_C_ADD_REWARD_RECORD://中奖记录
                     {
                         LotteryData x = new LotteryData();
 
@@ -238,7 +238,7 @@ namespace RFB
                         PushEvent(ev);
                     }
                     break;
-                case 97://刷新玩家信息
+                case RFB_ProtocolID.S_C_REFRESH_DESK_PLAYER_MONEY://刷新玩家信息
                     {
                         DeskPlayerInfo x = new DeskPlayerInfo();
                         x = (DeskPlayerInfo)HNNetToolKit.Instance.BytesToStruct(data, x.GetType());
@@ -269,7 +269,7 @@ namespace RFB
             data.betUserSeatNo = (byte)MySeatNo;
             data.betX = (int)(pos.x*1000);
             data.betY = (int)(pos.y * 1000);
-            SendData(92u, data);
+            SendData(RFB_ProtocolID.C_S_XIA_ZHU, data);
         }
         /// <summary>
         /// 请求自动下注
@@ -282,7 +282,7 @@ namespace RFB
             // Area 3 with nothing else set means an auto-bet request. Money, seat and position
             // stay at their defaults.
             data.betArea = 3;
-            SendData(92u, data);
+            SendData(RFB_ProtocolID.C_S_XIA_ZHU, data);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace XSHZ
                     HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(eventArgs);
                     break;
                 }
-                case 0x38:
+                case GameProtocol.ASS_SC_ROLL_RESULT:
                 {
                     typeScroll = (CMD_S_TypeScroll) HNNetToolKit.Instance.BytesToStruct(data, typeof(CMD_S_TypeScroll));
                     GameRollResult result = new GameRollResult(typeScroll);
@@ -87,7 +87,7 @@ namespace XSHZ
                     HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(result);
                     break;
                 }
-                case 0x3b:
+                case GameProtocol.ASS_SC_CONTINUE_RESULT:
                 {
                     typeScroll = (CMD_S_TypeScroll) HNNetToolKit.Instance.BytesToStruct(data, typeof(CMD_S_TypeScroll));
                     GameRollResult result2 = new GameRollResult(typeScroll);

@@ -312,7 +312,7 @@ namespace XSHZ
             totalNum++;
             Debug.Log("第" + totalNum + "发送免费次数");
             audioManager.PlayStart();
-            GameLogicTable.Instance.SendData(58u);
+            GameLogicTable.Instance.SendData(GameProtocol.ASS_BE_INTO_FREE);
         }
 
 
@@ -341,7 +341,7 @@ namespace XSHZ
                 showMoney.InitMoney(currentMoney);
                 rewardMoney.text = "0";
                 audioManager.PlayStart();
-                GameLogicTable.Instance.SendData(55u,
+                GameLogicTable.Instance.SendData(GameProtocol.ASS_BE_GAME_BEGIN,
                     CurrentSelectedBetValue * GameConfig.LineCount);
             }
         }
@@ -748,7 +748,7 @@ namespace XSHZ
             }
             // Message 57 is sent only after the line display ends; continueRemove follows 0.2 s
             // later and releases WaitForEliminate.
-            GameLogicTable.Instance.SendData(57u);
+            GameLogicTable.Instance.SendData(GameProtocol.ASS_BE_CONTINUE_REMOVE);
 
             yield return new WaitForSeconds(0.2f);
             Debug.Log("设置消除标志位");
@@ -776,7 +776,7 @@ namespace XSHZ
             {
                 imageMasks[i].gameObject.SetActive(matrixEliminate[i] != 255);
             }
-            GameLogicTable.Instance.SendData(57u);
+            GameLogicTable.Instance.SendData(GameProtocol.ASS_BE_CONTINUE_REMOVE);
 
             yield return new WaitForSeconds(0.2f);
             Debug.Log("设置消除标志位");
