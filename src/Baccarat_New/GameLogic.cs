@@ -1037,7 +1037,7 @@ namespace Baccarat_New
                         }
                         break;
                     }
-                case 94:
+                case BJL_ProtocolID.S_C_XIA_ZHU_ERROR:
                     {
                         UserBetError Bt_Result = new UserBetError();
                         this.DebugShow(bAssistantID + 100000, data.Length, Bt_Result.GetType());

@@ -130,7 +130,7 @@ namespace GoldenDragon
 
                     }
                     break;
-                case 83:
+                case ProtocolID.ASS_S_UPDATE_POND:
                     {
                         CMD_S_Pond cMD_S_Pond = new CMD_S_Pond();
                         cMD_S_Pond = (CMD_S_Pond)HNNetToolKit.Instance.BytesToStruct(data, cMD_S_Pond.GetType());
