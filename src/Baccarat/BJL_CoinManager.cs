@@ -53,15 +53,15 @@ namespace Baccarat
         }
 
         //TargePos 目标区域索引值;ChouMaType 筹码图片类型
-        public void MoveCoin(int targePos, GameObject obj, int ChouMaType, bool isSelf = false)
+        public void MoveCoin(int targePos, GameObject coin, int ChouMaType, bool isSelf = false)
         {
             if (isSelf)//自己下注	
             {
                 // The spawn point is indexed by chip type, so the type must be a valid index into
                 // myBornPoint.
-                obj.transform.position = new Vector3(BJL_GamePlay.Instance.myBornPoint[ChouMaType].position.x, BJL_GamePlay.Instance.myBornPoint[ChouMaType].position.y, -0.1f);
-                obj.SetActive(true);
-                obj.transform.localScale = new Vector3(60, 60, 1);
+                coin.transform.position = new Vector3(BJL_GamePlay.Instance.myBornPoint[ChouMaType].position.x, BJL_GamePlay.Instance.myBornPoint[ChouMaType].position.y, -0.1f);
+                coin.SetActive(true);
+                coin.transform.localScale = new Vector3(60, 60, 1);
                 Vector3 target;
                 float x, y;
                 // With random_x at 100 the chip lands up to 50 units either side of the area
@@ -71,28 +71,28 @@ namespace Baccarat
                 // chips scatter downward, so the two groups tend to stay apart.
                 y = UnityEngine.Random.Range((float)BJL_GamePlay.Instance.xiazhuArea[targePos].position.y, (float)BJL_GamePlay.Instance.xiazhuArea[targePos].position.y + random_y / 2.0f);
                 target = new Vector3(x, y, -0.1f);
-                obj.transform.DOMove(target, MoveSpeed);
+                coin.transform.DOMove(target, MoveSpeed);
             }
             else//其他玩家下注
             {
                 // Random.Range(int, int) excludes its upper bound, so Range(0, 1) always returns 0
                 // and only the first otherBornPoint is used.
-                obj.transform.position = new Vector3(BJL_GamePlay.Instance.otherBornPoint[UnityEngine.Random.Range(0, 1)].position.x, BJL_GamePlay.Instance.otherBornPoint[UnityEngine.Random.Range(0, 1)].position.y, -0.1f);
-                obj.SetActive(true);
+                coin.transform.position = new Vector3(BJL_GamePlay.Instance.otherBornPoint[UnityEngine.Random.Range(0, 1)].position.x, BJL_GamePlay.Instance.otherBornPoint[UnityEngine.Random.Range(0, 1)].position.y, -0.1f);
+                coin.SetActive(true);
                 // Alpha 130 of 255 draws other players' chips partly transparent so they stand
                 // apart from the player's own.
-                obj.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 130);
+                coin.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 130);
                 Vector3 target;
                 float x, y;
                 x = UnityEngine.Random.Range((float)BJL_GamePlay.Instance.xiazhuArea[targePos].position.x - random_x / 2.0f, (float)BJL_GamePlay.Instance.xiazhuArea[targePos].position.x + random_x / 2.0f);
                 y = UnityEngine.Random.Range((float)BJL_GamePlay.Instance.xiazhuArea[targePos].position.y - random_y / 2.0f, (float)BJL_GamePlay.Instance.xiazhuArea[targePos].position.y);
                 target = new Vector3(x, y, -0.1f);
-                obj.transform.DOMove(target, otherMoveSpeed);
+                coin.transform.DOMove(target, otherMoveSpeed);
             }
         }
 
         //TargePos 目标区域索引值;ChouMaType 筹码图片类型
-        public void MoveCoinByLocalPosition(int targePos, GameObject obj, int ChouMaType, bool isSelf = false)
+        public void MoveCoinByLocalPosition(int targePos, GameObject coin, int ChouMaType, bool isSelf = false)
         {
             // These parents are looked up again on every call. A missing node is only logged, and
             // the TransformPoint calls below then throw.
@@ -120,21 +120,21 @@ namespace Baccarat
                 // into world space, then into the chip parent's space, so the tween works in one
                 // coordinate frame.
                 Vector3 worldPos = MyChouMaParent.TransformPoint(localPos);
-                Vector3 localPos_2 = obj.transform.parent.transform.InverseTransformPoint(worldPos);
-                obj.transform.localPosition = new Vector3(localPos_2.x, localPos_2.y, -0.1f);
+                Vector3 localPos_2 = coin.transform.parent.transform.InverseTransformPoint(worldPos);
+                coin.transform.localPosition = new Vector3(localPos_2.x, localPos_2.y, -0.1f);
 
-                obj.SetActive(true);
-                obj.transform.localScale = new Vector3(60, 60, 1);
+                coin.SetActive(true);
+                coin.transform.localScale = new Vector3(60, 60, 1);
             }
             else//其他玩家下注
             {
                 Vector3 localPos = BJL_GamePlay.Instance.otherBornPoint[UnityEngine.Random.Range(0, 1)].localPosition;
                 Vector3 worldPos = otherBetBornParent.TransformPoint(localPos);
-                Vector3 localPos_2 = obj.transform.parent.transform.InverseTransformPoint(worldPos);
-                obj.transform.localPosition = new Vector3(localPos_2.x, localPos_2.y, -0.1f);
+                Vector3 localPos_2 = coin.transform.parent.transform.InverseTransformPoint(worldPos);
+                coin.transform.localPosition = new Vector3(localPos_2.x, localPos_2.y, -0.1f);
 
-                obj.SetActive(true);
-                obj.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 130);
+                coin.SetActive(true);
+                coin.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 130);
             }
 
 
@@ -142,7 +142,7 @@ namespace Baccarat
             // converted into the chip parent's space.
             Vector3 targeLocalPos = BJL_GamePlay.Instance.xiazhuArea[targePos].localPosition;
             Vector3 target = BetAreaParent.TransformPoint(targeLocalPos);
-            Vector3 target_local = obj.transform.parent.transform.InverseTransformPoint(target);
+            Vector3 target_local = coin.transform.parent.transform.InverseTransformPoint(target);
             float x, y;
             x = UnityEngine.Random.Range((float)target_local.x - random_x / 2.0f, (float)target_local.x + random_x / 2.0f);
             // Here every chip scatters downward from the target, up to 50 units below it.
@@ -150,7 +150,7 @@ namespace Baccarat
             Vector3 targetLocalPos_new = new Vector3(x, y, -0.1f);
             // Both own and other players' chips use MoveSpeed in this path; otherMoveSpeed is not
             // read here.
-            obj.transform.DOLocalMove(targetLocalPos_new, MoveSpeed);
+            coin.transform.DOLocalMove(targetLocalPos_new, MoveSpeed);
         }
     }
 }

@@ -45,12 +45,12 @@ namespace Baccarat
             }
             // The clone is named after the key and reset to local origin and unit scale under its
             // parent, or at the root when parent is null.
-            GameObject obj = (Object.Instantiate(go) as GameObject);
-            obj.name = path;
-            obj.transform.parent = parent;
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.localScale = Vector3.one;
-            return obj;
+            GameObject clone = (Object.Instantiate(go) as GameObject);
+            clone.name = path;
+            clone.transform.parent = parent;
+            clone.transform.localPosition = Vector3.zero;
+            clone.transform.localScale = Vector3.one;
+            return clone;
         }
         public AudioClip LoadAudio(string name)
         {

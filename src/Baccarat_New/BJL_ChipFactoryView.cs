@@ -364,13 +364,13 @@ namespace Baccarat_New
                 // This is a greedy breakdown from the largest denomination. For example, 350 with
                 // chips 10, 50 and 100 gives 3×100, 1×50 and 0×10; any remainder below the
                 // smallest chip is dropped.
-                int num = (int)(AreaBetMoney / ChipsNums[i]);
+                int chipCount = (int)(AreaBetMoney / ChipsNums[i]);
 
-                if (num > 0)
+                if (chipCount > 0)
                 {
-                    AreaBetMoney -= num * ChipsNums[i];
+                    AreaBetMoney -= chipCount * ChipsNums[i];
                 }
-                chipNumsData.Add(num);
+                chipNumsData.Add(chipCount);
             }
             //反转才是我们需要的
             chipNumsData.Reverse();

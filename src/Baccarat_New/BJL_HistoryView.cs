@@ -60,14 +60,14 @@ namespace Baccarat_New
         {
             // Destroys pooled clones with the view; entries may be null, which DestroyObject
             // accepts.
-            int num = HistoryItemPool.Count;  
-            for (int i = 0; i < num; i++)
+            int count = HistoryItemPool.Count;  
+            for (int i = 0; i < count; i++)
             {
                  GameObject.DestroyObject( HistoryItemPool[i]);
             }
-            if (num > 0)
+            if (count > 0)
             {
-                HistoryItemPool.RemoveRange(0, num);
+                HistoryItemPool.RemoveRange(0, count);
             }
         }
         /// <summary>
@@ -173,25 +173,25 @@ namespace Baccarat_New
             BlackBgBtn.gameObject.SetActive(false);
         }
 
-        private void showOperationPage(bool arg0)
+        private void showOperationPage(bool isOn)
         {
-            HistoryPage.SetActive(!arg0);
-            RulesPage.SetActive(!arg0);
-            OperationPage.SetActive(arg0);
+            HistoryPage.SetActive(!isOn);
+            RulesPage.SetActive(!isOn);
+            OperationPage.SetActive(isOn);
         }
 
-        private void showRulesPage(bool arg0)
+        private void showRulesPage(bool isOn)
         {
-            HistoryPage.SetActive(!arg0);
-            RulesPage.SetActive(arg0);
-            OperationPage.SetActive(!arg0);
+            HistoryPage.SetActive(!isOn);
+            RulesPage.SetActive(isOn);
+            OperationPage.SetActive(!isOn);
         }
 
-        private void showHistoryPage(bool arg0)
+        private void showHistoryPage(bool isOn)
         {
-            HistoryPage.SetActive(arg0);
-            RulesPage.SetActive(!arg0);
-            OperationPage.SetActive(!arg0);
+            HistoryPage.SetActive(isOn);
+            RulesPage.SetActive(!isOn);
+            OperationPage.SetActive(!isOn);
         }
         /// <summary>
         /// 根据服务器数据设置历史报表数据

@@ -156,13 +156,13 @@ namespace Baccarat_New
         }
 
         /// <summary>
-        /// Only the player toggle is wired here, so arg0 true shows the player page and false shows
+        /// Only the player toggle is wired here, so isOn true shows the player page and false shows
         /// the banker page.
         /// </summary>
-        void ShowPages(bool arg0)
+        void ShowPages(bool isOn)
         {
-            userListPage.SetActive(arg0);
-            bankerListPage.SetActive(!arg0);
+            userListPage.SetActive(isOn);
+            bankerListPage.SetActive(!isOn);
 
         }
 
@@ -199,10 +199,10 @@ namespace Baccarat_New
             {
                 for (int i = data.Count; i < BJL_GamePool.Instance.Data.Count; i++)
                 {
-                    GameObject obj = BJL_GamePool.Instance.Data[i];
-                    if (obj != null)
+                    GameObject pooled = BJL_GamePool.Instance.Data[i];
+                    if (pooled != null)
                     {
-                        obj.SetActive(false);
+                        pooled.SetActive(false);
                     }
                 }
             }

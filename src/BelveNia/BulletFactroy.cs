@@ -41,21 +41,21 @@ namespace BelveNia
         }
         private void ResetBullet(Bullect target, Connon connon, float angle, int bullet_id,int realKind)
         {
-			GameObject obj = target.gameObject;
+			GameObject targetgo = target.gameObject;
 			Bullect bullect = target;
 			// Bullets from other seats are tinted gray so the local player's shots stand out in
 			// white.
 			if (connon.platform.index != GameLogicTable.Instance.myInfo.LogicSeat)
 			{
-				obj.GetComponent<SpriteRenderer> ().color = Color.gray;
+				targetgo.GetComponent<SpriteRenderer> ().color = Color.gray;
 			}
 			else
 			{
-				obj.GetComponent<SpriteRenderer> ().color = Color.white;
+				targetgo.GetComponent<SpriteRenderer> ().color = Color.white;
 			}
             // Z comes from the fish layer rather than the cannon so bullets sit on the same depth
             // as the fish they hit.
-            obj.transform.position = new Vector3(connon.shootPoint.position.x, connon.shootPoint.position.y, FishGameScene.instance.fishList.position.z);
+            targetgo.transform.position = new Vector3(connon.shootPoint.position.x, connon.shootPoint.position.y, FishGameScene.instance.fishList.position.z);
 
             bullect.shoot = true;
             bullect.myConnon = connon;
@@ -99,14 +99,14 @@ namespace BelveNia
             bullect.bid = bullet_id;
             bullect.bKind = realKind;
             // Activated last so the bullet never runs a frame with its old position, angle or id.
-            obj.SetActive(true);
+            targetgo.SetActive(true);
         }
         public Bullect CreateBullet(int id)
         {
-            GameObject obj = ResourcesLoader.instance.Load("bullet_" + id, FishGameScene.instance.bulletList, true);
-			obj.name = "bullet_" + id;
+            GameObject bulletGameObject = ResourcesLoader.instance.Load("bullet_" + id, FishGameScene.instance.bulletList, true);
+			bulletGameObject.name = "bullet_" + id;
 
-			Bullect target = obj.GetComponent<Bullect>();
+			Bullect target = bulletGameObject.GetComponent<Bullect>();
 
             // The pool matches on resId, so it must equal the id the bullet was loaded with.
             target.resId = id;
@@ -128,10 +128,10 @@ namespace BelveNia
         {
             // Linear scan for the first match; returns null when nothing is pooled for this id,
             // and leaves the list untouched when bRemove is false.
-            int num = _BulletList.Count;
+            int count = _BulletList.Count;
             int index = 0;
             Bullect result = null;
-            for (index = 0; index < num; index++)
+            for (index = 0; index < count; index++)
             {
                 if (_BulletList[index].resId == id)
                 {

@@ -13,21 +13,21 @@ namespace BelveNia
         /// </summary>
         public static Coin GetInstance(int id, Transform parent, Vector3 pos, bool isAudio, float delay)
         {
-            GameObject obj = ResourcesLoader.instance.Load("coin_" + id, parent, true);
-            obj.SetActive(true);
-            obj.name = "coin_" + id;
-            obj.transform.position = pos;
+            GameObject coinGo = ResourcesLoader.instance.Load("coin_" + id, parent, true);
+            coinGo.SetActive(true);
+            coinGo.name = "coin_" + id;
+            coinGo.transform.position = pos;
 
-            TweenPosition tween = obj.GetComponent<TweenPosition>();
+            TweenPosition tween = coinGo.GetComponent<TweenPosition>();
             // The tween works in local space, so the start is read after the world position is
             // set.
-            tween.Form = obj.transform.localPosition;
+            tween.Form = coinGo.transform.localPosition;
             tween.To = new Vector3(0, 0, 0);
             tween.Delay = delay+1;
             tween.enabled = true;
-            obj.transform.Find("Image").GetComponent<Animator>().SetBool("rotate", true);
+            coinGo.transform.Find("Image").GetComponent<Animator>().SetBool("rotate", true);
 
-			Coin coin = obj.GetComponent<Coin> ();
+			Coin coin = coinGo.GetComponent<Coin> ();
 			coin.isSilverAudio = isAudio;
 			tween.AddOnFinished (coin.Fishish);
 

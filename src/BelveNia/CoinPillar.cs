@@ -15,27 +15,27 @@ namespace BelveNia
 		/// </summary>
 		public static CoinPillar GetInstance(int id, ShootPlatform plat, int y, long coin, int seat)
         {
-            GameObject obj = ResourcesLoader.instance.Load("CoinPillar_" + Random.Range(1, 3), plat.moneyLabel.transform, true);
-            obj.SetActive(true);
-            obj.name = "CoinPillar_" + id;
+            GameObject coinGo = ResourcesLoader.instance.Load("CoinPillar_" + Random.Range(1, 3), plat.moneyLabel.transform, true);
+            coinGo.SetActive(true);
+            coinGo.name = "CoinPillar_" + id;
             int localSeat = seat;
             // Seats in the lower half of iMaxPlayers sit at the top of the screen, so the stack is
             // turned 180 degrees and the rise is negated to move away from the edge.
             if (localSeat < GameConfig.Instance.iMaxPlayers / 2)
             {
-                obj.transform.localPosition = new Vector3(45, 228, 0);
-                obj.transform.localEulerAngles = new Vector3(0, 0, 180);
+                coinGo.transform.localPosition = new Vector3(45, 228, 0);
+                coinGo.transform.localEulerAngles = new Vector3(0, 0, 180);
                 y = -y;
             }
             else
             {
-                obj.transform.localPosition = new Vector3(45, -223, 0);
-                obj.transform.localEulerAngles = new Vector3(0, 0, 0);
+                coinGo.transform.localPosition = new Vector3(45, -223, 0);
+                coinGo.transform.localEulerAngles = new Vector3(0, 0, 0);
             }
 
-            CoinPillar Pillar = obj.GetComponent<CoinPillar>();
+            CoinPillar Pillar = coinGo.GetComponent<CoinPillar>();
             Pillar.CoinText.text = coin.ToString();
-            Tweener tween = obj.transform.DOLocalMoveY(obj.transform.localPosition.y + y, 0.5f);
+            Tweener tween = coinGo.transform.DOLocalMoveY(coinGo.transform.localPosition.y + y, 0.5f);
             tween.OnComplete(Pillar.Fishish);
             // pillarNumber counts live stacks; DestroyGameObject decrements it, never below zero.
             GameConfig.Instance.pillarNumber++;

@@ -30,11 +30,11 @@ namespace BelveNia
 		bool isSuperPower = false;
 		public static Connon GetInstance(int id, ShootPlatform plat) {
 
-			GameObject obj = ResourcesLoader.instance.Load("connon_" + id, plat.connonList, true);
-			obj.name = "connon_" + id;
-			Connon connon = obj.GetComponent<Connon>();
+			GameObject connonGameObject = ResourcesLoader.instance.Load("connon_" + id, plat.connonList, true);
+			connonGameObject.name = "connon_" + id;
+			Connon connon = connonGameObject.GetComponent<Connon>();
 			connon.platform = plat;
-			connon.anim = obj.transform.Find("bg").GetComponent<Animator>();
+			connon.anim = connonGameObject.transform.Find("bg").GetComponent<Animator>();
 			connon.selfPlayer = false;
 
 			// Only the cannon at the local player's logic seat becomes myConnon and gets the

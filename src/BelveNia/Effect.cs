@@ -11,12 +11,12 @@ namespace BelveNia
         public static Effect GetInstance(int id, Transform parent, Vector3 pos)
         {
 
-            GameObject obj = ResourcesLoader.instance.Load("effect" + id, parent, true);
-            obj.SetActive(true);
-            obj.name = "effect" + id;
-            obj.transform.position = pos;
-            obj.transform.localEulerAngles = new Vector3(0, 0, 0);
-            Effect effect = obj.GetComponent<Effect>();
+            GameObject effectGo = ResourcesLoader.instance.Load("effect" + id, parent, true);
+            effectGo.SetActive(true);
+            effectGo.name = "effect" + id;
+            effectGo.transform.position = pos;
+            effectGo.transform.localEulerAngles = new Vector3(0, 0, 0);
+            Effect effect = effectGo.GetComponent<Effect>();
             effect.SetDestory();
             return effect;
         }

@@ -70,11 +70,11 @@ namespace ColorFul
             try
             {
                 GameObject original = Content.Utils.GetResourceByPath<GameObject>("RedPacket/RedPacket");
-                GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(original);
-                obj3.transform.SetParent(this.ParticalGo.transform);
-                obj3.name = "RedPacket";
-                obj3.transform.localScale = Vector3.one;
-                obj3.transform.localPosition = Vector3.zero;
+                GameObject redPacket = UnityEngine.Object.Instantiate<GameObject>(original);
+                redPacket.transform.SetParent(this.ParticalGo.transform);
+                redPacket.name = "RedPacket";
+                redPacket.transform.localScale = Vector3.one;
+                redPacket.transform.localPosition = Vector3.zero;
                 // The particle holder stays hidden until ShowWinAnimation finds an extra award
                 // above zero.
                 this.ParticalGo.SetActive(false);
@@ -109,8 +109,8 @@ namespace ColorFul
             this.Gold.SetActive(true);
             this.Gold.GetComponent<ParticleSystem>().Play();
             ColorfulLocalResuorces.Instance.PlayBigWinAudio();
-            SkeletonGraphic component = this.BigWin.transform.FindChild("BigWin").GetComponent<SkeletonGraphic>();
-            Spine.AnimationState animationState = component.AnimationState;
+            SkeletonGraphic skeletonGraphic = this.BigWin.transform.FindChild("BigWin").GetComponent<SkeletonGraphic>();
+            Spine.AnimationState animationState = skeletonGraphic.AnimationState;
             animationState.SetAnimation(0, "animation", false);
             // Reset to 3x before the tween so the scale-in replays each time.
             this.BigWin.transform.FindChild("Image").localScale = 3f * Vector3.one;
@@ -231,8 +231,8 @@ namespace ColorFul
             this.Root.gameObject.SetActive(true);
             this.Root.localPosition = Vector3.zero;
             base.StartCoroutine(this.ShowFreeMount());
-            SkeletonGraphic component = this.Free.GetComponent<SkeletonGraphic>();
-            Spine.AnimationState animationState = component.AnimationState;
+            SkeletonGraphic skeletonGraphic = this.Free.GetComponent<SkeletonGraphic>();
+            Spine.AnimationState animationState = skeletonGraphic.AnimationState;
             animationState.SetAnimation(0, "animation", false);
             Spine.TrackEntry current = animationState.GetCurrent(0);
             // When the animation completes, the digit images are hidden and the win display

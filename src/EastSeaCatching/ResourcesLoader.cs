@@ -44,15 +44,15 @@ namespace EastSeaCatching
             {
                 return go as GameObject;
             }
-            GameObject obj = Object.Instantiate(go) as GameObject;
-            obj.name =  path;
+            GameObject result = Object.Instantiate(go) as GameObject;
+            result.name =  path;
             // Setting parent directly keeps world position; the local transform values are reset
             // right after.
-            obj.transform.parent = parent;
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.localScale = Vector3.one;
-            obj.transform.localEulerAngles =Vector3.zero;
-            return obj;
+            result.transform.parent = parent;
+            result.transform.localPosition = Vector3.zero;
+            result.transform.localScale = Vector3.one;
+            result.transform.localEulerAngles =Vector3.zero;
+            return result;
         }
 
 

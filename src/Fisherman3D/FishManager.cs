@@ -377,8 +377,8 @@ namespace Fisherman3D
                             continue;
                         }
                         GameManager.instance.lockFish = fish;
-                        Vector3 position3 = new Vector3(fish.uiPostion.x, fish.uiPostion.y, Bullect.depth);
-                        LockFish.GetInstance(position3, fish, plat.seat);
+                        Vector3 lockPos = new Vector3(fish.uiPostion.x, fish.uiPostion.y, Bullect.depth);
+                        LockFish.GetInstance(lockPos, fish, plat.seat);
                         UIBase.instance.CloseLockTips();
                         selectFish = true;
                         return true;

@@ -124,23 +124,23 @@ namespace Forest
         }
         public bool StrIsInt(string Str)
         {
-            bool flag = true;
+            bool isInt = true;
             if (Str != string.Empty)
             {
                 for (int i = 0; i < Str.Length; i++)
                 {
                     if (!char.IsDigit(Str, i))
                     {
-                        flag = false;
+                        isInt = false;
                         break;
                     }
                 }
             }
             else
             {
-                flag = false;
+                isInt = false;
             }
-            return flag;
+            return isInt;
         }
         #endregion
         void SetChip(long chip)

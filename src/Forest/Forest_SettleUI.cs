@@ -149,8 +149,8 @@ namespace Forest
 			// gets non-negative amounts.
 			if(WinNum < 0)//赢负
 			{
-				string num = UtilsTool.GetMoneyStringByLong(-WinNum);
-				GetMoney.text = "-" + num;
+				string moneyText = UtilsTool.GetMoneyStringByLong(-WinNum);
+				GetMoney.text = "-" + moneyText;
 			}
 			else//赢正
 			{

@@ -197,7 +197,7 @@ namespace Forest
         {
             Application.Quit();
         }
-        public void ShowChaoDuan(bool flag)
+        public void ShowChaoDuan(bool show)
         {
             // Only clients flagged as super clients ever get the super-control button; for others
             // this call does nothing.
@@ -205,10 +205,10 @@ namespace Forest
             {
                 return;
             }
-            ChaoDuanButton.gameObject.SetActive(flag);
+            ChaoDuanButton.gameObject.SetActive(show);
             // Hiding the button also hides the open panel; showing it enables the panel's confirm
             // button.
-            if (!flag)
+            if (!show)
             {
                 PopWindowManager.Instance.HideChaoduanWindow();
             }

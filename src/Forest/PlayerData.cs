@@ -52,8 +52,8 @@ namespace Forest
         /// Only checks the balance; the chips are not deducted here, unlike CostGold.
         /// </summary>
         public bool CostChip(long cost) {
-            long num = GetChip();
-            if (num < cost) {
+            long balance = GetChip();
+            if (balance < cost) {
                 PopMessageView.Instance.ShowPopMessage("您的筹码不足！请兑换筹码再试！");
                 return false;
             }
@@ -73,14 +73,14 @@ namespace Forest
         /// </summary>
         /// <param name="cost"></param>
         public bool CostGold(long cost){
-            long num = GetGold();
-            if (num < cost)
+            long balance = GetGold();
+            if (balance < cost)
             {
                 return false;
             }
             else {
-                num -= cost;
-                SetGold(num);
+                balance -= cost;
+                SetGold(balance);
                 return true;
             }
         }

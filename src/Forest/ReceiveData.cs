@@ -209,21 +209,21 @@ namespace Forest
         /// </summary>
         public long ExchangeForChip(long GoldNum)
         {
-            long num = 0;
+            long chips = 0;
             // Integer division drops the remainder. For example, at rate 10, 1234 gold gives 123
             // chips. A rate of 0 throws DivideByZeroException.
-            num = GoldNum / ExchangeRate;
-            return num;
+            chips = GoldNum / ExchangeRate;
+            return chips;
         }
         /// <summary>
         /// 兑换金币
         /// </summary>
         public long ExchangeForGold(long chip)
         {
-            long num = 0;
+            long gold = 0;
             // For example, at rate 10, 123 chips gives 1230 gold.
-            num = chip * ExchangeRate;
-            return num;
+            gold = chip * ExchangeRate;
+            return gold;
         }
 
         /// <summary>

@@ -75,9 +75,9 @@ namespace Forest
             }
         }
 
-        private void showText(int text)
+        private void showText(int seconds)
         {
-            CountDown.text = text.ToString();
+            CountDown.text = seconds.ToString();
         }
 
         public void TimeOutEventMessage()

@@ -84,8 +84,8 @@ namespace GoldenDragon
         public void SetBaseBetNumFun(Text text)
         {
             // int.Parse throws if the label is not a number.
-            int num = int.Parse(text.text);
-            GameConfig.Instance.BetBaseNum = num;
+            int baseBet = int.Parse(text.text);
+            GameConfig.Instance.BetBaseNum = baseBet;
             this.betBaseText.text = GameConfig.Instance.BetBaseNum.ToString();
             RefreshBetNum();
             betNumPanel.SetActive(false);

@@ -23,16 +23,16 @@ namespace HundredBeef {
 				return null;
 			}
 				
-			GameObject obj = UnityEngine.Object.Instantiate (result) as GameObject;
-			obj.name = path;
+			GameObject clone = UnityEngine.Object.Instantiate (result) as GameObject;
+			clone.name = path;
 			// With no parent the object stays at its prefab position and scale; only parented
 			// objects are reset.
-			obj.transform.parent = parent;
+			clone.transform.parent = parent;
 			if(parent != null) {
-				obj.transform.localPosition = Vector3.zero;
-				obj.transform.localScale = Vector3.one;
+				clone.transform.localPosition = Vector3.zero;
+				clone.transform.localScale = Vector3.one;
 			}
-			return obj;
+			return clone;
 		}
 
 		public AudioClip LoadAudio(string name){

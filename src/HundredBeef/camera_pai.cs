@@ -39,12 +39,12 @@ namespace HundredBeef
             mPai3D = GetComponentInChildren<pai2_0_3D>();
             if (mPai3D == null)
             {
-                GameObject obj = ResoucesLoader.GetInstance.Load("Pai3D/Pai_mesh", null);
-                obj.transform.parent = transform;
-                obj.transform.position = transform.position + transform.forward * 2f;
-                obj.transform.eulerAngles = transform.localEulerAngles + new Vector3(270, 90, 0);
-                obj.transform.localScale = new Vector3(0.025f, 0.05f, 0.025f);
-                mPai3D = obj.GetComponent<pai2_0_3D>();
+                GameObject paiMesh = ResoucesLoader.GetInstance.Load("Pai3D/Pai_mesh", null);
+                paiMesh.transform.parent = transform;
+                paiMesh.transform.position = transform.position + transform.forward * 2f;
+                paiMesh.transform.eulerAngles = transform.localEulerAngles + new Vector3(270, 90, 0);
+                paiMesh.transform.localScale = new Vector3(0.025f, 0.05f, 0.025f);
+                mPai3D = paiMesh.GetComponent<pai2_0_3D>();
             }
             mPai3D.gameObject.layer = 21;
             mPai3D.SetCameraPaiScript(this);

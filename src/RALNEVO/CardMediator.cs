@@ -25,12 +25,12 @@ namespace RALNEVO
         /// <summary>
         /// 牌型方案
         /// </summary>
-        /// <param name="arg0"></param>
-        private void ShowCardShape(object arg0)
+        /// <param name="payload"></param>
+        private void ShowCardShape(object payload)
         {
             // The payload is expected to be an int array with one hand-type value per hand; any
             // other payload is ignored.
-            int[] NiuNum = arg0 as int[];
+            int[] NiuNum = payload as int[];
             if (NiuNum != null)
             {
                 view.MoveCardByNiuType(NiuNum);
@@ -53,9 +53,9 @@ namespace RALNEVO
         }
 
         //显示上一局的牌，3秒后清除
-        void ShowAndHideCard(object arg0)
+        void ShowAndHideCard(object payload)
         {
-            byte[] cardInfo = arg0 as byte[];
+            byte[] cardInfo = payload as byte[];
             if (cardInfo != null)
             {
                 view.SendOldCard(cardInfo);
@@ -74,25 +74,25 @@ namespace RALNEVO
             view.CleanCards();
         }
 
-        void CleanCard(object arg0)
+        void CleanCard(object payload)
         {
             view.CleanCards();
         }
 
-        void SendOldCard(object arg0)
+        void SendOldCard(object payload)
         {
-            byte[] cardInfo = arg0 as byte[];
+            byte[] cardInfo = payload as byte[];
             if (cardInfo == null)
                 return;
 
             view.SendOldCard(cardInfo);
         }
 
-        void SendCard(object arg0)
+        void SendCard(object payload)
         {
             // The byte array holds one card value per card, in dealing order: banker first, then
             // four groups of five.
-            byte[] cardInfo = arg0 as byte[];
+            byte[] cardInfo = payload as byte[];
             if (cardInfo == null)
                 return;
 

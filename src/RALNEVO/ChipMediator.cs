@@ -27,26 +27,26 @@ namespace RALNEVO
             Dispatcher.Instance.RemoveListener(ViewEvent.ShowBetChip, ShowBetChips);
         }
         //下注筹码飞到对应玩家展示位置
-        void ShowBetChips(object arg0)
+        void ShowBetChips(object payload)
         {
             // A direct cast, so a null payload or one that is not BetInfo throws here rather than
             // being ignored.
-            BetInfo betInfo = (BetInfo)arg0;
+            BetInfo betInfo = (BetInfo)payload;
             view.ShowChip(betInfo.startIndex, betInfo.chipIndex, betInfo.chipNum, betInfo.endPos);
         }
         //展示上一局的筹码
-        void ShowOldChips(object arg0)
+        void ShowOldChips(object payload)
         {
-            OldChipInfo chipInfo = (OldChipInfo)arg0;
+            OldChipInfo chipInfo = (OldChipInfo)payload;
             view.ShowOldChips(chipInfo.index,chipInfo.chipCount,chipInfo.chipNum);
 
         }
 
         //展示筹码
-        void MoveChipsToPlayer(object arg0)
+        void MoveChipsToPlayer(object payload)
         {
             // The array holds one amount per area or seat, to be flown back to the players.
-            long[] chipNum = arg0 as long[];
+            long[] chipNum = payload as long[];
             if (chipNum == null)
                 return;
 

@@ -81,9 +81,9 @@ namespace RALNEVO
         private void SetChipSprite(GameObject go,int chipIndex,long chipNum)
         {
             Image icon = go.GetComponentInChildren<Image>();         
-            Text num = go.GetComponentInChildren<Text>();
+            Text amountText = go.GetComponentInChildren<Text>();
             icon.sprite = Tools.HNSingleton<ResourceCacheManager>.Instance.GetSprite("newchip"+chipIndex);
-            num.text = UtilsTool.GetMoneyStringByLong(chipNum);
+            amountText.text = UtilsTool.GetMoneyStringByLong(chipNum);
         }
         /// <summary>
         /// 创建筹码

@@ -30,38 +30,38 @@ namespace RALNEVO
             Dispatcher.Instance.RemoveListener(ViewEvent.HideBetInfo, HideBetInfo);
         }
         //HideBetInfo
-        void HideBetInfo(object arg0)
+        void HideBetInfo(object payload)
         {
             view.HideBetInfo();
             view.HideWinArea();
         }
         //ShowMyBetNumChange
-        void ShowMyBetNumChange(object arg0)
+        void ShowMyBetNumChange(object payload)
 		{
 			// Unlike the win-area handler, a null payload is passed straight to the view without a
 			// check.
-			long[] num = arg0 as long[];
-			view.ShowMyBet(num);
+			long[] myBet = payload as long[];
+			view.ShowMyBet(myBet);
 		}
 
-		void ShowDeskBetNum(object arg0)
+		void ShowDeskBetNum(object payload)
 		{
-			long[] totalBet = arg0 as long[];
+			long[] totalBet = payload as long[];
 			view.ShowTotalBet(totalBet);
         }
 
-		void ShowMyBetResult(object arg0)
+		void ShowMyBetResult(object payload)
 		{
-			long[] myresult = arg0 as long[];
+			long[] myresult = payload as long[];
 			view.ShowMyBetResult(myresult);
 		}
 
 		//展示赢钱区域
-        private void ShowWinArea(object arg0)
+        private void ShowWinArea(object payload)
 		{
 			// One entry per betting area; a value above zero marks that area as won, so several
 			// areas can light up at once.
-			byte[] niuType = arg0 as byte[];
+			byte[] niuType = payload as byte[];
         	if (niuType == null)
 			{
 				Debug.LogError("赢钱区域数据有问题");

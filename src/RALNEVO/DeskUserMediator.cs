@@ -34,45 +34,45 @@ namespace RALNEVO
 		}
 
 		//玩家离开房间
-		void DeskUserOut(object arg0)
+		void DeskUserOut(object payload)
 		{
 			// Unboxing cast: the payload must be a boxed int, not a byte or long, or this throws.
-			int Index = (int)arg0;
+			int Index = (int)payload;
 			view.RemoveDeskPlayer(Index);
 		}
 
-		void DeskUserIn(object arg0)
+		void DeskUserIn(object payload)
 		{
 			// The same deskUserInfo type serves the enter, refresh, change-animation and after-bet
 			// events; each handler reads different fields.
-			deskUserInfo Info = (deskUserInfo)arg0;
+			deskUserInfo Info = (deskUserInfo)payload;
             view.ShowDeskPlayer(Info);
 		}
 
-		void RefreshDeskUserMoney(object arg0)
+		void RefreshDeskUserMoney(object payload)
 		{
-			deskUserInfo Info = (deskUserInfo)arg0;
+			deskUserInfo Info = (deskUserInfo)payload;
             view.RefreshDeskPlayerMoney(Info);
 		}
 
-		void DeskUserMoneyChange(object arg0)
+		void DeskUserMoneyChange(object payload)
 		{
-			deskUserInfo Info = (deskUserInfo)arg0;
+			deskUserInfo Info = (deskUserInfo)payload;
             view.ShowDeskPlayerMoneyChangeCG(Info);
 		}
 
-		void RefreshSinglePlayerMoney(object arg0)
+		void RefreshSinglePlayerMoney(object payload)
 		{
-            deskUserInfo Info = (deskUserInfo)arg0;
+            deskUserInfo Info = (deskUserInfo)payload;
 			// Only the seat index and the after-bet balance are used here.
 			view.RefreshSingleDeskPlayerMoney(Info.index, Info.afterBetMoney);
 		}
 
 		//刷新自己的金额
-		void RefreshMyMoney(object arg0)
+		void RefreshMyMoney(object payload)
 		{
 			// The payload must be a boxed long; a boxed int throws on unboxing.
-			long money = (long)arg0;
+			long money = (long)payload;
 			view.RefreshMyMoney(money);
 		}
 	}

@@ -24,10 +24,10 @@ namespace RALNEVO
 			Dispatcher.Instance.RemoveListener(ViewEvent.InitBetNum, InitBetNum);
 		}
 		//设置下注按钮上的数值
-		void InitBetNum(object arg0)
+		void InitBetNum(object payload)
 		{
 			// The array holds one value per bet button; a null payload is ignored.
-			long[] betNums = arg0 as long[];
+			long[] betNums = payload as long[];
 			if (betNums != null)
 			{
 				view.SetBetButtonNum(betNums);
@@ -35,17 +35,17 @@ namespace RALNEVO
 
 		}
 		//控制下注按钮的状态
-		void ChangeBetButtonColor(object arg0)
+		void ChangeBetButtonColor(object payload)
 		{
-			bool isb = (bool)arg0;
+			bool isb = (bool)payload;
 			view.ChangeButtonState(isb);
 		}
 		//改变上／下庄按钮的文字
-		void ChangeZhuangBtnText(object arg0)
+		void ChangeZhuangBtnText(object payload)
 		{
 			// The payload is a boxed int that is narrowed to byte, so values above 255 wrap
 			// around.
-			int zhuangState = (int)arg0;
+			int zhuangState = (int)payload;
 			view.ChangeShangZhuangText((byte)zhuangState);
 		}
 

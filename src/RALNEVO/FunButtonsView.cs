@@ -114,44 +114,44 @@ namespace RALNEVO
         /// Both on and off are forwarded, unlike the chip toggles, because the receiver needs to
         /// know when auto-repeat stops.
         /// </summary>
-        void OnRepeatClick(bool arg0)
+        void OnRepeatClick(bool isOn)
         {
-            Dispatcher.Instance.TriggerEvent(ViewEvent.RepeatBtnClick, arg0);
+            Dispatcher.Instance.TriggerEvent(ViewEvent.RepeatBtnClick, isOn);
         }
 
-        void OnBetButton4Click(bool arg0)
+        void OnBetButton4Click(bool isOn)
         {
             // A Toggle calls this on every change, including when it turns off. Only the turn-on
             // call is kept, so picking a chip raises one BetButtonClick with that chip's index.
-            if (arg0 == false) return;
+            if (isOn == false) return;
             Dispatcher.Instance.TriggerEvent(ViewEvent.BetButtonClick, 4);
             Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }
 
-        void OnBetButton3Click(bool arg0)
+        void OnBetButton3Click(bool isOn)
         {
-            if (arg0 == false) return;
+            if (isOn == false) return;
             Dispatcher.Instance.TriggerEvent(ViewEvent.BetButtonClick, 3);
             Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }
 
-        void OnBetButton2Click(bool arg0)
+        void OnBetButton2Click(bool isOn)
         {
-            if (arg0 == false) return;
+            if (isOn == false) return;
             Dispatcher.Instance.TriggerEvent(ViewEvent.BetButtonClick, 2);
             Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }
 
-        void OnBetButton1Click(bool arg0)
+        void OnBetButton1Click(bool isOn)
         {
-            if (arg0 == false) return;
+            if (isOn == false) return;
             Dispatcher.Instance.TriggerEvent(ViewEvent.BetButtonClick, 1);
             Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }
 
-        void OnBetButton0Click(bool arg0)//押注按钮0被踩下
+        void OnBetButton0Click(bool isOn)//押注按钮0被踩下
         {
-            if (arg0 == false) return;
+            if (isOn == false) return;
             Dispatcher.Instance.TriggerEvent(ViewEvent.BetButtonClick, 0);
             Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }

@@ -33,29 +33,29 @@ namespace RALNEVO
 			Dispatcher.Instance.RemoveListener(ViewEvent.InitOddNum, InitOddNum);
 		}
 		//init赔率
-		void InitOddNum(object arg0)
+		void InitOddNum(object payload)
 		{
-			string odd = arg0 as string;
+			string odd = payload as string;
 			if (odd != null)
 			{
 				view.SetODD(odd);
             }
         }
 		//打开指定页面
-		void OpenHistoryPage2(object arg0)
+		void OpenHistoryPage2(object payload)
 		{
 			// Unboxes to int first, then converts to PageCode; the payload must be a boxed int,
 			// not the enum itself.
-			view.InitShow((PageCode)(int)arg0);
+			view.InitShow((PageCode)(int)payload);
 		}
 		//刷新历史记录
-		void RefreshHistoryShow(object arg0)
+		void RefreshHistoryShow(object payload)
 		{
 			// A direct cast, so the payload must be an sbyte array, not a byte array.
-			view.SetHistoryData((sbyte[])arg0);
+			view.SetHistoryData((sbyte[])payload);
 		}
 		//打开历史记录界面
-		void OpenHistoryPage(object arg0)
+		void OpenHistoryPage(object payload)
 		{
 			view.InitShow(PageCode.HistoryPage);
 		}

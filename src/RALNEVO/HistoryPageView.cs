@@ -72,22 +72,22 @@ namespace RALNEVO
         /// The toggle also calls this when it turns off. That hides the page, but the sound only
         /// plays when the page is shown.
         /// </summary>
-        void ShowOperationPage(bool arg0)
+        void ShowOperationPage(bool isOn)
         {
-            operationPanel.gameObject.SetActive(arg0);
-            if (arg0) Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
+            operationPanel.gameObject.SetActive(isOn);
+            if (isOn) Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }
 
-        void ShowRulesPage(bool arg0)
+        void ShowRulesPage(bool isOn)
         {
-            rulesPanel.gameObject.SetActive(arg0);
-            if (arg0) Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
+            rulesPanel.gameObject.SetActive(isOn);
+            if (isOn) Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }
 
-        void ShowhistoryPage(bool arg0)
+        void ShowhistoryPage(bool isOn)
         {
-            historyPanel.gameObject.SetActive(arg0);
-            if (arg0) Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
+            historyPanel.gameObject.SetActive(isOn);
+            if (isOn) Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
         }
 
         void CloseThisPage()

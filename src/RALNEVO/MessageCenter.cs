@@ -864,13 +864,13 @@ namespace RALNEVO
             // The reply goes to every client; only the requester acts on it.
             if (myLogicNo != data.data.bLogicNo)
                 return;
-            string text1 = (data.data.bIsShangZhuang == 0) ? "下庄" : "上庄";
-            string text2 = (data.data.bSuccess == 0) ? "失败" : "成功";
-            string text3 = RALNEVOTools.GetErrorMsgOfZhuang(data.data.errorCode);
+            string zhuangAction = (data.data.bIsShangZhuang == 0) ? "下庄" : "上庄";
+            string outcome = (data.data.bSuccess == 0) ? "失败" : "成功";
+            string errorMsg = RALNEVOTools.GetErrorMsgOfZhuang(data.data.errorCode);
             //失败
             if (data.data.bSuccess == 0)
             {
-                PopMessageView.Instance.ShowPopMessage(string.Format("申请{0}{1},失败原因:{2}", text1, text2,text3), 2);
+                PopMessageView.Instance.ShowPopMessage(string.Format("申请{0}{1},失败原因:{2}", zhuangAction, outcome,errorMsg), 2);
                 return;
             }
             else
@@ -882,12 +882,12 @@ namespace RALNEVO
                 //庄家  下庄
                 if (data.data.bIsShangZhuang == 0 && data.data.bZhuangLogicNo == myLogicNo)
                 {
-                    PopMessageView.Instance.ShowPopMessage(string.Format("申请{0}{1},将在本局游戏结束后自动下庄", text1, text2), 3);
+                    PopMessageView.Instance.ShowPopMessage(string.Format("申请{0}{1},将在本局游戏结束后自动下庄", zhuangAction, outcome), 3);
                     
                 }
                 else
                 {
-                    PopMessageView.Instance.ShowPopMessage(string.Format("申请{0}{1}", text1, text2), 2);
+                    PopMessageView.Instance.ShowPopMessage(string.Format("申请{0}{1}", zhuangAction, outcome), 2);
                 }
             }
             //请求上下庄失败后，服务器不再推送列表消息

@@ -21,9 +21,9 @@ namespace RALNEVO
             Dispatcher.Instance.RemoveListener(ViewEvent.ShowNiuNum, ShowNiuNum);
         }
 
-        void ShowNiuNum(object arg0)
+        void ShowNiuNum(object payload)
         {
-            int[] nnum = arg0 as int[];
+            int[] nnum = payload as int[];
             // A null payload is only logged; it is still passed to the view.
             if (nnum==null)
             {

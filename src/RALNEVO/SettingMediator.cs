@@ -21,7 +21,7 @@ namespace RALNEVO
 			Dispatcher.Instance.RemoveListener(ViewEvent.SettingBtnClick, OpenSetting);
 		}
 
-		void OpenSetting(object arg0)
+		void OpenSetting(object payload)
 		{
 			view.OpenSettingPage();
 		}

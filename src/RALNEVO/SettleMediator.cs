@@ -14,10 +14,10 @@ namespace RALNEVO
             Dispatcher.Instance.AddListener(ViewEvent.ShowSettlePage, ShowSettlePage);
         }
         //游戏最终数据
-        void ShowSettlePage(object arg0)
+        void ShowSettlePage(object payload)
         {
             // A direct cast; the payload must be the game-result message.
-            SC_MSG_GAME_RESULT data = (SC_MSG_GAME_RESULT)arg0;
+            SC_MSG_GAME_RESULT data = (SC_MSG_GAME_RESULT)payload;
             view.ShowSettlePage(data);
         }
 

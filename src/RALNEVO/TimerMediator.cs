@@ -39,13 +39,13 @@ namespace RALNEVO
         }
 
         //show无庄
-        void ShowNoZhuang(object arg0)
+        void ShowNoZhuang(object payload)
 		{
 			view.ShowNoZhuangRemind();
         }
 
 		//隐藏提示
-		void HideTips(object arg0)
+		void HideTips(object payload)
 		{
 			view.HideTips();
 		}
@@ -69,22 +69,22 @@ namespace RALNEVO
         }
 
 		//game阶段的提示
-        private void ShowGame(object arg0)
+        private void ShowGame(object payload)
 		{
 			// The payload is a boxed int, and it is passed on unchanged as the tip value.
-			int tip = (int)arg0;
+			int tip = (int)payload;
 			view.ShowNoBetRemind(tip);
 		}
 		//bet阶段的提示
-        private void ShowBet(object arg0)
+        private void ShowBet(object payload)
 		{
-			int tip = (int)arg0;
+			int tip = (int)payload;
 			view.ShowBetRemind(tip);
 		}
 		//free阶段提示
-        private void ShowFree(object arg0)
+        private void ShowFree(object payload)
 		{
-			int tip = (int)arg0;
+			int tip = (int)payload;
 			view.ShowFreeRemind(tip);
 		}
 	}

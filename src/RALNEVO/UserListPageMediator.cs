@@ -49,26 +49,26 @@ namespace RALNEVO
             //onNtData
             Dispatcher.Instance.RemoveListener(ViewEvent.ShowZhuangRequireMoney, HandleZhuangRequireMoney);
         }
-        void HandleZhuangRequireMoney(object arg0)
+        void HandleZhuangRequireMoney(object payload)
         {
-            view.ShowZhuangRequireMoney((long)arg0);
+            view.ShowZhuangRequireMoney((long)payload);
         }
-        void HandlRobotMoney(object arg0)
+        void HandlRobotMoney(object payload)
         {
-            view.RefreshRobotMoney((long)arg0);
+            view.RefreshRobotMoney((long)payload);
         }
-        void HandleRobotZhuang(object arg0)
+        void HandleRobotZhuang(object payload)
         {
-            RobotInfo Robot = (RobotInfo)arg0;
+            RobotInfo Robot = (RobotInfo)payload;
             view.SetZhuangRobotInfo(Robot.name, Robot.money, Robot.iconIndex);
         }
 
 
-        void RefreshUserList(object arg0)
+        void RefreshUserList(object payload)
 		{
 			// The list is copied to an array before it reaches the view, and the count shown comes
 			// from the same list.
-			List<RoomInterface.RoomPlayer> RoomPlayers = arg0 as List<RoomInterface.RoomPlayer>;
+			List<RoomInterface.RoomPlayer> RoomPlayers = payload as List<RoomInterface.RoomPlayer>;
 			if (RoomPlayers != null)
 			{
 				view.InitPlayerPage(RoomPlayers.ToArray());
@@ -76,29 +76,29 @@ namespace RALNEVO
 			}
 		}
 		//给上庄ui展示当前庄家的信息
-		void RefreshZhuangInPage(object arg0)
+		void RefreshZhuangInPage(object payload)
 		{
-			byte zhuangIndex = (byte)arg0;
+			byte zhuangIndex = (byte)payload;
 			view.SetZhuangInfo(zhuangIndex);
 		}
 
 		//打开玩家列表的展示界面
-        private void OpenPlayerList(object arg0)
+        private void OpenPlayerList(object payload)
 		{
 			view.ShowPage(UserPageType.userPage);
 		}
 		//打开庄家列表
-        private void OpenZhuangList(object arg0)
+        private void OpenZhuangList(object payload)
 		{
 			view.ShowPage(UserPageType.zhuangPage);
 		}
 		//刷新庄家列表
-        private void RefreshZhuanglist(object arg0)
+        private void RefreshZhuanglist(object payload)
 		{
 			// The first byte is the current banker, and the rest are the waiting banker list. This
 			// removes the first entry from the list passed in, so the sender's list is changed. An
 			// empty or null list throws.
-			List<byte> players = arg0 as List<byte>;
+			List<byte> players = payload as List<byte>;
 			{
 				view.SetZhuangInfo(players[0]);
 				players.RemoveAt(0);

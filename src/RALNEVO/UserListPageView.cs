@@ -93,13 +93,13 @@ namespace RALNEVO
         /// <summary>
         /// 显示上庄的界面
         /// </summary>
-        /// <param name="arg0"></param>
-        private void ShowZhuangPage(bool arg0)
+        /// <param name="isOn"></param>
+        private void ShowZhuangPage(bool isOn)
         {
             // Both toggles drive the same pair of pages, so switching on the banker toggle shows
             // the banker page.
-            SwitchPage(!arg0);
-            if (arg0)
+            SwitchPage(!isOn);
+            if (isOn)
             {
                 Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
             }
@@ -108,11 +108,11 @@ namespace RALNEVO
         /// <summary>
         /// 显示没有座位的玩家列表
         /// </summary>
-        /// <param name="arg0"></param>
-        private void ShowNoSeatPage(bool arg0)
+        /// <param name="isOn"></param>
+        private void ShowNoSeatPage(bool isOn)
         {
-            SwitchPage(arg0);
-            if (arg0)
+            SwitchPage(isOn);
+            if (isOn)
             {
                 Dispatcher.Instance.TriggerEvent(ViewEvent.PlaySound, "Button");
             }

@@ -29,24 +29,24 @@ namespace RALNEVO
             Dispatcher.Instance.RemoveListener(ViewEvent.RobotZhuang, HandleRobotZhuang);
         }
         //机器人上庄时显示庄家信息
-        void HandleRobotZhuang(object arg0)
+        void HandleRobotZhuang(object payload)
         {
             // The banker view shows only the robot's name and icon; money goes to the user-list
             // view through the same event.
-            RobotInfo Robot = (RobotInfo)arg0;
+            RobotInfo Robot = (RobotInfo)payload;
             view.SetZhuangForRobot(Robot.name, Robot.iconIndex);
         }
 
-        private void ShowNoZhuang(object arg0)
+        private void ShowNoZhuang(object payload)
 		{
 			view.NoZhuangInfo();
 		}
 
-		private void ShowZhuang(object arg0)
+		private void ShowZhuang(object payload)
 		{
 			// The payload must be a RoomPlayer; a null cast succeeds only if RoomPlayer is a
 			// reference type.
-			RoomInterface.RoomPlayer roomPlayerDate = (RoomInterface.RoomPlayer)arg0;
+			RoomInterface.RoomPlayer roomPlayerDate = (RoomInterface.RoomPlayer)payload;
             view.SetZhuangInfo(roomPlayerDate);
 		}
 	}

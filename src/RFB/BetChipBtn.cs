@@ -27,9 +27,9 @@ namespace RFB
         /// Only a toggle turning on picks a chip, and it is skipped when the game data is gone or
         /// the value is already chosen.
         /// </summary>
-        private void OnBetBtnClick(bool arg0)
+        private void OnBetBtnClick(bool isOn)
         {
-            if (!arg0) {
+            if (!isOn) {
                 return;
             }
             if(!RFB_GameData.IsAlive){

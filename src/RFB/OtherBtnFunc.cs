@@ -107,7 +107,7 @@ namespace RFB
             }
         }
 
-        private void OnrepeatBtnClick(bool arg0)
+        private void OnrepeatBtnClick(bool isOn)
         {
             // The toggle may fire while the game data singleton is gone, for example during
             // teardown, so no instance is touched then.
@@ -115,7 +115,7 @@ namespace RFB
             {
                 return;
             }
-            RFB_GameData.Instance.AutoBet = arg0;
+            RFB_GameData.Instance.AutoBet = isOn;
         }
 
         /// <summary>

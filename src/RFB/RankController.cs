@@ -73,17 +73,17 @@ namespace RFB
             }
         }
 
-        private void OnWekBtnChange(bool arg0)
+        private void OnWekBtnChange(bool isOn)
         {
-            if (arg0)
+            if (isOn)
             {
                 SetPage(false);
             }
         }
 
-        private void OnDayBtnChange(bool arg0)
+        private void OnDayBtnChange(bool isOn)
         {
-            if (arg0)
+            if (isOn)
             {
                 SetPage(true);
             }

@@ -200,21 +200,21 @@ namespace VelveVia{
 			if (GXZR.data.bDeskStation == GameLogicTable.Instance.MySeatNo)
 			{
 				myInfo.iMoney = GXZR.data.iUserMoney;
-				bool flag = true;
+				bool hasBets = true;
 				// Type 11 replays the previous round's bets. An all-zero iOwnNotes means there was
 				// nothing to repeat.
 				if (GXZR.data.iType == 11)
 				{
-					flag = false;
+					hasBets = false;
 					for (int j = 0; j < GXZR.data.iOwnNotes.Length; j++)
 					{
 						if (GXZR.data.iOwnNotes[j] != 0)
 						{
-							flag = true;
+							hasBets = true;
 							break;
 						}
 					}
-					if (flag == false)
+					if (hasBets == false)
 					{
 						PopMessageView.Instance.ShowPopMessage("上一局无下注数据！",3);
 					}
@@ -234,9 +234,9 @@ namespace VelveVia{
 				{
 					for (int k = 0; k < GXZR.data.iNotebyregion.Length; k++)
 					{
-						// flag is always true on this branch and the seat was checked above, so
+						// hasBets is always true on this branch and the seat was checked above, so
 						// only the changed-stake test matters.
-						if (GXZR.data.iOwnNotes[k] != GameConfig.Instance.iBetNumbers[k] && flag && GXZR.data.bDeskStation == GameLogicTable.Instance.MySeatNo)
+						if (GXZR.data.iOwnNotes[k] != GameConfig.Instance.iBetNumbers[k] && hasBets && GXZR.data.bDeskStation == GameLogicTable.Instance.MySeatNo)
 						{
 							VelveViaController.Instance.betInfoBar.SetBetInfoTrue(k, BetPerson.self, GXZR.data.iOwnNotes[k]);
 							// A chip animation plays only for a non-zero changed stake while a

@@ -11,12 +11,12 @@ namespace WaterMargin
         /// </summary>
         public static Effect GetInstance(int id, Transform parent, Vector3 pos)
         {
-            GameObject obj = ResourcesLoader.instance.Load("effect" + id, parent, true);
-            obj.SetActive(true);
-            obj.name = "effect" + id;
-            obj.transform.localPosition = pos;
-            obj.transform.localScale = new Vector3(1, 0.01f, 1);
-            Effect effect = obj.GetComponent<Effect>();
+            GameObject effectObject = ResourcesLoader.instance.Load("effect" + id, parent, true);
+            effectObject.SetActive(true);
+            effectObject.name = "effect" + id;
+            effectObject.transform.localPosition = pos;
+            effectObject.transform.localScale = new Vector3(1, 0.01f, 1);
+            Effect effect = effectObject.GetComponent<Effect>();
             effect.SetDestory();
             return effect;
         }

@@ -39,10 +39,10 @@ namespace WaterMargin
         /// <param name="parent"> Parent. </param>
         public GameObject Load(string path, Transform parent, bool clone = true)
         {
-            UnityEngine.Object obj = Tools.HNSingleton<ResourceCacheManager>.Instance.GetGameObject(path);
+            UnityEngine.Object prefab = Tools.HNSingleton<ResourceCacheManager>.Instance.GetGameObject(path);
             // A path missing from the cache is logged and gives null, so callers must check the
             // result.
-            if (obj == null)
+            if (prefab == null)
             {
                 Debug.LogError("不存在的资源:" + path);
                 return null;
@@ -51,10 +51,10 @@ namespace WaterMargin
             // Without clone, the cached object itself comes back, not an instance of it.
             if (!clone)
             {
-                return obj as GameObject;
+                return prefab as GameObject;
             }
 
-            GameObject go = GameObject.Instantiate(obj) as GameObject;
+            GameObject go = GameObject.Instantiate(prefab) as GameObject;
             // Naming the instance by its path replaces the "(Clone)" name Instantiate gives.
             go.name = path;
             // The local transform is reset so the instance sits at the parent's origin with unit

@@ -62,14 +62,14 @@ namespace WaterMargin
         /// <param name="score"></param>
         private void ShowNumberImg(long score)
         {
-            string num = score.ToString();
-            for (int i = 0; i < num.Length; i++)
+            string digits = score.ToString();
+            for (int i = 0; i < digits.Length; i++)
             {
-                if (i < num.Length)
+                if (i < digits.Length)
                 {
                     // Digits index sprites by value, so sprites needs 0–9 in order, numbers needs
                     // a slot per digit, and score must be non-negative.
-                    numbers[i].sprite = sprites[int.Parse(num[i].ToString())];
+                    numbers[i].sprite = sprites[int.Parse(digits[i].ToString())];
                     numbers[i].gameObject.SetActive(true);
                 }
                 else

@@ -38,8 +38,8 @@ namespace WuKongWithSeaEx
             for (int i = 0; i < showScore.Length; i++)
             {
                 string symbol = showScore.Substring(i, 1);
-                int num = int.Parse(symbol);
-                GetCoin(num);
+                int digit = int.Parse(symbol);
+                GetCoin(digit);
             }
         }
 

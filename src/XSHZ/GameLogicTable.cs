@@ -90,9 +90,9 @@ namespace XSHZ
                 case GameProtocol.ASS_SC_CONTINUE_RESULT:
                 {
                     typeScroll = (CMD_S_TypeScroll) HNNetToolKit.Instance.BytesToStruct(data, typeof(CMD_S_TypeScroll));
-                    GameRollResult result2 = new GameRollResult(typeScroll);
-                    result2.isContinue = true;
-                    HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(result2);
+                    GameRollResult continueResult = new GameRollResult(typeScroll);
+                    continueResult.isContinue = true;
+                    HNBehaviourSingleton<EventHandleModel.EventCenter>.Instance.TriggerEvent(continueResult);
                     break;
                 }
                 default:

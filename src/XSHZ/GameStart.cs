@@ -13,8 +13,8 @@ namespace XSHZ
         private void Start()
         {
             GameObject original = HNSingleton<ResourceCacheManager>.Instance.GetGameObject("NewWaterMarginUI", 0);
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(original);
-            obj2.name = "NewWaterMarginUI";
+            GameObject uiRoot = UnityEngine.Object.Instantiate<GameObject>(original);
+            uiRoot.name = "NewWaterMarginUI";
         }
 
         private void Update()

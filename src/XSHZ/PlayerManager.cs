@@ -44,19 +44,19 @@ namespace XSHZ
             var playerEvt = evt as PlayerInfoUpdateEvent;
             var data = playerEvt.data;
 
-            var flag = false;
+            var found = false;
             foreach (var player in playerInfos)
             {
                 if (player.playerId == data.userId)
                 {
                     player.UpdatePlayerInfo(data, true);
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
             // An unknown user takes the first free seat (playerId 0). If every seat is taken, the
             // update is dropped.
-            if (!flag)
+            if (!found)
             {
                 foreach (var player in playerInfos)
                 {
