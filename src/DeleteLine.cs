@@ -47,11 +47,12 @@ public class DeleteLine : MonoBehaviour
         Debug.Log(lineWidth);
         float txtLength = text.preferredWidth;
         Debug.Log(txtLength);
-        // Example: a text 100 wide and "_" 10 wide gives num 10; the loop adds num-2 more, so the
-        // line has 9 underscores, one fewer than the count that fills the width.
-        int num = (int)Mathf.Round(txtLength / lineWidth);
-        Debug.Log(num);
-        for(int i = 1; i < num-1; i++)
+        // Example: a text 100 wide and "_" 10 wide gives underscoreCount 10; the loop adds
+        // underscoreCount-2 more, so the line has 9 underscores, one fewer than the count that
+        // fills the width.
+        int underscoreCount = (int)Mathf.Round(txtLength / lineWidth);
+        Debug.Log(underscoreCount);
+        for(int i = 1; i < underscoreCount-1; i++)
         {
             underlineText.text += "_";
         }

@@ -101,15 +101,15 @@ public class PopRewardWindow001 : MonoBehaviour
 
     private void RefreshUI()
     {
-        int num = 0;
+        int activeCount = 0;
         foreach (var item in _ItemList)
         {
             if (item.gameObject.activeSelf)
             {
-                num++;
+                activeCount++;
             }
         }
-        Vector2 pos = CalcBasePositionByCount(num);
+        Vector2 pos = CalcBasePositionByCount(activeCount);
         foreach (var item in _ItemList)
         {
             if (item.gameObject.activeSelf)

@@ -8,11 +8,11 @@ public class SDKBase
 	{
 		get
 		{
-			string text = Application.dataPath;
+			string projectPath = Application.dataPath;
 			// Throws if dataPath lacks "/Assets" (IndexOf returns -1).
-			text = text.Substring(0, text.IndexOf("/Assets"));
+			projectPath = projectPath.Substring(0, projectPath.IndexOf("/Assets"));
 			// Folder sits beside Assets, not inside it.
-			return text + "/BuildConfig/IOS";
+			return projectPath + "/BuildConfig/IOS";
 		}
 	}
 }

@@ -397,15 +397,15 @@ namespace AssetsManager
             #region 检查子游戏资源状态， 判断是否可以添加新游戏过去
 
             Dictionary<int, GameAssetItem> list = SeverVersion.MapGameList;
-            List<int> list2 = LocalVersion.GetAllGames();
+            List<int> localGameIds = LocalVersion.GetAllGames();
             // Games are merged only when the server lists more games than the local side. Keys
             // already present in either local list are skipped, so no duplicate key is added.
-            if (list.Count > list2.Count)
+            if (list.Count > localGameIds.Count)
             {
                 GameAssetItem lastitem = null;
                  foreach (var item in list)
                     {
-                        if (!list2.Contains(item.Key) && !LocalVersion.MapGameList.ContainsKey(item.Key))
+                        if (!localGameIds.Contains(item.Key) && !LocalVersion.MapGameList.ContainsKey(item.Key))
                         {
                             LocalVersion.MapGameList.Add(item.Key, item.Value);
                             lastitem = item.Value;
@@ -691,26 +691,26 @@ namespace AssetsManager
 
         IEnumerator LoadAssetRes(AssetRequest request)
         {
-            bool flag = true;
+            bool isValid = true;
             // If the asset name, the bundle or the type is missing, target stays unset, but
             // ReadyCallBack still invokes the callback.
             if (string.IsNullOrEmpty(request.assetName))
             {
-                flag = false;
+                isValid = false;
                 yield break;
             }
             if(request.info == null || request.info.Bundle == null)
             {
-                flag = false;
+                isValid = false;
                 yield break;
             }
             if (request.type == null)
             {
-                flag = false;
+                isValid = false;
                 yield break;
             }
 
-            if (flag)
+            if (isValid)
             {
                 AssetBundle bundle = request.info.Bundle;
                 string AssetName = request.assetName;
@@ -761,22 +761,22 @@ namespace AssetsManager
 
         void ReadyCallBackSync(AssetRequest request)
         {
-            bool flag = true;
+            bool isValid = true;
             if (string.IsNullOrEmpty(request.assetName))
             {
-                flag = false;
+                isValid = false;
             }
             if (request.info == null || request.info.Bundle == null)
             {
-                flag = false;
+                isValid = false;
             }
             if (request.type == null)
             {
-                flag = false;
+                isValid = false;
             }
             // Same rules as LoadAssetRes, but the asset loads synchronously. The callback fires
             // whether or not an asset was loaded.
-            if (flag)
+            if (isValid)
             {
                 AssetBundle bundle = request.info.Bundle;
                 string AssetName = request.assetName;
@@ -1357,8 +1357,7 @@ namespace AssetsManager
         public bool CheckLocalAssetExits(string AssetBundleName)
         {
             string file = GetWritePath(AssetBundleName);
-            bool flag = File.Exists(file);
-            return flag;
+            return File.Exists(file);
         }
 
         public string GetWritePath(string AssetBundleName)

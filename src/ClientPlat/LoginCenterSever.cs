@@ -252,10 +252,9 @@ namespace ClientPlat
 		{
 			sbyte[] m_strMainserverIPAddr = CenterServerdata.m_strMainserverIPAddr;
 			int m_iMainserverPort = CenterServerdata.m_iMainserverPort;
-			string text = HNNetToolKit.Instance.SbyteArrayToString(m_strMainserverIPAddr);
-			string text2 = $"plat sever address:{text},port{m_iMainserverPort}";
-			HNLogger.Log(text2, "LoginCenterSever", "SavePlatFormSeverAddress");
-			OverMission(true, text, m_iMainserverPort);
+			string mainServerAddress = HNNetToolKit.Instance.SbyteArrayToString(m_strMainserverIPAddr);
+			HNLogger.Log($"plat sever address:{mainServerAddress},port{m_iMainserverPort}", "LoginCenterSever", "SavePlatFormSeverAddress");
+			OverMission(true, mainServerAddress, m_iMainserverPort);
 		}
 	}
 }

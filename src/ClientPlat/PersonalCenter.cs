@@ -119,15 +119,15 @@ namespace ClientPlat
             HNLogger.Log(str, "PersonalCenter", "MondifyUserPSD");
             MSG_GP_S_ChPassword request = default(MSG_GP_S_ChPassword);
             request.Init();
-            string text = "222222";
-            sbyte[] songByteHardID = HNNetToolKit.Instance.StringToSbyteArray(text);
+            string hardId = "222222";
+            sbyte[] songByteHardID = HNNetToolKit.Instance.StringToSbyteArray(hardId);
             Array.Copy(songByteHardID, request.szHardID, songByteHardID.Length);
             request.dwUserID = GameController.Instance.UserContent.Detail.UserID;
-            string text2 = HNEnctryptTools.MD5Encrypt(oldpsd);
-            sbyte[] songByteOldPass = HNNetToolKit.Instance.StringToSbyteArray(text2);
+            string oldPassMd5 = HNEnctryptTools.MD5Encrypt(oldpsd);
+            sbyte[] songByteOldPass = HNNetToolKit.Instance.StringToSbyteArray(oldPassMd5);
             Array.Copy(songByteOldPass, request.szMD5OldPass, songByteOldPass.Length);
-            string text3 = HNEnctryptTools.MD5Encrypt(newpsd);
-            sbyte[] songByteNewPass = HNNetToolKit.Instance.StringToSbyteArray(text3);
+            string newPassMd5 = HNEnctryptTools.MD5Encrypt(newpsd);
+            sbyte[] songByteNewPass = HNNetToolKit.Instance.StringToSbyteArray(newPassMd5);
             Array.Copy(songByteNewPass, request.szMD5NewPass, songByteNewPass.Length);
             PlatFormSocket.Instance.SendData(115u, 3u, request);
         }
@@ -171,8 +171,8 @@ namespace ClientPlat
             MSG_GP_SmsVCode request = default(MSG_GP_SmsVCode);
             request.Init();
             request.nType = 4u;
-            string text = GameController.Instance.UserContent.Detail.NickName;
-            sbyte[] byteName = HNNetToolKit.Instance.StringToSbyteArray(text);
+            string nickName = GameController.Instance.UserContent.Detail.NickName;
+            sbyte[] byteName = HNNetToolKit.Instance.StringToSbyteArray(nickName);
             Array.Copy(byteName, request.szName, byteName.Length);
             sbyte[] byteMobileNo = HNNetToolKit.Instance.StringToSbyteArray(phone);
             Array.Copy(byteMobileNo, request.szMobileNo, byteMobileNo.Length);

@@ -520,10 +520,10 @@ namespace ClientPlat
             }
             byte[] userBytes = new byte[userDataSize];
             Array.Copy(datas, structSize, userBytes, 0, userDataSize);
-            string text = HNNetToolKit.Instance.Gb2312.GetString(userBytes);
+            string notice = HNNetToolKit.Instance.Gb2312.GetString(userBytes);
 
-            HNLogger.Log("SystemNoticeListen:" + text);
-            OnSysNoticeMessage(text);
+            HNLogger.Log("SystemNoticeListen:" + notice);
+            OnSysNoticeMessage(notice);
         }
 
         private void checkSignDataListener(IProtocol package)

@@ -25,8 +25,7 @@ namespace ClientPlat
 
 		public string GetRetrievePasswordURL()
 		{
-			string text = WebRootAddress + RetrievePassword;
-			return text;
+			return WebRootAddress + RetrievePassword;
 		}
 
 		public string GetRechargeURL()
@@ -44,47 +43,42 @@ namespace ClientPlat
 		public string GetRegistCodeUrl(string phoneStr)
 		{
 			string format = "type=GetPhoneCode&Phone={0}&subtype=0";
-			string text = string.Format("{0}public/xmlhttpuser.aspx?", WebRootAddress);
-			text += string.Format(format, EncodeQueryValue(phoneStr));
-			return text;
+			string url = string.Format("{0}public/xmlhttpuser.aspx?", WebRootAddress);
+			url += string.Format(format, EncodeQueryValue(phoneStr));
+			return url;
 		}
 
 		public string GetPhoneBindUrl(string phoneStr)
 		{
 			string format = "type=GetPhoneCode&Phone={0}&subtype=1";
-			string text = string.Format("{0}public/xmlhttpuser.aspx?", WebRootAddress);
-			text += string.Format(format, EncodeQueryValue(phoneStr));
-			return text;
+			string url = string.Format("{0}public/xmlhttpuser.aspx?", WebRootAddress);
+			url += string.Format(format, EncodeQueryValue(phoneStr));
+			return url;
 		}
 
 		public string GetLoginPhoneBindUrl(string phoneStr)
 		{
-			string text = string.Format("{0}public/xmlhttpuser.aspx?type=GetLoginPhoneCode&Phone={1}", WebRootAddress, EncodeQueryValue(phoneStr));
-			return text;
+			return string.Format("{0}public/xmlhttpuser.aspx?type=GetLoginPhoneCode&Phone={1}", WebRootAddress, EncodeQueryValue(phoneStr));
 		}
 
 		public string GetCodeVerify(string phone, string code, int subType)
 		{
-			string text = string.Format("{0}public/xmlhttpuser.aspx?type=TestMob_PhoneCode&phone={1}&code={2}&subtype={3}", WebRootAddress, EncodeQueryValue(phone), EncodeQueryValue(code), subType);
-			return text;
+			return string.Format("{0}public/xmlhttpuser.aspx?type=TestMob_PhoneCode&phone={1}&code={2}&subtype={3}", WebRootAddress, EncodeQueryValue(phone), EncodeQueryValue(code), subType);
 		}
 
 		public string GetResetPsdUrl(string phoneStr, string accountStr)
 		{
-			string text = string.Format("{0}public/xmlhttpuser.aspx?type=GetResetPhoneCode&Phone={1}&Account={2}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr));
-			return text;
+			return string.Format("{0}public/xmlhttpuser.aspx?type=GetResetPhoneCode&Phone={1}&Account={2}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr));
 		}
 
 		public string CheckVerifyCodeUrl(string phoneStr, string accountStr, string code)
 		{
-			string text = string.Format("{0}public/xmlhttpuser.aspx?type=TestResetPhoneCode&Phone={1}&Account={2}&code={3}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr), EncodeQueryValue(code));
-			return text;
+			return string.Format("{0}public/xmlhttpuser.aspx?type=TestResetPhoneCode&Phone={1}&Account={2}&code={3}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr), EncodeQueryValue(code));
 		}
 
 		public string ResetPasswordUrl(string phoneStr, string accountStr, string code, string Pwd)
 		{
-			string text = string.Format("{0}public/xmlhttpuser.aspx?type=ResetAccountPws&Phone={1}&Account={2}&code={3}&Pwd={4}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr), EncodeQueryValue(code), EncodeQueryValue(Pwd));
-			return text;
+			return string.Format("{0}public/xmlhttpuser.aspx?type=ResetAccountPws&Phone={1}&Account={2}&code={3}&Pwd={4}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr), EncodeQueryValue(code), EncodeQueryValue(Pwd));
 		}
 
 		private static string EncodeQueryValue(string value)
@@ -150,11 +144,11 @@ namespace ClientPlat
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			byte[] bytes = Encoding.UTF8.GetBytes(str);
-			int num = 0;
-			while (num < bytes.Length)
+			int index = 0;
+			while (index < bytes.Length)
 			{
-				stringBuilder.Append("%" + bytes[num].ToString("x2"));
-				num++;
+				stringBuilder.Append("%" + bytes[index].ToString("x2"));
+				index++;
 			}
 			return stringBuilder.ToString();
 		}

@@ -254,7 +254,7 @@ public class Login : MonoBehaviour {
 	            return;
 	        }
 
-		    string text = VerifyCode.text;
+		    string verifyCodeText = VerifyCode.text;
 
 		    MSG_GP_S_Phone_Login login = new MSG_GP_S_Phone_Login();
 
@@ -262,7 +262,7 @@ public class Login : MonoBehaviour {
             // Array.Copy copies the whole source, so an account, code or device ID longer than its
             // destination array throws here.
             Array.Copy(account,login.szPhone, account.Length);
-            sbyte[] verifyCode = Tools.HNNetToolKit.Instance.StringToSbyteArray(text);
+            sbyte[] verifyCode = Tools.HNNetToolKit.Instance.StringToSbyteArray(verifyCodeText);
             Array.Copy(verifyCode, login.szCode, verifyCode.Length);
 
             string deviceId = SystemInfo.deviceUniqueIdentifier;

@@ -159,24 +159,24 @@ namespace HallInterface
         }
 
         //编辑旧密码
-        private void EditOldPassword(string arg0)
+        private void EditOldPassword(string password)
         {
-            if (string.IsNullOrEmpty(arg0))
+            if (string.IsNullOrEmpty(password))
             {
                 oldPassword = string.Empty;
                 return;
             }
-            oldPassword = arg0;
+            oldPassword = password;
         }
         //编辑确认密码
-        private void EditNewPassword1(string arg0)
+        private void EditNewPassword1(string password)
         {
-            if (string.IsNullOrEmpty(arg0))
+            if (string.IsNullOrEmpty(password))
             {
                 newPassword = string.Empty;
                 return;
             }
-            newPassword= arg0;
+            newPassword= password;
             if (!newPassword.Equals(surePassword))
             {
                 ShowPop("确认密码和新密码不一样，请检查并重新输入!", 1);
@@ -184,24 +184,24 @@ namespace HallInterface
         }
 
         //编辑新密码
-        private void EditNewPassword(string arg0)
+        private void EditNewPassword(string password)
         {
-            if (string.IsNullOrEmpty(arg0))
+            if (string.IsNullOrEmpty(password))
             {
                 surePassword = string.Empty;
                 return;
             }
-            surePassword = arg0;
+            surePassword = password;
         }
         //保存新密码
-        private void SaveNewPassword(string arg0)
+        private void SaveNewPassword(string password)
         {
-            if (string.IsNullOrEmpty(arg0))
+            if (string.IsNullOrEmpty(password))
             {
                 surePassword = string.Empty;
                 return;
             }
-            surePassword = arg0;
+            surePassword = password;
         }
         /// <summary>
         /// 密码是否合法

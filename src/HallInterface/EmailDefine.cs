@@ -118,8 +118,7 @@ namespace HallInterface
                 return 1;
             }
 
-            int compareName = (int)(this.time - other.time);
-            return compareName;
+            return (int)(this.time - other.time);
         }
     }
 

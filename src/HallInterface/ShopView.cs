@@ -1028,10 +1028,10 @@ namespace HallInterface
         /// Also runs with false when this toggle is switched off. The rows then stay as they are
         /// for whichever tab is shown next.
         /// </summary>
-        void ShowDiamendPage(bool arg0)
+        void ShowDiamendPage(bool isOn)
         {
-            if (arg0) _PageType = ShopPageType.kPageDiamond;
-            if (arg0 && DiamendItemList.Count > 0)
+            if (isOn) _PageType = ShopPageType.kPageDiamond;
+            if (isOn && DiamendItemList.Count > 0)
             {
                 CreateAndSetDiamendItems(DiamendItemList);
                 ShowItemLine();
@@ -1041,10 +1041,10 @@ namespace HallInterface
                 if (DiamendItemList.Count <= 0) Debug.LogWarning("当前无显示数据");
             }
         }
-        void ShowGoldItemPage(bool arg0)
+        void ShowGoldItemPage(bool isOn)
         {
-            if (arg0) _PageType = ShopPageType.kPageGold;
-            if (arg0 && GoldItemList.Count > 0)
+            if (isOn) _PageType = ShopPageType.kPageGold;
+            if (isOn && GoldItemList.Count > 0)
             {
                 CreateAndSetGoldItems(GoldItemList);
                 ShowItemLine();

@@ -242,12 +242,12 @@ namespace HallInterface
         /// <summary>
         /// 充值 任务页触发
         /// </summary>
-        /// <param name="arg0"></param>
-        private void OnPayTaskBtn(bool arg0)
+        /// <param name="isOn"></param>
+        private void OnPayTaskBtn(bool isOn)
         {
             if (PayTaskPage != null)
             {
-                PayTaskPage.SetActive(arg0);
+                PayTaskPage.SetActive(isOn);
             }
             // This is reached even when PayTaskPage is null, because the null check above does not
             // guard it.
@@ -261,17 +261,17 @@ namespace HallInterface
             // Finds the button by the name given in CreateBtn, so the button label and this path
             // must stay the same.
             Image Icon = RichBehaver.SearchChild<Image>(ButtonDemo.transform.parent, "充值任务/icon");
-            Icon.sprite = Utils.GetResourceByPath<Sprite>(GetButtonSpriteName("充值任务", arg0));
+            Icon.sprite = Utils.GetResourceByPath<Sprite>(GetButtonSpriteName("充值任务", isOn));
         }
         /// <summary>
         /// 更改每周任务Icon显示，如果为true则修改事件
         /// </summary>
-        /// <param name="arg0">If set to <c>true</c> arg0.</param>
-        private void OnDayTaskBtn(bool arg0)
+        /// <param name="isOn">If set to <c>true</c> isOn.</param>
+        private void OnDayTaskBtn(bool isOn)
         {
             if (DayTaskPage != null)
             {
-                DayTaskPage.SetActive(arg0);
+                DayTaskPage.SetActive(isOn);
             }
             if (DayTaskPage.activeSelf)
             {
@@ -280,7 +280,7 @@ namespace HallInterface
                 RightPageArea.sizeDelta = new Vector2(width, PageDayTaskHight);
             }
             Image Icon = RichBehaver.SearchChild<Image>(ButtonDemo.transform.parent, "每日任务/icon");
-            Icon.sprite = Utils.GetResourceByPath<Sprite>(GetButtonSpriteName("每日任务", arg0));
+            Icon.sprite = Utils.GetResourceByPath<Sprite>(GetButtonSpriteName("每日任务", isOn));
         }
 
         #endregion

@@ -284,8 +284,7 @@ namespace HallUI
                 if (isSubmiting)
                 {
                     isSubmiting = false;
-                    bool b = res.Result;
-                    ModifyPsdResult(b);
+                    ModifyPsdResult(res.Result);
                 }
             }
         }

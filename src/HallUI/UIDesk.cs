@@ -528,14 +528,12 @@ namespace HallUI
         /// </summary>
         public int GetDeskPeopleCount()
         {
-            int uDeskPeople = (int)HallUIControl.Instance.CurrunRoom.DeskUserCount;
-            return uDeskPeople;
+            return (int)HallUIControl.Instance.CurrunRoom.DeskUserCount;
         }
 
         public int GetDeskCount()
         {
-            int deskCount = (int)HallUIControl.Instance.CurrunRoom.DeskCount;
-            return deskCount;
+            return (int)HallUIControl.Instance.CurrunRoom.DeskCount;
         }
 
         public int GetNameId()

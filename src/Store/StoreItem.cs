@@ -121,8 +121,7 @@ namespace Store {
 
         public static Sprite GetSprite(string name)
         {
-            Sprite tempSprite = Resources.Load<Sprite>("Sprite/" + name);            
-            return tempSprite;
+            return Resources.Load<Sprite>("Sprite/" + name);
         }
 
 
