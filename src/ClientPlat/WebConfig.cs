@@ -76,9 +76,10 @@ namespace ClientPlat
 			return string.Format("{0}public/xmlhttpuser.aspx?type=TestResetPhoneCode&Phone={1}&Account={2}&code={3}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr), EncodeQueryValue(code));
 		}
 
-		public string ResetPasswordUrl(string phoneStr, string accountStr, string code, string Pwd)
+		/// <summary>The new password (Pwd) goes in the POST body, not in this URL.</summary>
+		public string ResetPasswordUrl(string phoneStr, string accountStr, string code)
 		{
-			return string.Format("{0}public/xmlhttpuser.aspx?type=ResetAccountPws&Phone={1}&Account={2}&code={3}&Pwd={4}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr), EncodeQueryValue(code), EncodeQueryValue(Pwd));
+			return string.Format("{0}public/xmlhttpuser.aspx?type=ResetAccountPws&Phone={1}&Account={2}&code={3}", WebRootAddress, EncodeQueryValue(phoneStr), EncodeQueryValue(accountStr), EncodeQueryValue(code));
 		}
 
 		private static string EncodeQueryValue(string value)

@@ -137,8 +137,9 @@ namespace HallUI
                 PopMessageView.Instance.ShowPopMessage("确认密码和新密码不一样，请检查并重新输入!");
                 return;
             }
-            string url = WebConfig.Instance.ResetPasswordUrl(phoneNum,account,code, HNEnctryptTools.MD5Encrypt(surePass));
-            HNHttpDwon d = HNHttpDwon.DoGet(url, RequestChangeCallBack);
+            string url = WebConfig.Instance.ResetPasswordUrl(phoneNum,account,code);
+            HNHttpDwon d = HNHttpDwon.DoPost(url, RequestChangeCallBack);
+            d.AddPostParam("Pwd", HNEnctryptTools.MD5Encrypt(surePass));
             d.StartDown();
         }
 

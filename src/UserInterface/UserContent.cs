@@ -298,8 +298,10 @@ namespace UserInterface
         /// <param name="callback"></param>
         public void RequestModifyPass(string phoneNum, string account, string veriryCode, string md5Pds, CallBackArg<HNHttpDwon> callback)
         {
-            string ResetPasswordUrl = WebConfig.Instance.ResetPasswordUrl(phoneNum, account, veriryCode, md5Pds);
-            HNHttpDwon.DoGet(ResetPasswordUrl, callback).StartDown();
+            string ResetPasswordUrl = WebConfig.Instance.ResetPasswordUrl(phoneNum, account, veriryCode);
+            HNHttpDwon down = HNHttpDwon.DoPost(ResetPasswordUrl, callback);
+            down.AddPostParam("Pwd", md5Pds);
+            down.StartDown();
         }
 
 
@@ -1013,8 +1015,10 @@ namespace UserInterface
         public void RequestPasswordMotify(string phone, string account, string code, string psd,
             CallBackArg<HNHttpDwon> callback)
         {
-            string ResetPasswordUrl = WebConfig.Instance.ResetPasswordUrl(phone, account, code, psd);
-            HNHttpDwon.DoGet(ResetPasswordUrl, callback).StartDown();
+            string ResetPasswordUrl = WebConfig.Instance.ResetPasswordUrl(phone, account, code);
+            HNHttpDwon down = HNHttpDwon.DoPost(ResetPasswordUrl, callback);
+            down.AddPostParam("Pwd", psd);
+            down.StartDown();
         }
 
         #endregion

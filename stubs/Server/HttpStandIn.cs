@@ -111,6 +111,7 @@ namespace ServerStandIn
             }
             else if (lower.EndsWith("/public/xmlhttpuser.aspx"))
             {
+                world.UserCallUrls.Enqueue(context.Request.Url.PathAndQuery);
                 ReplyJson(context, WebRoot.UserCall(world, args));
             }
             else if (lower.EndsWith("/public/auditconfig.ashx"))

@@ -18,6 +18,8 @@ namespace ServerStandIn
         public Servers.Ports Ports = new Servers.Ports();
         /// <summary>The room each user last asked to enter (152,1), looked up at room login.</summary>
         public Dictionary<int, RoomEntry> EnteringRoom = new Dictionary<int, RoomEntry>();
+        /// <summary>The path and query of each public/xmlhttpuser.aspx call, as the client sent it.</summary>
+        public System.Collections.Concurrent.ConcurrentQueue<string> UserCallUrls = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
         /// <summary>The HTTP root (the web root the centre server names), e.g. http://127.0.0.1:18080/</summary>
         public string HttpRoot
