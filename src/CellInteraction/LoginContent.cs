@@ -96,7 +96,6 @@ namespace CellInteraction
 
         public void SavePsd()
         {
-            HNDataSave.Instance.SetString("password", Password);
             HNDataSave.Instance.SetString("md5PWD", HNEnctryptTools.MD5Encrypt(password));
         }
 
@@ -279,7 +278,7 @@ namespace CellInteraction
             HNDataSave.Instance.SetString("account", Account);
             HNDataSave.Instance.SetString("md5PWD", md5psd);
 
-			PlatFormSocket.Instance.Login(Account, Password);
+			PlatFormSocket.Instance.Login(Account, md5psd);
 		}
 
 		/// <summary>
@@ -299,7 +298,6 @@ namespace CellInteraction
 				if (savedPassword)
 				{
                     HNDataSave.Instance.SetString("account", account);
-                    HNDataSave.Instance.SetString("password", Password);
                     HNDataSave.Instance.SetString("md5PWD", HNEnctryptTools.MD5Encrypt(Password));
 				}
                 UIQuitGameControl.Instance.SetPlatReConectTimeOut();

@@ -306,7 +306,7 @@ namespace HallUI
             ToggleSavedPsd.onValueChanged.AddListener(SavePassword);
             if (IsSavePsd)
             {
-                psd = Tools.HNDataSave.Instance.GetString("psd");
+                md5PWD = psd = Tools.HNDataSave.Instance.GetString("psd");
                 psdInputLogin.text = psd;
             }
 
@@ -798,7 +798,7 @@ namespace HallUI
                 if (string.IsNullOrEmpty(saveAccount) || string.IsNullOrEmpty(psd))
                     yield break;
                 account = saveAccount;
-                this.psd = psd;
+                md5PWD = this.psd = psd;
                 if (ClientPlat.PlatFormSocket.Instance.ConnectState)
                 {
                     ClientPlat.PlatFormSocket.Instance.Login(account, psd);
@@ -845,7 +845,7 @@ namespace HallUI
             SavePass.onValueChanged.AddListener(SavePassword);
             if (IsSavePsd)
             {
-                psd = Tools.HNDataSave.Instance.GetString("psd");
+                md5PWD = psd = Tools.HNDataSave.Instance.GetString("psd");
                 LoginPasswordInput.text = psd;
             }
         }
@@ -1056,7 +1056,9 @@ namespace HallUI
         private void Logining()
         {
             TextTipView.Instance.ShowTip("正在登录中...请稍后!", 10);
-            md5PWD = HNEnctryptTools.MD5Encrypt(psd);
+            // psd filled from the saved password is already the hash
+            if (psd != md5PWD)
+                md5PWD = HNEnctryptTools.MD5Encrypt(psd);
 
             Tools.HNDataSave.Instance.SetString("LogType", "Normal");
             Tools.HNDataSave.Instance.SetString("account", account);
@@ -1297,7 +1299,7 @@ namespace HallUI
                 if (IsSavePsd)
                 {
                     Tools.HNDataSave.Instance.SetString("account", account);
-                    Tools.HNDataSave.Instance.SetString("psd", psd);
+                    Tools.HNDataSave.Instance.SetString("psd", md5PWD);
                 }
 
                 //请求游戏列表

@@ -311,10 +311,12 @@ namespace UserInterface
 
             Account = LoginAccountInputField.text;
             Password = LoginPasswordInputField.text;
+            // A password filled in from the saved one is already the hash
+            Md5Psd = Password == HNDataSave.Instance.GetString("password") ? Password : HNEnctryptTools.MD5Encrypt(Password);
             TimeOut();
             if (HNDataSave.Instance.GetBool("SavedPassword"))
             {
-                HNDataSave.Instance.SetString("password", Password);
+                HNDataSave.Instance.SetString("password", Md5Psd);
             }
             else
             {
@@ -323,7 +325,7 @@ namespace UserInterface
 
             SetSocketCallBack(() =>
             {
-                _Content.NormalLogin(Account, HNEnctryptTools.MD5Encrypt(Password));
+                _Content.NormalLogin(Account, Md5Psd);
             });
         }
 
@@ -388,7 +390,7 @@ namespace UserInterface
             TimeOut();
             if (HNDataSave.Instance.GetBool("SavedPassword"))
             {
-                HNDataSave.Instance.SetString("password", Password);
+                HNDataSave.Instance.SetString("password", HNEnctryptTools.MD5Encrypt(Password));
             }
             _Content.RequestRegisterSMSCode(RegistAccountInputField.text, OnRequestSMSCallBack);
         }

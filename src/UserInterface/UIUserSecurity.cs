@@ -97,7 +97,7 @@ namespace UserInterface
                     return;
                 }
                 else
-                    _Authentication._UserPsd = str;
+                    _Authentication._UserPsd = HNEnctryptTools.MD5Encrypt(str);
             }
 
             // Without a passed code check the request is not sent, although a matching password

@@ -91,12 +91,20 @@ namespace Games.Tests
             player.Click(View + "/NormalLoginUI/Others/ButtonRegister");
             player.Type(View + "/RegisterUI/Inputs/PasswordInputField", "xyz789");
             player.Click(View + "/RegisterUI/Others/ButtonCancel");
+            player.Click(View + "/NormalLoginUI/Others/Savepsd");
             player.Click(View + "/NormalLoginUI/Others/ButtonLogin");
             Assert.True(player.Until(UserName, "player"), player.Log.ToString());
             foreach (var game in Player.World.Catalog.Games)
             {
                 Assert.True(player.Until(game.NameID.ToString(), null, 5), game.Name + "\n" + player.Log);
             }
+            // the saved password is the hash, not the typed one, and fills the next login
+            player.Click(Hall + "/Main/Bottom/BottomBannerRoot/BottomPanel/ButtonRoot/ButtonSetting");
+            player.Click("switch_count");
+            player.Click(View + "/LoginMainUI/Root/Button_Normal");
+            Assert.DoesNotContain("abc123", string.Join("\n", player.Do("tree " + View + "/NormalLoginUI/Inputs")));
+            player.Click(View + "/NormalLoginUI/Others/ButtonLogin");
+            Assert.True(player.Until(UserName, "player"), player.Log.ToString());
         }
 
         [Fact]
@@ -164,6 +172,8 @@ namespace Games.Tests
             player.Click(reset + "/ButtonSure");
             Assert.True(player.Until(Pop, "修改密码成功"), player.Log.ToString());
             Assert.Equal(HNEnctryptTools.MD5Encrypt("new456"), Player.World.Accounts.Find(account).Password);
+            // the new password goes in the request's body, not in its URL
+            Assert.DoesNotContain(Player.World.UserCallUrls, url => url.Contains(HNEnctryptTools.MD5Encrypt("new456")));
         }
 
         [Fact]
