@@ -13,7 +13,7 @@ using UnityEngine;
 namespace AssetsManager
 {
     /// <summary>
-    /// Background queue of bundles for the selected games. The list is sorted by priority, and the
+    /// Background queue of game bundles, selected games first. The list is sorted by priority, and the
     /// worker always takes the tail item. All access to the list, except reading Count, goes
     /// through lock(AutoDownList).
     /// </summary>
@@ -26,7 +26,7 @@ namespace AssetsManager
         private List<AutoDownItem> AutoDownList = new List<AutoDownItem>();
         private static AssetAutoDown instance = null;
         /// <summary>
-        /// Hides AssetDown.Instance. On first use it fills the queue from the selected games. After
+        /// Hides AssetDown.Instance. On first use it fills the queue from all the games. After
         /// the game has quit it returns null, so callers must check for null.
         /// </summary>
         public static new AssetAutoDown Instance
@@ -355,10 +355,11 @@ namespace AssetsManager
 
         private void AddUnSelectedAsset()
         {
-            List<int> SelectIDList = GameManager.Instance.SelectedGames;
-            for (int index = 0; index < SelectIDList.Count; index++)
+            List<int> UnSelectIDList = GameManager.Instance.GetAllGames();
+            UnSelectIDList.RemoveAll(GameManager.Instance.SelectedGames.Contains);
+            for (int index = 0; index < UnSelectIDList.Count; index++)
             {
-                int ID = SelectIDList[index];
+                int ID = UnSelectIDList[index];
                 string GameIconBundle = AssetBundleStr.GetGameIconBundle(ID);
                 string RoomBundle = AssetBundleStr.GetRoomBundle(ID);
                 string DeskBundle = AssetBundleStr.GetDeskBundle(ID);

@@ -49,11 +49,10 @@ namespace AssetsManager
 
 
         /// <summary>
-        /// Init clears OnFinished, so the callback must be assigned after Init.
+        /// Starts the bundles already queued with AddToDownList; the list is kept, not cleared.
         /// </summary>
         public void BeginMultiDown(CallBack onfinished = null)
         {
-            Init();
             OnFinished = onfinished;
             BeginCheckDown();
         }

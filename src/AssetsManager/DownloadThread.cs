@@ -342,11 +342,19 @@ namespace AssetsManager
                     webrequest.AddRange((int)lSize);
 
                 if (!ThreadFlag)
+                {
+                    errorCode = DownloadErrorCode.Abort;
+                    _hasError = true;
                     return;
+                }
                 webResponse = (HttpWebResponse)webrequest.GetResponse();
                 strResonse = webResponse.GetResponseStream();
                 if (!ThreadFlag)
+                {
+                    errorCode = DownloadErrorCode.Abort;
+                    _hasError = true;
                     return;
+                }
                 //write bytes
                 int maxSize = 10240;
 
