@@ -30,9 +30,7 @@ public class LuaHotfixLoader
         // Each call creates a new LuaEnv, replacing the one held before.
         ev = new LuaEnv();
         string gameFolder = "hall/roombase";
-        // No separator is put between the folder and the file name, so the path is
-        // "hall/roombaseLuaConfig.txt".
-        string configPath = gameFolder + "LuaConfig.txt";
+        string configPath = gameFolder + "/LuaConfig.txt";
         string[] configs;
         if (File.Exists(configPath))
         {
@@ -45,7 +43,7 @@ public class LuaHotfixLoader
         string newpath = configPath;
         foreach (string path in configs)
         {
-            newpath = gameFolder + path + ".lua";
+            newpath = gameFolder + "/" + path + ".lua";
             if (File.Exists(newpath))
             {
                 // Every found file adds one more loader. Each loader returns this file's bytes
