@@ -234,7 +234,7 @@ namespace Baccarat
                 }
             }
             // Only types 0, 1 and 2 have a prefab; any other type returns null.
-            GameObject dot = type == 0 ? dot_xian : type == 1 ? dot_zhuang : type == 2 ? dot_he : null;
+            GameObject dot = type == 0 ? dot_zhuang : type == 1 ? dot_xian : type == 2 ? dot_he : null;
             if (dot)
             {
                 GameObject go = GameObject.Instantiate(dot);

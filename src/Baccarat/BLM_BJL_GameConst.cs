@@ -241,7 +241,7 @@ namespace Baccarat
         public long[] i64AreaMaxZhu;        //各区域可下注的最大值
 
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = GameConst.BetAreas - 2)]
-        public byte[][] byUserCard;  //两家牌的数值
+        public byte[] byUserCard;  //两家牌的数值
         /// <summary>
         /// BetAreas - 3 = 5 ints each. Changing BetAreas changes these lengths as well.
         /// </summary>

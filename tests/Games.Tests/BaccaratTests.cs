@@ -80,6 +80,8 @@ namespace Games.Tests
             var ties = dots.Count(l => l.StartsWith("  dot_2"));
             Assert.True(ties >= 1, player.Log.ToString());
             Assert.Equal(ties, Shown(player, Ui + "DownUI/CurveData/win_count_3"));
+            // from here a banker win (0 to 9, a natural) and a player win in turn
+            hook.Random = new Dice(Enumerable.Repeat(new[] { 0, 10, 0, 9, 0, 10, 0, 10, 0, 9, 0, 10, 0, 10, 0, 10 }, 6).SelectMany(c => c).ToArray());
 
             // the settled gold now meets the banker seat's limit: the request reaches the stand-in's queue
             player.Click(Ui + "UpUI/BtnList");
@@ -96,6 +98,23 @@ namespace Games.Tests
             // the banker asks to step down and leaves the seat at the round's end
             player.Click(Ui + "UpUI/BtnList");
             Assert.True(player.Until(Ui + "UpUI/BtnList/Text", "上庄", 60), player.Log.ToString());
+            // each road dot is its result's marker: banker (0) the zhuang dot, player (1) the xian dot
+            var road = player.Do("tree " + Ui + "DownUI/Dots").ToList();
+            var marks = road.Select((l, i) => l.StartsWith("  dot_") && !l.Contains("(inactive)") ? l.Substring(2, 5) + road[i + 1].Trim() : null).Where(m => m != null).ToList();
+            Assert.Contains("dot_0Text \"zhuang\"", marks);
+            Assert.All(marks, m => Assert.Contains(m, new[] { "dot_0Text \"zhuang\"", "dot_1Text \"xian\"", "dot_2Text \"he\"" }));
+        }
+
+        [Fact]
+        public void TheDealingSnapshotReadsTheBetSnapshotThenTheCards()
+        {
+            // state 21's bytes: the bet snapshot's, six card bytes, the banker's and the player's five ints each
+            var bytes = new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(Baccarat.GameStation_Bet)) + 6 + 40];
+            bytes[bytes.Length - 16] = 7;
+            Assert.True(Tools.HNNetToolKit.Instance.AssertSize(bytes.Length, typeof(Baccarat.GameStation_SendCard)));
+            var snapshot = (Baccarat.GameStation_SendCard)Tools.HNNetToolKit.Instance.BytesToStruct(bytes, typeof(Baccarat.GameStation_SendCard));
+            Assert.Equal(6, snapshot.byUserCard.Length);
+            Assert.Equal(7, snapshot.iXPaiXing[1]);
         }
 
         [Fact]

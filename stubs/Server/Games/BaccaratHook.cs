@@ -4,9 +4,8 @@
 // natural, 2 xian pair, 3 zhuang, 4 zhuang natural, 5 zhuang pair, 6 he, 7 he on the same cards'
 // points; cards 0..2 xian, 3..5 zhuang, a card byte suit * 16 + rank. A banker request (90 applies or
 // steps down) is answered (91) to everyone with the queue; between rounds a banker who stepped down or
-// left gives the seat to the queue's first. The snapshot of states 21/22 cannot be marshalled (a
-// byte[][] and an int marked as an array in the game's structs), so a player joining then is told the
-// wait state (23).
+// left gives the seat to the queue's first. A player joining in states 21/22 is told the wait state
+// (23).
 using System;
 using System.Collections.Generic;
 using Baccarat;
