@@ -27,7 +27,7 @@ namespace FiveBlessing
         }
 
         /// <summary>
-        /// The TextMonth child is bound to the time field and TextTime to the month field; InitData
+        /// The TextMonth child is bound to the month field and TextTime to the time field; InitData
         /// writes through these fields, so the child names and the fields must be changed together.
         /// </summary>
         private void BindGameObject()
@@ -35,8 +35,8 @@ namespace FiveBlessing
             logo = transform.FindChild("ImageLogo").GetComponent<Image>();
             money = transform.FindChild("TextMoney").GetComponent<Text>();
             name = transform.FindChild("TextName").GetComponent<Text>();
-            time = transform.FindChild("TextMonth").GetComponent<Text>();
-            month = transform.FindChild("TextTime").GetComponent<Text>();
+            time = transform.FindChild("TextTime").GetComponent<Text>();
+            month = transform.FindChild("TextMonth").GetComponent<Text>();
         }
 
         /// <summary>

@@ -178,6 +178,9 @@ namespace Games.Tests
             player.Click(Top + "ButtonCaijinPanel");
             Assert.True(player.Until(Ui + "CaiJingPanel/Root"), player.Log.ToString());
             Assert.True(player.Until(Ui + "CaiJingPanel/Root/CaijinContent/Mask/Content/Temp/TextName", "\"" + user.NickName + "\""), player.Log.ToString());
+            // the win's day shows on the month label, its time of day on the time label
+            Assert.Contains("日", player.Look(Ui + "CaiJingPanel/Root/CaijinContent/Mask/Content/Temp/TextMonth"));
+            Assert.DoesNotContain("日", player.Look(Ui + "CaiJingPanel/Root/CaijinContent/Mask/Content/Temp/TextTime"));
             player.Click(Ui + "CaiJingPanel/Root/ButtonExit");
             Assert.Contains("(inactive)", player.Look(Ui + "CaiJingPanel/Root"));
         }
