@@ -421,17 +421,13 @@ namespace FruitsSlot
         {
 
         }
-        /// <summary>
-        /// Uses the same event ID as DetailLMGetScoreChangeResult, so listeners on that ID get both
-        /// events.
-        /// </summary>
         public Enum EventType
         {
-            get { return GameEventID.Detail_LittleMaryGetScore; }
+            get { return GameEventID.Detail_WinScore; }
         }
         public virtual string ToSring()
         {
-            string message = string.Format("EventType:{0}", GameEventID.Detail_LittleMaryGetScore.ToString());
+            string message = string.Format("EventType:{0}", GameEventID.Detail_WinScore.ToString());
             return message;
         }
 
