@@ -79,10 +79,8 @@ namespace GoldenDragon
             {
                 GameStateUIControl.instance.BigOrSmallButton.interactable = true;
                 ResultManager.instance.ShowText(HNSingleton<GameConfig>.Instance.iWinMoney);
-                // The win is added locally here. BeginTurn adds iWinMoney again if it is still
-                // non-zero, so the credited balance depends on the server's lUserMoney overwriting
-                // it.
-                HNSingleton<GameConfig>.Instance.iMoney += HNSingleton<GameConfig>.Instance.iWinMoney;
+                // The win stays in iWinMoney for the double-up; BeginTurn or the double-up's take
+                // adds it to iMoney.
                 GameUIControl.instance.SetMoney();
                 // This uses integer division, so a BetNum of 0 would throw. A win at least 10
                 // times the stake gets the super effect. For example, a 500 win on a 50 bet is a

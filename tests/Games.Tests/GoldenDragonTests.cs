@@ -48,9 +48,10 @@ namespace Games.Tests
             var before = user.Money;
             var win = Spin(player);
             Assert.Equal(6, win);
-            // The stand-in keeps the win for the double-up until the next spin; the screen adds it at once.
+            // The stand-in keeps the win for the double-up until the next spin; the screen holds it apart till then.
             Assert.Equal(before - 25, user.Money);
-            Assert.True(player.Until(Bottom + "MyMoney", "\"" + (before - 25 + win) + "\""), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "MyMoney", "\"" + (before - 25) + "\""), player.Log.ToString());
+            Assert.True(player.Until(Bottom + "WinMoney", "\"" + win + "\""), player.Log.ToString());
             // The jackpot display: a stake of 250 (multiple 10, wrapped down from 1) grows each pond by 2 (83 to the desk).
             // A win shows for 3 seconds before the next spin can start.
             for (var t = 0; t < 20 && !player.Look(Ui + "Result/WinMoney").Contains("(inactive)"); t++) player.Do("wait 0.25");
@@ -103,6 +104,7 @@ namespace Games.Tests
             for (var t = 0; t < 12 && !player.Look(Ui + "BigSmall").Contains("(inactive)"); t++) player.Do("wait 0.25");
             Assert.Contains("(inactive)", player.Look(Ui + "BigSmall"));
             Assert.Equal(before - 25, user.Money);
+            Assert.True(player.Until(Bottom + "MyMoney", "\"" + (before - 25) + "\"", 2), player.Log.ToString());
         }
 
         [Fact]
