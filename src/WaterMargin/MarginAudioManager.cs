@@ -80,6 +80,7 @@ namespace WaterMargin
                 case GameConfig.AudioType.Lose:
                     return ResourcesManager.Instance.loseAudioClip;
                 case GameConfig.AudioType.Get:
+                case GameConfig.AudioType.GetScore:
                     return ResourcesManager.Instance.getAudioClip;
                 case GameConfig.AudioType.Coin:
                     return ResourcesManager.Instance.CoinAudioClip;

@@ -51,7 +51,8 @@ namespace WaterMargin
         {
             MarginAudioManager.PlayAudioClip(GameConfig.AudioType.Coin);
             ShowNumberImg(0);
-            MarginAudioManager.PlayAudioClip(GameConfig.AudioType.GetScore);
+            // Played without PlayAudioClip's stop-all, so the coin sound above goes on.
+            HNBehaviourSingleton<HNAudioManager>.Instance.Play(ResourcesManager.Instance.getAudioClip);
             StartCoroutine("UpdateWinScore", HNSingleton<GameConfig>.Instance.iWinMoney);
         }
 
