@@ -33,10 +33,14 @@ namespace RFB
         public void ShowNumCG(long num)
         {
             nowNum = num;
-            // Values of 999999999 or more are not animated and are not written to the text either.
+            // Values of 999999999 or more are not animated; they are written to the text at once.
             if (nowNum == lastNum || nowNum >= 999999999)
             {
                 //如果金额不相同播放动画 or 大于999999999则不播放跳跃
+                if (nowNum >= 999999999)
+                {
+                    InitNum(lastNum = nowNum);
+                }
                 return;
             }
             if (showCoroutine != null)

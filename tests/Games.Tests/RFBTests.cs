@@ -74,9 +74,11 @@ namespace Games.Tests
             player.Click(Ui + "JackpotPanel/Page/Return");
             Assert.True(player.Until(Ui + "Reward/Page/Describe", "恭喜您获得彩金", 20), player.Log.ToString());
             Assert.True(player.Until(Ui + "Reward/Page/Top0/Name", user.NickName), player.Log.ToString());
+            ((RFBHook)seat.Room.Hook).Pool = 1000000000;
 
-            // the next round repeats the last round's bets by itself
+            // the next round repeats the last round's bets by itself; the pool shows at its most
             Assert.True(player.Until(State, "开始下注", 20), player.Log.ToString());
+            Assert.True(player.Until(Ui + "Desk/Jackpot/Num", "999999999"), player.Log.ToString());
             Assert.True(player.Until(MyBlack, "100"), player.Log.ToString());
             Assert.Equal(won - 100, user.Money);
             // its chip is the last round's, taken again from the pool and shown

@@ -40,6 +40,8 @@ namespace ServerStandIn
         private readonly List<byte> shapes = new List<byte>();
         private readonly List<LotteryData> records = new List<LotteryData>();
         private long jackpot = 500000;
+        /// <summary>The jackpot pool (a test may set it).</summary>
+        public long Pool { get { return jackpot; } set { jackpot = value; } }
         private S_C_Card card;
         private S_C_Settle settle;
         private S_C_Jackpot prize;
