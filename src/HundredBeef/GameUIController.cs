@@ -388,13 +388,12 @@ namespace HundredBeef
         {
             BankCheckOutIn_Event eve = e as BankCheckOutIn_Event;
 
-            // Balances are stored for any user's bank event. The note and panels change only for
-            // the local user.
-            Singleton<GameConfig>.GetInstance.currentMoneyRoom = eve.data.moneyInRoom;
-            Singleton<GameConfig>.GetInstance.currentMoneyBank = eve.data.moneyInBank;
-
+            // Balances, the note and panels change only for the local user's bank event.
             if (eve.data.dwUserID == GameLogicTable.Instance.myInfo.UserID)
             {
+                Singleton<GameConfig>.GetInstance.currentMoneyRoom = eve.data.moneyInRoom;
+                Singleton<GameConfig>.GetInstance.currentMoneyBank = eve.data.moneyInBank;
+
                 SingletonMono<NoteUI>.GetInstance.Note("操作成功！");
 
                 Singleton<UserInfoUIMgr>.GetInstance.SetUserInfoData(eve.data.moneyInRoom);

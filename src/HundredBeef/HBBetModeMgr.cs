@@ -56,6 +56,8 @@ namespace HundredBeef
             {
                 QuYuZhu = xia_zhu_data.data.iQuYuZhuTrue;
             }
+            // The snapshot's coins are no one seat's: 255 (no seat) draws them as other players' coins.
+            tagXiaZhu.byStation = 255;
             for (int i = 0; i < QuYuZhu.Length; i++)
             {
                 // The chip breakdown always uses iQuYuZhu, whichever array is chosen for QuYuZhu

@@ -392,13 +392,16 @@ namespace HundredBeef
             Singleton<GameConfig>.GetInstance.isCanShowBetMuch = true;
         }
         /// <summary>
-        /// Only stores the room and bank amounts; nothing on screen is refreshed here.
+        /// Only stores the local user's room and bank amounts; nothing on screen is refreshed here.
         /// </summary>
         void BankCheckOutInFun(IEvent e)
         {
             BankCheckOutIn_Event ev = e as BankCheckOutIn_Event;
-            Singleton<GameConfig>.GetInstance.currentMoneyRoom = ev.data.moneyInRoom;
-            Singleton<GameConfig>.GetInstance.currentMoneyBank = ev.data.moneyInBank;
+            if (ev.data.dwUserID == GameLogicTable.Instance.myInfo.UserID)
+            {
+                Singleton<GameConfig>.GetInstance.currentMoneyRoom = ev.data.moneyInRoom;
+                Singleton<GameConfig>.GetInstance.currentMoneyBank = ev.data.moneyInBank;
+            }
         }
 
     }

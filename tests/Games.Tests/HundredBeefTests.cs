@@ -83,6 +83,40 @@ namespace Games.Tests
         }
 
         [Fact]
+        public void AnotherPlayersBetIsRestoredAsTheirs()
+        {
+            using var player = new Player();
+            var user = player.EnterGame(NameID);
+            var hall = user.Account.Hall;
+            player.Click(Front + "UpUI/BtnOpition");
+            player.Click(Options + "Exit");
+            for (var t = 0; t < 80 && (user.Account.Hall == null || user.Account.Hall == hall); t++) player.Do("wait 0.25");
+            // another player in seat 1 bets while this one is away; back in seat 0, the bet snapshot restores that coin
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new System.Net.Sockets.TcpClient();
+            client.Connect((System.Net.IPEndPoint)listener.LocalEndpoint);
+            _ = client.GetStream().CopyToAsync(System.IO.Stream.Null);
+            var other = new RoomUser { Connection = new Connection(listener.AcceptTcpClient(), 0), Account = Player.World.Accounts.Create("hb" + System.Guid.NewGuid().ToString("N").Substring(0, 8), "x", "hbother"), Room = user.Room, Desk = 0, Seat = 1 };
+            listener.Stop();
+            lock (user.Room.Users) user.Room.Users.Add(other);
+            try
+            {
+                var hook = (HundredBeefHook)user.Room.Hook;
+                for (var t = 0; t < 400 && !(hook.Station(other) == (byte)HundredBeef.GameState.GS_BET && hook.WaitTime(other) >= 9); t++) System.Threading.Thread.Sleep(100);
+                var bet = new HundredBeef.TagXiaZhu { iUserXiaZhu = new long[5], iQuYuZhu = new long[4], iQuYuZhuTrue = new long[4] };
+                hook.OnGameMessage(other, new Sockets.NetPackage(180, (uint)HundredBeef.CowCow_SUB_S.SUB_S_PLAY_BET, 0, Tools.HNNetToolKit.Instance.StructToBytes(bet)));
+                player.EnterRoom(NameID);
+                Assert.True(player.Until("HundredBeef/DeskUI/BetMode/CoinFirst/coinDemo", null, 10), player.Log.ToString());
+            }
+            finally
+            {
+                lock (user.Room.Users) user.Room.Users.Remove(other);
+                other.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void HelpShowsTheOddsAndSettingsOpen()
         {
             using var player = new Player();
