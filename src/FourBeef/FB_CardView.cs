@@ -214,11 +214,11 @@ namespace FourBeef
         {
             for (int i = 0; i < Niu.Length; i++)
             {
-                // Values above 1000 mean a bull hand. The first two NiuCardIndex entries are
-                // absolute card slots and are raised fully.
+                // Values above 1000 mean a bull hand; only seat i's two NiuCardIndex entries are
+                // raised. Seat 0's entries, the first two, are absolute card slots and are raised fully.
                 if (Niu[i] > 1000)
                 {
-                    for (int j = 0; j < NiuCardIndex.Length; j++)
+                    for (int j = i * 2; j < i * 2 + 2; j++)
                     {
                         if (j < 2)
                         {
