@@ -67,9 +67,6 @@ namespace CellInteraction
             Transform trans = null;
             if (_Items.Count == 0)
             {
-                // The template is also added again below, so after the first reward the list holds
-                // it twice and Count is one more than the reward count.
-                _Items.Add(_TemplateItem.GetComponent<PopRewardItem>());
                 trans = _TemplateItem;
             }
             else

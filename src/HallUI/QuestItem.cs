@@ -144,13 +144,12 @@ namespace HallUI
         }
 
         /// <summary>
-        /// The reply's result flag is never read, so any reply with a matching taskId is treated as
-        /// a success.
+        /// A failed reply for this task leaves the row as it was, so the reward can be claimed again.
         /// </summary>
         void OnRecieveClickEvt(IEvent evt)
         {
             var recieveEvt = evt as HallEvent.QuestGetRewardEvent;
-            if (recieveEvt.taskId != this.questId)
+            if (recieveEvt.taskId != this.questId || !recieveEvt.result)
             {
                 return;
             }

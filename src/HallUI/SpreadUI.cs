@@ -347,9 +347,7 @@ namespace HallUI
                 FrontUploadingButton.gameObject.SetActive(true);
                 FrontIDCardImg.gameObject.SetActive(false);
             }
-            // The reverse image also reads IDCardImgUrlMain, so both sides load from the same
-            // address.
-            string iddardUrlSub = _spreadLogic.SpreaderInfo.IDCardImgUrlMain;
+            string iddardUrlSub = _spreadLogic.SpreaderInfo.IDCardImgUrlOther;
             if (!string.IsNullOrEmpty(iddardUrlSub))
             {
                 StartCoroutine(LoadReverseImg(iddardUrlSub));
