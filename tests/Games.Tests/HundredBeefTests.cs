@@ -88,6 +88,7 @@ namespace Games.Tests
             using var player = new Player();
             var user = player.EnterGame(NameID);
             var hall = user.Account.Hall;
+            Assert.True(player.Until(Front + "UpUI/BtnOpition", null, 60), player.Log.ToString());
             player.Click(Front + "UpUI/BtnOpition");
             player.Click(Options + "Exit");
             for (var t = 0; t < 80 && (user.Account.Hall == null || user.Account.Hall == hall); t++) player.Do("wait 0.25");
@@ -107,7 +108,7 @@ namespace Games.Tests
                 var bet = new HundredBeef.TagXiaZhu { iUserXiaZhu = new long[5], iQuYuZhu = new long[4], iQuYuZhuTrue = new long[4] };
                 hook.OnGameMessage(other, new Sockets.NetPackage(180, (uint)HundredBeef.CowCow_SUB_S.SUB_S_PLAY_BET, 0, Tools.HNNetToolKit.Instance.StructToBytes(bet)));
                 player.EnterRoom(NameID);
-                Assert.True(player.Until("HundredBeef/DeskUI/BetMode/CoinFirst/coinDemo", null, 10), player.Log.ToString());
+                Assert.True(player.Until("HundredBeef/DeskUI/BetMode/CoinFirst/coinDemo"), player.Log.ToString());
             }
             finally
             {
