@@ -46,9 +46,9 @@ namespace Games.Tests
             player.Click("Canvas/GameManager/LoginRoom");
         }
 
-        /// <summary>A player seated in the room as the stand-in holds it (on a loopback connection of its own);
-        /// the second room of a six-seat game (EastSeaCatching), which no other test enters, taken out again by Leave.</summary>
-        static RoomUser Seat(int roomID, int desk, int seat)
+        /// <summary>A player seated in the room as the stand-in holds it (on a loopback connection of its own),
+        /// taken out again by Leave. Here the second room of a six-seat game (EastSeaCatching), which no other test enters.</summary>
+        internal static RoomUser Seat(int roomID, int desk, int seat)
         {
             Assert.NotNull(Player.World);
             var name = "gmseat" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -64,7 +64,7 @@ namespace Games.Tests
             return user;
         }
 
-        static void Leave(RoomUser user)
+        internal static void Leave(RoomUser user)
         {
             lock (user.Room.Users) user.Room.Users.Remove(user);
             user.Connection.Close();

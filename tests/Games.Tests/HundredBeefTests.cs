@@ -93,14 +93,7 @@ namespace Games.Tests
             player.Click(Options + "Exit");
             for (var t = 0; t < 80 && (user.Account.Hall == null || user.Account.Hall == hall); t++) player.Do("wait 0.25");
             // another player in seat 1 bets while this one is away; back in seat 0, the bet snapshot restores that coin
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            var client = new System.Net.Sockets.TcpClient();
-            client.Connect((System.Net.IPEndPoint)listener.LocalEndpoint);
-            _ = client.GetStream().CopyToAsync(System.IO.Stream.Null);
-            var other = new RoomUser { Connection = new Connection(listener.AcceptTcpClient(), 0), Account = Player.World.Accounts.Create("hb" + System.Guid.NewGuid().ToString("N").Substring(0, 8), "x", "hbother"), Room = user.Room, Desk = 0, Seat = 1 };
-            listener.Stop();
-            lock (user.Room.Users) user.Room.Users.Add(other);
+            var other = GameMasterTests.Seat(user.Room.RoomID, 0, 1);
             try
             {
                 var hook = (HundredBeefHook)user.Room.Hook;
@@ -112,8 +105,7 @@ namespace Games.Tests
             }
             finally
             {
-                lock (user.Room.Users) user.Room.Users.Remove(other);
-                other.Connection.Close();
+                GameMasterTests.Leave(other);
             }
         }
 
