@@ -69,12 +69,13 @@ namespace Games.Tests
             Assert.True(player.Until(State, "正在开奖", 20), player.Log.ToString());
             var won = user.Money;
             Assert.True(won > before + 100, player.Log.ToString());
+            // the jackpot is shared out as its phase opens: the pool set now shows in the next round
+            ((RFBHook)seat.Room.Hook).Pool = 1000000000;
             player.Click(Ui + "Desk/Button");
             Assert.True(player.Until(Ui + "JackpotPanel/Page/List/Demo(Clone)/Name", user.NickName), player.Log.ToString());
             player.Click(Ui + "JackpotPanel/Page/Return");
             Assert.True(player.Until(Ui + "Reward/Page/Describe", "恭喜您获得彩金", 20), player.Log.ToString());
             Assert.True(player.Until(Ui + "Reward/Page/Top0/Name", user.NickName), player.Log.ToString());
-            ((RFBHook)seat.Room.Hook).Pool = 1000000000;
 
             // the next round repeats the last round's bets by itself; the pool shows at its most
             Assert.True(player.Until(State, "开始下注", 20), player.Log.ToString());
